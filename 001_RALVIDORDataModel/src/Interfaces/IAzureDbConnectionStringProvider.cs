@@ -1,0 +1,13 @@
+using System;
+using Microsoft.WindowsAzure;
+
+namespace RALVIDOR.DataModel.Interfaces
+{
+    /// <summary>
+    /// Supplies the connection string for the per-system Azure database.
+    /// </summary>
+    public interface IAzureDbConnectionStringProvider : IDisposable
+    {
+        string ConnectionString { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVIDOR.DataModel.MigrationsSELVIBEXDbAzureContextV1
+{
+    using System.Data.Entity.Migrations;
+    
+    public partial class InitialAzureDB : DbMigration
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using RALVIDOR.FieldTest.Module.ViewModels;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace RALVIDOR.FieldTest.Module.Views;
+
+public partial class FieldTest : UserControl
+{
+    public FieldTest(FieldTestViewModel vm)
+    {
+        // The view model is supplied by the container, and the XAML bindings resolve against it.
+        DataContext = vm;
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,20 @@
+using RALVIDOR.Common.Base.ApiResources;
+using Microsoft.AspNetCore.Mvc;
+
+namespace RALVIDOR.FieldServer.Web.Services;
+/// <summary>
+/// Fallback controller for API requests that match no specific action. Empty and unknown requests
+/// are handed to ApiHelper.
+/// </summary>
+public class ApiDefaultController : Controller
+{
+    public void Get()
+    {
+        ApiHelper.emptyRequest();
+    }
+
+    public void Get(string uri)
+    {
+        ApiHelper.unknownRequest();
+    }
+}

@@ -1,0 +1,20 @@
+using RALVIDOR.Common.Contract;
+using RALVIDOR.Common.Contract.Interfaces;
+using Microsoft.Extensions.Logging;
+using SyncServiceLib;
+using SyncServiceLib.Interfaces;
+
+namespace RALVIDOR.FieldServer.Web.Sync;
+
+/// <summary>
+/// Holds the hub client in addition to the base processor's sync dependencies.
+/// </summary>
+public class SyncProcessorWeb : BaseProcessor
+{
+    private IFTAAppHubClient hubClient;
+
+    public SyncProcessorWeb(IFTAAppHubClient hubClientParam, SyncServiceInfo syncServiceInfoParam, ISyncSqlSyncProviderFactory syncSqlSyncProviderFactoryParam, ISyncSqlConnectionFactory syncSqlConnectionFactoryParam, ISyncStorage syncStorageParam, ILogger<SyncProcessorWeb> loggerParam) : base(syncServiceInfoParam, syncSqlSyncProviderFactoryParam, syncSqlConnectionFactoryParam, syncStorageParam, loggerParam)
+    {
+        hubClient = hubClientParam;
+    }
+}

@@ -1,0 +1,24 @@
+using Microsoft.AspNetCore.SignalR.Client;
+using Microsoft.Extensions.Logging;
+using Prism.Commands;
+using Prism.Events;
+using Prism.Services.Dialogs;
+using System.Windows.Controls;
+using RALVIDOR.DataService.GameSpecific;
+using System.Collections.Concurrent;
+using Prism.Mvvm;
+
+namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
+{
+    /// <summary>
+    /// Holds no state or commands; the view bound to it has nothing to update until properties are
+    /// added here.
+    /// </summary>
+    public class AudienceAllianceFinalPointsViewModel : BindableBase
+    {
+
+        public AudienceAllianceFinalPointsViewModel()
+        {
+        }
+    }
+}

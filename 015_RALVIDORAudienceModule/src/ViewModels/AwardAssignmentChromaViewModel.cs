@@ -1,0 +1,15 @@
+using RALVIDOR.Contract;
+using RALVIDOR.Contract.Constants;
+using RALVIDOR.GameSpecific.S2022.Contract.Constants;
+using RALVIDOR.GameSpecific.S2022.Contract.Interfaces;
+using System.Windows;
+
+namespace RALVIDOR.Audience.Module.ViewModels
+{
+    /// <summary>
+    /// Adds nothing to AwardAssignmentDisplayViewModel; only the type differs.
+    /// </summary>
+    public class AwardAssignmentChromaViewModel : AwardAssignmentDisplayViewModel
+    {
+    }
+}

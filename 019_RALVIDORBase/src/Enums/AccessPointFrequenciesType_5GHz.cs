@@ -1,0 +1,15 @@
+namespace RALVIDOR.Base.Enums
+{
+	/// <summary>
+	/// Channel width: 20 MHz, or 40 MHz with the secondary channel above or below. Zero matches no
+	/// member.
+	/// </summary>
+	public enum AccessPointFrequenciesType_5GHz
+	{
+		Freq_20 = 1,
+
+		Freq_40_Above = 2,
+
+		Freq_40_Below = 3
+	}
+}

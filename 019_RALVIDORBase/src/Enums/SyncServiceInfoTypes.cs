@@ -1,0 +1,10 @@
+namespace RALVIDOR.Base.Enums
+{
+	public enum SyncServiceInfoTypes
+	{
+		/// <summary>
+		/// Zero means Download.
+		/// </summary>
+		Download = 0, Upload = 1
+	}
+}

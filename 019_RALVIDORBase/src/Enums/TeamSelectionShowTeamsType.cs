@@ -1,0 +1,11 @@
+namespace RALVIDOR.Base.Enums
+{
+    /// <summary>
+    /// All is zero and the default.
+    /// </summary>
+    public enum TeamSelectionShowTeamsType
+    {
+        All,
+        Competing
+    }
+}

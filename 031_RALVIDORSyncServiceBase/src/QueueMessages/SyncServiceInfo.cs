@@ -1,0 +1,14 @@
+using System;
+
+using RALVIDOR.Base.Enums;
+
+
+namespace RALVIDOR.SyncService.Base.QueueMessages
+{
+    public class SyncServiceInfo
+    {
+        public Guid JobId { get; set; }
+
+        public SyncServiceInfoTypes SyncServiceInfoType { get; set; }
+    }
+}

@@ -1,0 +1,51 @@
+using System.ServiceProcess;
+using Autofac;
+using Autofac.Extensions.DependencyInjection;
+using RALVIDOR.DataModel;
+using RALVIDOR.DataModel.Interfaces;
+using RALVIDOR.DataRepository;
+using RALVIDOR.WindowsServices.Base;
+using RALVIDOR.WindowsServices.Base.GameSpecific;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using RALVIDOR.Contract;
+using RALVIDOR.Contract.Interfaces;
+
+namespace RALVIDOR.WindowsServices.Host64
+{
+    /// <summary>
+    /// Runtime container for the services this process runs.
+    /// </summary>
+    class ServiceBootstrapper
+    {
+        public IContainer Build()
+        {
+            var builder = new ContainerBuilder();
+
+            //registrations
+            builder.RegisterType<SystemDbConnectionStringProvider>().As<ISystemDbConnectionStringProvider>().SingleInstance();
+            // Registered per dependency, so each factory call in BaseHost gets a new context that
+            // its Owned wrapper disposes.
+            builder.RegisterType<SELVIBEXDbSystemContextV1>().As<IFRCDbSystemContext>();
+            // Per lifetime scope, so each Owned resolve creates its own scope and fresh
+            // bootstrappers.
+            builder.RegisterType<BaseBootstrapper>().InstancePerLifetimeScope();
+            builder.RegisterType<BaseGameSpecificBootstrapper>().InstancePerLifetimeScope();
+
+            builder.RegisterType<BaseHostServiceNameProvider>().As<IBaseHostServiceNameProvider>().InstancePerLifetimeScope();
+
+            // Every ServiceBase registered here is passed to ServiceBase.Run.
+            builder.RegisterType<BaseHost>().As<ServiceBase>().InstancePerLifetimeScope();
+
+            var loggingServices = new ServiceCollection();
+            loggingServices.AddSingleton<ILoggerFactory, LoggerFactory>();
+            loggingServices.AddSingleton(typeof(ILogger<>), typeof(Logger<>));
+            // Trace is the lowest level, so any filtering is left to the NLog configuration.
+            loggingServices.AddLogging(setMinLevel => setMinLevel.SetMinimumLevel(LogLevel.Trace));
+
+            builder.Populate(loggingServices);
+
+            return builder.Build();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVIDOR.Contract.Interfaces.Azure
+{
+    public interface IRobotVersionsRepository
+    {
+        RobotSoftwareVersions GetRobotSoftwareVersions();
+        void SetRobotSoftwareVersions(RobotSoftwareVersions versions);
+    }
+}

@@ -1,0 +1,11 @@
+namespace RALVIDOR.Contract.Interfaces
+{
+    /// <summary>
+    /// Lifecycle shared by all controllers.
+    /// </summary>
+    public interface IController
+    {
+        void Close();
+        void Initialize();
+    }
+}

@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace RALVIDOR.Contract
+{
+    /// <summary>
+    /// One row per team, pairing the team number with its wireless key string.
+    /// </summary>
+    [DataContract]
+    public class WPAKeyExport
+    {
+        public int TeamNumber { get; set; }
+        public string WPAKey { get; set; }
+    }
+}

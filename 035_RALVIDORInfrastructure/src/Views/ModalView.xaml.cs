@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using Microsoft.Practices.Composite.Regions;
+
+namespace RALVIDOR.Infrastructure.Views
+{
+    /// <summary>
+    /// Interaction logic for ModalView.xaml
+    /// </summary>
+    public partial class ModalView : ContentDialog, IModalView
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public ModalView() : base()
+        {
+            this.InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVIDOR.Match.Module.Data
+{
+    public enum ScoreType
+    {
+        Bonus,
+        Penalty,
+        Score
+    }
+}

@@ -1,0 +1,42 @@
+#region Using Directives
+
+using System.Windows;
+using System.Windows.Controls;
+using RALVIDOR.Contract;
+
+#endregion
+
+namespace RALVIDOR.Match.Module.Views
+{
+    /// <summary>
+    /// Chooses the template for the first blue team slot: the complete template once the row's
+    /// match is finished, the incomplete one otherwise.
+    /// </summary>
+    public class Blue1Selector : DataTemplateSelector
+    {
+        public DataTemplate Blue1CompleteTemplate
+        {
+            get;
+            set;
+        }
+
+        public DataTemplate Blue1IncompleteTemplate
+        {
+            get;
+            set;
+        }
+
+        public override DataTemplate SelectTemplate(object item, DependencyObject container)
+        {
+            ScheduleDetailInfo p = item as ScheduleDetailInfo;
+            // Only an exact, case-sensitive "Complete" status counts; a non-ScheduleDetailInfo
+            // item or a row without a Match gets the incomplete template.
+            if (p != null && p.Match != null && p.Match.MatchStatus.Equals("Complete"))
+            {
+                return Blue1CompleteTemplate;
+            }
+
+            return Blue1IncompleteTemplate;
+        }
+    }
+}

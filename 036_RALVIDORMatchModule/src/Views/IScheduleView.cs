@@ -1,0 +1,9 @@
+using RALVIDOR.Contract;
+
+namespace RALVIDOR.Match.Module.Views
+{
+    public interface IScheduleView
+    {
+        void SelectedItem(ScheduleDetailInfo item);
+    }
+}
