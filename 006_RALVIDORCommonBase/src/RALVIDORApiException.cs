@@ -1,7 +1,7 @@
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using System;
 
-namespace RALVIDOR.Base
+namespace RALVIDOR.Common.Base
 {
     /// <summary>
     /// Maps a ResponseCodesType to both a message title and an HTTP status. A new code must be

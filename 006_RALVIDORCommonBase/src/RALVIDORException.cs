@@ -1,6 +1,6 @@
 using System;
 
-namespace RALVIDOR.Base
+namespace RALVIDOR.Common.Base
 {
     /// <summary>
     /// Plain message-only exception with no status code, unlike RALVIDORApiException and
