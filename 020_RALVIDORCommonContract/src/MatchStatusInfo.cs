@@ -73,45 +73,45 @@ namespace RALVIDOR.Common.Contract
         /// <summary>
         /// Checks run in lifecycle order and each later stamp overwrites the result, so the latest
         /// set stamp wins. Example: AutoStartTime and TeleopStartTime set with AutoEndTime null
-        /// gives MatchTeleopPeriodRunning. Reordering the checks changes the answer.
+        /// gives MatchTeleop. Reordering the checks changes the answer.
         /// </summary>
         private MatchStateType GetCurrentMatchState (Match match)
         {
-            MatchStateType currentMatchState = MatchStateType.WaitingForPreStart;
+            MatchStateType currentMatchState = MatchStateType.WaitingForPrestart;
 
             if (match.InitialPreStartTime != null)
             {
-                currentMatchState = MatchStateType.InitialPreStartRunning;
+                currentMatchState = MatchStateType.Prestarting;
             }
 
             if (match.FinalPreStartTime != null)
             {
-                currentMatchState = MatchStateType.MatchAboutToStart;
+                currentMatchState = MatchStateType.WaitingForMatchStart;
             }
 
             if (match.AutoStartTime != null)
             {
-                currentMatchState = MatchStateType.MatchAutoPeriodRunning;
+                currentMatchState = MatchStateType.MatchAuto;
             }
 
             if (match.AutoEndTime != null)
             {
-                currentMatchState = MatchStateType.MatchAutoPeriodOver;
+                currentMatchState = MatchStateType.MatchTransition;
             }
 
             if (match.TeleopStartTime != null)
             {
-                currentMatchState = MatchStateType.MatchTeleopPeriodRunning;
+                currentMatchState = MatchStateType.MatchTeleop;
             }
 
             if (match.TeleopEndTime != null)
             {
-                currentMatchState = MatchStateType.MatchTeleopPeriodOver;
+                currentMatchState = MatchStateType.WaitingForCommit;
             }
 
             if (match.RefCommitTime != null)
             {
-                currentMatchState = MatchStateType.MatchCommitted;
+                currentMatchState = MatchStateType.WaitingForPostResults;
             }
 
             return currentMatchState;

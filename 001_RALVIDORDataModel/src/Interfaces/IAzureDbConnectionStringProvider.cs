@@ -1,5 +1,4 @@
 using System;
-using Microsoft.WindowsAzure;
 
 namespace RALVIDOR.DataModel.Interfaces
 {

@@ -1,5 +1,4 @@
 using RALVIDOR.DataModel.TablesV1;
-using RALVIDOR.DataModel.Tenant;
 
 using System;
 using System.Collections.Generic;

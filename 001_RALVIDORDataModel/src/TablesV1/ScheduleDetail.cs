@@ -1,7 +1,5 @@
 using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.DataModel.TablesV1.Base;
-using RALVIDOR.DataModel.Tenant;
 
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
 using RALVIDOR.Common.Base;
-using RALVIDOR.DataModel.TablesV1.Base;
-using RALVIDOR.DataModel.Tenant;
 using System;
 using System.ComponentModel.DataAnnotations;
 

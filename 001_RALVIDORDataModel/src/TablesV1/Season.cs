@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.DataModel.TablesV1.Base;
-using RALVIDOR.DataModel.Tenant;
 
 namespace RALVIDOR.DataModel.TablesV1
 {

@@ -1,4 +1,3 @@
-using RALVIDOR.Common.Contract.Hubs;
 using System;
 using System.Threading.Tasks;
 

@@ -1,4 +1,3 @@
-using RALVIDOR.Common.Contract.Hubs;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -22,8 +22,8 @@ namespace RALVIDOR.Common.Contract.Services
         protected readonly ILogger logger;
         private CancellationTokenSource cancellationTokenSource = null;
         /// <summary>
-        /// Seconds; ServerTimeout should stay above HandshakeTimeout, which is used as the
-        /// keep-alive interval, or the server can be dropped between pings.
+        /// Seconds; ServerTimeout is how long the server may stay silent, HandshakeTimeout how long
+        /// the handshake may take. The keep-alive interval is the client's default.
         /// </summary>
         public int ServerTimeout { get; set; } = 30;
         public int HandshakeTimeout { get; set; } = 15;
@@ -147,7 +147,7 @@ namespace RALVIDOR.Common.Contract.Services
                 .Build();
 
             Hub.ServerTimeout = TimeSpan.FromSeconds(ServerTimeout);
-            Hub.KeepAliveInterval = TimeSpan.FromSeconds(HandshakeTimeout);
+            Hub.HandshakeTimeout = TimeSpan.FromSeconds(HandshakeTimeout);
             Hub.Closed += ConnectionClosed;
 
             AsyncUtility.RunSync(ConnectAsync);

@@ -1,4 +1,3 @@
-using RALVIDOR.DataModel.TablesV1.Base;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 

@@ -2,7 +2,6 @@ using RALVIDOR.Common.Base.Enums;
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Collections.Generic;
-using RALVIDOR.Common.Base.Converters;
 using SyncCommon;
 
 namespace RALVIDOR.Common.Contract.Apps.FTA.Tables
