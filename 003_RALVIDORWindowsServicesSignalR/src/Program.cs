@@ -3,8 +3,6 @@ using Autofac.Core;
 using Autofac.Extensions.DependencyInjection;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.DataModel;
-using RALVIDOR.DataRepository;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.WindowsServices;
 using Microsoft.AspNetCore.SignalR;

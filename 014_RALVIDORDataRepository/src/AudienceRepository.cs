@@ -331,6 +331,80 @@ namespace RALVIDOR.DataRepository
             return returnValue;
         }
 
+        /// <summary>
+        /// The teams of one scheduled match with their standing: qualification rank and card for
+        /// regular matches; alliance, wins in the sublevel and alliance card for playoff matches.
+        /// </summary>
+        public AudienceBaseData GetBase(FieldTypes? fieldTypeParam, TournamentLevel tourneyLevelParam, int matchNumberParam)
+        {
+            AudienceBaseData returnValue = new AudienceBaseData();
+            Guid RALVIDOREventId = systemRepository.CurrentlyActiveRALVIDOREventId;
+
+            if (RALVIDOREventId == new Guid())
+            {
+                return returnValue;
+            }
+
+            using (IFRCDbEventContext ctx = eventContextFactory.Invoke())
+            {
+                List<ScheduleStation> stations = ctx.Stations.Where(s => s.RALVIDOREventId == RALVIDOREventId && s.RALVIDORTeamId != null &&
+                                                                         s.ScheduleDetail.TournamentLevel == tourneyLevelParam &&
+                                                                         s.ScheduleDetail.MatchNumber == matchNumberParam).ToList();
+                List<ParticipantView> participants = ctx.ParticipantsView.Where(p => p.RALVIDOREventId == RALVIDOREventId).ToList();
+
+                if (tourneyLevelParam == TournamentLevel.Playoff)
+                {
+                    var sublevelInfo = RALVIDORStaticValues.WLTGame_MatchNumberAndPlayoffInfoToCurrentSublevelTiebreaksMaxMatches(systemRepository.CurrentlyActiveNumberOfAlliances, matchNumberParam);
+                    List<Alliance> alliances = ctx.Alliances.Where(a => a.RALVIDOREventId == RALVIDOREventId).ToList();
+
+                    returnValue.Sublevel = sublevelInfo.Item1;
+                    returnValue.MaxMatches = sublevelInfo.Item2;
+                    returnValue.InTiebreakers = sublevelInfo.Item3;
+                    returnValue.WinsLossesAreRelevant = sublevelInfo.Item6;
+                    returnValue.PlayoffTeams = stations.Select(s =>
+                    {
+                        ParticipantView participant = participants.Single(p => p.RALVIDORTeamId == s.RALVIDORTeamId);
+                        Alliance alliance = alliances.SingleOrDefault(a => a.AllianceNumber == participant.AllianceNumber);
+                        return new AudiencePlayoffTeam
+                        {
+                            Station = s.Station,
+                            Alliance = s.Alliance,
+                            TeamNumber = participant.TeamNumber,
+                            TeamNameShort = participant.TeamNameShort,
+                            AllianceNumber = participant.AllianceNumber ?? 0,
+                            WinsCurrentSublevel = alliance == null ? 0 : new[] { alliance.OFWins, alliance.QFWins, alliance.SFWins, alliance.FinalsWins }[(int)sublevelInfo.Item1],
+                            AllianceCardCarryStatus = alliance?.CardCarryPlayoff ?? CardStatusType.None,
+                            ParticipantType = participant.AllianceParticipantType ?? AllianceParticipantType.None
+                        };
+                    }).ToList();
+                }
+                else
+                {
+                    List<TeamRanking> rankings = ctx.TeamRankings.Where(r => r.RALVIDOREventId == RALVIDOREventId).ToList();
+
+                    returnValue.WinsLossesAreRelevant = tourneyLevelParam == TournamentLevel.Qualification;
+                    returnValue.RegularTeams = stations.Select(s =>
+                    {
+                        ParticipantView participant = participants.Single(p => p.RALVIDORTeamId == s.RALVIDORTeamId);
+                        TeamRanking ranking = rankings.SingleOrDefault(r => r.RALVIDORTeamId == s.RALVIDORTeamId);
+                        return new AudienceRegularTeam
+                        {
+                            Station = s.Station,
+                            Alliance = s.Alliance,
+                            TeamNumber = participant.TeamNumber,
+                            TeamNameShort = participant.TeamNameShort,
+                            IsSurrogate = s.IsSurrogate,
+                            TeamQualRank = ranking?.Ranking ?? 0,
+                            QualRankChanged = ranking == null ? (bool?)null : ranking.RankChange != RankingChangeType.NoChange,
+                            QualCardCarryStatus = participant.CardCarryQualification ?? CardStatusType.None
+                        };
+                    }).ToList();
+                }
+            }
+
+            return returnValue;
+        }
+
         public int GetEventHighScore(int matchNumberParam)
         {
             int returnValue = 0;

@@ -11,7 +11,6 @@ using RALVIDOR.DataModel.TablesV1;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.Extensions.Logging;
-using Constants = RALVIDOR.Base.Constants;
 
 namespace RALVIDOR.DataRepository
 {

@@ -7,7 +7,6 @@ using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataContext.Interfaces;
 using RALVIDOR.DataModel.Interfaces;
 using RALVIDOR.Common.Base;
-using RALVIDOR.DataModel.BaseModels;
 using RALVIDOR.DataModel.TablesV1;
 using Microsoft.EntityFrameworkCore;
 using RALVIDOR.Common.Base.Enums;

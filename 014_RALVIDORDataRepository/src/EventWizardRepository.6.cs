@@ -5,7 +5,6 @@ using RALVIDOR.DataModel.TablesV1;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static RALVIDOR.Contract.Interfaces.SystemRepository;
 using RALVIDOR.Common.Contract;
 using Autofac;
 using RALVIDOR.DataModel.Interfaces;

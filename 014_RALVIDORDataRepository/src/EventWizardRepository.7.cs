@@ -2,7 +2,6 @@ using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Infrastructure;
 using RALVIDOR.Common.Contract.Models;
-using RALVIDOR.Common.Infrastructure.Models;
 using RALVIDOR.Common.Infrastructure.Services;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;

@@ -12,7 +12,6 @@ using RALVIDOR.DataModel.Interfaces;
 using RALVIDOR.DataModel.TablesV1;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
-using Constants = RALVIDOR.Base.Constants;
 
 
 

@@ -12,11 +12,10 @@ using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static RALVIDOR.DataRepository.FIRSTEventRepository;
 
 namespace RALVIDOR.DataRepository
 {
-    public class EventWizardRepository : EventBaseRepository, IEventWizardRepository
+    public partial class EventWizardRepository : EventBaseRepository, IEventWizardRepository
     {
         private IWifiPasswordService wifiPasswordService;
 

@@ -423,6 +423,53 @@ namespace RALVIDOR.DataRepository
             return result;
         }
 
+        /// <summary>
+        /// One matchup per series of the sublevel, with each alliance's teams and its wins there. An
+        /// alliance plays in the sublevel where the bracket starts, or after 2 wins in the one before.
+        /// </summary>
+        public List<PitPlayoffMatchup> GetPlayoffMatchups(PlayoffSizeTypes playoffSizeParam, PlayoffSublevel sublevelParam)
+        {
+            var matchups = new SortedDictionary<int, PitPlayoffMatchup>();
+            Guid eventId = systemRepository.CurrentlyActiveRALVIDOREventId;
+            bool startsHere = sublevelParam == PlayoffSublevel.OctoFinal
+                || RALVIDORStaticValues.WLTGame_GetInclusiveMatchRangeForSublevel(playoffSizeParam, sublevelParam - 1).Item1 == 0;
+
+            using (var eventContext = eventContextFactory())
+            {
+                var members = eventContext.ParticipantsView.Where(p => p.RALVIDOREventId == eventId && p.AllianceNumber != null).ToList();
+                foreach (Alliance alliance in eventContext.Alliances.Where(a => a.RALVIDOREventId == eventId).ToList())
+                {
+                    int[] wins = { alliance.OFWins, alliance.QFWins, alliance.SFWins, alliance.FinalsWins };
+                    if (!startsHere && wins[(int)sublevelParam - 1] < 2)
+                    {
+                        continue;
+                    }
+
+                    var colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(sublevelParam, alliance.AllianceNumber);
+                    if (!matchups.TryGetValue(colorSeries.Item2, out PitPlayoffMatchup matchup))
+                    {
+                        matchups[colorSeries.Item2] = matchup = new PitPlayoffMatchup();
+                    }
+
+                    string teams = string.Join(", ", members.Where(p => p.AllianceNumber == alliance.AllianceNumber).OrderBy(p => p.AllianceParticipantType).Select(p => p.TeamNumber));
+                    if (colorSeries.Item1 == AllianceType.Red)
+                    {
+                        matchup.RedAllianceNumber = alliance.AllianceNumber;
+                        matchup.RedAllianceTeams = teams;
+                        matchup.RedAllianceWins = wins[(int)sublevelParam];
+                    }
+                    else
+                    {
+                        matchup.BlueAllianceNumber = alliance.AllianceNumber;
+                        matchup.BlueAllianceTeams = teams;
+                        matchup.BlueAllianceWins = wins[(int)sublevelParam];
+                    }
+                }
+            }
+
+            return matchups.Values.ToList();
+        }
+
         #endregion
     }
 }

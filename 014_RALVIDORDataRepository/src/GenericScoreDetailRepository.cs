@@ -4,6 +4,7 @@ using RALVIDOR.DataContext.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace RALVIDOR.DataRepository
@@ -56,6 +57,45 @@ namespace RALVIDOR.DataRepository
             }
 
             return dto;
+        }
+
+        /// <summary>
+        /// The latest committed play of each scheduled match of the level, by match number.
+        /// lastModified is the newest change among them; nothing newer than ifModifiedSince gives
+        /// an empty list, and onlyModifiedSince keeps only the matches changed after it.
+        /// </summary>
+        public List<GenericScoreDetailModel> GetScoreDetailsApi(out DateTime? lastModified, DateTime? ifModifiedSince, DateTime? onlyModifiedSince, int season, Guid RALVIDOREventId, Common.Base.Enums.TournamentLevel tourneyLevel, Guid? RALVIDORTeamId, int? matchNumber, int? start, int? end)
+        {
+            using (var context = eventContextFactory())
+            {
+                var schedules = context.ScheduleDetails.Include(m => m.Matches)
+                    .Where(x => x.RALVIDOREventId == RALVIDOREventId && x.TournamentLevel == tourneyLevel && (matchNumber == null || x.MatchNumber == matchNumber)
+                        && (RALVIDORTeamId == null || context.Stations.Any(st => st.RALVIDORScheduleDetailId == x.RALVIDORScheduleDetailId && st.RALVIDORTeamId == RALVIDORTeamId)))
+                    .OrderBy(x => x.MatchNumber).ToList();
+                var plays = schedules.Select(x => new { schedule = x, match = x.Matches.OrderByDescending(m => m.PlayNumber).FirstOrDefault() })
+                    .Where(x => x.match != null && x.match.ScoreKeeperCommitTime.HasValue).ToList();
+
+                lastModified = plays.Any() ? plays.Max(x => x.match.ModifiedOn) : (DateTime?)null;
+                if (ifModifiedSince != null && (lastModified == null || lastModified <= ifModifiedSince))
+                {
+                    return new List<GenericScoreDetailModel>();
+                }
+
+                return plays.Where(x => onlyModifiedSince == null || x.match.ModifiedOn > onlyModifiedSince)
+                    .Skip(start ?? 0).Take(end ?? int.MaxValue)
+                    .Select(x => new GenericScoreDetailModel()
+                    {
+                        matchNumber = x.schedule.MatchNumber,
+                        matchLevel = x.schedule.TournamentLevel,
+                        redScore = x.match.RedScore,
+                        blueScore = x.match.BlueScore,
+                        redPenalty = x.match.RedPenalty,
+                        bluePenalty = x.match.BluePenalty,
+                        redAutoScore = x.match.RedAutoScore,
+                        blueAutoScore = x.match.BlueAutoScore,
+                        scoreDetails = x.match.ScoreDetails
+                    }).ToList();
+            }
         }
     }
 }

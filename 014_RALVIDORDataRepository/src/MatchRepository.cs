@@ -396,6 +396,25 @@ namespace RALVIDOR.DataRepository
             UpdateMatchDateTime(matchIdParam, timeParam, DateToUpdate.CancelMatch);
         }
 
+        /// <summary>
+        /// The time from the auto start of the level's previous match to this match's auto start,
+        /// stored on the match; null when the level has no earlier started match.
+        /// </summary>
+        public TimeSpan? UpdateMatchCycleTime(Guid matchIdParam, TournamentLevel tourneyLevelParam)
+        {
+            using (var context = eventContextFactory.Invoke())
+            {
+                Match match = context.Matches.Single(x => x.RALVIDORMatchId == matchIdParam);
+                DateTime? previousStart = context.Matches
+                    .Where(x => x.ScheduleDetail.TournamentLevel == tourneyLevelParam && x.RALVIDORMatchId != matchIdParam && x.AutoStartTime < match.AutoStartTime)
+                    .Max(x => x.AutoStartTime);
+
+                match.CycleTime = match.AutoStartTime - previousStart;
+                context.SaveChanges();
+                return match.CycleTime;
+            }
+        }
+
         public void UpdateMatchPostMatch(Guid matchIdParam, DateTime timeParam)
         {
             UpdateMatchDateTime(matchIdParam, timeParam, DateToUpdate.PostMatch);

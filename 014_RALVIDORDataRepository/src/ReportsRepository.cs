@@ -1,9 +1,7 @@
 using Autofac;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Contract.ViewModels.General;
 using RALVIDOR.Common.Contract.ViewModels.Reports;
-using RALVIDOR.Common.Infrastructure.Base;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataContext.Interfaces;
 using RALVIDOR.DataModel.TablesV1;
@@ -593,6 +591,42 @@ namespace RALVIDOR.DataRepository
                         where sp.RALVIDOREventId == RALVIDOREventId
                         where sp.TournamentLevel == tourneyLevel
                         select spd).ToList();
+            }
+        }
+
+        public List<ScheduleParameterBreak> GetAllBreaksInTournamentLevel(Guid RALVIDOREventId, TournamentLevel tourneyLevel)
+        {
+            using (var dbEventContext = eventContextFactory.Invoke())
+            {
+                return (from spb in dbEventContext.ScheduleParameterBreaks
+                        join spd in dbEventContext.ScheduleParameterDays
+                        on spb.RALVIDORScheduleParameterDayId equals spd.RALVIDORScheduleParameterDayId
+                        join sp in dbEventContext.ScheduleParameters
+                        on spd.RALVIDORScheduleParameterId equals sp.RALVIDORScheduleParameterId
+                        where sp.RALVIDOREventId == RALVIDOREventId
+                        where sp.TournamentLevel == tourneyLevel
+                        orderby spb.AfterMatchNumber
+                        select spb).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The station statuses of the same matches GetAllMatches returns.
+        /// </summary>
+        public List<MatchStationStatus> GetAllMatchStationStatuses(Guid RALVIDOREventId, TournamentLevel tourneyLevel)
+        {
+            using (var dbEventContext = eventContextFactory.Invoke())
+            {
+                return (from mss in dbEventContext.MatchStationStatuses
+                        join m in dbEventContext.Matches
+                        on mss.RALVIDORMatchId equals m.RALVIDORMatchId
+                        join sd in dbEventContext.ScheduleDetails
+                        on m.RALVIDORScheduleDetailId equals sd.RALVIDORScheduleDetailId
+                        where sd.RALVIDOREventId == RALVIDOREventId
+                        where sd.TournamentLevel == tourneyLevel
+                        where sd.StartTime != null
+                        where m.ScoreKeeperCommitTime != null
+                        select mss).ToList();
             }
         }
     }

@@ -84,13 +84,13 @@ namespace RALVIDOR.Common.Infrastructure.Services
                     if (award.CultureType != null)
                     {
                         if (targetEvent.TournamentType == TournamentType.ChampionshipSubdivision ||
-                            targetEvent.TournamentType == TournamentType.ChampionshipFinal ||
-                            targetEvent.TournamentType == TournamentType.ChampionshipSingle)
+                            targetEvent.TournamentType == TournamentType.Championship ||
+                            targetEvent.TournamentType == TournamentType.ChampionshipDivision)
                         {
                             // Only the DistrictChampionshipWithChampionship tier counts here, and
                             // the win must have come at an event in the team's own district.
                             List<AwardEligibilityAwardModel> matchingAwards = allAwards.Where(x => x.CultureType == award.CultureType).ToList();
-                            matchingAwards = matchingAwards.Where(x => x.TournamentType == TournamentType.DistrictChampionshipWithChampionship).ToList();
+                            matchingAwards = matchingAwards.Where(x => x.TournamentType == TournamentType.DistrictChampionshipWithLevels).ToList();
 
                             int teamEngInspWinCount = 0;
                             foreach (AwardEligibilityAwardModel awd in matchingAwards)
@@ -130,14 +130,14 @@ namespace RALVIDOR.Common.Infrastructure.Services
                     // or awards on the Program Awards Site with lesser Awards Round level (e.g. District and Division Event)
                     if (award.CultureType != null)
                     {
-                        if (targetEvent.TournamentType == TournamentType.DistrictChampionship1 ||
-                            targetEvent.TournamentType == TournamentType.DistrictChampionship2 ||
+                        if (targetEvent.TournamentType == TournamentType.DistrictChampionshipWithLevels ||
+                            targetEvent.TournamentType == TournamentType.DistrictChampionshipDivision ||
                             targetEvent.TournamentType == TournamentType.DistrictChampionship)
                         {
                             List<AwardEligibilityAwardModel> matchingAwards = allAwards.Where(x => x.CultureType == award.CultureType).ToList();
                             // Division1 and championship-level wins both count as qualifying for
                             // the district championship rounds.
-                            matchingAwards = matchingAwards.Where(x => x.TournamentType == TournamentType.Division1 || x.TournamentType == TournamentType.ChampionshipSubdivision || x.TournamentType == TournamentType.ChampionshipFinal || x.TournamentType == TournamentType.ChampionshipSingle).ToList();
+                            matchingAwards = matchingAwards.Where(x => x.TournamentType == TournamentType.DistrictEvent || x.TournamentType == TournamentType.ChampionshipSubdivision || x.TournamentType == TournamentType.Championship || x.TournamentType == TournamentType.ChampionshipDivision).ToList();
 
                             int teamEngInspWinCount = 0;
                             foreach (AwardEligibilityAwardModel awd in matchingAwards)
@@ -156,7 +156,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
                     // Rule 7: A rookie team may win at most one award at the Kickoff
                     if (award.CultureType != null)
                     {
-                        if (award.CultureType.Value == AwardCultureType.Kickoff)
+                        if (award.CultureType.Value == AwardCultureType.Chairmans)
                         {
                             int? tYear = team.RookieYear;
                             int sYear = DateTime.UtcNow.Year;
@@ -177,8 +177,8 @@ namespace RALVIDOR.Common.Infrastructure.Services
                         // A team not competing stays eligible only for the two culture types named
                         // here; awards with no culture type are always blocked.
                         if (award.CultureType == null ||
-                            (award.CultureType.Value != AwardCultureType.EngineeringInspirationAdvancer &&
-                             award.CultureType.Value != AwardCultureType.ImagineAward))
+                            (award.CultureType.Value != AwardCultureType.EngineeringInspiration &&
+                             award.CultureType.Value != AwardCultureType.Chairmans))
                         {
                             eligible = false;
                             note = "Rule 8: Team is not competing at event";
@@ -239,7 +239,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
             }
 
             // one judged award only rule for all different combinations of division and district events, except for Champions Awards events
-            if (targetAward.AwardType == AwardType.Judged || targetAward.AwardType == AwardType.Rookie)
+            if (targetAward.AwardType == AwardType.ForTeam_Judged_AllTeams || targetAward.AwardType == AwardType.ForTeam_Judged_RookieOnly)
             {
                 // does the team already have an award assigned in this event
                 int existingAwardCount = allCurrentEventAssignments
@@ -247,7 +247,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
                         cur => cur.RALVIDORAwardId,
                         aa => aa.RALVIDORAwardId,
                         (cur, aa) => new {cur, aa})
-                    .Where(x => x.aa.AwardType == AwardType.Judged || x.aa.AwardType == AwardType.Rookie)
+                    .Where(x => x.aa.AwardType == AwardType.ForTeam_Judged_AllTeams || x.aa.AwardType == AwardType.ForTeam_Judged_RookieOnly)
                     .Where(x => x.cur.RALVIDORTeamId == targetTeam.RALVIDORTeamId)
                     .Select(x => x.cur).Count();
                 if (existingAwardCount > 0)
@@ -282,7 +282,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
         {
             message = string.Empty;
 
-            if (awardType == AwardType.Rookie)
+            if (awardType == AwardType.ForTeam_Judged_RookieOnly)
             {
                 // Comparisons with a null rookie year are false in C#, so a team with no rookie
                 // year falls through and is treated as eligible.

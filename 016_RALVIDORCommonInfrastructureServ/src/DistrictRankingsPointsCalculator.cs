@@ -167,13 +167,13 @@ namespace RALVIDOR.Common.Infrastructure.Services
                         case AllianceParticipantType.Captain:
                             pickPosition = allianceNumber;
                             break;
-                        case AllianceParticipantType.FirstPick:
+                        case AllianceParticipantType.Round1:
                             // The integer value of sizeType is used as the alliance count S. With
                             // S = 8, first picks take positions 9..16 and second picks run in
                             // reverse from 24 down to 17.
                             pickPosition = allianceNumber + (int)sizeType;
                             break;
-                        case AllianceParticipantType.SecondPick:
+                        case AllianceParticipantType.Round2:
                             pickPosition = 3 * (int)sizeType - allianceNumber + 1;
                             break;
                         default:
@@ -200,7 +200,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
                         // The captain and the first pick score the same here. Second picks score
                         // more the lower their alliance is seeded.
                         case AllianceParticipantType.Captain:
-                        case AllianceParticipantType.FirstPick:
+                        case AllianceParticipantType.Round1:
                             switch (allianceNumber)
                             {
                                 case 1:
@@ -217,7 +217,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
                                     break;
                             }
                             break;
-                        case AllianceParticipantType.SecondPick:
+                        case AllianceParticipantType.Round2:
                             switch (allianceNumber)
                             {
                                 case 1:
@@ -242,7 +242,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
                 // These playoff sizes give no selection points.
                 case PlayoffSizeTypes.SixAlliance:
                 case PlayoffSizeTypes.SixteenAlliance:
-                case PlayoffSizeTypes.Tiebreaker:
+                case PlayoffSizeTypes.TwoAlliance:
                     points = 0;
                     break;
 
@@ -262,10 +262,10 @@ namespace RALVIDOR.Common.Infrastructure.Services
 
             // Only playoff matches that have a start time count, so scheduled but unplayed matches
             // are ignored.
-            var playoffMatches = allianceParticipatedMatches.Where(x => x.Level == TournamentLevel.Playoffs).Where(x => x.StartTime != null).ToList();
-            var finalsScheduled = playoffMatches.Where(x => x.PlayoffSublevel == PlayoffSublevel.Finals).ToList();
-            var semifinalsScheduled = playoffMatches.Where(x => x.PlayoffSublevel == PlayoffSublevel.Semifinals).ToList();
-            var quarterfinalsScheduled = playoffMatches.Where(x => x.PlayoffSublevel == PlayoffSublevel.Quarterfinals).ToList();
+            var playoffMatches = allianceParticipatedMatches.Where(x => x.Level == TournamentLevel.Playoff).Where(x => x.StartTime != null).ToList();
+            var finalsScheduled = playoffMatches.Where(x => x.PlayoffSublevel == PlayoffSublevel.Final).ToList();
+            var semifinalsScheduled = playoffMatches.Where(x => x.PlayoffSublevel == PlayoffSublevel.SemiFinal).ToList();
+            var quarterfinalsScheduled = playoffMatches.Where(x => x.PlayoffSublevel == PlayoffSublevel.QuarterFinal).ToList();
             bool semifinalsPlayed = semifinalsScheduled.Any();
             bool finalsPlayed = finalsScheduled.Any();
             // Wins are capped at PLAYOFF_THRESHOLD_WINS per round, so a round is worth at most 2 ×
@@ -316,11 +316,11 @@ namespace RALVIDOR.Common.Infrastructure.Services
                 // entries add up.
                 if (award.IsPublic)
                 {
-                    if (award.CultureType == AwardCultureType.Traditional)
+                    if (award.CultureType == AwardCultureType.Chairmans)
                     {
                         points = points + POINTS_AWARD_CHAIRMAN;
                     }
-                    else if (award.CultureType == AwardCultureType.SELVIBEX || award.CultureType == AwardCultureType.HighlySpecializedSELVIBEX)
+                    else if (award.CultureType == AwardCultureType.EngineeringInspiration || award.CultureType == AwardCultureType.RookieAllStar)
                     { 
                         points = points + POINTS_AWARD_EI_RAS; 
                     }
@@ -328,9 +328,9 @@ namespace RALVIDOR.Common.Infrastructure.Services
                     {
                         switch (award.AwardType)
                         {
-                            case AwardType.Entrepreneurship:
-                            case AwardType.Engineering:
-                            case AwardType.Special:
+                            case AwardType.ForTeam_Judged_AllTeams:
+                            case AwardType.ForTeam_Judged_Safety:
+                            case AwardType.ForTeam_Judged_RookieOnly:
                                 points = points + POINTS_AWARD_JUDGED;
                                 break;
                             default:
@@ -460,9 +460,9 @@ namespace RALVIDOR.Common.Infrastructure.Services
         {
             // These event types triple every component passed through here. For example, 16
             // selection points become 48.
-            if (tournamentType == TournamentType.DCMP ||
-                tournamentType == TournamentType.CMP ||
-                tournamentType == TournamentType.CMPCarvera)
+            if (tournamentType == TournamentType.DistrictChampionship ||
+                tournamentType == TournamentType.DistrictChampionshipWithLevels ||
+                tournamentType == TournamentType.DistrictChampionshipDivision)
             {
                 return points * POINTS_DCMP_MULTIPLIER;
             }
@@ -608,11 +608,10 @@ namespace RALVIDOR.Common.Infrastructure.Services
         /// <returns></returns>
         public static bool isDistrictRankingEligibleEvent(TournamentType tt)
         {
-            return (tt == TournamentType.District
-                    || tt == TournamentType.DistrictCMP
-                    || tt == TournamentType.DCMP
-                    || tt == TournamentType.CMPCarvera
-                    || tt == TournamentType.CMP);
+            return (tt == TournamentType.DistrictEvent
+                    || tt == TournamentType.DistrictChampionship
+                    || tt == TournamentType.DistrictChampionshipDivision
+                    || tt == TournamentType.DistrictChampionshipWithLevels);
         }
     }
 }

@@ -7,7 +7,7 @@ using Microsoft.Extensions.Logging;
 using RALVIDOR.Base;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.WindowsServices.Base.GameSpecific;
-using RALVIDOR.DataModel.Interfaces;
+using RALVIDOR.DataContext.Interfaces;
 
 namespace RALVIDOR.WindowsServices.Host64
 {
@@ -96,7 +96,7 @@ namespace RALVIDOR.WindowsServices.Host64
             {
                 using (var systemContext = systemContextFactory.Invoke())
                 {
-                    status = systemContext.Value.Database.Exists();
+                    status = systemContext.Value.DbExists;
                 }
             }
             catch (Exception)

@@ -6,8 +6,10 @@ using System.Linq;
 using System.Reflection;
 using System.ServiceProcess;
 using Autofac;
-using RALVIDOR.DataModel;
-using RALVIDOR.DataRepository;
+using Autofac.Features.OwnedInstances;
+using RALVIDOR.DataContext.Interfaces;
+using RALVIDOR.WindowsServices.Base;
+using RALVIDOR.WindowsServices.Base.GameSpecific;
 using Microsoft.Extensions.Logging;
 using NLog.Extensions.Logging;
 
@@ -48,15 +50,36 @@ namespace RALVIDOR.WindowsServices.Host64
 
                 try
                 {
-                    using (var database = new SELVIBEXDbSystemContextV1(new SystemDbConnectionStringProvider()))
+                    using (var database = rootcontainer.Resolve<IFRCDbSystemContext>())
                     {
                         // Creates the database once, before the service starts. BaseHost only
                         // waits for it and never creates it.
-                        if (database.Database.Exists() == false)
+                        if (database.DbExists == false)
                         {
                             logger.LogInformation("RALVIDOR.WindowsServices.Host64 creating database");
-                            database.Database.Create();
+                            database.CreateDb();
+                            database.CreateDbTables(forceCreate: false);
                         }
+                    }
+
+                    // --console runs both bootstrappers in the foreground until Ctrl+C or process
+                    // exit, as the other programs do (ServiceBase.Run needs the service control
+                    // manager, which Mono does not have).
+                    if (args.Contains("--console"))
+                    {
+                        logger.LogInformation("RALVIDOR.WindowsServices.Host64 starting as console app");
+                        var stopEvent = new System.Threading.ManualResetEventSlim();
+                        using (var baseBootstrapper = rootcontainer.Resolve<Owned<BaseBootstrapper>>())
+                        using (var gameSpecificBootstrapper = rootcontainer.Resolve<Owned<BaseGameSpecificBootstrapper>>())
+                        {
+                            baseBootstrapper.Value.Start();
+                            gameSpecificBootstrapper.Value.Start();
+                            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stopEvent.Set(); };
+                            AppDomain.CurrentDomain.ProcessExit += (sender, e) => stopEvent.Set();
+                            logger.LogInformation("RALVIDOR.WindowsServices.Host64 started. Press Ctrl+C to shut down.");
+                            stopEvent.Wait();
+                        }
+                        return;
                     }
 
                     logger.LogInformation("RALVIDOR.WindowsServices.Host64 starting as service");

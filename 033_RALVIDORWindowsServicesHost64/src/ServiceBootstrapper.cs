@@ -1,8 +1,8 @@
 using System.ServiceProcess;
 using Autofac;
 using Autofac.Extensions.DependencyInjection;
-using RALVIDOR.DataModel;
-using RALVIDOR.DataModel.Interfaces;
+using RALVIDOR.DataContext;
+using RALVIDOR.DataContext.Interfaces;
 using RALVIDOR.DataRepository;
 using RALVIDOR.WindowsServices.Base;
 using RALVIDOR.WindowsServices.Base.GameSpecific;
@@ -23,7 +23,7 @@ namespace RALVIDOR.WindowsServices.Host64
             var builder = new ContainerBuilder();
 
             //registrations
-            builder.RegisterType<SystemDbConnectionStringProvider>().As<ISystemDbConnectionStringProvider>().SingleInstance();
+            builder.RegisterType<SystemDbContextOptionsProvider>().As<ISystemDbContextOptionsProvider>().SingleInstance();
             // Registered per dependency, so each factory call in BaseHost gets a new context that
             // its Owned wrapper disposes.
             builder.RegisterType<SELVIBEXDbSystemContextV1>().As<IFRCDbSystemContext>();

@@ -3,10 +3,10 @@ using System.Windows.Media;
 using System.Windows.Data;
 using System.Globalization;
 
-using Common = RALVIDOR.Common.Base;
 
 namespace RALVIDOR.Base.Converters
 {
+	using Common = RALVIDOR.Common.Base;
 	[ValueConversion(typeof(Common.Enums.WPAKeyStatusType), typeof(Brush))]
 	public class WPAKeyStatusTypeToBrushConverter : IValueConverter
 	{

@@ -2,10 +2,10 @@ using System;
 using System.Windows.Data;
 using System.Globalization;
 
-using Common = RALVIDOR.Common.Base;
 
 namespace RALVIDOR.Base.Converters
 {
+	using Common = RALVIDOR.Common.Base;
 	[ValueConversion(typeof(Common.Enums.WPAKeyStatusType), typeof(string))]
 	public class WPAKeyStatusTypeToToolTipStringConverter : IValueConverter
 	{

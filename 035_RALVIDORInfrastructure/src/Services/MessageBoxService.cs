@@ -5,7 +5,6 @@ using System;
 using System.Windows;
 using RALVIDOR.Contract;
 using RALVIDOR.Infrastructure;
-using RALVIDOR.Base.Utility;
 using System.Xml.Schema;
 using System.Net.Http;
 using System.Xml.Serialization;

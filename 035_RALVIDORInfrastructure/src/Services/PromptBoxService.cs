@@ -1,6 +1,5 @@
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.Infrastructure.ViewModel;
 using RALVIDOR.Infrastructure.Views;
 using System;
 using System.Security;
@@ -60,7 +59,7 @@ namespace RALVIDOR.Infrastructure.Services
             {
                 // HQ accepts either the settings password or the override password that settings
                 // supplies.
-                return Prompt(PromptBoxTypes.HQ, settingsService.SettingsPassword, settingsService.OverrideSettingsPassword());
+                return Prompt(PromptBoxTypes.HQ, settingsService.SettingsPassword, settingsService.OverrideSettingsPassword(null));
             }
             else
             {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Microsoft.Practices.Composite.Regions;
 
 namespace RALVIDOR.Infrastructure.Views
 {

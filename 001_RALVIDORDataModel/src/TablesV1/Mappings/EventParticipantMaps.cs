@@ -61,12 +61,14 @@ namespace RALVIDOR.DataModel.TablesV1.Mappings
 			builder.HasOne(t => t.TeamRanking)
 				.WithOne(t => t.EventParticipant)
 				.IsRequired()
-				.HasPrincipalKey<EventParticipant>(x => x.RALVIDORTeamId);
+				.HasPrincipalKey<EventParticipant>(x => new { x.RALVIDOREventId, x.RALVIDORTeamId })
+				.HasForeignKey<TeamRanking>(x => new { x.RALVIDOREventId, x.RALVIDORTeamId });
 
 			// Ranking Zero To One on Team for Districts
 			builder.HasOne(t => t.DistrictRankingEvent)
 				.WithOne(t => t.EventParticipant)
-				.HasPrincipalKey<EventParticipant>(x => x.RALVIDORTeamId);
+				.HasPrincipalKey<EventParticipant>(x => new { x.RALVIDOREventId, x.RALVIDORTeamId })
+				.HasForeignKey<DistrictRankingEvent>(x => new { x.RALVIDOREventId, x.RALVIDORTeamId });
 		}
 	}
 

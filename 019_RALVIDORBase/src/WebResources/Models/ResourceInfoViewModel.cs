@@ -1,4 +1,5 @@
 using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using System;
 
 namespace RALVIDOR.Base.WebResources.Models

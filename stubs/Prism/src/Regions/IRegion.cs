@@ -20,7 +20,6 @@ namespace Prism.Regions
         IRegionManager Add(object view, string viewName);
         IRegionManager Add(object view, string viewName, bool createRegionManagerScope);
         void Remove(object view);
-        void RemoveAll();
         void Activate(object view);
         void Deactivate(object view);
         object GetView(string viewName);
@@ -38,10 +37,7 @@ namespace Prism.Regions
     {
         IRegionCollection Regions { get; }
         IRegionManager CreateRegionManager();
-        IRegionManager AddToRegion(string regionName, object view);
         IRegionManager RegisterViewWithRegion(string regionName, Type viewType);
         IRegionManager RegisterViewWithRegion(string regionName, Func<object> getContentDelegate);
-        void RequestNavigate(string regionName, string source);
-        void RequestNavigate(string regionName, Uri source);
     }
 }

@@ -9,7 +9,11 @@ using System.Windows;
 
 namespace Prism.Regions
 {
-    public class ViewsCollection : ObservableCollection<object>, IViewsCollection { }
+    /// <summary>Enumerating through IViewsCollection walks a copy, so callers may remove views while looping.</summary>
+    public class ViewsCollection : ObservableCollection<object>, IViewsCollection, IEnumerable<object>
+    {
+        IEnumerator<object> IEnumerable<object>.GetEnumerator() => this.ToList().GetEnumerator();
+    }
 
     public class Region : IRegion
     {
@@ -49,11 +53,6 @@ namespace Prism.Regions
             Deactivate(view);
             views.Remove(view);
             names.Remove(view);
-        }
-
-        public void RemoveAll()
-        {
-            foreach (object view in views.ToList()) Remove(view);
         }
 
         public virtual void Activate(object view)

@@ -4,7 +4,7 @@ using System.ServiceProcess;
 using RALVIDOR.Base;
 using RALVIDOR.Contract.Interfaces;
 
-namespace RALVIDOR.WindowsServices.Host64
+namespace RALVIDOR.WindowsServices.SignalR
 {
     /// <summary>
     ///     Installer for the SignalR host service.

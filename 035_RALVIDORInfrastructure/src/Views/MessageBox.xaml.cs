@@ -7,16 +7,16 @@ using System.Windows.Media.Animation;
 namespace RALVIDOR.Infrastructure.Views
 {
     /// <summary>
-    /// Interaction logic for MessageBoxView.xaml
+    /// Interaction logic for MessageBox.xaml
     /// </summary>
-    public partial class MessageBoxView : ContentDialog
+    public partial class MessageBox : ContentDialog
     {
         private MessageBoxButton _messageBoxButton;
         private MessageBoxResult _messageBoxResult;
 
         private string _message = string.Empty;
 
-        public MessageBoxView()
+        public MessageBox()
         {
             this.Initialized += new EventHandler(OnInitialized);
             this.InitializeComponent();

@@ -1,0 +1,69 @@
+// Stands in for SQL Server's database creator (PLAN decision 7): a database is a schema of the one
+// PostgreSQL database; byte[] row versions get a new 8-byte value on every insert and update.
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Storage;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Storage.Internal;
+using System.Linq;
+
+namespace Microsoft.EntityFrameworkCore.SqlServer.PostgreSql
+{
+    public class SchemaDatabaseCreator : NpgsqlDatabaseCreator
+    {
+        private readonly INpgsqlRelationalConnection connection;
+
+        public SchemaDatabaseCreator(RelationalDatabaseCreatorDependencies dependencies, INpgsqlRelationalConnection connection, IRawSqlCommandBuilder rawSqlCommandBuilder)
+            : base(dependencies, connection, rawSqlCommandBuilder)
+        {
+            this.connection = connection;
+        }
+
+        private string Schema => PostgreSqlConnectionString.Schema(connection.ConnectionString);
+
+        public override bool Exists()
+            => base.Exists() && (bool)Execute($"SELECT EXISTS (SELECT 1 FROM pg_namespace WHERE nspname = '{Schema.Replace("'", "''")}')", true);
+
+        public override void Create()
+        {
+            if (!base.Exists())
+            {
+                base.Create();
+            }
+            Execute($"CREATE SCHEMA IF NOT EXISTS \"{Schema}\"", false);
+        }
+
+        public override void Delete() => Execute($"DROP SCHEMA IF EXISTS \"{Schema}\" CASCADE", false);
+
+        public override void CreateTables()
+        {
+            base.CreateTables();
+            string schema = Schema;
+            foreach (var entityType in Dependencies.Model.GetEntityTypes().Where(e => e.GetTableName() != null))
+            {
+                foreach (var property in entityType.GetProperties().Where(p => p.ClrType == typeof(byte[]) && p.IsConcurrencyToken && p.ValueGenerated == ValueGenerated.OnAddOrUpdate))
+                {
+                    string name = $"\"{schema}\".\"{entityType.GetTableName()}_{property.GetColumnName()}\"";
+                    Execute($"CREATE SEQUENCE IF NOT EXISTS \"{schema}\".\"RowVersion\";"
+                        + $"CREATE FUNCTION {name}() RETURNS trigger LANGUAGE plpgsql AS $$ BEGIN NEW.\"{property.GetColumnName()}\" := int8send(nextval('\"{schema}\".\"RowVersion\"')); RETURN NEW; END $$;"
+                        + $"CREATE TRIGGER \"{entityType.GetTableName()}_{property.GetColumnName()}\" BEFORE INSERT OR UPDATE ON \"{schema}\".\"{entityType.GetTableName()}\" FOR EACH ROW EXECUTE FUNCTION {name}();", false);
+                }
+            }
+        }
+
+        private object Execute(string sql, bool scalar)
+        {
+            connection.Open();
+            try
+            {
+                using (var command = connection.DbConnection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    return scalar ? command.ExecuteScalar() : command.ExecuteNonQuery();
+                }
+            }
+            finally
+            {
+                connection.Close();
+            }
+        }
+    }
+}

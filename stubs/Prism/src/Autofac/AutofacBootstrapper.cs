@@ -1,0 +1,88 @@
+// Stand-in for Prism.Autofac.AutofacBootstrapper (Prism.Autofac.Wpf): builds the Autofac container, the shell
+// and the module catalogue, then initialises the modules, in Prism's order (see Run).
+using System;
+using System.Windows;
+using Autofac;
+using Prism.Events;
+using Prism.Modularity;
+using Prism.Mvvm;
+using Prism.Regions;
+
+namespace Prism.Autofac
+{
+    public abstract class AutofacBootstrapper
+    {
+        protected IContainer Container { get; private set; }
+        protected ContainerBuilder ContainerBuilder { get; private set; }
+        protected DependencyObject Shell { get; set; }
+        protected IModuleCatalog ModuleCatalog { get; set; }
+
+        public void Run() => Run(true);
+
+        public virtual void Run(bool runWithDefaultConfiguration)
+        {
+            ModuleCatalog = CreateModuleCatalog();
+            ConfigureModuleCatalog();
+            ContainerBuilder = CreateContainerBuilder();
+            ConfigureContainerBuilder(ContainerBuilder);
+            Container = CreateContainer(ContainerBuilder);
+            ConfigureServiceLocator();
+            ConfigureViewModelLocator();
+            ConfigureRegionAdapterMappings();
+            Shell = CreateShell();
+            if (Shell != null)
+            {
+                RegionManager.SetRegionManager(Shell, Container.Resolve<IRegionManager>());
+                RegionManager.UpdateRegions();
+                InitializeShell();
+            }
+            InitializeModules();
+        }
+
+        protected virtual IModuleCatalog CreateModuleCatalog() => new ModuleCatalog();
+
+        protected virtual void ConfigureModuleCatalog() { }
+
+        protected virtual ContainerBuilder CreateContainerBuilder() => new ContainerBuilder();
+
+        /// <summary>Registers the catalogue, the region manager and the event aggregator (single instances).</summary>
+        protected virtual void ConfigureContainerBuilder(ContainerBuilder builder)
+        {
+            builder.RegisterInstance(ModuleCatalog).As<IModuleCatalog>();
+            builder.RegisterType<RegionManager>().As<IRegionManager>().SingleInstance();
+            builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
+        }
+
+        protected virtual IContainer CreateContainer(ContainerBuilder containerBuilder) => containerBuilder.Build();
+
+        /// <summary>Views registered with a region by type are built by the container.</summary>
+        protected virtual void ConfigureServiceLocator() => RegionManager.ViewFactory = type => Container.Resolve(type);
+
+        protected virtual void ConfigureViewModelLocator()
+            => ViewModelLocationProvider.SetDefaultViewModelFactory(type => Container.Resolve(type));
+
+        /// <summary>The ContentControl, Selector and ItemsControl region adapters are built into RegionManager.</summary>
+        protected virtual void ConfigureRegionAdapterMappings() { }
+
+        protected abstract DependencyObject CreateShell();
+
+        protected virtual void InitializeShell() { }
+
+        /// <summary>Resolves each catalogued module type from the container and calls its Initialize, in catalogue order.</summary>
+        protected virtual void InitializeModules()
+        {
+            foreach (ModuleInfo moduleInfo in ModuleCatalog.Modules)
+            {
+                try
+                {
+                    Type moduleType = Type.GetType(moduleInfo.ModuleType, true);
+                    ((IModule)Container.Resolve(moduleType)).Initialize();
+                }
+                catch (Exception ex)
+                {
+                    throw new ModuleInitializeException("An exception occurred while initializing module '" + moduleInfo.ModuleName + "': " + ex.Message, ex);
+                }
+            }
+        }
+    }
+}
