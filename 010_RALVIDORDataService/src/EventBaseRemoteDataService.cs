@@ -10,11 +10,16 @@ using Microsoft.Extensions.Logging;
 
 namespace RALVIDOR.DataService;
 
-public abstract class EventBaseRemoteDataService : RemoteDataService, IEventBaseDataService
+public class EventBaseRemoteDataService : RemoteDataService, IEventBaseDataService
 {
     public EventBaseRemoteDataService(Uri proxyUriParam, ILogger<EventBaseRemoteDataService> loggerParam) : base(proxyUriParam, loggerParam)
     {
     }
+    /// <summary>
+    /// The web server repeats the event base routes under every API but settings and systembase;
+    /// the plain event base service (registered on its own in the web server) uses the audience one.
+    /// </summary>
+    protected override string API_PREFIX => "api/v1.0/audience";
     /// <summary>
     /// Inside a property getter, GetCurrentMethod reports the accessor's name, so the remote
     /// operation is requested as "get_CurrentlyActiveEventDbExists" rather than under the bare
@@ -48,4 +53,29 @@ public abstract class EventBaseRemoteDataService : RemoteDataService, IEventBase
     /// </summary>
     public List<RankModel> GetRankings(Guid eventIdParam) => new(RemoteDataServiceImp<RankModel[]>.get(this, nameof(GetRankings), $"{eventIdParam}"));
     public Guid GetOrMakeRALVIDORScheduleParameterId(TournamentLevel tourneyLevel) => RemoteDataServiceImp<Guid>.get(this, nameof(GetOrMakeRALVIDORScheduleParameterId), $"{tourneyLevel}");
+    // The calls below have no route on the web server: only the local service serves them.
+    public Dictionary<Guid, string> TestMatchDictionary() => throw new NotSupportedException();
+    public Dictionary<Guid, string> CurrentLevelDictionary(TournamentLevel tourneyLevelParam) => throw new NotSupportedException();
+    public void ReplaceMatchResults(Guid originRALVIDORMatchId, Guid destinationRALVIDORScheduleDetailId) => throw new NotSupportedException();
+    public List<ScheduleViewEventWizard> ViewSchedule(TournamentLevel tourneyLevel) => throw new NotSupportedException();
+    public bool VerifyAllCompetingTeamsHaveWpaKeys() => throw new NotSupportedException();
+    public List<WPAKeyExport> GetAllWPAKeys() => throw new NotSupportedException();
+    public Dictionary<int, int> TeamPlaysToMatchNumbers(Guid RALVIDOREventIdParam, TournamentLevel tourneyLevelParam) => throw new NotSupportedException();
+    public Dictionary<int, int> TeamPlaysToMatchNumbers(Guid RALVIDOREventIdParam, TournamentLevel tourneyLevelParam, out Dictionary<int, int> countsAtPoint, int? throughMatchNumber) => throw new NotSupportedException();
+    public List<AwardEligibilityAwardAssignmentModel> GetAwardEligibility_HistoricalAssignments() => throw new NotSupportedException();
+    public List<AwardEligibilityTeamModel> GetAwardEligibility_AllTeams(Guid RALVIDOREventId) => throw new NotSupportedException();
+    public void ResetEventParticipation() => throw new NotSupportedException();
+    public void ClearScheduleParameterDaysBreaksCycles(Guid RALVIDORScheduleParameterId) => throw new NotSupportedException();
+    public void ClearScheduleParameterDaysBreaksCycles(TournamentLevel tourneyLevel) => throw new NotSupportedException();
+    public void ClearMatchData(TournamentLevel tourneyLevel) => throw new NotSupportedException();
+    public void ClearMatchData(TournamentLevel tourneyLevel, int matchNumber) => throw new NotSupportedException();
+    public void ClearScheduleData(TournamentLevel tourneyLevel, bool stationsOnly) => throw new NotSupportedException();
+    public void ClearAlliances() => throw new NotSupportedException();
+    public void ClearAwardAssignments() => throw new NotSupportedException();
+    public void ClearAllRankings() => throw new NotSupportedException();
+    public void ClearWPAKeys() => throw new NotSupportedException();
+    public void ClearCards() => throw new NotSupportedException();
+    public void PurgeEventData() => throw new NotSupportedException();
+    public void IncrementalBackupEvent(string path, int timeout) => throw new NotSupportedException();
+    public void FullBackupEvent(string path, int timeout) => throw new NotSupportedException();
 }

@@ -35,7 +35,7 @@ namespace RALVIDOR.Reporting
                 reportFileName += "_";
                 switch (tourneyLevel)
                 {
-                    case TournamentLevel.Test:
+                    case TournamentLevel.Practice:
                         reportFileName += "Practice";
                         break;
                     case TournamentLevel.Qualification:

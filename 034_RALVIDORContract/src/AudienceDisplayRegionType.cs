@@ -128,10 +128,10 @@ namespace RALVIDOR.Contract {
                     this.MainRTSHeaderRegion = AudienceDisplayRegions.MainHeaderRegionUpper.ToString();
                     break;
 
-                case RealTimeScoringVerticalPositionSelectorType.UpperDisplay:
-                case RealTimeScoringVerticalPositionSelectorType.LowerDisplay:
+                case RealTimeScoringVerticalPositionSelectorType.RTSOnTop:
+                case RealTimeScoringVerticalPositionSelectorType.RTSOnBottom:
                 case RealTimeScoringVerticalPositionSelectorType.Unknown:
-                // Every other value, LowerDisplay included, restores the constructor defaults.
+                // Every other value, RTSOnBottom included, restores the constructor defaults.
                 default:
                     //Upper Region
                     this.MainRTSRegion = AudienceDisplayRegions.MainRegionUpper.ToString();

@@ -1,5 +1,4 @@
 using RALVIDOR.Base;
-using RALVIDOR.Base.Helpers;
 using RALVIDOR.DataModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

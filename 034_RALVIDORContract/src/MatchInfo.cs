@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
+using RALVIDOR.Common.Base.Enums;
 
 using System.Collections.ObjectModel;
 

@@ -1,3 +1,4 @@
+using RALVIDOR.Contract.Properties;
 using System.Runtime.Serialization;
 
 namespace RALVIDOR.Contract

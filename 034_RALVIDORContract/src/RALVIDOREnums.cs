@@ -2,6 +2,7 @@ using System;
 
 namespace RALVIDOR.Contract
 {
+#if OLD_CONTRACT_ENUMS // old AllianceType/StationType: RALVIDOR.Common.Base.Enums holds the built ones (these would hide them)
     /// <summary>
     /// Alliance Color
     /// </summary>
@@ -11,6 +12,7 @@ namespace RALVIDOR.Contract
         Blue = 2,
         None = 3
     }
+#endif
 
     /// <summary>
     /// The symbol side an alliance 
@@ -34,6 +36,7 @@ namespace RALVIDOR.Contract
         Round2Pick = 3
     }
 
+#if OLD_CONTRACT_ENUMS // old AllianceType/StationType: RALVIDOR.Common.Base.Enums holds the built ones (these would hide them)
     /// <summary>
     /// Station Type
     /// </summary>
@@ -43,6 +46,7 @@ namespace RALVIDOR.Contract
         Station2 = 2,
         Station3 = 3
     }
+#endif
 
     /// <summary>
     /// Station Number

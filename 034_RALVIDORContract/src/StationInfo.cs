@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.Serialization;
+using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.Contract
 {

@@ -1,3 +1,4 @@
+using RALVIDOR.Common.Base.Enums;
 namespace RALVIDOR.Contract
 {
     /// <summary>

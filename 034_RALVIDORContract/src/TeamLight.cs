@@ -1,3 +1,4 @@
+using RALVIDOR.Common.Base.Enums;
 using System.Runtime.Serialization;
 
 namespace RALVIDOR.Contract

@@ -8,7 +8,9 @@ namespace RALVIDOR.Contract
     [DataContract]
     public class WPAKeyExport
     {
+        [DataMember]
         public int TeamNumber { get; set; }
+        [DataMember]
         public string WPAKey { get; set; }
     }
 }

@@ -1,5 +1,8 @@
 using Microsoft.EntityFrameworkCore;
+using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.DataContext;
+using RALVIDOR.DataModel.TablesV1;
+using System;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -15,6 +18,7 @@ namespace RALVIDOR.Data.Tests
         public const string Server = "Data Source=127.0.0.1;User ID=ralvidor;Password=ralvidor;PostgreSQL Database=ralvidor_test;";
         private static readonly object gate = new object();
         private static bool ready;
+        public static readonly Guid SeasonId = Guid.NewGuid();
 
         public static DbContextOptions Options(string catalog)
             => new DbContextOptionsBuilder().UseSqlServer(Server + "Initial Catalog=" + catalog).Options;
@@ -23,7 +27,7 @@ namespace RALVIDOR.Data.Tests
 
         public static SELVIBEXDbEventContextV1 NewEvent(string code) => new SELVIBEXDbEventContextV1(Options("SELVIBEX_Evt_" + code));
 
-        /// <summary>A fresh system database with its tables, made once per run.</summary>
+        /// <summary>A fresh system database with its tables and the active season, made once per run.</summary>
         public static SELVIBEXDbSystemContextV1 System()
         {
             lock (gate)
@@ -35,6 +39,8 @@ namespace RALVIDOR.Data.Tests
                         context.Database.EnsureDeleted();
                         context.CreateDb();
                         context.CreateDbTables();
+                        context.Seasons.Add(new Season { RALVIDORSeasonId = SeasonId, Program = ProgramType.ProgramSELVIBEX, SeasonName = "2022", Year = 2022, IsActive = true });
+                        context.SaveChanges();
                     }
                     ready = true;
                 }

@@ -328,7 +328,7 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                     // warnings.
                     vm.FieldWarnings.Clear();
                     if (arenaEstopPressed)
-                        vm.FieldWarnings.Add(new FieldTestViewModel.FieldWarning
+                        vm.FieldWarnings.Add(new FieldWarning
                         {
                             Text = "Arena E-Stop has been pressed",
                             Tooltip = "Arena E-Stop has been pressed; field has been disabled.",
@@ -336,7 +336,7 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                             BackgroundColor = Brushes.Yellow
                         });
                     if (firewallEnabled)
-                        vm.FieldWarnings.Add(new FieldTestViewModel.FieldWarning
+                        vm.FieldWarnings.Add(new FieldWarning
                         {
                             Text = "Machine Firewall enabled",
                             Tooltip = "Machine Firewall is on, use caution!",
@@ -347,7 +347,7 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                     // The spare warnings are raised whenever spare hardware answers, whatever the
                     // spare location setting.
                     if (spareStratix)
-                        vm.FieldWarnings.Add(new FieldTestViewModel.FieldWarning
+                        vm.FieldWarnings.Add(new FieldWarning
                         {
                             Text = "Spare SCC found",
                             Tooltip = "Spare SCC found on network - use Settings to verify configuration!",
@@ -356,7 +356,7 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                         });
 
                     if (spareArmor)
-                        vm.FieldWarnings.Add(new FieldTestViewModel.FieldWarning
+                        vm.FieldWarnings.Add(new FieldWarning
                         {
                             Text = "Spare I/O found",
                             Tooltip = "Spare I/O found on network - use Settings to verify configuration!",
@@ -389,7 +389,7 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                                 var showWrongPortWarning_AP = fieldAP && sourceDeviceCount != 1;
 
                                 if (showWrongPortWarning_AP)
-                                    vm.FieldWarnings.Add(new FieldTestViewModel.FieldWarning
+                                    vm.FieldWarnings.Add(new FieldWarning
                                     {
                                         Text = "Access Point Wrong Port",
                                         Tooltip = "Access point is plugged into the wrong port!",
@@ -402,7 +402,7 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                                 var showPrimaryServerWarning = false;
 
                                 if (showPrimaryServerWarning)
-                                    vm.FieldWarnings.Add(new FieldTestViewModel.FieldWarning
+                                    vm.FieldWarnings.Add(new FieldWarning
                                     {
                                         Text = "Secondary Server found",
                                         Tooltip = "Secondary server found on network - use Settings to verify configuration!",
@@ -420,7 +420,7 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                     // Game-specific warnings are copied into the view model's own warning type.
                     foreach (var fieldWarning in gameSpecificWarnings)
                     {
-                        vm.FieldWarnings.Add(new FieldTestViewModel.FieldWarning
+                        vm.FieldWarnings.Add(new FieldWarning
                         {
                             Text = fieldWarning.Text,
                             Tooltip = fieldWarning.Tooltip,

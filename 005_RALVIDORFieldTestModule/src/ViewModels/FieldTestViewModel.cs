@@ -216,18 +216,6 @@ public class FieldTestViewModel : BindableBase, IDisposable
     /// </summary>
     public ObservableCollection<FieldWarning> FieldWarnings { get; set; }
 
-    /// <summary>
-    /// SolidColorBrush is a WPF DispatcherObject. Unfrozen brushes set here must be created on the
-    /// UI thread.
-    /// </summary>
-    public sealed class FieldWarning
-    {
-        public string Text { get; set; }
-        public string Tooltip { get; set; }
-        public SolidColorBrush TextColor { get; set; }
-        public SolidColorBrush BackgroundColor { get; set; }
-    }
-
     private bool anyWarnings;
     public bool AnyWarnings { get => anyWarnings; set => SetProperty(ref anyWarnings, value); }
 

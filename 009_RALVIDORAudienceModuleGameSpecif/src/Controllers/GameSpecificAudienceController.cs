@@ -257,7 +257,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
         {
             // A manually entered goal arrives here and is counted by MatchStateType ordering in
             // ManualScoreChangedEvent.
-            gameHubClient.Hub.On<ManualScoreChanged>(nameof(IS2022GameController.ManualScoreChanged), (data) =>
+            gameHubClient.Hub.On<ManualScoreChanged>(nameof(IGameSpecificHubClient.ManualScoreChanged), (data) =>
             {
                 try
                 {
@@ -387,10 +387,10 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                 {
                     switch (data.ExitType)
                     {
-                        case HubExitType.HighGoal:
-                        case HubExitType.HighGoalEarly:
-                        case HubExitType.HighGoalMissShot:
-                        case HubExitType.HighGoalMissed:
+                        case HubExitType.NearExit:
+                        case HubExitType.FarExit:
+                        case HubExitType.BlueExit:
+                        case HubExitType.RedExit:
                         {
                             // These ranges rely on the numeric order of MatchStateType: from
                             // TeleopPeriod through RefereesMatchReview counts as teleop, and from
@@ -415,12 +415,10 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                             }
                         }
                         break;
-                        case HubExitType.LowGoal:
-                        case HubExitType.LowGoalMissed:
-                        case HubExitType.LowGoalMissShot:
-                        // A low goal of the opposing colour is still credited to the colour
-                        // reported by the sensor.
-                        case HubExitType.LowGoalOpposingColor:
+                        case HubExitType.LowerHub_NearExit:
+                        case HubExitType.LowerHub_FarExit:
+                        case HubExitType.LowerHub_BlueExit:
+                        case HubExitType.LowerHub_RedExit:
                         {
                             if (MatchState >= MatchStateType.TeleopPeriod
                                 && MatchState <= MatchStateType.RefereesMatchReview)
@@ -446,10 +444,10 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                 {
                     switch (data.ExitType)
                     {
-                        case HubExitType.HighGoal:
-                        case HubExitType.HighGoalEarly:
-                        case HubExitType.HighGoalMissShot:
-                        case HubExitType.HighGoalMissed:
+                        case HubExitType.NearExit:
+                        case HubExitType.FarExit:
+                        case HubExitType.BlueExit:
+                        case HubExitType.RedExit:
                         {
                             if (MatchState >= MatchStateType.TeleopPeriod
                                 && MatchState <= MatchStateType.RefereesMatchReview)
@@ -469,10 +467,10 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
 
                         }
                         break;
-                        case HubExitType.LowGoal:
-                        case HubExitType.LowGoalMissed:
-                        case HubExitType.LowGoalMissShot:
-                        case HubExitType.LowGoalOpposingColor:
+                        case HubExitType.LowerHub_NearExit:
+                        case HubExitType.LowerHub_FarExit:
+                        case HubExitType.LowerHub_BlueExit:
+                        case HubExitType.LowerHub_RedExit:
                         {
                             if (MatchState >= MatchStateType.TeleopPeriod
                                 && MatchState <= MatchStateType.RefereesMatchReview)
@@ -589,27 +587,27 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
         /// </summary>
         private ScoringElementChangedData UpdateSnapshot(ScoringElementChangedData currentSnapshot, ScoringElementChangedData StoredSnapshot)
         {
-            if ((currentSnapshot.ScoringElementChanged & ScoringElementChanged.Auto_Cargo_Achieved) != 0)
+            if ((currentSnapshot.ScoringElementChanged & ScoringElementChangeType.Auto_Cargo_Achieved) != 0)
             {
                 StoredSnapshot.Auto_Cargo_Achieved = currentSnapshot.Auto_Cargo_Achieved;
             }
-            if ((currentSnapshot.ScoringElementChanged & ScoringElementChanged.Cargo_Bonus_Achieved) != 0)
+            if ((currentSnapshot.ScoringElementChanged & ScoringElementChangeType.Cargo_Bonus_Achieved) != 0)
             {
                 StoredSnapshot.Cargo_Bonus_Achieved = currentSnapshot.Cargo_Bonus_Achieved;
             }
-            if ((currentSnapshot.ScoringElementChanged & ScoringElementChanged.Auto_Balls_Total_High) != 0)
+            if ((currentSnapshot.ScoringElementChanged & ScoringElementChangeType.Auto_Balls_Total_High) != 0)
             {
                 StoredSnapshot.Auto_Balls_Total_High = currentSnapshot.Auto_Balls_Total_High;
             }
-            if ((currentSnapshot.ScoringElementChanged & ScoringElementChanged.Auto_Balls_Total_Low) != 0)
+            if ((currentSnapshot.ScoringElementChanged & ScoringElementChangeType.Auto_Balls_Total_Low) != 0)
             {
                 StoredSnapshot.Auto_Balls_Total_Low = currentSnapshot.Auto_Balls_Total_Low;
             }
-            if ((currentSnapshot.ScoringElementChanged & ScoringElementChanged.Teleop_Balls_Total_High) != 0)
+            if ((currentSnapshot.ScoringElementChanged & ScoringElementChangeType.Teleop_Balls_Total_High) != 0)
             {
                 StoredSnapshot.Teleop_Balls_Total_High = currentSnapshot.Teleop_Balls_Total_High;
             }
-            if ((currentSnapshot.ScoringElementChanged & ScoringElementChanged.Teleop_Balls_Total_Low) != 0)
+            if ((currentSnapshot.ScoringElementChanged & ScoringElementChangeType.Teleop_Balls_Total_Low) != 0)
             {
                 StoredSnapshot.Teleop_Balls_Total_Low = currentSnapshot.Teleop_Balls_Total_Low;
             }

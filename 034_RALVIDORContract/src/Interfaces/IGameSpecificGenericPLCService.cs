@@ -1,6 +1,6 @@
 using System.ServiceModel;
 
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.Contract.Interfaces
 {

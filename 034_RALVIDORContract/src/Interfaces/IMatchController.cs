@@ -1,7 +1,6 @@
 using Autofac;
 using Autofac.Features.OwnedInstances;
 using RALVIDOR.Base.Enums;
-using RALVIDOR.Common.Base.Delegates;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract;
 using RALVIDOR.Common.Contract.Interfaces;

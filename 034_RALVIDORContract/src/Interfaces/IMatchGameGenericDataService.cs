@@ -1,7 +1,7 @@
 using System;
 using Microsoft.AspNetCore.Http;
 
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.Contract.Interfaces
 {

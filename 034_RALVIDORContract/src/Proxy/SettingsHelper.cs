@@ -1,3 +1,4 @@
+using RALVIDOR.Contract.Properties;
 using System.Collections.Generic;
 
 namespace RALVIDOR.Contract.Proxy

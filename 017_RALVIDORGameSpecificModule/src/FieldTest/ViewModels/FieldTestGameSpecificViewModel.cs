@@ -174,18 +174,18 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
         /// </summary>
         private void ProcessScoringElementChanged(AllianceType allianceParam, ScoringElementChangedData dataParam)
         {
-            if (dataParam.ScoringElementChanged.HasFlag(ScoringElementChangeType.MotorHighOn))
+            if (dataParam.ScoringElementChanged.HasFlag(ScoringElementChangeType.State_MotorHigh))
             {
                 HubUpperOn = dataParam.State_MotorHighOn;
                 // Message template placeholders are matched to arguments by position, not by the
                 // number inside the braces. Here {1} gets the change type and {2} gets the state.
-                logger.LogTrace("{1}:{2}", ScoringElementChangeType.MotorHighOn, dataParam.State_MotorHighOn);
+                logger.LogTrace("{1}:{2}", ScoringElementChangeType.State_MotorHigh, dataParam.State_MotorHighOn);
             }
 
-            if (dataParam.ScoringElementChanged.HasFlag(ScoringElementChangeType.MotorLowOn))
+            if (dataParam.ScoringElementChanged.HasFlag(ScoringElementChangeType.State_MotorLow))
             {
                 HubLowerOn = dataParam.State_MotorLowOn;
-                logger.LogTrace("{1}:{2}", ScoringElementChangeType.MotorLowOn, dataParam.State_MotorLowOn);
+                logger.LogTrace("{1}:{2}", ScoringElementChangeType.State_MotorLow, dataParam.State_MotorLowOn);
             }
         }
 
@@ -510,14 +510,14 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
             {
                 // HasFlag on IOStatusChanged only tests whether this bit is part of the report.
                 // The new state comes from IOStatusValue.
-                if (statusChanged.IOStatusChanged.HasFlag(PLCIOStatusChangeType.HubIOReady))
+                if (statusChanged.IOStatusChanged.HasFlag(IOStatusChange.ExitHardware_Online))
                 {
-                    HubIO = statusChanged.IOStatusValue.HasFlag(PLCIOStatusChangeType.HubIOReady);
+                    HubIO = statusChanged.IOStatusValue.HasFlag(IOStatusChange.ExitHardware_Online);
                 }
 
-                if (statusChanged.IOStatusChanged.HasFlag(PLCIOStatusChangeType.HubRedIOReady))
+                if (statusChanged.IOStatusChanged.HasFlag(IOStatusChange.OppHub2Lamp_Online))
                 {
-                    HubRedIO = statusChanged.IOStatusValue.HasFlag(PLCIOStatusChangeType.HubRedIOReady);
+                    HubRedIO = statusChanged.IOStatusValue.HasFlag(IOStatusChange.OppHub2Lamp_Online);
                     // When the red hub I/O drops, all four red-side chutes, lower and upper near
                     // and red, are forced into error with a fixed text. HardwareErrorsChanged
                     // skips these chutes while HubRedIO is false, so this text stays until the hub
@@ -543,9 +543,9 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
                     gameSpecificClient.HardwareErrors_RequestUpdate();
                 }
 
-                if (statusChanged.IOStatusChanged.HasFlag(PLCIOStatusChangeType.HubBlueIOReady))
+                if (statusChanged.IOStatusChanged.HasFlag(IOStatusChange.OppHub1Lamp_Online))
                 {
-                    HubBlueIO = statusChanged.IOStatusValue.HasFlag(PLCIOStatusChangeType.HubBlueIOReady);
+                    HubBlueIO = statusChanged.IOStatusValue.HasFlag(IOStatusChange.OppHub1Lamp_Online);
                     // When the blue hub I/O drops, all four blue-side chutes, lower and upper far
                     // and blue, are forced into error. This mirrors the red case above, with the
                     // same lifetime for the text.
@@ -569,9 +569,9 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
                     gameSpecificClient.HardwareErrors_RequestUpdate();
                 }
 
-                if (statusChanged.IOStatusChanged.HasFlag(PLCIOStatusChangeType.AutoCycleControllerReady))
+                if (statusChanged.IOStatusChanged.HasFlag(IOStatusChange.AccLamp_Online))
                 {
-                    HubACC = statusChanged.IOStatusValue.HasFlag(PLCIOStatusChangeType.AutoCycleControllerReady);
+                    HubACC = statusChanged.IOStatusValue.HasFlag(IOStatusChange.AccLamp_Online);
                 }
 
             }
@@ -667,28 +667,28 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
             // while it is down is dropped, not stored for later.
             if (HubRedIO)
             {
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_ColorSensor_Low_NearChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_Low_Near))
                 {
-                    logger.LogTrace("Color Sensor Low Near Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_ColorSensor_Low_NearChanged, errorsChanged.Error_ColorSensor_Low_Near);
+                    logger.LogTrace("Color Sensor Low Near Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_Low_Near, errorsChanged.Error_ColorSensor_Low_Near);
                     LowNear_ColorSensor = errorsChanged.Error_ColorSensor_Low_Near;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_CS_Fault_low_NearChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_Low_Near))
                 {
-                    logger.LogTrace("Color Sensor Low Near Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_CS_Fault_low_NearChanged, errorsChanged.Error_CsFault_Low_Near);
+                    logger.LogTrace("Color Sensor Low Near Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_Low_Near, errorsChanged.Error_CsFault_Low_Near);
                     LowNear_CsFault = errorsChanged.Error_CsFault_Low_Near;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorA_Low_NearChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_Low_Near))
                 {
-                    logger.LogTrace("Sensor A Low Near Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorA_Low_NearChanged, errorsChanged.Error_SensorA_Low_Near);
+                    logger.LogTrace("Sensor A Low Near Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_Low_Near, errorsChanged.Error_SensorA_Low_Near);
                     LowNear_SensorABlocked = errorsChanged.Error_SensorA_Low_Near;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorB_Low_NearChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_Low_Near))
                 {
-                    logger.LogTrace("Sensor B Low Near Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorB_Low_NearChanged, errorsChanged.Error_SensorB_Low_Near);
+                    logger.LogTrace("Sensor B Low Near Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_Low_Near, errorsChanged.Error_SensorB_Low_Near);
                     LowNear_SensorBBlocked = errorsChanged.Error_SensorB_Low_Near;
                 }
 
@@ -753,78 +753,78 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
             // only while it is up.
             if (HubBlueIO)
             {
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_ColorSensor_Low_FarChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_Low_Far))
                 {
-                    logger.LogTrace("Color Sensor Low Far Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_ColorSensor_Low_FarChanged, errorsChanged.Error_ColorSensor_Low_Far);
+                    logger.LogTrace("Color Sensor Low Far Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_Low_Far, errorsChanged.Error_ColorSensor_Low_Far);
                     LowFar_ColorSensor = errorsChanged.Error_ColorSensor_Low_Far;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_CS_Fault_low_FarChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_Low_Far))
                 {
-                    logger.LogTrace("Color Sensor Low Far Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_CS_Fault_low_FarChanged, errorsChanged.Error_CsFault_Low_Far);
+                    logger.LogTrace("Color Sensor Low Far Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_Low_Far, errorsChanged.Error_CsFault_Low_Far);
                     LowFar_CsFault = errorsChanged.Error_CsFault_Low_Far;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorA_Low_FarChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_Low_Far))
                 {
-                    logger.LogTrace("Color Sensor Low Far Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorA_Low_FarChanged, errorsChanged.Error_SensorA_Low_Far);
+                    logger.LogTrace("Color Sensor Low Far Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_Low_Far, errorsChanged.Error_SensorA_Low_Far);
                     LowFar_SensorABlocked = errorsChanged.Error_SensorA_Low_Far;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorB_Low_FarChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_Low_Far))
                 {
-                    logger.LogTrace("Color Sensor Low Far Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorB_Low_FarChanged, errorsChanged.Error_SensorB_Low_Far);
+                    logger.LogTrace("Color Sensor Low Far Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_Low_Far, errorsChanged.Error_SensorB_Low_Far);
                     LowFar_SensorBBlocked = errorsChanged.Error_SensorB_Low_Far;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_ColorSensor_Low_BlueChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_Low_Blue))
                 {
-                    logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_ColorSensor_Low_BlueChanged, errorsChanged.Error_ColorSensor_Low_Blue);
+                    logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_Low_Blue, errorsChanged.Error_ColorSensor_Low_Blue);
                     LowBlue_ColorSensor = errorsChanged.Error_ColorSensor_Low_Blue;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_CS_Fault_low_BlueChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_Low_Blue))
                 {
-                    logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_CS_Fault_low_BlueChanged, errorsChanged.Error_CsFault_Low_Blue);
+                    logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_Low_Blue, errorsChanged.Error_CsFault_Low_Blue);
                     LowBlue_CsFault = errorsChanged.Error_CsFault_Low_Blue;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorA_Low_BlueChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_Low_Blue))
                 {
-                    logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorA_Low_BlueChanged, errorsChanged.Error_SensorA_Low_Blue);
+                    logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_Low_Blue, errorsChanged.Error_SensorA_Low_Blue);
                     LowBlue_SensorABlocked = errorsChanged.Error_SensorA_Low_Blue;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorB_Low_BlueChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_Low_Blue))
                 {
-                    logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorB_Low_BlueChanged, errorsChanged.Error_SensorB_Low_Blue);
+                    logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_Low_Blue, errorsChanged.Error_SensorB_Low_Blue);
                     LowBlue_SensorBBlocked = errorsChanged.Error_SensorB_Low_Blue;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_ColorSensor_Low_RedChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_Low_Red))
                 {
-                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_ColorSensor_Low_RedChanged, errorsChanged.Error_ColorSensor_Low_Red);
+                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_Low_Red, errorsChanged.Error_ColorSensor_Low_Red);
                     LowRed_ColorSensor = errorsChanged.Error_ColorSensor_Low_Red;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_CS_Fault_low_RedChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_Low_Red))
                 {
-                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_CS_Fault_low_RedChanged, errorsChanged.Error_CsFault_Low_Red);
+                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_Low_Red, errorsChanged.Error_CsFault_Low_Red);
                     LowRed_CsFault = errorsChanged.Error_CsFault_Low_Red;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorA_Low_RedChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_Low_Red))
                 {
-                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorA_Low_RedChanged, errorsChanged.Error_SensorA_Low_Red);
+                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_Low_Red, errorsChanged.Error_SensorA_Low_Red);
                     LowRed_SensorABlocked = errorsChanged.Error_SensorA_Low_Red;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorB_Low_RedChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_Low_Red))
                 {
-                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorB_Low_RedChanged, errorsChanged.Error_SensorB_Low_Red);
+                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_Low_Red, errorsChanged.Error_SensorB_Low_Red);
                     LowRed_SensorBBlocked = errorsChanged.Error_SensorB_Low_Red;
                 }
 
@@ -876,54 +876,54 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
             // Same rules as the lower red-side block, applied to the upper near and red chutes.
             if (HubRedIO)
             {
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_ColorSensor_High_NearChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_High_Near))
                 {
-                    logger.LogTrace("Color Sensor High Near Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_ColorSensor_High_NearChanged, errorsChanged.Error_ColorSensor_High_Near);
+                    logger.LogTrace("Color Sensor High Near Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_High_Near, errorsChanged.Error_ColorSensor_High_Near);
                     HighNear_ColorSensor = errorsChanged.Error_ColorSensor_High_Near;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_CS_Fault_high_NearChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_High_Near))
                 {
-                    logger.LogTrace("Color Sensor High Near Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_CS_Fault_high_NearChanged, errorsChanged.Error_CsFault_High_Near);
+                    logger.LogTrace("Color Sensor High Near Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_High_Near, errorsChanged.Error_CsFault_High_Near);
                     HighNear_CsFault = errorsChanged.Error_CsFault_High_Near;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorA_High_NearChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_High_Near))
                 {
-                    logger.LogTrace("Color Sensor High Near Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorA_High_NearChanged, errorsChanged.Error_SensorA_High_Near);
+                    logger.LogTrace("Color Sensor High Near Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_High_Near, errorsChanged.Error_SensorA_High_Near);
                     HighNear_SensorABlocked = errorsChanged.Error_SensorA_High_Near;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorB_High_NearChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_High_Near))
                 {
-                    logger.LogTrace("Color Sensor High Near Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorB_High_NearChanged, errorsChanged.Error_SensorB_High_Near);
+                    logger.LogTrace("Color Sensor High Near Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_High_Near, errorsChanged.Error_SensorB_High_Near);
                     HighNear_SensorBBlocked = errorsChanged.Error_SensorB_High_Near;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_ColorSensor_High_RedChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_High_Red))
                 {
-                    logger.LogTrace("Color Sensor High Red Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_ColorSensor_High_RedChanged, errorsChanged.Error_ColorSensor_High_Red);
+                    logger.LogTrace("Color Sensor High Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_High_Red, errorsChanged.Error_ColorSensor_High_Red);
                     HighRed_ColorSensor = errorsChanged.Error_ColorSensor_High_Red;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_CS_Fault_high_RedChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_High_Red))
                 {
-                    logger.LogTrace("Color Sensor High Red Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_CS_Fault_high_RedChanged, errorsChanged.Error_CsFault_High_Red);
+                    logger.LogTrace("Color Sensor High Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_High_Red, errorsChanged.Error_CsFault_High_Red);
                     HighRed_CsFault = errorsChanged.Error_CsFault_High_Red;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorA_High_RedChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_High_Red))
                 {
-                    logger.LogTrace("Color Sensor High Red Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorA_High_RedChanged, errorsChanged.Error_SensorA_High_Red);
+                    logger.LogTrace("Color Sensor High Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_High_Red, errorsChanged.Error_SensorA_High_Red);
                     HighRed_SensorABlocked = errorsChanged.Error_SensorA_High_Red;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorB_High_RedChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_High_Red))
                 {
-                    logger.LogTrace("Color Sensor High Red Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorB_High_RedChanged, errorsChanged.Error_SensorB_High_Red);
+                    logger.LogTrace("Color Sensor High Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_High_Red, errorsChanged.Error_SensorB_High_Red);
                     HighRed_SensorBBlocked = errorsChanged.Error_SensorB_High_Red;
                 }
 
@@ -975,54 +975,54 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
             if (HubBlueIO)
             {
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_ColorSensor_High_FarChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_High_Far))
                 {
-                    logger.LogTrace("Color Sensor High Far Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_ColorSensor_High_FarChanged, errorsChanged.Error_ColorSensor_High_Far);
+                    logger.LogTrace("Color Sensor High Far Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_High_Far, errorsChanged.Error_ColorSensor_High_Far);
                     HighFar_ColorSensor = errorsChanged.Error_ColorSensor_High_Far;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_CS_Fault_high_FarChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_High_Far))
                 {
-                    logger.LogTrace("Color Sensor High Far Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_CS_Fault_high_FarChanged, errorsChanged.Error_CsFault_High_Far);
+                    logger.LogTrace("Color Sensor High Far Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_High_Far, errorsChanged.Error_CsFault_High_Far);
                     HighFar_CsFault = errorsChanged.Error_CsFault_High_Far;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorA_High_FarChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_High_Far))
                 {
-                    logger.LogTrace("Color Sensor High Far Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorA_High_FarChanged, errorsChanged.Error_SensorA_High_Far);
+                    logger.LogTrace("Color Sensor High Far Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_High_Far, errorsChanged.Error_SensorA_High_Far);
                     HighFar_SensorABlocked = errorsChanged.Error_SensorA_High_Far;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorB_High_FarChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_High_Far))
                 {
-                    logger.LogTrace("Color Sensor High Far Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorB_High_FarChanged, errorsChanged.Error_SensorB_High_Far);
+                    logger.LogTrace("Color Sensor High Far Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_High_Far, errorsChanged.Error_SensorB_High_Far);
                     HighFar_SensorBBlocked = errorsChanged.Error_SensorB_High_Far;
                 }
 
                 //BLUE
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_ColorSensor_High_BlueChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_High_Blue))
                 {
-                    logger.LogTrace("Color Sensor High Blue Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_ColorSensor_High_BlueChanged, errorsChanged.Error_ColorSensor_High_Blue);
+                    logger.LogTrace("Color Sensor High Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_High_Blue, errorsChanged.Error_ColorSensor_High_Blue);
                     HighBlue_ColorSensor = errorsChanged.Error_ColorSensor_High_Blue;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_CS_Fault_high_BlueChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_High_Blue))
                 {
-                    logger.LogTrace("Color Sensor High Blue Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_CS_Fault_high_BlueChanged, errorsChanged.Error_CsFault_High_Blue);
+                    logger.LogTrace("Color Sensor High Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_High_Blue, errorsChanged.Error_CsFault_High_Blue);
                     HighBlue_CsFault = errorsChanged.Error_CsFault_High_Blue;
                 }
 
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorA_High_BlueChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_High_Blue))
                 {
-                    logger.LogTrace("Color Sensor High Blue Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorA_High_BlueChanged, errorsChanged.Error_SensorA_High_Blue);
+                    logger.LogTrace("Color Sensor High Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_High_Blue, errorsChanged.Error_SensorA_High_Blue);
                     HighBlue_SensorABlocked = errorsChanged.Error_SensorA_High_Blue;
                 }
 
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(HardwareErrorsChangeType.Error_SensorB_High_BlueChanged))
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_High_Blue))
                 {
-                    logger.LogTrace("Color Sensor High Blue Status Changed:{0}:{1}", HardwareErrorsChangeType.Error_SensorB_High_BlueChanged, errorsChanged.Error_SensorB_High_Blue);
+                    logger.LogTrace("Color Sensor High Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_High_Blue, errorsChanged.Error_SensorB_High_Blue);
                     HighBlue_SensorBBlocked = errorsChanged.Error_SensorB_High_Blue;
                 }
 

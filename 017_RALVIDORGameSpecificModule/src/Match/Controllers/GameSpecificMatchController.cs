@@ -137,7 +137,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         public string WinnerReasonIfTiedPlayoff(int matchNumberParam)
         {
             string winningReason = String.Empty;
-            PlayoffTiebreakType specificPlayoffWinner_unused = PlayoffTiebreakType.AllIdenticalInAllCategories;
+            S2022.Enums.PlayoffTiebreakType specificPlayoffWinner_unused = S2022.Enums.PlayoffTiebreakType.AllIdenticalInAllCategories;
             // This flag is set for Round1 matches that fall below the first overtime match, or
             // when no overtime range exists (lower bound 0). It is also set whenever eight
             // alliances are active.

@@ -87,55 +87,55 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
         /// </summary>
         private void onBackupProgressChanged(BackupStateChanged stateParam) {
             switch (stateParam) {
-                case BackupStateChanged.IncrementalBackupPerformed:
+                case BackupStateChanged.BackupPerformed_Incremental:
                     BackupProgressText = "Incremental Backup Performed";
                     break;
-                case BackupStateChanged.FullBackupPerformed:
+                case BackupStateChanged.BackupPerformed_Full:
                     BackupProgressText = "Full Backup Performed";
                     break;
-                case BackupStateChanged.BackupFailed:
+                case BackupStateChanged.BackupPerformed_Failed:
                     BackupProgressText = "Backup Failed";
                     break;
-                case BackupStateChanged.DistrictCalculationBeginning:
+                case BackupStateChanged.ArchiveUploadProgress_DistrictRankings:
                     BackupProgressText = "Final Calculation of District Rankings";
                     break;
-                case BackupStateChanged.UploadBeginning:
+                case BackupStateChanged.ArchiveUploadStarted:
                     BackupProgressText = "Beginning Archive Upload";
                     break;
-                case BackupStateChanged.SyncRalvidorLogs:
+                case BackupStateChanged.ArchiveUploadProgress_RALVIDORLogsSync:
                     BackupProgressText = "Synced RALVIDOR Logs";
                     break;
-                case BackupStateChanged.SyncSchedule:
+                case BackupStateChanged.ArchiveUploadProgress_ScheduleSync:
                     BackupProgressText = "Synced Schedule";
                     break;
-                case BackupStateChanged.SyncAlliances:
+                case BackupStateChanged.ArchiveUploadProgress_AlliancesSync:
                     BackupProgressText = "Synced Alliances";
                     break;
-                case BackupStateChanged.SyncMatchResults:
+                case BackupStateChanged.ArchiveUploadProgress_MatchResultsSync:
                     BackupProgressText = "Synced Match Results";
                     break;
-                case BackupStateChanged.SyncTeamRankings:
+                case BackupStateChanged.ArchiveUploadProgress_TeamRankingsSync:
                     BackupProgressText = "Synced Team Rankings";
                     break;
-                case BackupStateChanged.SyncAwards:
+                case BackupStateChanged.ArchiveUploadProgress_AwardsSync:
                     BackupProgressText = "Synced Awards";
                     break;
-                case BackupStateChanged.SyncNotes:
+                case BackupStateChanged.ArchiveUploadProgress_EventNoteSync:
                     BackupProgressText = "Synced Event Notes";
                     break;
-                case BackupStateChanged.BackupStarted:
+                case BackupStateChanged.ArchiveUploadProgress_BackupStarted:
                     BackupProgressText = "Backup Started";
                     break;
-                case BackupStateChanged.AddingLogsStarted:
+                case BackupStateChanged.ArchiveUploadProgress_AddingLogsToBackup:
                     BackupProgressText = "Adding Logs to Backup";
                     break;
-                case BackupStateChanged.UploadStarted:
+                case BackupStateChanged.ArchiveUploadProgress_UploadStarted:
                     BackupProgressText = "Upload Started";
                     break;
-                case BackupStateChanged.UploadFailed:
+                case BackupStateChanged.ArchiveUploadFailed:
                     BackupProgressText = "Archive Upload Failed";
                     break;
-                case BackupStateChanged.UploadSucceeded:
+                case BackupStateChanged.ArchiveUploadSuccess:
                     BackupProgressText = "Archive Upload Succeeded";
                     break;
                 default:
