@@ -1,7 +1,6 @@
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Contract.ClientModels;
 using RALVIDOR.Common.Contract.Models;
 using Microsoft.Extensions.Logging;
 using System;

@@ -1,7 +1,6 @@
 using Autofac;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Contract.ClientModels;
 using RALVIDOR.Common.Contract.Models;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;

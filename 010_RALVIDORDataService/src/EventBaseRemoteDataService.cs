@@ -5,6 +5,7 @@ using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
+using RALVIDOR.Common.Contract.Models;
 using RALVIDOR.DataModel.TablesV1;
 using Microsoft.Extensions.Logging;
 

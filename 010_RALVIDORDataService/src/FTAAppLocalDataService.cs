@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
-using Microsoft.Practices.EnterpriseLibrary.TransientFaultHandling;
 using Autofac;
 using Microsoft.Extensions.Logging;
 
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.Contract.Models;
-using RALVIDOR.DataService.Resources;
 using RALVIDOR.DataModel;
 using RALVIDOR.DataRepository;
 using RALVIDOR.Base.Converters;
@@ -18,8 +15,6 @@ using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Base.Helpers;
 using RALVIDOR.Common.Base.WebResources.Extensions;
-using RALVIDOR.Common.Infrastructure.Exceptions;
-using RALVIDOR.Common.Infrastructure.Helpers;
 using RALVIDOR.Common.Base.ApiResources;
 using RALVIDOR.Common.Base.ApiResources.FTAModels;
 

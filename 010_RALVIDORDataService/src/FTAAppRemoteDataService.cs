@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Microsoft.Extensions.Logging;
-using Microsoft.Practices.EnterpriseLibrary.TransientFaultHandling;
 
 using Autofac;
 using Autofac.Features.OwnedInstances;
@@ -19,10 +18,8 @@ using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Base.ApiResources.FTAModels;
 
-using RALVIDOR.DataRepository.RepositoryImp;
 
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.Common.Base.ApiResources.RalvidorServerModels;
 
 #endregion
 

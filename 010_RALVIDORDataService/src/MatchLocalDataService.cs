@@ -14,9 +14,7 @@ using RALVIDOR.Common.Contract.Interfaces.ViewItems;
 using C = RALVIDOR.Contract;
 using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Base.ApiResources.RalvidorServerModels;
 
-using RALVIDOR.DataRepository.RepositoryImp;
 
 using RALVIDOR.Contract.Interfaces;
 using Microsoft.Extensions.Logging;

@@ -25,8 +25,8 @@ namespace RALVIDOR.DataService
             var lst = new List<ScheduleDetailViewModel>();
 
             //prepare work data
-            var teams = repository.GetEventParticipants(RALVIDOREventId);
-            var details = repository.GetScheduleDetails(RALVIDOREventId, tourneyLevel);
+            var teams = repository.GetEventParticipants(RALVIDOREventId, false);
+            var details = repository.GetScheduleDetails(RALVIDOREventId, tourneyLevel, null);
             var stations = repository.GetScheduleStations(RALVIDOREventId, tourneyLevel);
             var scheduleBreaks = repository.GetAllBreaksInTournamentLevel(RALVIDOREventId, tourneyLevel);
             var teamRegs = systemRepository.GetRegRecordsForEvent(RALVIDOREventId);

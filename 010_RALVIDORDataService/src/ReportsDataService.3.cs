@@ -10,7 +10,6 @@ using RALVIDOR.DataService;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static RALVIDOR.Base.Enums;
 
 namespace RALVIDOR.DataService
 {
@@ -72,42 +71,42 @@ namespace RALVIDOR.DataService
                 Guid? red1guid = (
                             from ssr1 in scheduleStations
                             where ssr1.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId
-                            where ssr1.Station == StationType.One
+                            where ssr1.Station == StationType.Station1
                             where ssr1.Alliance == AllianceType.Red
                             select ssr1.RALVIDORTeamId).SingleOrDefault();
 
                 Guid? red2guid = (
                         from ssr2 in scheduleStations
                         where ssr2.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId
-                        where ssr2.Station == StationType.Two
+                        where ssr2.Station == StationType.Station2
                         where ssr2.Alliance == AllianceType.Red
                         select ssr2.RALVIDORTeamId).SingleOrDefault();
 
                 Guid? red3guid = (
                         from ssr3 in scheduleStations
                         where ssr3.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId
-                        where ssr3.Station == StationType.Three
+                        where ssr3.Station == StationType.Station3
                         where ssr3.Alliance == AllianceType.Red
                         select ssr3.RALVIDORTeamId).SingleOrDefault();
 
                 Guid? blue1guid = (
                         from ssb1 in scheduleStations
                         where ssb1.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId
-                        where ssb1.Station == StationType.One
+                        where ssb1.Station == StationType.Station1
                         where ssb1.Alliance == AllianceType.Blue
                         select ssb1.RALVIDORTeamId).SingleOrDefault();
 
                 Guid? blue2guid = (
                         from ssb2 in scheduleStations
                         where ssb2.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId
-                        where ssb2.Station == StationType.Two
+                        where ssb2.Station == StationType.Station2
                         where ssb2.Alliance == AllianceType.Blue
                         select ssb2.RALVIDORTeamId).SingleOrDefault();
 
                 Guid? blue3guid = (
                         from ssb3 in scheduleStations
                         where ssb3.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId
-                        where ssb3.Station == StationType.Three
+                        where ssb3.Station == StationType.Station3
                         where ssb3.Alliance == AllianceType.Blue
                         select ssb3.RALVIDORTeamId).SingleOrDefault();//end guid set
 
@@ -127,7 +126,7 @@ namespace RALVIDOR.DataService
                 // exists for this match, alliance and station. Every match in the result therefore
                 // needs all six station rows, or the whole report fails.
                 if (scheduleStations.Where(ssr1s => ssr1s.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId)
-                                    .Where(ssr1s => ssr1s.Station == StationType.One)
+                                    .Where(ssr1s => ssr1s.Station == StationType.Station1)
                                     .Where(ssr1s => ssr1s.Alliance == AllianceType.Red)
                                     .Select(ssr1s => ssr1s.IsSurrogate).Single())
                 {
@@ -135,7 +134,7 @@ namespace RALVIDOR.DataService
                 }
 
                 if (scheduleStations.Where(ssr2s => ssr2s.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId)
-                                    .Where(ssr2s => ssr2s.Station == StationType.Two)
+                                    .Where(ssr2s => ssr2s.Station == StationType.Station2)
                                     .Where(ssr2s => ssr2s.Alliance == AllianceType.Red)
                                     .Select(ssr2s => ssr2s.IsSurrogate).Single()) 
                 {
@@ -143,7 +142,7 @@ namespace RALVIDOR.DataService
                 }
 
                 if (scheduleStations.Where(ssr3s => ssr3s.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId)
-                                    .Where(ssr3s => ssr3s.Station == StationType.Three)
+                                    .Where(ssr3s => ssr3s.Station == StationType.Station3)
                                     .Where(ssr3s => ssr3s.Alliance == AllianceType.Red)
                                     .Select(ssr3s => ssr3s.IsSurrogate).Single()) 
                 {
@@ -151,7 +150,7 @@ namespace RALVIDOR.DataService
                 }
 
                 if (scheduleStations.Where(ssb1s => ssb1s.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId)
-                                    .Where(ssb1s => ssb1s.Station == StationType.One)
+                                    .Where(ssb1s => ssb1s.Station == StationType.Station1)
                                     .Where(ssb1s => ssb1s.Alliance == AllianceType.Blue)
                                     .Select(ssb1s => ssb1s.IsSurrogate).Single())
                 {
@@ -159,7 +158,7 @@ namespace RALVIDOR.DataService
                 }
 
                 if (scheduleStations.Where(ssb2s => ssb2s.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId)
-                                    .Where(ssb2s => ssb2s.Station == StationType.Two)
+                                    .Where(ssb2s => ssb2s.Station == StationType.Station2)
                                     .Where(ssb2s => ssb2s.Alliance == AllianceType.Blue)
                                     .Select(ssb2s => ssb2s.IsSurrogate).Single())
                 {
@@ -167,7 +166,7 @@ namespace RALVIDOR.DataService
                 }
 
                 if (scheduleStations.Where(ssb3s => ssb3s.RALVIDORScheduleDetailId == sd.RALVIDORScheduleDetailId)
-                                    .Where(ssb3s => ssb3s.Station == StationType.Three)
+                                    .Where(ssb3s => ssb3s.Station == StationType.Station3)
                                     .Where(ssb3s => ssb3s.Alliance == AllianceType.Blue)
                                     .Select(ssb3s => ssb3s.IsSurrogate).Single())
                 {

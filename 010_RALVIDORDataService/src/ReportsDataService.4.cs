@@ -2,20 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Contract.Constants;
-using RALVIDOR.Common.Contract.MessageContract.API.v1._0;
-using RALVIDOR.Common.Contract.MessageContract.API.v2._0;
-using RALVIDOR.Common.Contract.Security;
-using RALVIDOR.Common.Contract.Security.Principal.Api;
 using RALVIDOR.Common.Contract.ViewModels.Reports;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.DataModel.ViewModels;
 using RALVIDORTablesV1 = RALVIDOR.DataModel.TablesV1;
-using RALVIDOR.Common.Contract.ViewModels.Data;
-using RALVIDOR.Common.Contract.ViewModels.API.V1;
-using RALVIDOR.Common.Contract.MessageContract.API.v1._1;
-using APIV2 = RALVIDOR.Common.Contract.ViewModels.API.V2;
-using RALVIDORViewModels = RALVIDOR.DataModel.ViewModels;
 using RALVIDOR.DataModel.TablesV1;
 using System.Security.Cryptography.X509Certificates;
 namespace RALVIDOR.DataService
@@ -59,12 +48,12 @@ namespace RALVIDOR.DataService
                         // then gives false when the station has no such row, and throws
                         // InvalidOperationException if the same match, alliance and station has
                         // two bypassed rows.
-                        bool rs1b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Red).Where(msl => msl.Station == StationType.One).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
-                        bool rs2b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Red).Where(msl => msl.Station == StationType.Two).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
-                        bool rs3b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Red).Where(msl => msl.Station == StationType.Three).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
-                        bool bs1b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Blue).Where(msl => msl.Station == StationType.One).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
-                        bool bs2b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Blue).Where(msl => msl.Station == StationType.Two).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
-                        bool bs3b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Blue).Where(msl => msl.Station == StationType.Three).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
+                        bool rs1b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Red).Where(msl => msl.Station == StationType.Station1).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
+                        bool rs2b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Red).Where(msl => msl.Station == StationType.Station2).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
+                        bool rs3b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Red).Where(msl => msl.Station == StationType.Station3).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
+                        bool bs1b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Blue).Where(msl => msl.Station == StationType.Station1).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
+                        bool bs2b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Blue).Where(msl => msl.Station == StationType.Station2).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
+                        bool bs3b = matchStationStatus.Where(msl => msl.RALVIDORMatchId == targetMatch.RALVIDORMatchId).Where(msl => msl.Alliance == AllianceType.Blue).Where(msl => msl.Station == StationType.Station3).Where(msl => msl.BypassedAtStart == true).Select(msl => msl.BypassedAtStart).SingleOrDefault();
                         // The report carries the flags as the strings "T" and "F", not as
                         // booleans.
                         if (rs1b == true)

@@ -56,27 +56,27 @@ namespace RALVIDOR.DataService
                         // the mapping below turns into "F" unless that default equals Red or
                         // Yellow.
                         CardStatusType redCmStation1Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.One)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Station1)
                             .Select(mss => mss.Card).SingleOrDefault();
 
                         CardStatusType redCmStation2Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Two)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Station2)
                             .Select(mss => mss.Card).SingleOrDefault();
 
                         CardStatusType redCmStation3Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Three)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Station3)
                             .Select(mss => mss.Card).SingleOrDefault();
 
                         CardStatusType blueCmStation1Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.One)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Station1)
                             .Select(mss => mss.Card).SingleOrDefault();
 
                         CardStatusType blueCmStation2Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Two)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Station2)
                             .Select(mss => mss.Card).SingleOrDefault();
 
                         CardStatusType blueCmStation3Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Three)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Station3)
                             .Select(mss => mss.Card).SingleOrDefault();
 
                         // Card mapping: Red becomes "R", Yellow becomes "Y", and every other
@@ -92,28 +92,28 @@ namespace RALVIDOR.DataService
                         // given in this match and the card in effect are always taken from one
                         // record per station.
                         CardStatusType redCeStation1Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.One)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Station1)
                             .Select(mss => mss.CardEffective).SingleOrDefault();
 
                         CardStatusType redCeStation2Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Two)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Station2)
                             .Select(mss => mss.CardEffective).SingleOrDefault();
 
                         CardStatusType redCeStation3Count = matchstationstatuslist
-                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Three)
+                            .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Red && mss.Station == StationType.Station3)
                             .Select(mss => mss.CardEffective).SingleOrDefault();
 
 
                         CardStatusType blueCeStation1Count = matchstationstatuslist
-                           .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.One)
+                           .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Station1)
                            .Select(mss => mss.CardEffective).SingleOrDefault();
 
                         CardStatusType blueCeStation2Count = matchstationstatuslist
-                           .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Two)
+                           .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Station2)
                            .Select(mss => mss.CardEffective).SingleOrDefault();
 
                         CardStatusType blueCeStation3Count = matchstationstatuslist
-                           .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Three)
+                           .Where(mss => mss.RALVIDORMatchId == targetMatch.RALVIDORMatchId && mss.Alliance == AllianceType.Blue && mss.Station == StationType.Station3)
                            .Select(mss => mss.CardEffective).SingleOrDefault();
 
 

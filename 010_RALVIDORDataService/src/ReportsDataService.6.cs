@@ -5,15 +5,10 @@ using System.Linq;
 using RALVIDOR.DataModel;
 using RALVIDOR.DataModel.TablesV1;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Contract.Infrastructure;
 using RALVIDOR.Common.Contract.ViewModels.Reports;
-using RALVIDOR.Common.Contract.ViewModels.EventArea.Teams;
-using RALVIDOR.Common.Contract.ViewModels.EventArea.Alliances;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
-using Microsoft.Practices.EnterpriseLibrary.TransientFaultHandling;
 using RALVIDOR.Common.Contract.Models;
-using RALVIDOR.Common.Contract.Enums;
 using RALVIDOR.Common.Contract.Interfaces;
 using RALVIDOR.Common.Infrastructure.Services;
 
@@ -100,21 +95,20 @@ namespace RALVIDOR.DataService
             {
                 var teamItem = new AnnouncerScheduleViewModel
                 {
-                    Description = eventAlliances.Where(x => x.SeedRank == i).Select(x => x.Name).SingleOrDefault(),
+                    Description = eventAlliances.Where(x => x.AllianceNumber == i).Select(x => x.AllianceName).SingleOrDefault(),
                     MatchNumber = i
                 };
 
-                // Single() throws unless the alliance participants hold exactly one row for each
-                // seed and role. That includes slots not yet filled, which are expected as rows
-                // with an empty team id.
-                var captain = alliances.Where(x => x.SeedRank == i).Where(x => x.Role == RoleTypes.Captain).Single();
+                // SingleOrDefault() throws if an alliance holds two rows for one role; a slot not
+                // yet filled has no row.
+                var captain = alliances.Where(x => x.AllianceNumber == i).Where(x => x.AllianceParticipantType == AllianceParticipantType.Captain).SingleOrDefault();
                 // An empty team id means the slot has no team yet, so the station fields for this
                 // row keep their defaults.
-                if (captain.RALVIDORTeamId != new Guid())
+                if (captain != null && captain.RALVIDORTeamId != new Guid())
                 {
                     // Throws if the alliance row points at a participant not returned for this
                     // event, or at more than one.
-                    var captainTeam = participants.Where(x => x.RALVIDORParticipantId == captain.RALVIDORParticipantId).Single();
+                    var captainTeam = participants.Where(x => x.RALVIDORTeamId == captain.RALVIDORTeamId).Single();
 
                     teamItem.RedStation1TeamNumber = captainTeam.TeamNumber;
                     teamItem.RedStation1NickName = captainTeam.TeamNameShort;
@@ -126,10 +120,10 @@ namespace RALVIDOR.DataService
                     teamItem.RedStation1RobotName = captainTeam.RobotName;
                 }
 
-                var round1 = alliances.Where(x => x.SeedRank == i).Where(x => x.Role == RoleTypes.FirstRound).Single();
-                if (round1.RALVIDORTeamId != new Guid())
+                var round1 = alliances.Where(x => x.AllianceNumber == i).Where(x => x.AllianceParticipantType == AllianceParticipantType.Round1).SingleOrDefault();
+                if (round1 != null && round1.RALVIDORTeamId != new Guid())
                 {
-                    var round1Team = participants.Where(x => x.RALVIDORParticipantId == round1.RALVIDORParticipantId).Single();
+                    var round1Team = participants.Where(x => x.RALVIDORTeamId == round1.RALVIDORTeamId).Single();
 
                     teamItem.RedStation2TeamNumber = round1Team.TeamNumber;
                     teamItem.RedStation2NickName = round1Team.TeamNameShort;
@@ -139,10 +133,10 @@ namespace RALVIDOR.DataService
                     teamItem.RedStation2RobotName = round1Team.RobotName;
                 }
 
-                var round2 = alliances.Where(x => x.SeedRank == i).Where(x => x.Role == RoleTypes.SecondRound).Single();
-                if (round2.RALVIDORTeamId != new Guid())
+                var round2 = alliances.Where(x => x.AllianceNumber == i).Where(x => x.AllianceParticipantType == AllianceParticipantType.Round2).SingleOrDefault();
+                if (round2 != null && round2.RALVIDORTeamId != new Guid())
                 {
-                    var round2Team = participants.Where(x => x.RALVIDORParticipantId == round2.RALVIDORParticipantId).Single();
+                    var round2Team = participants.Where(x => x.RALVIDORTeamId == round2.RALVIDORTeamId).Single();
 
                     teamItem.RedStation3TeamNumber = round2Team.TeamNumber;
                     teamItem.RedStation3NickName = round2Team.TeamNameShort;
@@ -152,10 +146,10 @@ namespace RALVIDOR.DataService
                     teamItem.RedStation3RobotName = round2Team.RobotName;
                 }
 
-                var round3 = alliances.Where(x => x.SeedRank == i).Where(x => x.Role == RoleTypes.ThirdRound).Single();
-                if (round3.RALVIDORTeamId != new Guid())
+                var round3 = alliances.Where(x => x.AllianceNumber == i).Where(x => x.AllianceParticipantType == AllianceParticipantType.Round3).SingleOrDefault();
+                if (round3 != null && round3.RALVIDORTeamId != new Guid())
                 {
-                    var round3Team = participants.Where(x => x.RALVIDORParticipantId == round3.RALVIDORParticipantId).Single();
+                    var round3Team = participants.Where(x => x.RALVIDORTeamId == round3.RALVIDORTeamId).Single();
 
                     teamItem.RedStation4TeamNumber = round3Team.TeamNumber;
                     teamItem.RedStation4NickName = round3Team.TeamNameShort;

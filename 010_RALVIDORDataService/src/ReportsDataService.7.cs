@@ -6,10 +6,8 @@ namespace RALVIDOR.DataService
     using System.Collections.Generic;
     using System.Linq;
     using Common.Base.Enums;
-    using Common.Contract.DTO;
     using Common.Contract.ViewModels;
     using Common.Contract.ViewModels.Reports;
-    using Common.Infrastructure.Exceptions;
     using Contract.Interfaces;
 
     public partial class ReportsDataService : EventBaseLocalDataService, IReportsDataService
@@ -18,25 +16,25 @@ namespace RALVIDOR.DataService
         {
             var result = new List<CouponViewModel>();
             var alliances = repository.GetAllianceParticipants(RALVIDOREventId);
-            var availableParticipants = repository.GetEventParticipants(RALVIDOREventId);
+            var availableParticipants = repository.GetEventParticipants(RALVIDOREventId, false);
 
             // Any other setting gives zero alliances and an empty list.
             int playoffSize;
             switch (systemRepository.CurrentlyActiveNumberOfAlliances)
             {
-                case PlayoffSizeTypes.Sixteen:
+                case PlayoffSizeTypes.SixteenAlliance:
                     playoffSize = 16;
                     break;
-                case PlayoffSizeTypes.Eight:
+                case PlayoffSizeTypes.EightAlliance:
                     playoffSize = 8;
                     break;
-                case PlayoffSizeTypes.Six:
+                case PlayoffSizeTypes.SixAlliance:
                     playoffSize = 6;
                     break;
-                case PlayoffSizeTypes.Four:
+                case PlayoffSizeTypes.FourAlliance:
                     playoffSize = 4;
                     break;
-                case PlayoffSizeTypes.Two:
+                case PlayoffSizeTypes.TwoAlliance:
                     playoffSize = 2;
                     break;
                 default:
@@ -49,9 +47,9 @@ namespace RALVIDOR.DataService
             {
                 // SingleOrDefault throws if an alliance has two captains or two picks for one
                 // round. A missing slot gives Guid.Empty and a null team number.
-                Guid? captainGuid = alliances.Where(p => p.AllianceNumber == i).Where(p => p.IsCaptain.GetValueOrDefault()).Select(p => p.RALVIDORTeamId).SingleOrDefault();
-                Guid? r1Guid = alliances.Where(p => p.AllianceNumber == i).Where(p => p.IsRound1.GetValueOrDefault()).Select(p => p.RALVIDORTeamId).SingleOrDefault();
-                Guid? r2Guid = alliances.Where(p => p.AllianceNumber == i).Where(p => p.IsRound2.GetValueOrDefault()).Select(p => p.RALVIDORTeamId).SingleOrDefault();
+                Guid? captainGuid = alliances.Where(p => p.AllianceNumber == i).Where(p => p.AllianceParticipantType == AllianceParticipantType.Captain).Select(p => p.RALVIDORTeamId).SingleOrDefault();
+                Guid? r1Guid = alliances.Where(p => p.AllianceNumber == i).Where(p => p.AllianceParticipantType == AllianceParticipantType.Round1).Select(p => p.RALVIDORTeamId).SingleOrDefault();
+                Guid? r2Guid = alliances.Where(p => p.AllianceNumber == i).Where(p => p.AllianceParticipantType == AllianceParticipantType.Round2).Select(p => p.RALVIDORTeamId).SingleOrDefault();
 
                 var coupon = new CouponViewModel()
                 {
@@ -77,7 +75,7 @@ namespace RALVIDOR.DataService
         {
             var result = new List<CycleTimeViewModel>();
             var matches = repository.GetAllMatches(RALVIDOREventId, tourneyLevel);
-            var scheduleDetails = repository.GetScheduleDetails(RALVIDOREventId, tourneyLevel);
+            var scheduleDetails = repository.GetScheduleDetails(RALVIDOREventId, tourneyLevel, null);
 
             // Converts stored UTC times to the event's time zone; FindSystemTimeZoneById throws if
             // the configured id is not a time zone on this machine.

@@ -1,6 +1,4 @@
-using RALVIDOR.Common.Infrastructure.DynamicSearch;
 using RALVIDOR.Contract.Interfaces;
-using Microsoft.Practices.EnterpriseLibrary.TransientFaultHandling;
 
 namespace RALVIDOR.DataService
 {

@@ -1,12 +1,9 @@
 using Autofac;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Base.ViewModels;
 using RALVIDOR.Common.Contract.Interfaces;
 using RALVIDOR.Common.Contract.ViewModels.Reports;
-using RALVIDOR.Contract.Exceptions;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataModel.TablesV1;
-using RALVIDOR.DataRepository.V11.Repositories;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Logging;
 using System;

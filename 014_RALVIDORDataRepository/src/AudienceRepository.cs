@@ -35,7 +35,7 @@ namespace RALVIDOR.DataRepository
             // A null field type means the main field.
             if (fieldTypeParam == null)
             {
-                fieldTypeParam = FieldTypes.Main;
+                fieldTypeParam = FieldTypes.Primary;
             }
 
             // The state always reports Running. With no current match, it falls back to the
@@ -44,7 +44,7 @@ namespace RALVIDOR.DataRepository
 
             if (stateInfo == null)
             {
-                return new MatchStatusInfo(MatchStateType.Running, TournamentLevel.Test, RALVIDORStaticValues.GetTestMatchNumber(fieldTypeParam.Value), 1);
+                return new MatchStatusInfo(MatchStateType.Running, TournamentLevel.None, RALVIDORStaticValues.GetTestMatchNumber(fieldTypeParam.Value), 1);
             }
 
             return new MatchStatusInfo(MatchStateType.Running, stateInfo.Item1, stateInfo.Item2, stateInfo.Item3);
@@ -77,12 +77,12 @@ namespace RALVIDOR.DataRepository
                         AllianceNumber = ea.AllianceNumber,
                         CaptainTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Captain).Select(p => p.TeamNumber).SingleOrDefault(),
                         CaptainTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Captain).Select(p => p.TeamNameShort).SingleOrDefault(),
-                        FirstRoundTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.FirstRound).Select(p => p.TeamNumber).SingleOrDefault(),
-                        FirstRoundTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.FirstRound).Select(p => p.TeamNameShort).SingleOrDefault(),
-                        SecondRoundTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.SecondRound).Select(p => p.TeamNumber).SingleOrDefault(),
-                        SecondRoundTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.SecondRound).Select(p => p.TeamNameShort).SingleOrDefault(),
-                        AlternateTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Alternate).Select(p => p.TeamNumber).SingleOrDefault(),
-                        AlternateTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Alternate).Select(p => p.TeamNameShort).SingleOrDefault()
+                        FirstRoundTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round1).Select(p => p.TeamNumber).SingleOrDefault(),
+                        FirstRoundTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round1).Select(p => p.TeamNameShort).SingleOrDefault(),
+                        SecondRoundTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round2).Select(p => p.TeamNumber).SingleOrDefault(),
+                        SecondRoundTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round2).Select(p => p.TeamNameShort).SingleOrDefault(),
+                        AlternateTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round3).Select(p => p.TeamNumber).SingleOrDefault(),
+                        AlternateTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round3).Select(p => p.TeamNameShort).SingleOrDefault()
                     };
 
                     // When an alliance has no Alternate, or the Alternate has team number 0, a
@@ -186,7 +186,7 @@ namespace RALVIDOR.DataRepository
             {
                 // GetAlliances opens its own context and reads the active event id again.
                 returnValue.Alliances = GetAlliances();
-                returnValue.CurrentSublevel = PlayoffSublevel.Finals;
+                returnValue.CurrentSublevel = PlayoffSublevel.Final;
 
                 List<Alliance> activeAlliances = ctx.Alliances.Where(a => a.RALVIDOREventId == RALVIDOREventId).ToList(); 
                 PlayoffSizeTypes numberOfAllianes = systemRepository.CurrentlyActiveNumberOfAlliances;
@@ -201,15 +201,15 @@ namespace RALVIDOR.DataRepository
                 // For the 4, 8 and 16 alliance sizes, the entry round lists every alliance of the
                 // event. This replaces the win-based list for that round, since every alliance
                 // starts there.
-                if (numberOfAllianes == PlayoffSizeTypes.Eight)
+                if (numberOfAllianes == PlayoffSizeTypes.EightAlliance)
                 {
                     returnValue.AlliancesInQF = activeAlliances.Select(ea => ea.AllianceNumber).ToList();
                 }
-                else if (numberOfAllianes == PlayoffSizeTypes.Sixteen)
+                else if (numberOfAllianes == PlayoffSizeTypes.SixteenAlliance)
                 {
                     returnValue.AlliancesInOF = activeAlliances.Select(ea => ea.AllianceNumber).ToList();
                 }
-                else if (numberOfAllianes == PlayoffSizeTypes.Four)
+                else if (numberOfAllianes == PlayoffSizeTypes.FourAlliance)
                 {
                     returnValue.AlliancesInSF = activeAlliances.Select(ea => ea.AllianceNumber).ToList();
                 }
@@ -301,7 +301,7 @@ namespace RALVIDOR.DataRepository
             // For a Winner award whose name does not contain WILDCARD in any case, and that has a
             // winner in this series, teams from every other series of the same award are appended.
             // Assignments without a team are skipped.
-            if (singleAward.AwardType == AwardType.Winner && !singleAward.AwardName.ToUpper().Contains("WILDCARD") && winner != null)
+            if (singleAward.AwardType == AwardType.ForTeam_NotJudged && !singleAward.AwardName.ToUpper().Contains("WILDCARD") && winner != null)
             {
                 // This tournament has multiple series of awards.
                 using (IFRCDbEventContext ctx = eventContextFactory.Invoke())

@@ -63,7 +63,7 @@ namespace RALVIDOR.DataRepository
                                     {
                                         try
                                         {
-                                            newMSL.RobotUsageData = logData.RobotUsageData.ToByteArray();
+                                            newMSL.RobotUsageData = SerializationHelper.ToByteArray(logData.RobotUsageData);
                                         }
                                         catch (Exception ex)
                                         {
@@ -82,7 +82,7 @@ namespace RALVIDOR.DataRepository
                                     {
                                         try
                                         {
-                                            newMSL.RobotVersionData = logData.RobotVersionData.ToByteArray();
+                                            newMSL.RobotVersionData = SerializationHelper.ToByteArray(logData.RobotVersionData);
                                         }
                                         catch (Exception ex)
                                         {
@@ -99,7 +99,7 @@ namespace RALVIDOR.DataRepository
                                     {
                                         try
                                         {
-                                            newMSL.DSTimeStampedLogData = logData.DSTimeStampedLogData.ToByteArray();
+                                            newMSL.DSTimeStampedLogData = SerializationHelper.ToByteArray(logData.DSTimeStampedLogData);
                                         }
                                         catch (Exception ex)
                                         {
@@ -116,7 +116,7 @@ namespace RALVIDOR.DataRepository
                                     {
                                         try
                                         {
-                                            newMSL.DSLogData = logData.DSLogData.ToByteArray();
+                                            newMSL.DSLogData = SerializationHelper.ToByteArray(logData.DSLogData);
                                         }
                                         catch (Exception ex)
                                         {
@@ -133,7 +133,7 @@ namespace RALVIDOR.DataRepository
                                     {
                                         try
                                         {
-                                            newMSL.RALVIDORLogData = logData.RALVIDORLogData.ToByteArray();
+                                            newMSL.RALVIDORLogData = SerializationHelper.ToByteArray(logData.RALVIDORLogData);
                                         }
                                         catch (Exception ex)
                                         {

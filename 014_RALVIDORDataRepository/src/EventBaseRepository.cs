@@ -223,7 +223,7 @@ namespace RALVIDOR.DataRepository
                         .Where(h => h.sd.TournamentLevel == tourneyLevel)
                         .Where(h => h.sd.MatchNumber == 1)
                         .Where(h => h.ss.Alliance == AllianceType.Red)
-                        .Where(h => h.ss.Station == StationType.One)
+                        .Where(h => h.ss.Station == StationType.Station1)
                         .Select(h => h.ss.RALVIDORTeamId)
                         .SingleOrDefault();
 
@@ -253,7 +253,7 @@ namespace RALVIDOR.DataRepository
             // Defaults: qualifying gets cycle time 7 with 12 matches per team for the listed
             // tournament types and 10 for all others. Practice gets cycle time 10 with 3 matches
             // per team. Any other level gets cycle time 7 with 0 matches per team.
-            if ((int)tourneyLevel == (int)TournamentLevel.Qualifying)
+            if ((int)tourneyLevel == (int)TournamentLevel.Qualification)
             {
                 if (tType == TournamentType.FTCInDistrictNonchampionship2Team || tType == TournamentType.FTCInDistrictChampionship2Team || tType == TournamentType.FTCInSeriesFinals2FieldAlliance || tType == TournamentType.FTCInSeriesFinals3FieldAlliance)
                 {
@@ -324,11 +324,11 @@ namespace RALVIDOR.DataRepository
         }
         public LevelStatus GetTournamentLevelStatus(TournamentLevel levelParam)
         {
-            LevelStatus status = LevelStatus.Inactive;
+            LevelStatus status = LevelStatus.NoCurrentlySelectedEvent;
 
             //Not being on the current event is covered by initialization in Event Wizard.
             //Event Wizard should never have an issue running on a different event than the active.
-            status = LevelStatus.NoSchedule;
+            status = LevelStatus.NotScheduled;
 
             // Status steps up in order: NoSchedule, then UnPlayableSchedule once any detail
             // exists, then ScorableLevel once any detail has a match, then CompleteLevel. Example:
@@ -337,11 +337,11 @@ namespace RALVIDOR.DataRepository
             var scheduleCount = this.ScheduleRecordsCount(this.systemRepository.CurrentlyActiveRALVIDOREventId, levelParam);
             if (scheduleCount > 0)
             {
-                status = LevelStatus.UnPlayableSchedule;
+                status = LevelStatus.NotStarted;
                 var matchesCount = this.MatchRecordsCount(this.systemRepository.CurrentlyActiveRALVIDOREventId, levelParam);
                 if (matchesCount > 0)
                 {
-                    status = LevelStatus.ScorableLevel;
+                    status = LevelStatus.InProgress;
                     if (levelParam == TournamentLevel.Playoff)
                     {
                         var playoffSize = this.systemRepository.CurrentlyActiveNumberOfAlliances;
@@ -349,20 +349,20 @@ namespace RALVIDOR.DataRepository
                         // A playoff is complete only when semifinals and finals are complete. The
                         // octofinal check applies only with sixteen alliances and the quarterfinal
                         // check only with eight; at any other size that check passes on its own.
-                        if (this.GetPlayoffSublevelStatus(PlayoffSublevel.OctofinalRed) == LevelStatus.CompleteLevel || playoffSize != PlayoffSizeTypes.Sixteen)
+                        if (this.GetPlayoffSublevelStatus(PlayoffSublevel.OctoFinal) == LevelStatus.Completed || playoffSize != PlayoffSizeTypes.SixteenAlliance)
                         {
-                            if (this.GetPlayoffSublevelStatus(PlayoffSublevel.QuarterfinalRed) == LevelStatus.CompleteLevel || playoffSize != PlayoffSizeTypes.Eight)
+                            if (this.GetPlayoffSublevelStatus(PlayoffSublevel.QuarterFinal) == LevelStatus.Completed || playoffSize != PlayoffSizeTypes.EightAlliance)
                             {
-                                if (this.GetPlayoffSublevelStatus(PlayoffSublevel.SemifinalRed) == LevelStatus.CompleteLevel && this.GetPlayoffSublevelStatus(PlayoffSublevel.Finals) == LevelStatus.CompleteLevel)
+                                if (this.GetPlayoffSublevelStatus(PlayoffSublevel.SemiFinal) == LevelStatus.Completed && this.GetPlayoffSublevelStatus(PlayoffSublevel.Final) == LevelStatus.Completed)
                                 {
-                                    status = LevelStatus.CompleteLevel;
+                                    status = LevelStatus.Completed;
                                 }
                             }
                         }
                     }
                     else if (scheduleCount == matchesCount)
                     {
-                        status = LevelStatus.CompleteLevel;
+                        status = LevelStatus.Completed;
                     }
                 }
             }
@@ -377,74 +377,71 @@ namespace RALVIDOR.DataRepository
         {
             //Use the playoff size to jump to the sublevel location based on the current details.
             //Based on whether or not the status of the current is complete, pass to the next.
-            PlayoffSublevel currentSublevel = PlayoffSublevel.OctofinalRed;
+            PlayoffSublevel currentSublevel = PlayoffSublevel.OctoFinal;
 
             PlayoffSizeTypes playoffSize = this.systemRepository.CurrentlyActiveNumberOfAlliances;
-            LevelStatus s1 = LevelStatus.NoSchedule, s2 = LevelStatus.NoSchedule, s3 = LevelStatus.NoSchedule, s4 = LevelStatus.NoSchedule;
+            LevelStatus s1 = LevelStatus.NotScheduled, s2 = LevelStatus.NotScheduled, s3 = LevelStatus.NotScheduled, s4 = LevelStatus.NotScheduled;
             // A sublevel only becomes current when the one before it is complete and its own
             // status is not UnPlayableSchedule, so NoSchedule still lets the pointer move on.
             // Example with eight alliances: quarterfinals complete and semifinals scorable gives
             // SemifinalRed.
             switch (playoffSize)
             {
-                case PlayoffSizeTypes.Sixteen:
+                case PlayoffSizeTypes.SixteenAlliance:
                     {
-                        s1 = this.GetPlayoffSublevelStatus(PlayoffSublevel.OctofinalRed);
-                        s2 = this.GetPlayoffSublevelStatus(PlayoffSublevel.QuarterfinalRed);
-                        if (s1 == LevelStatus.CompleteLevel && s2 != LevelStatus.UnPlayableSchedule)
+                        s1 = this.GetPlayoffSublevelStatus(PlayoffSublevel.OctoFinal);
+                        s2 = this.GetPlayoffSublevelStatus(PlayoffSublevel.QuarterFinal);
+                        if (s1 == LevelStatus.Completed && s2 != LevelStatus.NotStarted)
                         {
-                            currentSublevel = PlayoffSublevel.QuarterfinalRed;
-                            s3 = this.GetPlayoffSublevelStatus(PlayoffSublevel.SemifinalRed);
-                            if (s2 == LevelStatus.CompleteLevel && s3 != LevelStatus.UnPlayableSchedule)
+                            currentSublevel = PlayoffSublevel.QuarterFinal;
+                            s3 = this.GetPlayoffSublevelStatus(PlayoffSublevel.SemiFinal);
+                            if (s2 == LevelStatus.Completed && s3 != LevelStatus.NotStarted)
                             {
-                                currentSublevel = PlayoffSublevel.SemifinalRed;
-                                s4 = this.GetPlayoffSublevelStatus(PlayoffSublevel.Finals);
-                                if (s3 == LevelStatus.CompleteLevel && s4 != LevelStatus.UnPlayableSchedule)
+                                currentSublevel = PlayoffSublevel.SemiFinal;
+                                s4 = this.GetPlayoffSublevelStatus(PlayoffSublevel.Final);
+                                if (s3 == LevelStatus.Completed && s4 != LevelStatus.NotStarted)
                                 {
-                                    currentSublevel = PlayoffSublevel.Finals;
+                                    currentSublevel = PlayoffSublevel.Final;
                                 }
                             }
                         }
                         break;
                     }
-                case PlayoffSizeTypes.Eight:
+                case PlayoffSizeTypes.EightAlliance:
                     {
-                        currentSublevel = PlayoffSublevel.QuarterfinalRed;
-                        s2 = this.GetPlayoffSublevelStatus(PlayoffSublevel.QuarterfinalRed);
-                        s3 = this.GetPlayoffSublevelStatus(PlayoffSublevel.SemifinalRed);
-                        if (s2 == LevelStatus.CompleteLevel && s3 != LevelStatus.UnPlayableSchedule)
+                        currentSublevel = PlayoffSublevel.QuarterFinal;
+                        s2 = this.GetPlayoffSublevelStatus(PlayoffSublevel.QuarterFinal);
+                        s3 = this.GetPlayoffSublevelStatus(PlayoffSublevel.SemiFinal);
+                        if (s2 == LevelStatus.Completed && s3 != LevelStatus.NotStarted)
                         {
-                            currentSublevel = PlayoffSublevel.SemifinalRed;
-                            s4 = this.GetPlayoffSublevelStatus(PlayoffSublevel.Finals);
-                            if (s3 == LevelStatus.CompleteLevel && s4 != LevelStatus.UnPlayableSchedule)
+                            currentSublevel = PlayoffSublevel.SemiFinal;
+                            s4 = this.GetPlayoffSublevelStatus(PlayoffSublevel.Final);
+                            if (s3 == LevelStatus.Completed && s4 != LevelStatus.NotStarted)
                             {
-                                currentSublevel = PlayoffSublevel.Finals;
+                                currentSublevel = PlayoffSublevel.Final;
                             }
                         }
                         break;
                     }
-                case PlayoffSizeTypes.Four:
-                case PlayoffSizeTypes.Six:
+                case PlayoffSizeTypes.FourAlliance:
+                case PlayoffSizeTypes.SixAlliance:
                     {
-                        currentSublevel = PlayoffSublevel.SemifinalRed;
-                        s3 = this.GetPlayoffSublevelStatus(PlayoffSublevel.SemifinalRed);
-                        s4 = this.GetPlayoffSublevelStatus(PlayoffSublevel.Finals);
+                        currentSublevel = PlayoffSublevel.SemiFinal;
+                        s3 = this.GetPlayoffSublevelStatus(PlayoffSublevel.SemiFinal);
+                        s4 = this.GetPlayoffSublevelStatus(PlayoffSublevel.Final);
 
-                        if (s3 == LevelStatus.CompleteLevel && s4 != LevelStatus.UnPlayableSchedule)
+                        if (s3 == LevelStatus.Completed && s4 != LevelStatus.NotStarted)
                         {
-                            currentSublevel = PlayoffSublevel.Finals;
+                            currentSublevel = PlayoffSublevel.Final;
                         }
                         break;
                     }
-                case PlayoffSizeTypes.Two:
+                case PlayoffSizeTypes.TwoAlliance:
                     {
-                        currentSublevel = PlayoffSublevel.Finals;
+                        currentSublevel = PlayoffSublevel.Final;
                         break;
                     }
-                // Three, five, seven and any unlisted size keep the starting value OctofinalRed.
-                case PlayoffSizeTypes.Three:
-                case PlayoffSizeTypes.Five:
-                case PlayoffSizeTypes.Seven:
+                // Any other size keeps the starting value OctoFinal.
                 default:
                     {
                         break;
@@ -505,13 +502,13 @@ namespace RALVIDOR.DataRepository
         }
         public LevelStatus GetPlayoffSublevelStatus(PlayoffSublevel levelParam)
         {
-            LevelStatus status = LevelStatus.NoSchedule;
+            LevelStatus status = LevelStatus.NotScheduled;
 
             Guid eventId = this.systemRepository.CurrentlyActiveRALVIDOREventId;
             // With no active event (empty id), or a sublevel that the current alliance count does
             // not play, the result is NoSchedule and nothing is queried.
-            if (eventId == default(Guid) || (this.systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.Eight && levelParam == PlayoffSublevel.OctofinalRed)
-                || (this.systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.Four && (levelParam == PlayoffSublevel.OctofinalRed  || levelParam == PlayoffSublevel.QuarterfinalRed)))
+            if (eventId == default(Guid) || (this.systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EightAlliance && levelParam == PlayoffSublevel.OctoFinal)
+                || (this.systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.FourAlliance && (levelParam == PlayoffSublevel.OctoFinal  || levelParam == PlayoffSublevel.QuarterFinal)))
             {
                 return status;
             }
@@ -519,14 +516,14 @@ namespace RALVIDOR.DataRepository
             var scheduleCount = this.PlayoffScheduleRecordsCount(this.systemRepository.CurrentlyActiveRALVIDOREventId, levelParam);
             if (scheduleCount > 0)
             {
-                status = LevelStatus.UnPlayableSchedule;
+                status = LevelStatus.NotStarted;
                 var matchesCount = this.PlayoffMatchRecordsCount(this.systemRepository.CurrentlyActiveRALVIDOREventId, levelParam);
                 if (matchesCount > 0)
                 {
-                    status = LevelStatus.ScorableLevel;
+                    status = LevelStatus.InProgress;
                     if (scheduleCount == matchesCount)
                     {
-                        status = LevelStatus.CompleteLevel;
+                        status = LevelStatus.Completed;
                     }
                 }
             }
@@ -644,12 +641,12 @@ namespace RALVIDOR.DataRepository
                 var stationList =
                     scheduleStations.Where(ss => ss.RALVIDORScheduleDetailId == scheduleDetail.RALVIDORScheduleDetailId).ToList();
 
-                var red1guid = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.One).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
-                var red2guid = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Two).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
-                var red3guid = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Three).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
-                var blue1guid = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.One).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
-                var blue2guid = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Two).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
-                var blue3guid = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Three).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
+                var red1guid = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station1).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
+                var red2guid = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station2).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
+                var red3guid = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station3).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
+                var blue1guid = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station1).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
+                var blue2guid = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station2).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
+                var blue3guid = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station3).Select(ss => ss.RALVIDORTeamId).FirstOrDefault();
 
                 matchNumber = scheduleDetail.MatchNumber;
                 returnView.Add(
@@ -662,12 +659,12 @@ namespace RALVIDOR.DataRepository
                         MatchNumber = matchNumber,
 
                         // From ScheduleStations
-                        Red1IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.One).Select(ss => ss.IsSurrogate).First(),
-                        Red2IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Two).Select(ss => ss.IsSurrogate).First(),
-                        Red3IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Three).Select(ss => ss.IsSurrogate).First(),
-                        Blue1IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.One).Select(ss => ss.IsSurrogate).First(),
-                        Blue2IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Two).Select(ss => ss.IsSurrogate).First(),
-                        Blue3IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Three).Select(ss => ss.IsSurrogate).First(),
+                        Red1IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station1).Select(ss => ss.IsSurrogate).First(),
+                        Red2IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station2).Select(ss => ss.IsSurrogate).First(),
+                        Red3IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station3).Select(ss => ss.IsSurrogate).First(),
+                        Blue1IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station1).Select(ss => ss.IsSurrogate).First(),
+                        Blue2IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station2).Select(ss => ss.IsSurrogate).First(),
+                        Blue3IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station3).Select(ss => ss.IsSurrogate).First(),
 
                         // From Team (Globals stored with EventParticipant).
                         Red1TeamNumber = teams.Where(t => t.RALVIDORTeamId == red1guid).Select(t => t.TeamNumber).FirstOrDefault(),
@@ -823,7 +820,7 @@ namespace RALVIDOR.DataRepository
                     // The third slot holds the round 3 pick in Playoff mode and the backup team in
                     // Backup mode. In any other mode it is never set and stays an empty Guid, so
                     // the slot shows as empty.
-                    if (allianceSelectionType == AllianceSelectionType.Playoff)
+                    if (allianceSelectionType == AllianceSelectionType.FourTeam)
                     {
                         targetRound3RALVIDORTeamId =
                             eventParticipants
@@ -831,7 +828,7 @@ namespace RALVIDOR.DataRepository
                                 .Select(ep => ep.RALVIDORTeamId)
                                 .SingleOrDefault();
                     }
-                    else if (allianceSelectionType == AllianceSelectionType.Backup)
+                    else if (allianceSelectionType == AllianceSelectionType.ThreeTeamWithBackups)
                     {
                         targetRound3RALVIDORTeamId =
                             eventParticipants
@@ -1031,7 +1028,7 @@ namespace RALVIDOR.DataRepository
             {
                 switch (levelParam)
                 {
-                    case TournamentLevel.Qualifying:
+                    case TournamentLevel.Qualification:
                         // Qualifying counts ranking rows and playoff counts alliance rows. Every
                         // other level returns 0.
                         count = eventDbContext.TeamRankings.Count(x => x.RALVIDOREventId == this.systemRepository.CurrentlyActiveRALVIDOREventId);
@@ -1419,7 +1416,7 @@ namespace RALVIDOR.DataRepository
                 {
                     // Every participant of the active event goes back to Green, whether active or
                     // not.
-                    eventParticipant.CardCarryQualification = CardStatusType.Green;
+                    eventParticipant.CardCarryQualification = CardStatusType.None;
                 }
                 eventContext.SaveChanges();
             }
@@ -1437,7 +1434,7 @@ namespace RALVIDOR.DataRepository
                 foreach (var match in
                     eventDbContext
                         .Matches.Join(eventDbContext.ScheduleDetails, m => m.RALVIDORScheduleDetailId, sd => sd.RALVIDORScheduleDetailId, (m, sd) => new { m, sd })
-                        .Where(h => h.sd.TournamentLevel == TournamentLevel.Test)
+                        .Where(h => h.sd.TournamentLevel == TournamentLevel.None)
                         .Where(h => h.m.RALVIDOREventId == this.systemRepository.CurrentlyActiveRALVIDOREventId)
                         .OrderByDescending(x => x.m.PlayNumber)
                         .Where(x => x.m.ScoreKeeperCommitTime != null)
@@ -1465,7 +1462,7 @@ namespace RALVIDOR.DataRepository
                     eventDbContext
                         .ScheduleDetails.Join(eventDbContext.Matches, sd => sd.RALVIDORScheduleDetailId, m => m.RALVIDORScheduleDetailId, (sd, m) => new { sd, m })
                         .Where(h => h.sd.TournamentLevel == tourneyLevelParam)
-                        .Where(h => h.sd.TournamentLevel != TournamentLevel.Test)
+                        .Where(h => h.sd.TournamentLevel != TournamentLevel.None)
                         .Where(h => h.sd.RALVIDOREventId == this.systemRepository.CurrentlyActiveRALVIDOREventId)
                         .Where(x => x.m.ScoreKeeperCommitTime != null)
                         .Select(x => x.sd)

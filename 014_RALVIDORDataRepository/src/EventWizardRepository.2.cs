@@ -95,7 +95,7 @@ namespace RALVIDOR.DataRepository
                     if (x.WPAKey == null)
                     {
                         x.WPAKey = wifiPasswordService.NextPassword;
-                        x.WPAKeyStatus = WPAKeyStatusType.NA;
+                        x.WPAKeyStatus = WPAKeyStatusType.NotTested;
                         x.ModifiedBy = "WPA Key Generator";
                         x.ModifiedOn = DateTime.UtcNow;
                     }

@@ -87,7 +87,7 @@ namespace RALVIDOR.DataRepository
                         ss => ss.RALVIDORScheduleDetailId,
                         sd => sd.RALVIDORScheduleDetailId,
                         (ss, sd) => new { ss, sd })
-                    .Where(h => h.sd.TournamentLevel == TournamentLevel.Playoffs)
+                    .Where(h => h.sd.TournamentLevel == TournamentLevel.Playoff)
                     .Where(h => h.sd.RALVIDOREventId == RALVIDOREventId)
                     .Select(h => h.ss);
 

@@ -30,13 +30,13 @@ namespace RALVIDOR.DataRepository
             List<int> breakAfter = new List<int>();
             switch (sublevelParam)
             {
-                case PlayoffSublevel.Quarterfinals:
+                case PlayoffSublevel.QuarterFinal:
                     breakAfter = new List<int> { 16, 24, 32, 36, 40, 42, 43, 44 };
                     break;
-                case PlayoffSublevel.Semifinals:
+                case PlayoffSublevel.SemiFinal:
                     breakAfter = new List<int> { 8, 12, 16, 18, 19, 20 };
                     break;
-                case PlayoffSublevel.Finals:
+                case PlayoffSublevel.Final:
                     breakAfter = new List<int> { 4, 6, 7, 8 };
                     break;
             }
@@ -109,11 +109,11 @@ namespace RALVIDOR.DataRepository
         {
             var allianceSelectionType = systemRepository.CurrentlyActiveAllianceSelectionType;
             var numberofAlliances =
-                systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SIXTEEN_ALLIANCES ? 16
-                : systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EIGHT_ALLIANCES ? 8
-                : systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.FOUR_ALLIANCES ? 4
-                : systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SIX_ALLIANCES ? 6
-                : systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.TWO_ALLIANCES ? 2
+                systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? 16
+                : systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EightAlliance ? 8
+                : systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.FourAlliance ? 4
+                : systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance ? 6
+                : systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.TwoAlliance ? 2
                 : 0;
             Guid default_RALVIDORTeamID = new Guid();
             bool allianceSelectionCompleted = true;
@@ -125,14 +125,14 @@ namespace RALVIDOR.DataRepository
                 // A role with no team yields an empty Guid, which line 113 treats as unfilled.
                 // SingleOrDefault throws if two teams hold the same role in one alliance.
                 var allianceCaptain = eventParticipants.Where(ep => ep.AllianceNumber == i && ep.AllianceParticipantType == AllianceParticipantType.Captain).Select(ep => ep.RALVIDORTeamId).SingleOrDefault();
-                var allianceFirstPick = eventParticipants.Where(ep => ep.AllianceNumber == i && ep.AllianceParticipantType == AllianceParticipantType.FirstPick).Select(ep => ep.RALVIDORTeamId).SingleOrDefault();
-                var allianceSecondPick = eventParticipants.Where(ep => ep.AllianceNumber == i && ep.AllianceParticipantType == AllianceParticipantType.SecondPick).Select(ep => ep.RALVIDORTeamId).SingleOrDefault();
-                var allianceThirdPick = eventParticipants.Where(ep => ep.AllianceNumber == i && ep.AllianceParticipantType == AllianceParticipantType.ThirdPick).Select(ep => ep.RALVIDORTeamId).SingleOrDefault();
+                var allianceFirstPick = eventParticipants.Where(ep => ep.AllianceNumber == i && ep.AllianceParticipantType == AllianceParticipantType.Round1).Select(ep => ep.RALVIDORTeamId).SingleOrDefault();
+                var allianceSecondPick = eventParticipants.Where(ep => ep.AllianceNumber == i && ep.AllianceParticipantType == AllianceParticipantType.Round2).Select(ep => ep.RALVIDORTeamId).SingleOrDefault();
+                var allianceThirdPick = eventParticipants.Where(ep => ep.AllianceNumber == i && ep.AllianceParticipantType == AllianceParticipantType.Round3).Select(ep => ep.RALVIDORTeamId).SingleOrDefault();
 
                 if (allianceCaptain == default_RALVIDORTeamID
                     || allianceFirstPick == default_RALVIDORTeamID
                     || allianceSecondPick == default_RALVIDORTeamID
-                    || (allianceSelectionType == AllianceSelectionType.WithThirdPick && allianceThirdPick == default_RALVIDORTeamID)
+                    || (allianceSelectionType == AllianceSelectionType.FourTeam && allianceThirdPick == default_RALVIDORTeamID)
                     )
                 {
                     allianceSelectionCompleted = false;

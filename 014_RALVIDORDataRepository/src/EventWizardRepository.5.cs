@@ -36,7 +36,7 @@ namespace RALVIDOR.DataRepository
             // Kept so UndoAlternateSubstitution knows which team to put back.
             alliance.BackupReplacedTeamId = teamOut;
             info.AllianceNumber = allianceNumber;
-            info.AllianceParticipantType = AllianceParticipantType.BackupTeam;
+            info.AllianceParticipantType = AllianceParticipantType.Backup;
 
             // Every qualification match of the replaced team that has not been played yet must be swapped over
             List<ScheduleDetail> playedQualificationMatches = new List<ScheduleDetail>();
@@ -45,7 +45,7 @@ namespace RALVIDOR.DataRepository
             var scheduleEntries_NOTEVALUATED = from sd in dbe.ScheduleDetails
                                                join ss in dbe.Stations
                                                on sd.RALVIDORScheduleDetailId equals ss.RALVIDORScheduleDetailId
-                                               where (int)sd.TournamentLevel == (int)MatchTournamentLevel.Qualification
+                                               where (int)sd.TournamentLevel == (int)TournamentLevel.Qualification
                                                where ss.RALVIDORTeamId == teamOutGuid
                                                select sd;
 
@@ -104,14 +104,14 @@ namespace RALVIDOR.DataRepository
             var tempInList = allTeamsWithRoles.Where(x => x.AllianceNumber == allianceNumber).ToList();
 
             // Single() throws unless the alliance has exactly one BackupTeam.
-            var teamOriginallySubbedIn = tempInList.Single(x => x.AllianceParticipantType == AllianceParticipantType.BackupTeam).RALVIDORTeamId;
+            var teamOriginallySubbedIn = tempInList.Single(x => x.AllianceParticipantType == AllianceParticipantType.Backup).RALVIDORTeamId;
 
             List<ScheduleDetail> playedQualificationMatches = new List<ScheduleDetail>();
 
             var scheduleEntries_NOTEVALUATED = from sd in dbe.ScheduleDetails
                                                join ss in dbe.Stations
                                                on sd.RALVIDORScheduleDetailId equals ss.RALVIDORScheduleDetailId
-                                               where (int)sd.TournamentLevel == (int)MatchTournamentLevel.Qualification
+                                               where (int)sd.TournamentLevel == (int)TournamentLevel.Qualification
                                                where ss.RALVIDORTeamId == teamOriginallySubbedIn
                                                select sd;
             var scheduleEntries = scheduleEntries_NOTEVALUATED.ToList();

@@ -298,7 +298,7 @@ namespace RALVIDOR.DataRepository
                     var tdQ = context.TeamDetails.Where(x => x.RALVIDORTeamId == team.RALVIDORTeamId);
                     if (chairmans)
                     {
-                        var tds = tdQ.Where(x => x.DetailKey == TeamDetailTypes.AwardChairmansSubmitted.ToString());
+                        var tds = tdQ.Where(x => x.DetailKey == TeamDetailTypes.AwardsAppliedForChairmans.ToString());
                         foreach (TeamDetail td in tds)
                         {
                             // bool.Parse throws on a stored value that is not "True" or "False",
@@ -312,7 +312,7 @@ namespace RALVIDOR.DataRepository
 
                     if (deanslist)
                     {
-                        var tds = tdQ.Where(x => x.DetailKey == TeamDetailTypes.AwardDeansListNominee.ToString());
+                        var tds = tdQ.Where(x => x.DetailKey == TeamDetailTypes.AwardsNomineesForDeansList.ToString());
                         foreach (TeamDetail td in tds)
                         {
                             // One detail value can hold several nominees, so each one becomes its
@@ -323,7 +323,7 @@ namespace RALVIDOR.DataRepository
 
                     if (woodieflowers)
                     {
-                        var tds = tdQ.Where(x => x.DetailKey == TeamDetailTypes.AwardWoodieFlowersNominee.ToString());
+                        var tds = tdQ.Where(x => x.DetailKey == TeamDetailTypes.AwardsNomineesForWoodieFlowers.ToString());
                         foreach (TeamDetail td in tds)
                         {
                             result.AddRange(AwardStringFormatService.NomineesFromString(td.DetailValue, team.RALVIDORTeamId, team.TeamNumber));
@@ -342,7 +342,7 @@ namespace RALVIDOR.DataRepository
             {
                 // Winner details are read for all teams, not only those in the event, and then
                 // filtered by event id.
-                var tds = context.TeamDetails.Where(x => x.DetailKey == TeamDetailTypes.AwardWoodieFlowersWinner.ToString());
+                var tds = context.TeamDetails.Where(x => x.DetailKey == TeamDetailTypes.AwardsWoodieFlowersWinner.ToString());
                 foreach (TeamDetail td in tds)
                 {
                     result.AddRange(AwardStringFormatService.WFAWinnerFromString(td.DetailValue));

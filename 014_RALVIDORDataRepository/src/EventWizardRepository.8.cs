@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using RALVIDOR.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Exceptions;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataContext.Interfaces;
 using RALVIDOR.DataModel.Interfaces;
@@ -143,7 +142,7 @@ namespace RALVIDOR.DataRepository
                 {
                     RALVIDOREventNoteId = Guid.NewGuid(),
                     RALVIDOREventId = systemRepository.CurrentlyActiveRALVIDOREventId,
-                    EventNoteType = EventNoteTypes.ScheduleMatchMaker.ToString(),
+                    EventNoteType = EventNoteTypes.RALVIDORMatchMaker.ToString(),
                     Note = txt,
                     IsPrivate = true,
                     IsDeleted = false,

@@ -1,9 +1,11 @@
 using Autofac;
 using Autofac.Features.OwnedInstances;
+using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Base.Helpers;
 using RALVIDOR.Common.Contract;
 using RALVIDOR.Common.Contract.Interfaces.ViewItems;
+using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataContext.Interfaces;
 using RALVIDOR.DataModel.TablesV1;
@@ -119,13 +121,13 @@ namespace RALVIDOR.DataRepository
                                 case AllianceType.Red:
                                     switch (logParam.Station)
                                     {
-                                        case StationType.One:
+                                        case StationType.Station1:
                                             resultsValue.TeamNumberRed1 = playerNumber;
                                             break;
-                                        case StationType.Two:
+                                        case StationType.Station2:
                                             resultsValue.TeamNumberRed2 = playerNumber;
                                             break;
-                                        case StationType.Three:
+                                        case StationType.Station3:
                                             resultsValue.TeamNumberRed3 = playerNumber;
                                             break;
                                         default:
@@ -135,13 +137,13 @@ namespace RALVIDOR.DataRepository
                                 case AllianceType.Blue:
                                     switch (logParam.Station)
                                     {
-                                        case StationType.One:
+                                        case StationType.Station1:
                                             resultsValue.TeamNumberBlue1 = playerNumber;
                                             break;
-                                        case StationType.Two:
+                                        case StationType.Station2:
                                             resultsValue.TeamNumberBlue2 = playerNumber;
                                             break;
-                                        case StationType.Three:
+                                        case StationType.Station3:
                                             resultsValue.TeamNumberBlue3 = playerNumber;
                                             break;
                                         default:
@@ -196,16 +198,16 @@ namespace RALVIDOR.DataRepository
                                 case AllianceType.Red:
                                     switch (logValue.Station)
                                     {
-                                        case StationType.One:
+                                        case StationType.Station1:
                                             // The number is assigned as returned by GetTeamNumber,
                                             // so a lookup miss reaches the view item as is. It is
                                             // not replaced by 0.
                                             resultValue.TeamNumberRed1 = systemRepository.GetTeamNumber(logValue.RALVIDORTeamId.Value);
                                             break;
-                                        case StationType.Two:
+                                        case StationType.Station2:
                                             resultValue.TeamNumberRed2 = systemRepository.GetTeamNumber(logValue.RALVIDORTeamId.Value);
                                             break;
-                                        case StationType.Three:
+                                        case StationType.Station3:
                                             resultValue.TeamNumberRed3 = systemRepository.GetTeamNumber(logValue.RALVIDORTeamId.Value);
                                             break;
                                         default:
@@ -219,13 +221,13 @@ namespace RALVIDOR.DataRepository
                                 case AllianceType.Blue:
                                     switch (logValue.Station)
                                     {
-                                        case StationType.One:
+                                        case StationType.Station1:
                                             resultValue.TeamNumberBlue1 = systemRepository.GetTeamNumber(logValue.RALVIDORTeamId.Value);
                                             break;
-                                        case StationType.Two:
+                                        case StationType.Station2:
                                             resultValue.TeamNumberBlue2 = systemRepository.GetTeamNumber(logValue.RALVIDORTeamId.Value);
                                             break;
-                                        case StationType.Three:
+                                        case StationType.Station3:
                                             resultValue.TeamNumberBlue3 = systemRepository.GetTeamNumber(logValue.RALVIDORTeamId.Value);
                                             break;
                                         default:
@@ -292,13 +294,13 @@ namespace RALVIDOR.DataRepository
                                     case AllianceType.Red:
                                         switch (logValue.Station)
                                         {
-                                            case StationType.One:
+                                            case StationType.Station1:
                                                 resultsPValue.TeamNumberRed1 = systemRepository.GetTeamNumber(logValue.EventParticipant.RALVIDORTeamId);
                                                 break;
-                                            case StationType.Two:
+                                            case StationType.Station2:
                                                 resultsPValue.TeamNumberRed2 = systemRepository.GetTeamNumber(logValue.EventParticipant.RALVIDORTeamId);
                                                 break;
-                                            case StationType.Three:
+                                            case StationType.Station3:
                                                 resultsPValue.TeamNumberRed3 = systemRepository.GetTeamNumber(logValue.EventParticipant.RALVIDORTeamId);
                                                 break;
                                             default:
@@ -308,13 +310,13 @@ namespace RALVIDOR.DataRepository
                                     case AllianceType.Blue:
                                         switch (logValue.Station)
                                         {
-                                            case StationType.One:
+                                            case StationType.Station1:
                                                 resultsPValue.TeamNumberBlue1 = systemRepository.GetTeamNumber(logValue.EventParticipant.RALVIDORTeamId);
                                                 break;
-                                            case StationType.Two:
+                                            case StationType.Station2:
                                                 resultsPValue.TeamNumberBlue2 = systemRepository.GetTeamNumber(logValue.EventParticipant.RALVIDORTeamId);
                                                 break;
-                                            case StationType.Three:
+                                            case StationType.Station3:
                                                 resultsPValue.TeamNumberBlue3 = systemRepository.GetTeamNumber(logValue.EventParticipant.RALVIDORTeamId);
                                                 break;
                                             default:

@@ -39,7 +39,7 @@ namespace RALVIDOR.DataRepository
                 {
                     try
                     {
-                        ScheduleDetail testScheduleRec = context.ScheduleDetails.SingleOrDefault(x => x.RALVIDOREventId == eventId && x.MatchNumber == matchNumber && x.TournamentLevel == TournamentLevel.Test);
+                        ScheduleDetail testScheduleRec = context.ScheduleDetails.SingleOrDefault(x => x.RALVIDOREventId == eventId && x.MatchNumber == matchNumber && x.TournamentLevel == TournamentLevel.None);
                         // The first test match for this field type creates the schedule entry and
                         // one station row per driver station. Test robots get no team id.
                         if (testScheduleRec == null)
@@ -48,7 +48,7 @@ namespace RALVIDOR.DataRepository
                             string userId = "Test Match";
                             testScheduleRec = new ScheduleDetail() {
                                 RALVIDOREventId = eventId, RALVIDORScheduleDetailId = Guid.NewGuid(),
-                                TournamentLevel = TournamentLevel.Test, Description = "Test Match", FieldType = fieldTypeParam,
+                                TournamentLevel = TournamentLevel.None, Description = "Test Match", FieldType = fieldTypeParam,
                                 MatchNumber = matchNumber, FieldConfigurationDetails = defaultFieldConfigurationDetailsParam,
                                 StartTime = timeNow, CreatedOn = timeNow, CreatedBy = userId, ModifiedOn = timeNow
                             };
@@ -515,7 +515,7 @@ namespace RALVIDOR.DataRepository
                 {
                     if (systemRepository.CurrentlyActiveTournamentLevel == TournamentLevel.Playoff ||
                         systemRepository.CurrentlyActiveTournamentLevel == TournamentLevel.Qualification ||
-                        systemRepository.CurrentlyActiveTournamentLevel == TournamentLevel.WinLossTie)
+                        systemRepository.CurrentlyActiveTournamentLevel == TournamentLevel.Playoff)
                     {
                         // Scores come from the committed results list and are matched by match
                         // number and level. Schedule entries with no committed play keep their
@@ -558,13 +558,13 @@ namespace RALVIDOR.DataRepository
                                         case AllianceType.Blue:
                                             switch (station.Station)
                                             {
-                                                case StationType.One:
+                                                case StationType.Station1:
                                                     item.TeamNumberBlue1 = systemRepository.GetTeamNumber((Guid)station.RALVIDORTeamId);
                                                     break;
-                                                case StationType.Two:
+                                                case StationType.Station2:
                                                     item.TeamNumberBlue2 = systemRepository.GetTeamNumber((Guid)station.RALVIDORTeamId);
                                                     break;
-                                                case StationType.Three:
+                                                case StationType.Station3:
                                                     item.TeamNumberBlue3 = systemRepository.GetTeamNumber((Guid)station.RALVIDORTeamId);
                                                     break;
                                             }
@@ -572,13 +572,13 @@ namespace RALVIDOR.DataRepository
                                         case AllianceType.Red:
                                             switch (station.Station)
                                             {
-                                                case StationType.One:
+                                                case StationType.Station1:
                                                     item.TeamNumberRed1 = systemRepository.GetTeamNumber((Guid)station.RALVIDORTeamId);
                                                     break;
-                                                case StationType.Two:
+                                                case StationType.Station2:
                                                     item.TeamNumberRed2 = systemRepository.GetTeamNumber((Guid)station.RALVIDORTeamId);
                                                     break;
-                                                case StationType.Three:
+                                                case StationType.Station3:
                                                     item.TeamNumberRed3 = systemRepository.GetTeamNumber((Guid)station.RALVIDORTeamId);
                                                     break;
                                             }
@@ -599,19 +599,19 @@ namespace RALVIDOR.DataRepository
                             }
                             else if (playCount == 0)
                             {   //prestart has not happened
-                                item.MatchStatus = MatchStatusTypes.Ready;
+                                item.MatchStatus = MatchStatusTypes.NotStarted;
                             }
                             else if (detail.Matches.OrderByDescending(x => x.PlayNumber).First().ScoreKeeperCommitTime != null)
                             {   //committed
-                                item.MatchStatus = MatchStatusTypes.Complete;
+                                item.MatchStatus = MatchStatusTypes.Played;
                             }
                             else if (playCount == 1 && detail.Matches.OrderByDescending(x => x.PlayNumber).Single().AutoStartTime == null)
                             {   //prestart with values but auto has not started yet maintiain ready status
-                                item.MatchStatus = MatchStatusTypes.Ready;
+                                item.MatchStatus = MatchStatusTypes.NotStarted;
                             }
                             else
                             { //all other options imply match has started
-                                item.MatchStatus = MatchStatusTypes.Started;
+                                item.MatchStatus = MatchStatusTypes.InProgress;
                             }
 
                             returnResult.Add(viewItem);
@@ -632,7 +632,7 @@ namespace RALVIDOR.DataRepository
                 {
                     if (systemRepository.CurrentlyActiveTournamentLevel == TournamentLevel.Playoff ||
                         systemRepository.CurrentlyActiveTournamentLevel == TournamentLevel.Qualification ||
-                        systemRepository.CurrentlyActiveTournamentLevel == TournamentLevel.WinLossTie)
+                        systemRepository.CurrentlyActiveTournamentLevel == TournamentLevel.Playoff)
                     {
                         List<Owned<IMatchModuleMatchViewItem>> returnResult = new List<Owned<IMatchModuleMatchViewItem>>();
                         foreach (ScheduleDetail detail in context.ScheduleDetails
@@ -676,17 +676,17 @@ namespace RALVIDOR.DataRepository
                                         case AllianceType.Blue:
                                             switch (station.Station)
                                             {
-                                                case StationType.One:
+                                                case StationType.Station1:
                                                     result.TeamNumberBlue1 = teamNumber;
                                                     result.CardBlue1 = station.Card;
                                                     result.IsDisqualifiedBlue1 = station.Disqualified;
                                                     break;
-                                                case StationType.Two:
+                                                case StationType.Station2:
                                                     result.TeamNumberBlue2 = teamNumber;
                                                     result.CardBlue2 = station.Card;
                                                     result.IsDisqualifiedBlue2 = station.Disqualified;
                                                     break;
-                                                case StationType.Three:
+                                                case StationType.Station3:
                                                     result.TeamNumberBlue3 = teamNumber;
                                                     result.CardBlue3 = station.Card;
                                                     result.IsDisqualifiedBlue3 = station.Disqualified;
@@ -696,17 +696,17 @@ namespace RALVIDOR.DataRepository
                                         case AllianceType.Red:
                                             switch (station.Station)
                                             {
-                                                case StationType.One:
+                                                case StationType.Station1:
                                                     result.TeamNumberRed1 = teamNumber;
                                                     result.CardRed1 = station.Card;
                                                     result.IsDisqualifiedRed1 = station.Disqualified;
                                                     break;
-                                                case StationType.Two:
+                                                case StationType.Station2:
                                                     result.TeamNumberRed2 = teamNumber;
                                                     result.CardRed2 = station.Card;
                                                     result.IsDisqualifiedRed2 = station.Disqualified;
                                                     break;
-                                                case StationType.Three:
+                                                case StationType.Station3:
                                                     result.TeamNumberRed3 = teamNumber;
                                                     result.CardRed3 = station.Card;
                                                     result.IsDisqualifiedRed3 = station.Disqualified;
@@ -756,16 +756,16 @@ namespace RALVIDOR.DataRepository
                                     case AllianceType.Blue:
                                         switch (station.Station)
                                         {
-                                            case StationType.One:
+                                            case StationType.Station1:
                                                 // Only cards are copied in this method.
                                                 // Disqualification flags are changed only by
                                                 // UpdateMatchReview.
                                                 station.Card = matchItem.Value.CardBlue1;
                                                 break;
-                                            case StationType.Two:
+                                            case StationType.Station2:
                                                 station.Card = matchItem.Value.CardBlue2;
                                                 break;
-                                            case StationType.Three:
+                                            case StationType.Station3:
                                                 station.Card = matchItem.Value.CardBlue3;
                                                 break;
                                         }
@@ -773,13 +773,13 @@ namespace RALVIDOR.DataRepository
                                     case AllianceType.Red:
                                         switch (station.Station)
                                         {
-                                            case StationType.One:
+                                            case StationType.Station1:
                                                 station.Card = matchItem.Value.CardRed1;
                                                 break;
-                                            case StationType.Two:
+                                            case StationType.Station2:
                                                 station.Card = matchItem.Value.CardRed2;
                                                 break;
-                                            case StationType.Three:
+                                            case StationType.Station3:
                                                 station.Card = matchItem.Value.CardRed3;
                                                 break;
                                         }
@@ -840,15 +840,15 @@ namespace RALVIDOR.DataRepository
                                     case AllianceType.Blue:
                                         switch (station.Station)
                                         {
-                                            case StationType.One:
+                                            case StationType.Station1:
                                                 station.Card = reviewItem.Value.CardBlue1;
                                                 station.Disqualified = reviewItem.Value.IsDisqualifiedBlue1;
                                                 break;
-                                            case StationType.Two:
+                                            case StationType.Station2:
                                                 station.Card = reviewItem.Value.CardBlue2;
                                                 station.Disqualified = reviewItem.Value.IsDisqualifiedBlue2;
                                                 break;
-                                            case StationType.Three:
+                                            case StationType.Station3:
                                                 station.Card = reviewItem.Value.CardBlue3;
                                                 station.Disqualified = reviewItem.Value.IsDisqualifiedBlue3;
                                                 break;
@@ -857,15 +857,15 @@ namespace RALVIDOR.DataRepository
                                     case AllianceType.Red:
                                         switch (station.Station)
                                         {
-                                            case StationType.One:
+                                            case StationType.Station1:
                                                 station.Card = reviewItem.Value.CardRed1;
                                                 station.Disqualified = reviewItem.Value.IsDisqualifiedRed1;
                                                 break;
-                                            case StationType.Two:
+                                            case StationType.Station2:
                                                 station.Card = reviewItem.Value.CardRed2;
                                                 station.Disqualified = reviewItem.Value.IsDisqualifiedRed2;
                                                 break;
-                                            case StationType.Three:
+                                            case StationType.Station3:
                                                 station.Card = reviewItem.Value.CardRed3;
                                                 station.Disqualified = reviewItem.Value.IsDisqualifiedRed3;
                                                 break;
@@ -907,7 +907,7 @@ namespace RALVIDOR.DataRepository
                     // fails.
                     retVal = context.Stations
                         .Include(st => st.EventParticipant)
-                        .Where(s => s.RALVIDORScheduleDetailId == scheduleDetailParam && s.Station == StationType.Two)
+                        .Where(s => s.RALVIDORScheduleDetailId == scheduleDetailParam && s.Station == StationType.Station2)
                         .Select(c => c.EventParticipant.AllianceNumber)
                         .ToArray();
                 }
@@ -1263,7 +1263,7 @@ namespace RALVIDOR.DataRepository
                     // The alliance number is taken from the team at station Two of that colour.
                     // The result is null when no row matches or when the query throws, for example
                     // because several rows match.
-                    retVal = context.Stations.Include(x => x.EventParticipant).Include(x => x.ScheduleDetail).Where(x => x.ScheduleDetail.MatchNumber == matchNumberParam && x.ScheduleDetail.TournamentLevel == TournamentLevel.Playoff && x.Alliance == typeParam && x.Station == StationType.Two).Select(x => x.EventParticipant.AllianceNumber).SingleOrDefault();
+                    retVal = context.Stations.Include(x => x.EventParticipant).Include(x => x.ScheduleDetail).Where(x => x.ScheduleDetail.MatchNumber == matchNumberParam && x.ScheduleDetail.TournamentLevel == TournamentLevel.Playoff && x.Alliance == typeParam && x.Station == StationType.Station2).Select(x => x.EventParticipant.AllianceNumber).SingleOrDefault();
                 }
             }
             catch (Exception ex)
@@ -1458,7 +1458,7 @@ namespace RALVIDOR.DataRepository
             {
                 // Timeout notes are read from every event, and notes flagged as deleted are
                 // included.
-                timeoutNotes = context.EventNotes.Where(x => x.EventNoteType == EventNoteTypes.TimeoutNote.ToString()).ToList();
+                timeoutNotes = context.EventNotes.Where(x => x.EventNoteType == EventNoteTypes.RALVIDORAllianceTimeout.ToString()).ToList();
             }
             List<AllianceTimeoutStatus> retVal = new List<AllianceTimeoutStatus>();
             // GetAlliances returns null on failure, and calling OrderBy on null throws here.
@@ -1480,7 +1480,7 @@ namespace RALVIDOR.DataRepository
                 {
                     RALVIDOREventNoteId= Guid.NewGuid(),
                     RALVIDOREventId = systemRepository.CurrentlyActiveRALVIDOREventId,
-                    EventNoteType = EventNoteTypes.TimeoutNote.ToString(),
+                    EventNoteType = EventNoteTypes.RALVIDORAllianceTimeout.ToString(),
                     Note = $"{allianceName}: Timeout at {DateTime.UtcNow} UTC with Current Match {afterMatchNumber}",
                     IsPrivate = true,
                     IsDeleted = false,

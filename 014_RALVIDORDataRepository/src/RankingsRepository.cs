@@ -410,19 +410,19 @@ namespace RALVIDOR.DataRepository
 
                                     switch (elementToUpdate)
                                     {
-                                        case DistrictRankingElementTypes.Qual:
+                                        case DistrictRankingElementTypes.QualPoints:
                                             targetRecord.EventQualPoints = teamQual.Item2;
                                             break;
 
-                                        case DistrictRankingElementTypes.Alliance:
+                                        case DistrictRankingElementTypes.AlliancePoints:
                                             targetRecord.EventAlliancePoints = teamQual.Item2;
                                             break;
 
-                                        case DistrictRankingElementTypes.Playoff:
+                                        case DistrictRankingElementTypes.PlayoffPoints:
                                             targetRecord.EventPlayoffPoints = teamQual.Item2;
                                             break;
 
-                                        case DistrictRankingElementTypes.Award:
+                                        case DistrictRankingElementTypes.AwardPoints:
                                             targetRecord.EventAwardPoints = teamQual.Item2;
                                             break;
                                     }
@@ -440,19 +440,19 @@ namespace RALVIDOR.DataRepository
                                     // other point totals keep their stored values.
                                     switch (elementToUpdate)
                                     {
-                                        case DistrictRankingElementTypes.Qual:
+                                        case DistrictRankingElementTypes.QualPoints:
                                             targetRecord.EventQualPoints = teamQual.Item2;
                                             break;
 
-                                        case DistrictRankingElementTypes.Alliance:
+                                        case DistrictRankingElementTypes.AlliancePoints:
                                             targetRecord.EventAlliancePoints = teamQual.Item2;
                                             break;
 
-                                        case DistrictRankingElementTypes.Playoff:
+                                        case DistrictRankingElementTypes.PlayoffPoints:
                                             targetRecord.EventPlayoffPoints = teamQual.Item2;
                                             break;
 
-                                        case DistrictRankingElementTypes.Award:
+                                        case DistrictRankingElementTypes.AwardPoints:
                                             targetRecord.EventAwardPoints = teamQual.Item2;
                                             break;
                                     }

@@ -302,7 +302,7 @@ namespace RALVIDOR.DataRepository
                                    where sd.RALVIDOREventId == RALVIDOREventId
                                    where sd.TournamentLevel == tourneyLevel
                                    where sd.MatchNumber == 1
-                                   where ss.Alliance == AllianceColorType.Red
+                                   where ss.Alliance == AllianceType.Red
                                    where (int)ss.Station == 1
                                    select ss.RALVIDORTeamId).SingleOrDefault();
 
@@ -416,9 +416,8 @@ namespace RALVIDOR.DataRepository
 
                 if (dayNumber != null)
                 {
-                    // The enum is cast to int? so it compares with the nullable Day column. Rows
-                    // whose Day is null never match a filter.
-                    query = query.Where(x => x.Day == (int?)dayNumber);
+                    // Only awards given on that day are kept.
+                    query = query.Where(x => x.Day == dayNumber.Value);
                 }
                 var c = 0;
 
@@ -447,7 +446,7 @@ namespace RALVIDOR.DataRepository
                         TeamLocation = aa.TeamLocation,
                         FirstName = aa.FirstName,
                         LastName = aa.LastName,
-                        Day = (int)dayNumber.GetValueOrDefault(),
+                        Day = dayNumber.GetValueOrDefault(),
                         Random = rnd
                     });
                 }
@@ -528,29 +527,29 @@ namespace RALVIDOR.DataRepository
                         AllianceName = a.AllianceName,
                         Teams = teams,
                         AllianceCardCarry = a.CardCarryPlayoff == CardStatusType.Red ? "R" : a.CardCarryPlayoff == CardStatusType.Yellow ? "Y" : "F",
-                        OfMatchesPlayed = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFMatchesPlayed : (int?)null,
-                        OfWins = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFWins : (int?)null,
-                        OfLosses = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFLosses : (int?)null,
-                        QfMatchesPlayed = numberOfAlliances == PlayoffSizeTypes.Sixteen || numberOfAlliances == PlayoffSizeTypes.Eight ? a.QFMatchesPlayed : (int?)null,
-                        QfWins = numberOfAlliances == PlayoffSizeTypes.Sixteen || numberOfAlliances == PlayoffSizeTypes.Eight ? a.QFWins : (int?)null,
-                        QfLosses = numberOfAlliances == PlayoffSizeTypes.Sixteen || numberOfAlliances == PlayoffSizeTypes.Eight ? a.QFLosses : (int?)null,
-                        SfMatchesPlayed = numberOfAlliances == PlayoffSizeTypes.Two ? (int?)null : a.SFMatchesPlayed,
-                        SfWins = numberOfAlliances == PlayoffSizeTypes.Two ? (int?)null : a.SFWins,
-                        SfLosses = numberOfAlliances == PlayoffSizeTypes.Two ? (int?)null : a.SFLosses,
+                        OfMatchesPlayed = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFMatchesPlayed : (int?)null,
+                        OfWins = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFWins : (int?)null,
+                        OfLosses = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFLosses : (int?)null,
+                        QfMatchesPlayed = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance || numberOfAlliances == PlayoffSizeTypes.EightAlliance ? a.QFMatchesPlayed : (int?)null,
+                        QfWins = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance || numberOfAlliances == PlayoffSizeTypes.EightAlliance ? a.QFWins : (int?)null,
+                        QfLosses = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance || numberOfAlliances == PlayoffSizeTypes.EightAlliance ? a.QFLosses : (int?)null,
+                        SfMatchesPlayed = numberOfAlliances == PlayoffSizeTypes.TwoAlliance ? (int?)null : a.SFMatchesPlayed,
+                        SfWins = numberOfAlliances == PlayoffSizeTypes.TwoAlliance ? (int?)null : a.SFWins,
+                        SfLosses = numberOfAlliances == PlayoffSizeTypes.TwoAlliance ? (int?)null : a.SFLosses,
                         FWins = a.FinalsWins,
                         FLosses = a.FinalsLosses,
-                        OfRanking = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFRanking : (int?)null,
-                        OfPointsScoredAverage = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFPointsScoredAverage : (decimal?)null,
-                        OfSortOrder1 = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFSortOrder1 : (decimal?)null,
-                        OfSortOrder2 = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFSortOrder2 : (decimal?)null,
-                        OfSortOrder3 = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFSortOrder3 : (decimal?)null,
-                        OfSortOrder4 = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.OFSortOrder4 : (decimal?)null,
-                        QfRanking = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.QFRanking : (int?)null,
-                        QfPointsScoredAverage = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.QFPointsScoredAverage : (decimal?)null,
-                        QfSortOrder1 = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.QFSortOrder1 : (decimal?)null,
-                        QfSortOrder2 = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.QFSortOrder2 : (decimal?)null,
-                        QfSortOrder3 = numberOfAlliances == PlayoffSizeTypes.Sixteen ? a.QFSortOrder3 : (decimal?)null,
-                        QfSortOrder4 = numberOfAlliances == PlayoffSizeTypes.Sixteen || numberOfAlliances == PlayoffSizeTypes.Eight ? a.QFSortOrder4 : (decimal?)null,
+                        OfRanking = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFRanking : (int?)null,
+                        OfPointsScoredAverage = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFPointsScoredAverage : (decimal?)null,
+                        OfSortOrder1 = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFSortOrder1 : (decimal?)null,
+                        OfSortOrder2 = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFSortOrder2 : (decimal?)null,
+                        OfSortOrder3 = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFSortOrder3 : (decimal?)null,
+                        OfSortOrder4 = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.OFSortOrder4 : (decimal?)null,
+                        QfRanking = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.QFRanking : (int?)null,
+                        QfPointsScoredAverage = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.QFPointsScoredAverage : (decimal?)null,
+                        QfSortOrder1 = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.QFSortOrder1 : (decimal?)null,
+                        QfSortOrder2 = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.QFSortOrder2 : (decimal?)null,
+                        QfSortOrder3 = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance ? a.QFSortOrder3 : (decimal?)null,
+                        QfSortOrder4 = numberOfAlliances == PlayoffSizeTypes.SixteenAlliance || numberOfAlliances == PlayoffSizeTypes.EightAlliance ? a.QFSortOrder4 : (decimal?)null,
                         SfRanking = a.SFRanking,
                         SfPointsScoredAverage = a.SFPointsScoredAverage,
                         SfSortOrder1 = a.SFSortOrder1,

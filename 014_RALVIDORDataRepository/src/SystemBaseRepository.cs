@@ -171,8 +171,8 @@ namespace RALVIDOR.DataRepository
                 return CurrentlyActiveEventImp.Tournament.TournamentType == TournamentType.DistrictChampionship ||
                        CurrentlyActiveEventImp.Tournament.TournamentType == TournamentType.DistrictChampionshipWithLevels ||
                        CurrentlyActiveEventImp.Tournament.TournamentType == TournamentType.DistrictEvent ||
-                       CurrentlyActiveEventImp.Tournament.TournamentType == TournamentType.DistrictEventWithLevels ||
-                       CurrentlyActiveEventImp.Tournament.TournamentType == TournamentType.DistrictCMP;
+                       CurrentlyActiveEventImp.Tournament.TournamentType == TournamentType.DistrictChampionshipWithLevels ||
+                       CurrentlyActiveEventImp.Tournament.TournamentType == TournamentType.DistrictChampionship;
             }
         }
 

@@ -6,10 +6,12 @@ using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.GameSpecific.S2019;
-using RALVIDOR.GameSpecific.S2019.Interfaces;
+using RALVIDOR.GameSpecific.S2022;
+using RALVIDOR.GameSpecific.S2022.Interfaces;
+using RALVIDOR.Common.Base.Helpers;
+using RALVIDOR.Common.Contract;
+using RALVIDOR.Common.Contract.Models;
 using Microsoft.Extensions.Logging;
-using RALVIDOR.GameSpecific.S2019.Enums;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.DataModel;
 using Microsoft.AspNetCore.Http;
@@ -59,7 +61,7 @@ namespace RALVIDOR.DataService.GameSpecific
             // When the match number equals the test match number for this field type, the lookup
             // always uses the test level, whatever level was passed in. A null field type is
             // treated as Undefined for this check.
-            TournamentLevel tournamentLevel = matchNumberParam == RALVIDORStaticValues.GetTestMatchNumber(fieldTypeParam ?? FieldTypes.Undefined) ? TournamentLevel.test : tourneyLevelParam;
+            TournamentLevel tournamentLevel = matchNumberParam == RALVIDORStaticValues.GetTestMatchNumber(fieldTypeParam ?? FieldTypes.Primary) ? TournamentLevel.None : tourneyLevelParam;
 
             // The event high score is read before the match is loaded, so the flags below are
             // checked against the stored high score.
@@ -81,18 +83,18 @@ namespace RALVIDOR.DataService.GameSpecific
                     if (match.TeleopEndTime != null)
                     {
                         // Populate cards
-                        red.Station1Card = statuses.Where(x => (x.Station == StationType.One)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.Card).SingleOrDefault();
-                        red.Station2Card = statuses.Where(x => (x.Station == StationType.Two)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.Card).SingleOrDefault();
-                        red.Station3Card = statuses.Where(x => (x.Station == StationType.Three)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.Card).SingleOrDefault();
-                        red.Station1CardEffective = statuses.Where(x => (x.Station == StationType.One)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.CardEffective).SingleOrDefault();
-                        red.Station2CardEffective = statuses.Where(x => (x.Station == StationType.Two)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.CardEffective).SingleOrDefault();
-                        red.Station3CardEffective = statuses.Where(x => (x.Station == StationType.Three)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.CardEffective).SingleOrDefault();
-                        red.CompletedRocketRankingPointAchieved = resultScore.RedAllianceScore.CompletedRocketRankingPointAchieved;
-                        red.HABDockingRankingPointAchieved = resultScore.RedAllianceScore.HABDockingRankingPointAchieved;
-                        red.SandStormBonusPoints = resultScore.RedAllianceScore.SandStormBonusPoints;
-                        red.HatchPanelPoints = resultScore.RedAllianceScore.HatchPanelPoints;
-                        red.CargoPoints = resultScore.RedAllianceScore.CargoPoints;
-                        red.HABClimbBonusPoints = resultScore.RedAllianceScore.HABClimbBonusPoints;
+                        red.Station1Card = statuses.Where(x => (x.Station == StationType.Station1)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.Card).SingleOrDefault();
+                        red.Station2Card = statuses.Where(x => (x.Station == StationType.Station2)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.Card).SingleOrDefault();
+                        red.Station3Card = statuses.Where(x => (x.Station == StationType.Station3)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.Card).SingleOrDefault();
+                        red.Station1CardEffective = statuses.Where(x => (x.Station == StationType.Station1)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.CardEffective).SingleOrDefault();
+                        red.Station2CardEffective = statuses.Where(x => (x.Station == StationType.Station2)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.CardEffective).SingleOrDefault();
+                        red.Station3CardEffective = statuses.Where(x => (x.Station == StationType.Station3)).Where(x => x.Alliance == AllianceType.Red).Select(x => x.CardEffective).SingleOrDefault();
+                        red.CargoBonusRankingPointAchieved = resultScore.RedAllianceScore.CargoBonusRankingPointAchieved;
+                        red.HangarBonusRankingPointAchieved = resultScore.RedAllianceScore.HangarBonusRankingPointAchieved;
+                        red.AutoTaxiPoints = resultScore.RedAllianceScore.AutoTaxiPoints;
+                        red.AutoCargoPoints = resultScore.RedAllianceScore.AutoCargoPoints;
+                        red.TeleopCargoPoints = resultScore.RedAllianceScore.TeleopCargoPoints;
+                        red.EndgamePoints = resultScore.RedAllianceScore.EndgamePoints;
                         red.PenaltyPoints = resultScore.RedAllianceScore.FoulPoints;
                         red.TotalPoints = resultScore.RedAllianceScore.TotalPoints;
                         // HighScore uses the level passed in, not the resolved level, so it only
@@ -100,47 +102,40 @@ namespace RALVIDOR.DataService.GameSpecific
                         // stored event high strictly, but only needs to equal the opponent's
                         // score. For example, with a stored high of 100, a 110-110 tie flags both
                         // alliances.
-                        red.HighScore = (tourneyLevelParam == TournamentLevel.playoff || tourneyLevelParam == TournamentLevel.quals) && resultScore.RedAllianceScore.TotalPoints > highScoreOfEvent && resultScore.RedAllianceScore.TotalPoints >= resultScore.BlueAllianceScore.TotalPoints;
+                        red.HighScore = (tourneyLevelParam == TournamentLevel.Playoff || tourneyLevelParam == TournamentLevel.Qualification) && resultScore.RedAllianceScore.TotalPoints > highScoreOfEvent && resultScore.RedAllianceScore.TotalPoints >= resultScore.BlueAllianceScore.TotalPoints;
                         // Won is decided by strict comparison, so an equal total leaves both
                         // alliances without a win until the playoff tiebreak below runs.
                         red.Won = resultScore.RedAllianceScore.TotalPoints > resultScore.BlueAllianceScore.TotalPoints;
 
                         // Populate cards
-                        blue.Station1Card = statuses.Where(x => (x.Station == StationType.One)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.Card).SingleOrDefault();
-                        blue.Station2Card = statuses.Where(x => (x.Station == StationType.Two)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.Card).SingleOrDefault();
-                        blue.Station3Card = statuses.Where(x => (x.Station == StationType.Three)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.Card).SingleOrDefault();
-                        blue.Station1CardEffective = statuses.Where(x => (x.Station == StationType.One)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.CardEffective).SingleOrDefault();
-                        blue.Station2CardEffective = statuses.Where(x => (x.Station == StationType.Two)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.CardEffective).SingleOrDefault();
-                        blue.Station3CardEffective = statuses.Where(x => (x.Station == StationType.Three)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.CardEffective).SingleOrDefault();
-                        blue.CompletedRocketRankingPointAchieved = resultScore.BlueAllianceScore.CompletedRocketRankingPointAchieved;
-                        blue.HABDockingRankingPointAchieved = resultScore.BlueAllianceScore.HABDockingRankingPointAchieved;
-                        blue.SandStormBonusPoints = resultScore.BlueAllianceScore.SandStormBonusPoints;
-                        blue.HatchPanelPoints = resultScore.BlueAllianceScore.HatchPanelPoints;
-                        blue.CargoPoints = resultScore.BlueAllianceScore.CargoPoints;
-                        blue.HABClimbBonusPoints = resultScore.BlueAllianceScore.HABClimbBonusPoints;
+                        blue.Station1Card = statuses.Where(x => (x.Station == StationType.Station1)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.Card).SingleOrDefault();
+                        blue.Station2Card = statuses.Where(x => (x.Station == StationType.Station2)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.Card).SingleOrDefault();
+                        blue.Station3Card = statuses.Where(x => (x.Station == StationType.Station3)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.Card).SingleOrDefault();
+                        blue.Station1CardEffective = statuses.Where(x => (x.Station == StationType.Station1)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.CardEffective).SingleOrDefault();
+                        blue.Station2CardEffective = statuses.Where(x => (x.Station == StationType.Station2)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.CardEffective).SingleOrDefault();
+                        blue.Station3CardEffective = statuses.Where(x => (x.Station == StationType.Station3)).Where(x => x.Alliance == AllianceType.Blue).Select(x => x.CardEffective).SingleOrDefault();
+                        blue.CargoBonusRankingPointAchieved = resultScore.BlueAllianceScore.CargoBonusRankingPointAchieved;
+                        blue.HangarBonusRankingPointAchieved = resultScore.BlueAllianceScore.HangarBonusRankingPointAchieved;
+                        blue.AutoTaxiPoints = resultScore.BlueAllianceScore.AutoTaxiPoints;
+                        blue.AutoCargoPoints = resultScore.BlueAllianceScore.AutoCargoPoints;
+                        blue.TeleopCargoPoints = resultScore.BlueAllianceScore.TeleopCargoPoints;
+                        blue.EndgamePoints = resultScore.BlueAllianceScore.EndgamePoints;
                         blue.PenaltyPoints = resultScore.BlueAllianceScore.FoulPoints;
                         blue.TotalPoints = resultScore.BlueAllianceScore.TotalPoints;
-                        blue.HighScore = (tourneyLevelParam == TournamentLevel.playoff || tourneyLevelParam == TournamentLevel.quals) && resultScore.BlueAllianceScore.TotalPoints > highScoreOfEvent && resultScore.BlueAllianceScore.TotalPoints >= resultScore.RedAllianceScore.TotalPoints;
+                        blue.HighScore = (tourneyLevelParam == TournamentLevel.Playoff || tourneyLevelParam == TournamentLevel.Qualification) && resultScore.BlueAllianceScore.TotalPoints > highScoreOfEvent && resultScore.BlueAllianceScore.TotalPoints >= resultScore.RedAllianceScore.TotalPoints;
                         blue.Won = resultScore.BlueAllianceScore.TotalPoints > resultScore.RedAllianceScore.TotalPoints;
 
                         //additional tie breaker if there is no winner
-                        if (tournamentLevel == TournamentLevel.playoff && red.Won == false && blue.Won == false)
+                        if (tournamentLevel == TournamentLevel.Playoff && red.Won == false && blue.Won == false)
                         {
                             bool isOvertime = false;
 
                             // Matches from the first exhibition match up to, but not including,
                             // the first overtime-range match use the overtime tiebreak rules; the
                             // exhibition start is inclusive and the overtime start is exclusive.
-                            Tuple<int, int> exhibitionMatches = RALVIDORStaticValues.WLTGame_GetInclusiveMatchRangeForSublevel(systemRepository.CurrentlyActiveNumberOfAlliances, PlayoffSublevel.exhibition);
+                            Tuple<int, int> exhibitionMatches = RALVIDORStaticValues.WLTGame_GetInclusiveMatchRangeForSublevel(systemRepository.CurrentlyActiveNumberOfAlliances, PlayoffSublevel.Final);
                             Tuple<int, int> overTimeMatches = RALVIDORStaticValues.WLTGame_GetInclusiveMatchRangeForOvertimeMatches(systemRepository.CurrentlyActiveNumberOfAlliances);
                             if (matchNumberParam >= exhibitionMatches.Item1 && matchNumberParam < overTimeMatches.Item1)
-                            {
-                                isOvertime = true;
-                            }
-
-                            // With the PL8_03 playoff size, every tied playoff match uses the
-                            // overtime tiebreak rules, whatever the match number.
-                            if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.PL8_03)
                             {
                                 isOvertime = true;
                             }
@@ -169,12 +164,12 @@ namespace RALVIDOR.DataService.GameSpecific
                         red.Station1CardEffective = null;
                         red.Station2CardEffective = null;
                         red.Station3CardEffective = null;
-                        red.CompletedRocketRankingPointAchieved = null;
-                        red.HABDockingRankingPointAchieved = null;
-                        red.SandStormBonusPoints = null;
-                        red.HatchPanelPoints = null;
-                        red.CargoPoints = null;
-                        red.HABClimbBonusPoints = null;
+                        red.CargoBonusRankingPointAchieved = null;
+                        red.HangarBonusRankingPointAchieved = null;
+                        red.AutoTaxiPoints = null;
+                        red.AutoCargoPoints = null;
+                        red.TeleopCargoPoints = null;
+                        red.EndgamePoints = null;
                         red.PenaltyPoints = null;
                         red.TotalPoints = null;
                         red.HighScore = null;
@@ -185,12 +180,12 @@ namespace RALVIDOR.DataService.GameSpecific
                         blue.Station1CardEffective = null;
                         blue.Station2CardEffective = null;
                         blue.Station3CardEffective = null;
-                        blue.CompletedRocketRankingPointAchieved = null;
-                        blue.HABDockingRankingPointAchieved = null;
-                        blue.SandStormBonusPoints = null;
-                        blue.HatchPanelPoints = null;
-                        blue.CargoPoints = null;
-                        blue.HABClimbBonusPoints = null;
+                        blue.CargoBonusRankingPointAchieved = null;
+                        blue.HangarBonusRankingPointAchieved = null;
+                        blue.AutoTaxiPoints = null;
+                        blue.AutoCargoPoints = null;
+                        blue.TeleopCargoPoints = null;
+                        blue.EndgamePoints = null;
                         blue.PenaltyPoints = null;
                         blue.TotalPoints = null;
                         blue.HighScore = null;

@@ -1,4 +1,3 @@
-using RALVIDOR.Base;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
@@ -6,8 +5,10 @@ using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataModel;
 using RALVIDOR.DataModel.TablesV1;
-using RALVIDOR.GameSpecific.S2019;
-using RALVIDOR.GameSpecific.S2019.Interfaces;
+using RALVIDOR.GameSpecific.S2022;
+using RALVIDOR.GameSpecific.S2022.Interfaces;
+using RALVIDOR.Common.Base.Helpers;
+using RALVIDOR.Common.Contract;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Logging;
 using System;
@@ -16,12 +17,13 @@ using System.Linq;
 
 namespace RALVIDOR.DataService.GameSpecific
 {
-    public class MatchGameSpecificLocalDataService : IMatchGameSpecificDataService, IMatchGameGenericDataService
+    public class MatchGameSpecificLocalDataService : IMatchGameSpecificDataService, RALVIDOR.Common.Contract.Interfaces.IMatchGameGenericDataService
     {
         public HttpRequest Request { get; set; }
 
         private ILogger logger;
         private IMatchRepository matchRepository;
+        private IRankingsRepository rankingsRepository;
         private ISystemBaseRepository systemRepository;
 
         /// <summary>
@@ -34,12 +36,14 @@ namespace RALVIDOR.DataService.GameSpecific
         /// <param name="loggerParam"></param>
         public MatchGameSpecificLocalDataService(
             IMatchRepository matchRepositoryParam,
+            IRankingsRepository rankingsRepositoryParam,
             ISystemBaseRepository systemRepositoryParam,
             ILogger<MatchGameSpecificLocalDataService> loggerParam)
         {
             logger = loggerParam;
             systemRepository = systemRepositoryParam;
             matchRepository = matchRepositoryParam;
+            rankingsRepository = rankingsRepositoryParam;
         }
 
         //
@@ -85,7 +89,7 @@ namespace RALVIDOR.DataService.GameSpecific
                     }
                 }
 
-                if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EINSTEIN)
+                if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance)
                 {                                 
                     UpdatePlayoffRanks(sublevelParam);
                 }
@@ -102,7 +106,7 @@ namespace RALVIDOR.DataService.GameSpecific
         /// </summary>
         public void RecalcAllQualificationRankings()
         {
-            Guid[] rankedTeams = matchRepository.GetRankedRALVIDORTeamIds();
+            Guid[] rankedTeams = rankingsRepository.GetRALVIDORTeamIdsWithRankingRecord();
 
             foreach (Guid p in rankedTeams)
             {
@@ -119,59 +123,59 @@ namespace RALVIDOR.DataService.GameSpecific
         {
             PlayoffSizeTypes activeAlliances = systemRepository.CurrentlyActiveNumberOfAlliances;
 
-            if (subLevel == PlayoffSublevel.OCTOS)
+            if (subLevel == PlayoffSublevel.OctoFinal)
             {
                 for (int a = 1; a <= (int)activeAlliances; a++)
                 {
-                    UpdateSingleAlliancePlayoffRankingData(PlayoffSublevel.OCTOS, a);
-                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EINSTEIN)
+                    UpdateSingleAlliancePlayoffRankingData(PlayoffSublevel.OctoFinal, a);
+                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance)
                     {
-                        UpdatePlayoffRanks(PlayoffSublevel.OCTOS);
+                        UpdatePlayoffRanks(PlayoffSublevel.OctoFinal);
                     }
-                    CheckPlayoffAdvancement(PlayoffSublevel.OCTOS, a);
+                    CheckPlayoffAdvancement(PlayoffSublevel.OctoFinal, a);
                 }
             }
 
-            if (subLevel == PlayoffSublevel.QUARTERS)
+            if (subLevel == PlayoffSublevel.QuarterFinal)
             {
                 for (int a = 1; a <= (int)activeAlliances; a++)
                 {
-                    UpdateSingleAlliancePlayoffRankingData(PlayoffSublevel.QUARTERS, a);
-                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EINSTEIN)
+                    UpdateSingleAlliancePlayoffRankingData(PlayoffSublevel.QuarterFinal, a);
+                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance)
                     {
-                        UpdatePlayoffRanks(PlayoffSublevel.QUARTERS);
+                        UpdatePlayoffRanks(PlayoffSublevel.QuarterFinal);
                     }
-                    CheckPlayoffAdvancement(PlayoffSublevel.QUARTERS, a);
-                }
-
-                return;
-            }
-
-            if (subLevel == PlayoffSublevel.SEMIS)
-            {
-                for (int a = 1; a <= (int)activeAlliances; a++)
-                {
-                    UpdateSingleAlliancePlayoffRankingData(PlayoffSublevel.SEMIS, a);
-                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EINSTEIN)
-                    {
-                        UpdatePlayoffRanks(PlayoffSublevel.SEMIS);
-                    }
-                    CheckPlayoffAdvancement(PlayoffSublevel.SEMIS, a);
+                    CheckPlayoffAdvancement(PlayoffSublevel.QuarterFinal, a);
                 }
 
                 return;
             }
 
-            if (subLevel == PlayoffSublevel.FINALS)
+            if (subLevel == PlayoffSublevel.SemiFinal)
             {
                 for (int a = 1; a <= (int)activeAlliances; a++)
                 {
-                    UpdateSingleAlliancePlayoffRankingData(PlayoffSublevel.FINALS, a);
-                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EINSTEIN)
+                    UpdateSingleAlliancePlayoffRankingData(PlayoffSublevel.SemiFinal, a);
+                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance)
                     {
-                        UpdatePlayoffRanks(PlayoffSublevel.FINALS);
+                        UpdatePlayoffRanks(PlayoffSublevel.SemiFinal);
                     }
-                    CheckPlayoffAdvancement(PlayoffSublevel.FINALS, a);
+                    CheckPlayoffAdvancement(PlayoffSublevel.SemiFinal, a);
+                }
+
+                return;
+            }
+
+            if (subLevel == PlayoffSublevel.Final)
+            {
+                for (int a = 1; a <= (int)activeAlliances; a++)
+                {
+                    UpdateSingleAlliancePlayoffRankingData(PlayoffSublevel.Final, a);
+                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance)
+                    {
+                        UpdatePlayoffRanks(PlayoffSublevel.Final);
+                    }
+                    CheckPlayoffAdvancement(PlayoffSublevel.Final, a);
                 }
             }
         }
@@ -186,15 +190,11 @@ namespace RALVIDOR.DataService.GameSpecific
         {
             // EINSTEIN advancement depends on semis rankings across all alliances, not on one
             // series, so the per-alliance inputs are ignored there.
-            if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EINSTEIN)
+            if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance)
             {
                 CheckPlayoffAdvancement_Einstein();
                 return;
             }
-
-            // Double elimination advancement is not handled by this method.
-            if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.DOUBLE_ELIM)
-                return;
 
             // red/blue for alliance act like seed slots (that's why its called seed)
             Tuple<AllianceType, int> seed = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(sublevelParam, allianceNumber);
@@ -217,13 +217,13 @@ namespace RALVIDOR.DataService.GameSpecific
             {
                 Alliance allianceA = matchRepository.GetAlliance(allianceNumberTeamA.Value);
 
-                if (sublevelParam == PlayoffSublevel.OCTOS)
+                if (sublevelParam == PlayoffSublevel.OctoFinal)
                     teamAWins = allianceA.OFWins;
-                else if (sublevelParam == PlayoffSublevel.QUARTERS)
+                else if (sublevelParam == PlayoffSublevel.QuarterFinal)
                     teamAWins = allianceA.QFWins;
-                else if (sublevelParam == PlayoffSublevel.SEMIS)
+                else if (sublevelParam == PlayoffSublevel.SemiFinal)
                     teamAWins = allianceA.SFWins;
-                else if (sublevelParam == PlayoffSublevel.FINALS)
+                else if (sublevelParam == PlayoffSublevel.Final)
                     teamAWins = allianceA.FinalsWins;
             }
 
@@ -232,13 +232,13 @@ namespace RALVIDOR.DataService.GameSpecific
             {
                 Alliance allianceB = matchRepository.GetAlliance(allianceNumberTeamB.Value);
 
-                if (sublevelParam == PlayoffSublevel.OCTOS)
+                if (sublevelParam == PlayoffSublevel.OctoFinal)
                     teamBWins = allianceB.OFWins;
-                else if (sublevelParam == PlayoffSublevel.QUARTERS)
+                else if (sublevelParam == PlayoffSublevel.QuarterFinal)
                     teamBWins = allianceB.QFWins;
-                else if (sublevelParam == PlayoffSublevel.SEMIS)
+                else if (sublevelParam == PlayoffSublevel.SemiFinal)
                     teamBWins = allianceB.SFWins;
-                else if (sublevelParam == PlayoffSublevel.FINALS)
+                else if (sublevelParam == PlayoffSublevel.Final)
                     teamBWins = allianceB.FinalsWins;
             }
 
@@ -318,63 +318,76 @@ namespace RALVIDOR.DataService.GameSpecific
                     matchRepository.UpdateScheduleDetails(playoffSds);
                 }
 
-                // check for overtime play
-                if (sublevelParam == PlayoffSublevel.FINALS)
+                checkUpdateOvertimeMatches(sublevelParam, allianceNumber);
+            }
+        }
+
+        /// <summary>
+        /// Adds the finals overtime matches that are due once every regular finals match of the
+        /// alliance's series is committed.
+        /// </summary>
+        public void checkUpdateOvertimeMatches(PlayoffSublevel sublevelParam, int allianceNumber)
+        {
+            List<int> advancementMatches = RALVIDORStaticValues.WLTGame_PlayoffInfoToMatchNumbers(systemRepository.CurrentlyActiveNumberOfAlliances, sublevelParam,
+                RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(sublevelParam, allianceNumber).Item2);
+            Tuple<int, int> inclusiveMatchNumbersForOvertime = RALVIDORStaticValues.WLTGame_GetInclusiveMatchRangeForOvertimeMatches(systemRepository.CurrentlyActiveNumberOfAlliances);
+
+            // check for overtime play
+            if (sublevelParam == PlayoffSublevel.Final)
+            {
+                List<Match> allFinalsMatches = matchRepository.GetMatchesInRange(
+                    TournamentLevel.Playoff,
+                    advancementMatches.First(),
+                    advancementMatches.Last());
+
+                // Overtime is considered only once every regular finals match has a committed
+                // play. The first one that is missing or uncommitted stops the check.
+                foreach (int mn in advancementMatches.Where(x => x < inclusiveMatchNumbersForOvertime.Item1).ToList())
                 {
-                    List<Match> allFinalsMatches = matchRepository.GetMatchesInRange(
-                        TournamentLevel.Playoff,
-                        advancementMatches.First(),
-                        advancementMatches.Last());
+                    Match match = allFinalsMatches
+                        .Where(x => x.ScheduleDetail.MatchNumber == mn)
+                        .OrderByDescending(x => x.PlayNumber)
+                        .FirstOrDefault();
 
-                    // Overtime is considered only once every regular finals match has a committed
-                    // play. The first one that is missing or uncommitted stops the check.
-                    foreach (int mn in advancementMatches.Where(x => x < inclusiveMatchNumbersForOvertime.Item1).ToList())
+                    if (match != null)
                     {
-                        Match match = allFinalsMatches
-                            .Where(x => x.ScheduleDetail.MatchNumber == mn)
-                            .OrderByDescending(x => x.PlayNumber)
-                            .FirstOrDefault();
-
-                        if (match != null)
+                        if (match.ScoreKeeperCommitTime != null)
                         {
-                            if (match.ScoreKeeperCommitTime != null)
-                            {
-                                // this is actually a success case
-                                // ignore this seed, and look at the other seeds.
-                                continue;
-                            }
-                        }
-
-                        return;
-                    }                   
-
-                    Match overtimeMatchOne = allFinalsMatches
-                            .Where(x => x.ScheduleDetail.MatchNumber == inclusiveMatchNumbersForOvertime.Item1)
-                            .OrderByDescending(x => x.PlayNumber)
-                            .FirstOrDefault();
-
-                    // Overtime matches are checked in order. Each one that is missing gets
-                    // inserted, and the next is looked at only after the previous one was
-                    // committed with a winner.
-                    if (checkOTMatchIsDone(overtimeMatchOne, inclusiveMatchNumbersForOvertime.Item1))
-                    {
-                        Match overtimeMatchTwo = allFinalsMatches
-                            .Where(x => x.ScheduleDetail.MatchNumber == inclusiveMatchNumbersForOvertime.Item1 + 1)
-                            .OrderByDescending(x => x.PlayNumber)
-                            .FirstOrDefault();
-
-                        if (checkOTMatchIsDone(overtimeMatchTwo, inclusiveMatchNumbersForOvertime.Item1 + 1))
-                        {
-                            Match overtimeMatchTieBreaker = allFinalsMatches
-                                .Where(x => x.ScheduleDetail.MatchNumber == inclusiveMatchNumbersForOvertime.Item2)
-                                .OrderByDescending(x => x.PlayNumber)
-                                .FirstOrDefault();
-
-                            checkOTMatchIsDone(overtimeMatchTieBreaker, inclusiveMatchNumbersForOvertime.Item2);
+                            // this is actually a success case
+                            // ignore this seed, and look at the other seeds.
+                            continue;
                         }
                     }
 
+                    return;
+                }                   
+
+                Match overtimeMatchOne = allFinalsMatches
+                        .Where(x => x.ScheduleDetail.MatchNumber == inclusiveMatchNumbersForOvertime.Item1)
+                        .OrderByDescending(x => x.PlayNumber)
+                        .FirstOrDefault();
+
+                // Overtime matches are checked in order. Each one that is missing gets
+                // inserted, and the next is looked at only after the previous one was
+                // committed with a winner.
+                if (checkOTMatchIsDone(overtimeMatchOne, inclusiveMatchNumbersForOvertime.Item1))
+                {
+                    Match overtimeMatchTwo = allFinalsMatches
+                        .Where(x => x.ScheduleDetail.MatchNumber == inclusiveMatchNumbersForOvertime.Item1 + 1)
+                        .OrderByDescending(x => x.PlayNumber)
+                        .FirstOrDefault();
+
+                    if (checkOTMatchIsDone(overtimeMatchTwo, inclusiveMatchNumbersForOvertime.Item1 + 1))
+                    {
+                        Match overtimeMatchTieBreaker = allFinalsMatches
+                            .Where(x => x.ScheduleDetail.MatchNumber == inclusiveMatchNumbersForOvertime.Item2)
+                            .OrderByDescending(x => x.PlayNumber)
+                            .FirstOrDefault();
+
+                        checkOTMatchIsDone(overtimeMatchTieBreaker, inclusiveMatchNumbersForOvertime.Item2);
+                    }
                 }
+
             }
         }
         
@@ -394,8 +407,8 @@ namespace RALVIDOR.DataService.GameSpecific
                 // don't re-advance if all matches aren't complete.
                 if (a.SFMatchesPlayed != 5)
                 {
-                    DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SEMIS, 1, true, seedTopSeed);
-                    DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SEMIS, 1, true, seedSecondSeed);
+                    DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SemiFinal, 1, true, seedTopSeed);
+                    DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SemiFinal, 1, true, seedSecondSeed);
                     return;
                 }
             }
@@ -446,12 +459,12 @@ namespace RALVIDOR.DataService.GameSpecific
 
             if (futurePlayoffSecondPlaceAlliance != null)
             {
-                DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SEMIS, futurePlayoffSecondPlaceAlliance.AllianceNumber, false, seedSecondSeed);
+                DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SemiFinal, futurePlayoffSecondPlaceAlliance.AllianceNumber, false, seedSecondSeed);
             }
 
             if (futurePlayoffChampAlliance != null)
             {
-                DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SEMIS, futurePlayoffChampAlliance.AllianceNumber, false, seedTopSeed);
+                DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SemiFinal, futurePlayoffChampAlliance.AllianceNumber, false, seedTopSeed);
             }
 
             return;
@@ -569,7 +582,7 @@ namespace RALVIDOR.DataService.GameSpecific
 
             matchRepository.UpdateMatchStationStatus(msss);
 
-            var epAndRank = matchRepository.GetEventParticipantAndTeamRanking(teamIdParam);
+            var epAndRank = rankingsRepository.GetEventParticipantAndTeamRanking(teamIdParam);
 
             // Once a team has had any card in qualification it carries a yellow forward. A team
             // with no cards is stored as null, not None.
@@ -581,7 +594,7 @@ namespace RALVIDOR.DataService.GameSpecific
             epAndRank.Item1.ModifiedOn = DateTime.UtcNow;
             epAndRank.Item1.ModifiedBy = "UpdateQualificationRankingCards";
 
-            matchRepository.UpdateEventParticipantAndTeamRanking(epAndRank);
+            rankingsRepository.UpdateEventParticipantAndTeamRanking(epAndRank);
         }
 
         /// <summary>
@@ -639,10 +652,10 @@ namespace RALVIDOR.DataService.GameSpecific
                                     case AllianceType.Red:
 
                                         totalPoints += ms.RedAllianceScore.TotalPoints;
-                                        sortOrder2 += ms.RedAllianceScore.CargoPoints;
-                                        sortOrder3 += ms.RedAllianceScore.HatchPanelPoints;
-                                        sortOrder4 += ms.RedAllianceScore.HABClimbBonusPoints;
-                                        sortOrder5 += ms.RedAllianceScore.SandStormBonusPoints;
+                                        sortOrder2 += ms.RedAllianceScore.EndgamePoints;
+                                        sortOrder3 += ms.RedAllianceScore.AutoTaxiPoints + ms.RedAllianceScore.AutoCargoPoints;
+                                        sortOrder4 += ms.RedAllianceScore.TeleopCargoPoints;
+                                        sortOrder5 += ms.RedAllianceScore.FoulPoints;
 
                                         if (ms.RedAllianceScore.TotalPoints > ms.BlueAllianceScore.TotalPoints)
                                         {
@@ -659,18 +672,18 @@ namespace RALVIDOR.DataService.GameSpecific
                                             losses++;
                                         }
 
-                                        sortOrder1 += ms.RedAllianceScore.CompletedRocketRankingPointAchieved ? 1 : 0;
-                                        sortOrder1 += ms.RedAllianceScore.HABDockingRankingPointAchieved ? 1 : 0;
+                                        sortOrder1 += ms.RedAllianceScore.CargoBonusRankingPointAchieved ? 1 : 0;
+                                        sortOrder1 += ms.RedAllianceScore.HangarBonusRankingPointAchieved ? 1 : 0;
 
                                         break;
 
                                     case AllianceType.Blue:
 
                                         totalPoints += ms.BlueAllianceScore.TotalPoints;
-                                        sortOrder2 += ms.BlueAllianceScore.CargoPoints;
-                                        sortOrder3 += ms.BlueAllianceScore.HatchPanelPoints;
-                                        sortOrder4 += ms.BlueAllianceScore.HABClimbBonusPoints;
-                                        sortOrder5 += ms.BlueAllianceScore.SandStormBonusPoints;
+                                        sortOrder2 += ms.BlueAllianceScore.EndgamePoints;
+                                        sortOrder3 += ms.BlueAllianceScore.AutoTaxiPoints + ms.BlueAllianceScore.AutoCargoPoints;
+                                        sortOrder4 += ms.BlueAllianceScore.TeleopCargoPoints;
+                                        sortOrder5 += ms.BlueAllianceScore.FoulPoints;
 
                                         if (ms.BlueAllianceScore.TotalPoints > ms.RedAllianceScore.TotalPoints)
                                         {
@@ -687,8 +700,8 @@ namespace RALVIDOR.DataService.GameSpecific
                                             losses++;
                                         }
 
-                                        sortOrder1 += ms.BlueAllianceScore.CompletedRocketRankingPointAchieved ? 1 : 0;
-                                        sortOrder1 += ms.BlueAllianceScore.HABDockingRankingPointAchieved ? 1 : 0;
+                                        sortOrder1 += ms.BlueAllianceScore.CargoBonusRankingPointAchieved ? 1 : 0;
+                                        sortOrder1 += ms.BlueAllianceScore.HangarBonusRankingPointAchieved ? 1 : 0;
 
                                         break;
                                 }
@@ -704,7 +717,7 @@ namespace RALVIDOR.DataService.GameSpecific
                 }
             }
 
-            var epAndRank = matchRepository.GetEventParticipantAndTeamRanking(teamIdParam);
+            var epAndRank = rankingsRepository.GetEventParticipantAndTeamRanking(teamIdParam);
 
             epAndRank.Item2.MatchesPlayed = matchesPlayed;
             epAndRank.Item2.PointsScoredTotal = totalPoints;
@@ -719,20 +732,22 @@ namespace RALVIDOR.DataService.GameSpecific
             }
             if (averagePoints > epAndRank.Item2.PointsScoredAverage)
             {
-                epAndRank.Item2.PointsScoredAverageChange = RankingChangeType.ImprovedRanking;
+                epAndRank.Item2.PointsScoredAverageChange = RankingChangeType.Up;
             }
             else if (averagePoints < epAndRank.Item2.PointsScoredAverage)
             {
-                epAndRank.Item2.PointsScoredAverageChange = RankingChangeType.DecreasedRanking;
+                epAndRank.Item2.PointsScoredAverageChange = RankingChangeType.Down;
             }
             else
             {
-                epAndRank.Item2.PointsScoredAverageChange = RankingChangeType.NoChangeToRanking;
+                epAndRank.Item2.PointsScoredAverageChange = RankingChangeType.NoChange;
             }
             epAndRank.Item2.PointsScoredAverage = averagePoints;
 
             // Sort order 1 is ranking points per match, truncated to two decimals the same way: 2
-            // per win, 1 per tie, plus 1 for each ranking point bonus achieved. Example: 7 points
+            // per win, 1 per tie, plus 1 for each ranking point bonus achieved (cargo, hangar).
+            // Sort orders 2-5 are the sums of hangar, auto taxi + auto cargo, teleop cargo and foul
+            // points. Example: 7 points
             // over 3 matches gives 2.33.
             decimal q = matchesPlayed > 0 ? decimal.Divide((sortOrder1 * 100) / matchesPlayed, 100.00m) : Decimal.Zero;
             epAndRank.Item2.QualifyingScore = q;
@@ -749,7 +764,7 @@ namespace RALVIDOR.DataService.GameSpecific
 
             epAndRank.Item2.ModifiedOn = DateTime.UtcNow;
 
-            matchRepository.UpdateEventParticipantAndTeamRanking(epAndRank);
+            rankingsRepository.UpdateEventParticipantAndTeamRanking(epAndRank);
         }
 
         /// <summary>
@@ -759,7 +774,7 @@ namespace RALVIDOR.DataService.GameSpecific
         {
             DateTime now = DateTime.UtcNow;
 
-            TeamRanking[] trs = matchRepository.GetTeamsForRanking();
+            TeamRankingForSort[] trs = rankingsRepository.GetTeamsSortedAndRanked().ToArray();
 
             List<TeamRankingForSort> trsList = new List<TeamRankingForSort>();
             foreach (var t in trs)
@@ -780,25 +795,25 @@ namespace RALVIDOR.DataService.GameSpecific
                 .ToList();
 
             int currentRank = 1;
-            List<TeamRanking> trsToUpdate = new List<TeamRanking>();
+            List<TeamRankingForSort> trsToUpdate = new List<TeamRankingForSort>();
             foreach (var team in trsList)
             {
                 // db pull has no tracking... sigh
-                TeamRanking teamInDatabase = trs.Where(t => t.RALVIDORTeamId == team.RALVIDORTeamId).Single();
+                TeamRankingForSort teamInDatabase = trs.Where(t => t.RALVIDORTeamId == team.RALVIDORTeamId).Single();
 
                 // A rank change is reported only once a team has played more than one match. A
                 // rank change with a lower number counts as an improvement.
                 if (currentRank < team.Ranking && team.MatchesPlayed > 1)
                 {
-                    teamInDatabase.RankChange = RankingChangeType.ImprovedRanking;
+                    teamInDatabase.RankChange = RankingChangeType.Up;
                 }
                 else if (currentRank > team.Ranking && team.MatchesPlayed > 1)
                 {
-                    teamInDatabase.RankChange = RankingChangeType.DecreasedRanking;
+                    teamInDatabase.RankChange = RankingChangeType.Down;
                 }
                 else
                 {
-                    teamInDatabase.RankChange = RankingChangeType.NoChangeToRanking;
+                    teamInDatabase.RankChange = RankingChangeType.NoChange;
                 }
 
                 teamInDatabase.Ranking = currentRank;
@@ -810,7 +825,7 @@ namespace RALVIDOR.DataService.GameSpecific
                 currentRank++;
             }            
 
-            matchRepository.UpdateTeamRankings(trsToUpdate.ToArray());
+            rankingsRepository.UpdateTeamRankings(trsToUpdate.ToArray());
         }
         
 
@@ -964,13 +979,15 @@ namespace RALVIDOR.DataService.GameSpecific
 
             int totalPoints = 0;
 
+            // Sort orders 2-5 of the round robin; 2022: hangar, auto taxi + auto cargo, teleop cargo,
+            // foul points (the names are those of the 2019 game).
             int cargo = 0;
             int hatch = 0;
             int hab = 0;
             int sandstorm = 0;
 
 
-            bool includeSandstormCargoAndHatch = systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EINSTEIN;
+            bool includeSandstormCargoAndHatch = systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance;
 
             ScheduleStation[] teamMatches = matchRepository.GetPlayoffScheduleStations(allianceNumberParam)
                 .Where(x => x.Station == StationType.Station2)
@@ -1009,7 +1026,7 @@ namespace RALVIDOR.DataService.GameSpecific
                                 else
                                 {
                                     bool mustBreakOtTie = false;
-                                    if (sublevelParam == PlayoffSublevel.FINALS)
+                                    if (sublevelParam == PlayoffSublevel.Final)
                                     {
                                         // if the overtime range isn't set, or this match comes before overtime - break tie
                                         if (teamStation.ScheduleDetail.MatchNumber < inclusiveMatchNumbersForOvertime.Item1 || inclusiveMatchNumbersForOvertime.Item1 == 0)
@@ -1020,7 +1037,7 @@ namespace RALVIDOR.DataService.GameSpecific
 
                                     // In the EINSTEIN format every match is forced to a winner, so
                                     // ties never reach the tie branch below.
-                                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EINSTEIN)
+                                    if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance)
                                     {
                                         mustBreakOtTie = true;
                                     }
@@ -1056,10 +1073,10 @@ namespace RALVIDOR.DataService.GameSpecific
 
                                             if (includeSandstormCargoAndHatch)
                                             {
-                                                cargo += ms.RedAllianceScore.CargoPoints;
-                                                hatch += ms.RedAllianceScore.HatchPanelPoints;
-                                                hab += ms.RedAllianceScore.HABClimbBonusPoints;
-                                                sandstorm += ms.RedAllianceScore.SandStormBonusPoints;
+                                                cargo += ms.RedAllianceScore.EndgamePoints;
+                                                hatch += ms.RedAllianceScore.AutoTaxiPoints + ms.RedAllianceScore.AutoCargoPoints;
+                                                hab += ms.RedAllianceScore.TeleopCargoPoints;
+                                                sandstorm += ms.RedAllianceScore.FoulPoints;
                                             }
 
                                             break;
@@ -1083,10 +1100,10 @@ namespace RALVIDOR.DataService.GameSpecific
 
                                             if (includeSandstormCargoAndHatch)
                                             {
-                                                cargo += ms.BlueAllianceScore.CargoPoints;
-                                                hatch += ms.BlueAllianceScore.HatchPanelPoints;
-                                                hab += ms.BlueAllianceScore.HABClimbBonusPoints;
-                                                sandstorm += ms.BlueAllianceScore.SandStormBonusPoints;
+                                                cargo += ms.BlueAllianceScore.EndgamePoints;
+                                                hatch += ms.BlueAllianceScore.AutoTaxiPoints + ms.BlueAllianceScore.AutoCargoPoints;
+                                                hab += ms.BlueAllianceScore.TeleopCargoPoints;
+                                                sandstorm += ms.BlueAllianceScore.FoulPoints;
                                             }
 
                                             break;
@@ -1106,40 +1123,40 @@ namespace RALVIDOR.DataService.GameSpecific
 
             switch (sublevelParam)
             {
-                case PlayoffSublevel.OCTOS:
+                case PlayoffSublevel.OctoFinal:
                     team.OFMatchesPlayed = matchesPlayed;
                     team.OFPointsScoredTotal = totalPoints;
                     averagePoints = matchesPlayed > 0 ? decimal.Divide((totalPoints * 100) / matchesPlayed, 100.00m) : Decimal.Zero;
                     team.OFPointsScoredAverageChange = averagePoints > team.OFPointsScoredAverage ? 
-                        RankingChangeType.ImprovedRanking : averagePoints < team.OFPointsScoredAverage 
-                                        ? RankingChangeType.DecreasedRanking : RankingChangeType.NoChangeToRanking;
+                        RankingChangeType.Up : averagePoints < team.OFPointsScoredAverage 
+                                        ? RankingChangeType.Down : RankingChangeType.NoChange;
                     team.OFPointsScoredAverage = averagePoints;
                     team.OFWins = wins;
                     team.OFLosses = losses;
                     break;
-                case PlayoffSublevel.QUARTERS:
+                case PlayoffSublevel.QuarterFinal:
                     team.QFMatchesPlayed = matchesPlayed;
                     team.QFPointsScoredTotal = totalPoints;
                     averagePoints = matchesPlayed > 0 ? decimal.Divide((totalPoints * 100) / matchesPlayed, 100.00m) : Decimal.Zero;
                     team.QFPointsScoredAverageChange = averagePoints > team.QFPointsScoredAverage ?
-                        RankingChangeType.ImprovedRanking : averagePoints < team.QFPointsScoredAverage
-                                        ? RankingChangeType.DecreasedRanking : RankingChangeType.NoChangeToRanking;
+                        RankingChangeType.Up : averagePoints < team.QFPointsScoredAverage
+                                        ? RankingChangeType.Down : RankingChangeType.NoChange;
                     team.QFPointsScoredAverage = averagePoints;
                     team.QFWins = wins;
                     team.QFLosses = losses;
                     break;
-                case PlayoffSublevel.SEMIS:
+                case PlayoffSublevel.SemiFinal:
                     team.SFMatchesPlayed = matchesPlayed;
                     team.SFPointsScoredTotal = totalPoints;
                     averagePoints = matchesPlayed > 0 ? decimal.Divide((totalPoints * 100) / matchesPlayed, 100.00m) : Decimal.Zero;
                     team.SFPointsScoredAverageChange = averagePoints > team.SFPointsScoredAverage ?
-                        RankingChangeType.ImprovedRanking : averagePoints < team.SFPointsScoredAverage
-                                        ? RankingChangeType.DecreasedRanking : RankingChangeType.NoChangeToRanking;
+                        RankingChangeType.Up : averagePoints < team.SFPointsScoredAverage
+                                        ? RankingChangeType.Down : RankingChangeType.NoChange;
                     team.SFPointsScoredAverage = averagePoints;
                     team.SFWins = wins;
                     team.SFLosses = losses;
                     break;
-                case PlayoffSublevel.FINALS:
+                case PlayoffSublevel.Final:
                     // Finals keeps only wins and losses. Matches played and average points are not
                     // stored for finals.
                     team.FinalsWins = wins;
@@ -1148,7 +1165,7 @@ namespace RALVIDOR.DataService.GameSpecific
             }
 
 
-            if (includeSandstormCargoAndHatch && sublevelParam == PlayoffSublevel.SEMIS)
+            if (includeSandstormCargoAndHatch && sublevelParam == PlayoffSublevel.SemiFinal)
             {
                 // The semis sort order is used only for the EINSTEIN round-robin. It is the sort
                 // value per match, truncated to two decimals by the final divide. Example: 5 over
@@ -1182,7 +1199,7 @@ namespace RALVIDOR.DataService.GameSpecific
 
             switch (sublevelParam)
             {
-                case PlayoffSublevel.OCTOS:
+                case PlayoffSublevel.OctoFinal:
                     alliancesForSort = allianceRankings
                         .OrderByDescending(x => x.OFSortOrder1)
                         .ThenByDescending(x => x.OFSortOrder2)
@@ -1192,7 +1209,7 @@ namespace RALVIDOR.DataService.GameSpecific
                         .ThenByDescending(x => x.OFSortOrder6)
                         .ToList();
                     break;
-                case PlayoffSublevel.QUARTERS:
+                case PlayoffSublevel.QuarterFinal:
                     alliancesForSort = allianceRankings
                         .OrderByDescending(x => x.QFSortOrder1)
                         .ThenByDescending(x => x.QFSortOrder2)
@@ -1202,7 +1219,7 @@ namespace RALVIDOR.DataService.GameSpecific
                         .ThenByDescending(x => x.QFSortOrder6)
                         .ToList();
                     break;
-                case PlayoffSublevel.SEMIS:
+                case PlayoffSublevel.SemiFinal:
                     alliancesForSort = allianceRankings
                         .OrderByDescending(x => x.SFSortOrder1)
                         .ThenByDescending(x => x.SFSortOrder2)
@@ -1212,7 +1229,7 @@ namespace RALVIDOR.DataService.GameSpecific
                         .ThenByDescending(x => x.SFSortOrder6)
                         .ToList();
                     break;
-                case PlayoffSublevel.FINALS:
+                case PlayoffSublevel.Final:
                 default:
                     alliancesForSort = allianceRankings
                         .OrderByDescending(x => x.FinalsSortOrder1)
@@ -1240,7 +1257,7 @@ namespace RALVIDOR.DataService.GameSpecific
 
                 switch (sublevelParam)
                 {
-                    case PlayoffSublevel.OCTOS:
+                    case PlayoffSublevel.OctoFinal:
                         matchesPlayed = allianceInDatabase.OFMatchesPlayed;
                         currentRankingNumber = allianceInDatabase.OFRanking;
 
@@ -1261,7 +1278,7 @@ namespace RALVIDOR.DataService.GameSpecific
                         }
 
                         break;
-                    case PlayoffSublevel.QUARTERS:
+                    case PlayoffSublevel.QuarterFinal:
                         matchesPlayed = allianceInDatabase.QFMatchesPlayed;
                         currentRankingNumber = allianceInDatabase.QFRanking;
 
@@ -1282,7 +1299,7 @@ namespace RALVIDOR.DataService.GameSpecific
                         }
 
                         break;
-                    case PlayoffSublevel.SEMIS:
+                    case PlayoffSublevel.SemiFinal:
                         matchesPlayed = allianceInDatabase.SFMatchesPlayed;
                         currentRankingNumber = allianceInDatabase.SFRanking;
 
@@ -1303,7 +1320,7 @@ namespace RALVIDOR.DataService.GameSpecific
                         }
 
                         break;
-                    case PlayoffSublevel.FINALS:
+                    case PlayoffSublevel.Final:
                     default:
                         // Finals have no stored ranking, so the current rank number is taken as
                         // zero and finals ranks are never written below.
@@ -1313,33 +1330,33 @@ namespace RALVIDOR.DataService.GameSpecific
                         break;
                 }
 
-                RankingChangeType rc = RankingChangeType.NoChangeToRanking;
+                RankingChangeType rc = RankingChangeType.NoChange;
                 // Rank changes are reported only after more than one match has been played in the
                 // sublevel.
                 if (currentRank < currentRankingNumber && matchesPlayed > 1)
                 {
-                    rc = RankingChangeType.ImprovedRanking;
+                    rc = RankingChangeType.Up;
                 }
                 else if (currentRank > currentRankingNumber && matchesPlayed > 1)
                 {
-                    rc = RankingChangeType.DecreasedRanking;
+                    rc = RankingChangeType.Down;
                 }
 
                 switch (sublevelParam)
                 {
-                    case PlayoffSublevel.OCTOS:
+                    case PlayoffSublevel.OctoFinal:
                         allianceInDatabase.OFRanking = currentRank;
                         allianceInDatabase.OFRankChange = rc;
                         break;
-                    case PlayoffSublevel.QUARTERS:
+                    case PlayoffSublevel.QuarterFinal:
                         allianceInDatabase.QFRanking = currentRank;
                         allianceInDatabase.QFRankChange = rc;
                         break;
-                    case PlayoffSublevel.SEMIS:
+                    case PlayoffSublevel.SemiFinal:
                         allianceInDatabase.SFRanking = currentRank;
                         allianceInDatabase.SFRankChange = rc;
                         break;
-                    case PlayoffSublevel.FINALS:
+                    case PlayoffSublevel.Final:
                         break;
                 }
 
@@ -1348,7 +1365,7 @@ namespace RALVIDOR.DataService.GameSpecific
                 previousAlliance = allianceInDatabase;
             }            
 
-            matchRepository.UpdateAllianceRankings(alliancesToUpdate.ToArray());
+            rankingsRepository.UpdateAllianceRankings(alliancesToUpdate.ToArray());
         }
 
         #endregion
@@ -1398,15 +1415,15 @@ namespace RALVIDOR.DataService.GameSpecific
         private void DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel sublevelParam, int allianceNumber, bool nullify, Tuple<AllianceType, int> advancingTo)
         {
             // if we're at the top already, there's nothing to do.
-            if (sublevelParam == PlayoffSublevel.FINALS) return;
+            if (sublevelParam == PlayoffSublevel.Final) return;
 
             Guid? teamIdAdvancing1 = null;
             Guid? teamIdAdvancing2 = null;
             Guid? teamIdAdvancing3 = null;
             Guid ralvidorEventId = systemRepository.CurrentlyActiveRALVIDOREventId;
 
-            PlayoffSublevel sublevelTo = sublevelParam == PlayoffSublevel.OCTOS ? PlayoffSublevel.QUARTERS :
-                sublevelParam == PlayoffSublevel.QUARTERS ? PlayoffSublevel.SEMIS : PlayoffSublevel.FINALS;
+            PlayoffSublevel sublevelTo = sublevelParam == PlayoffSublevel.OctoFinal ? PlayoffSublevel.QuarterFinal :
+                sublevelParam == PlayoffSublevel.QuarterFinal ? PlayoffSublevel.SemiFinal : PlayoffSublevel.Final;
 
             List<int> advancingMatchNumbers = RALVIDORStaticValues.WLTGame_PlayoffInfoToMatchNumbers(
                 systemRepository.CurrentlyActiveNumberOfAlliances, sublevelTo, advancingTo.Item2);
@@ -1421,11 +1438,11 @@ namespace RALVIDOR.DataService.GameSpecific
 
                 // Stations 1, 2 and 3 take Backup1, Captain and Backup2. Single() throws unless
                 // the alliance has exactly one participant of each role.
-                teamIdAdvancing1 = participants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Backup1)
+                teamIdAdvancing1 = participants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Round1)
                     .Select(x => x.RALVIDORTeamId).Single();
                 teamIdAdvancing2 = participants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Captain)
                     .Select(x => x.RALVIDORTeamId).Single();
-                teamIdAdvancing3 = participants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Backup2)
+                teamIdAdvancing3 = participants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Round2)
                     .Select(x => x.RALVIDORTeamId).Single();
                 Guid? originalTeamId = participants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Backup)
                     .Select(x => x.RALVIDORTeamId).SingleOrDefault();
@@ -1474,8 +1491,8 @@ namespace RALVIDOR.DataService.GameSpecific
         private void DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel sublevelParam, int allianceNumber, bool nullify)
         {
             // which level to advance to?
-            PlayoffSublevel sublevelTo = sublevelParam == PlayoffSublevel.OCTOS ? PlayoffSublevel.QUARTERS :
-                sublevelParam == PlayoffSublevel.QUARTERS ? PlayoffSublevel.SEMIS : PlayoffSublevel.FINALS;
+            PlayoffSublevel sublevelTo = sublevelParam == PlayoffSublevel.OctoFinal ? PlayoffSublevel.QuarterFinal :
+                sublevelParam == PlayoffSublevel.QuarterFinal ? PlayoffSublevel.SemiFinal : PlayoffSublevel.Final;
 
             // red/blue for alliance act like seed slots (that's why its called seed)
             Tuple<AllianceType, int> seed = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(sublevelTo, allianceNumber);

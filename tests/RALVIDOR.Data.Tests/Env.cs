@@ -32,7 +32,7 @@ namespace RALVIDOR.Data.Tests
             builder.Register(c => Db.NewSystem()).As<IFRCDbSystemContext>().ExternallyOwned();
             builder.Register(c => Db.NewEvent(code)).As<IFRCDbEventContext>().ExternallyOwned();
             builder.RegisterInstance(Stub<IInfrastructureHubClient>.Create()).As<IInfrastructureHubClient>();
-            builder.RegisterInstance(Stub<IWifiPasswordService>.Create()).As<IWifiPasswordService>();
+            builder.RegisterType<RALVIDOR.Contract.Services.WifiPasswordService>().As<IWifiPasswordService>();
             builder.RegisterGeneric(typeof(NullLogger<>)).As(typeof(ILogger<>));
             builder.RegisterType<SystemBaseRepository>().As<ISystemBaseRepository>();
             builder.RegisterAssemblyTypes(typeof(SettingsRepository).Assembly).Where(t => t.Name.EndsWith("Repository")).AsSelf();
@@ -44,7 +44,7 @@ namespace RALVIDOR.Data.Tests
                 system.FIRSTEvents.Where(e => e.IsActive).ToList().ForEach(e => e.IsActive = false);
                 system.SaveChanges();
             }
-            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = EventId, RALVIDORSeasonId = Db.SeasonId, EventCode = code, EventName = "Event " + code, StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = PlayoffSizeTypes.EightAlliance, TournamentType = TournamentType.Regional });
+            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = EventId, RALVIDORSeasonId = Db.SeasonId, EventCode = code, EventName = "Event " + code, City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = PlayoffSizeTypes.EightAlliance, TournamentType = TournamentType.Regional });
             TeamIds = teamNumbers.Select(n => Guid.NewGuid()).ToArray();
             for (int i = 0; i < teamNumbers.Length; i++)
             {

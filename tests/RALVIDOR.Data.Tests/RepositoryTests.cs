@@ -24,6 +24,8 @@ namespace RALVIDOR.Data.Tests
                 Assert.True(env.Get<EventBaseRepository>().CurrentlyActiveEventDbExists);
                 Assert.Equal(new[] { 101, 102, 103 }, wizard.GetAllTeams(true).Select(t => t.TeamNumber));
                 Assert.Equal(3, wizard.GetEventTeamsCount());
+                wizard.GenerateMissingWPAKeys();
+                Assert.True(wizard.GetAllTeams(true).All(t => t.WPAKeyGenerated));
                 Assert.Equal("Event WIZ1", wizard.GetEventNameFromRALVIDOREventId(env.EventId));
             }
         }
@@ -41,6 +43,7 @@ namespace RALVIDOR.Data.Tests
                 Guid matchId = repository.InsertOrUpdateMatch(detail.RALVIDORScheduleDetailId, FieldTypes.Primary, new IDriverStationConfig[0], null, true).Item1;
                 Match stale = repository.GetMatch(matchId);
                 repository.UpdateMatchAutoStart(matchId, DateTime.UtcNow);
+                Assert.Null(repository.UpdateMatchCycleTime(matchId, TournamentLevel.Qualification));
 
                 Match current = repository.GetMatch(matchId);
                 Assert.NotNull(current.AutoStartTime);
@@ -115,6 +118,8 @@ namespace RALVIDOR.Data.Tests
                 Assert.Equal("Radio checked", notes.Single().note);
                 Assert.Equal(changed.recordVersion, notes.Single().recordVersion);
                 Assert.NotNull(lastModified);
+                Assert.Equal("FTA1", repository.Api_GetEventListings(out lastModified, null, Db.SeasonId, env.EventId, Guid.Empty, Guid.Empty, false, null).events.Single().code);
+                Assert.Equal(401, repository.Api_GetTeamListings(out lastModified, null, Db.SeasonId, env.EventId, Guid.Empty, Guid.Empty, 1, 65).teams.Single().teamNumber);
             }
         }
 

@@ -33,7 +33,7 @@ namespace Syncfusion.Reporting.Models
         /// Specifies the service URL to the report designer
         /// </summary>
         [JsonProperty("serviceUrl"), DefaultValue(null)]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string ServiceUrl
         {
             get { return this.serviceUrl; }
@@ -44,7 +44,7 @@ namespace Syncfusion.Reporting.Models
         /// Specifies the language code to localize the report designer text.
         /// </summary>
         [JsonProperty("locale"), DefaultValue("en-US")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string Locale
         {
             get { return this.locale; }
@@ -55,7 +55,7 @@ namespace Syncfusion.Reporting.Models
         /// Enables the actions to perform when the report designer is destroyed
         /// </summary>
         [JsonProperty("destroy"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string Destroy
         {
             get { return this.destroy; }
@@ -66,7 +66,7 @@ namespace Syncfusion.Reporting.Models
         /// Specifies the path of the report to be opened in the report designer
         /// </summary>
         [JsonProperty("reportPath"), DefaultValue(null)]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string ReportPath
         {
             get { return this.reportpath; }
@@ -77,7 +77,7 @@ namespace Syncfusion.Reporting.Models
         /// Specifies the ReportServerUrl path in which the reports are stored/to be stored
         /// </summary>
         [JsonProperty("reportServerUrl"), DefaultValue(null)]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string ReportServerUrl
         {
             get { return this.reportServerUrl; }
@@ -88,7 +88,7 @@ namespace Syncfusion.Reporting.Models
         /// Specifies the authorization token used for the service requests
         /// </summary>
         [JsonProperty("serviceAuthorizationToken"), DefaultValue("")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string ServiceAuthorizationToken
         {
             get { return this.serviceAuthorizationToken; }
@@ -100,7 +100,7 @@ namespace Syncfusion.Reporting.Models
         /// </summary>
         [JsonProperty("toolbarSettings")]
         [PersistenceMode(PersistenceMode.InnerProperty)]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public Models.ReportDesigner.ToolbarSettings ToolbarSettings
         {
             // Inner property, so the value comes from a child element. RestrictChildren on the
@@ -114,7 +114,7 @@ namespace Syncfusion.Reporting.Models
         /// </summary>
         [JsonProperty("configurePaneSettings")]
         [PersistenceMode(PersistenceMode.InnerProperty)]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Models.ReportDesigner.ConfigurePaneSettings ConfigurePaneSettings
         {
             // No matching child tag appears in RestrictChildren, so this is set through the
@@ -127,7 +127,7 @@ namespace Syncfusion.Reporting.Models
         /// Defines the report type to be created in the report designer
         /// </summary>
         [JsonProperty("reportType"), DefaultValue(Syncfusion.Reporting.ReportDesignerEnums.ReportType.RDL),Shared.Serializer.JsonConverter(typeof(Shared.Serializer.StringEnumConverter))]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Syncfusion.Reporting.ReportDesignerEnums.ReportType ReportType
         {
             get { return this.reportType; }
@@ -145,7 +145,7 @@ namespace Syncfusion.Reporting.Models
         /// </summary>
         [JsonProperty("permissionSettings")]
         [PersistenceMode(PersistenceMode.InnerProperty)]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Models.ReportDesigner.PermissionSettings PermissionSettings
         {
             // No matching child tag appears in RestrictChildren either, so this too is set through
@@ -158,7 +158,7 @@ namespace Syncfusion.Reporting.Models
         /// Defines a function to be executed before the ajax request is sent 
         /// </summary> 
         [JsonProperty("ajaxBeforeLoad"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string AjaxBeforeLoad
         {
             get { return this.ajaxBeforeLoad; }
@@ -169,7 +169,7 @@ namespace Syncfusion.Reporting.Models
         /// Defines a function to be executed when an ajax request fails
         /// </summary>
         [JsonProperty("ajaxError"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string AjaxError
         {
             get { return this.ajaxError; }
@@ -180,7 +180,7 @@ namespace Syncfusion.Reporting.Models
         /// Defines a function to be executed when an ajax request succeds
         /// </summary> 
         [JsonProperty("ajaxSuccess"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string AjaxSuccess
         {
             get { return this.ajaxSuccess; }
@@ -191,7 +191,7 @@ namespace Syncfusion.Reporting.Models
         /// Enables the actions to perform when the report designer is created
         /// </summary>
         [JsonProperty("create"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string Create
         {
             get { return this.create; }
@@ -202,7 +202,7 @@ namespace Syncfusion.Reporting.Models
         /// Defines a function to be triggered when the open button is clicked
         /// </summary>
         [JsonProperty("openReportClick"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string OpenReportClick
         {
             get { return this.openReportClick; }
@@ -213,7 +213,7 @@ namespace Syncfusion.Reporting.Models
         /// Enables the action to perform when the report content is modified in the report editior section
         /// </summary>
         [JsonProperty("reportModified"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string ReportModified
         {
             get { return this.reportModified; }
@@ -224,7 +224,7 @@ namespace Syncfusion.Reporting.Models
         /// Enables the action to perform when the report is opened in the report designer
         /// </summary>
         [JsonProperty("reportOpened"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string ReportOpened
         {
             get { return this.reportOpened; }
@@ -235,7 +235,7 @@ namespace Syncfusion.Reporting.Models
         /// Enables the action to perform when a report is saved in the report designer
         /// </summary>
         [JsonProperty("reportSaved"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string ReportSaved
         {
             get { return this.reportSaved; }
@@ -246,7 +246,7 @@ namespace Syncfusion.Reporting.Models
         /// Defines a function to be triggered when the save as button is clicked
         /// </summary>
         [JsonProperty("saveReportClick"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public string SaveReportClick
         {
             get { return this.saveReportClick; }
@@ -257,7 +257,7 @@ namespace Syncfusion.Reporting.Models
         /// Defines a function to be triggered when a toolbar item is clicked
         /// </summary>
         [JsonProperty("toolbarClick"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string ToolbarClick
         {
             get { return this.toolbarClick; }
@@ -268,7 +268,7 @@ namespace Syncfusion.Reporting.Models
         /// Defines a function to be executed during the initialization of the toolbar
         /// </summary>
         [JsonProperty("toolbarRendering"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string ToolbarRendering
         {
             get { return this.toolbarRendering; }
@@ -279,7 +279,7 @@ namespace Syncfusion.Reporting.Models
         /// Enables the action to trigger once the current language (locale) in the report category changes in the report designer
         /// </summary>
         [JsonProperty("extensionLocaleChanged"), DefaultValue(null),Category("Events")]
-        [DesignerSerializationVisibility(Globalization.DesignerSerializationVisibility.Hidden)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public string ExtensionLocaleChanged
         {
             get { return this.extensionLocaleChanged; }

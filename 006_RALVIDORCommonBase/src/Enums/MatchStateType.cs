@@ -24,6 +24,7 @@ namespace RALVIDOR.Common.Base.Enums
         TournamentLevelComplete = 16,
         MatchCancelled = 17,
         WaitingForMatchPreview = 18,
-        WaitingForMatchPreviewTO = 19
+        WaitingForMatchPreviewTO = 19,
+        Running = 20
     }
 }

@@ -1,6 +1,6 @@
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.GameSpecific.S2021.AtHome.Enums;
-using RALVIDOR.GameSpecific.S2021.AtHome.Enums.AwardRegionsCountryTypes;
+using static RALVIDOR.GameSpecific.S2021.AtHome.Enums.AwardRegionsCountryTypes;
 using RALVIDOR.GameSpecific.S2021.AtHome.Models.AwardAssignment;
 using System;
 using System.Collections.Generic;

@@ -206,7 +206,7 @@ namespace RALVIDOR.Infrastructure.Services
             {
                 logger.LogDebug("Incremental Backup Success");
                 setBackupStatus(false);
-                hubClient.BackupProgress(BackupStateChanged.LocalIncrementalSuccess);
+                hubClient.BackupProgress(BackupStateChanged.BackupPerformed_Incremental);
             }
             else
             {
@@ -214,7 +214,7 @@ namespace RALVIDOR.Infrastructure.Services
                 setBackupStatus(false, true);
                 // A failed incremental job is reported with the same state as a failed full
                 // backup.
-                hubClient.BackupProgress(BackupStateChanged.LocalFullFailure);      // there was an error. so that's a failure notification
+                hubClient.BackupProgress(BackupStateChanged.BackupPerformed_Failed);      // there was an error. so that's a failure notification
             }
 
             // The flag is cleared only after the status and progress have been reported. Until
@@ -275,14 +275,14 @@ namespace RALVIDOR.Infrastructure.Services
             {
                 logger.LogDebug("Full Event Backup Success");
                 setBackupStatus(false);
-                hubClient.BackupProgress(BackupStateChanged.LocalFullSuccess);
+                hubClient.BackupProgress(BackupStateChanged.BackupPerformed_Full);
             }
             else
             {
                 logger.LogDebug("Full Event Backup ERROR");
                 setBackupStatus(false, true);
                 messageBox.ShowError("BACKUP: There was an error while completing an full event backup.", args.Error);
-                hubClient.BackupProgress(BackupStateChanged.LocalFullFailure);      // there was an error. so that's a failure notification
+                hubClient.BackupProgress(BackupStateChanged.BackupPerformed_Failed);      // there was an error. so that's a failure notification
             }
 
             backupInProgress = false;
@@ -341,14 +341,14 @@ namespace RALVIDOR.Infrastructure.Services
             {
                 logger.LogDebug("Full System Backup Success");
                 setBackupStatus(false);
-                hubClient.BackupProgress(BackupStateChanged.LocalFullSuccess);
+                hubClient.BackupProgress(BackupStateChanged.BackupPerformed_Full);
             }
             else
             {
                 logger.LogDebug("Full System Backup ERROR");
                 setBackupStatus(false, true);
                 messageBox.ShowError("BACKUP: There was an error while completing an full system backup.", args.Error);
-                hubClient.BackupProgress(BackupStateChanged.LocalFullFailure);      // there was an error. so that's a failure notification
+                hubClient.BackupProgress(BackupStateChanged.BackupPerformed_Failed);      // there was an error. so that's a failure notification
             }
 
             backupInProgress = false;
@@ -361,7 +361,7 @@ namespace RALVIDOR.Infrastructure.Services
         /// <returns></returns>
         public async Task FullArchiveUploadToCloud()
         {
-            await hubClient.BackupProgress(BackupStateChanged.CloudArchiveStarted);
+            await hubClient.BackupProgress(BackupStateChanged.ArchiveUploadStarted);
 
             //Create the backup file and get the file path
             string outputFileName = doFullBackupEvent();
@@ -391,7 +391,7 @@ namespace RALVIDOR.Infrastructure.Services
             var tempMatchesFile = $"{tempRALVIDORFolder}\\{currentEvent}_{systemService(fieldType, primaryFieldUri).CurrentlyActiveEventYear}_Final.bak";
             File.Copy(outputFileName, tempMatchesFile);
 
-            await hubClient.BackupProgress(BackupStateChanged.FieldLogsBackedUp);
+            await hubClient.BackupProgress(BackupStateChanged.ArchiveUploadProgress_AddingLogsToBackup);
             try
             {
                 //Get logs from the common application data logs folder
@@ -425,7 +425,7 @@ namespace RALVIDOR.Infrastructure.Services
             //Start asynchronous upload
             var season = systemService(fieldType, primaryFieldUri).CurrentlyActiveEventYear;
 
-            await hubClient.BackupProgress(BackupStateChanged.CloudUploadInProgress);
+            await hubClient.BackupProgress(BackupStateChanged.ArchiveUploadProgress_UploadStarted);
 
             var blobClient = new CloudBlobClient(new Uri(settingsService.AzureStorageEndpoint), new StorageCredentials(settingsService.AzureAccountName, settingsService.AzureAccountKey));
 
@@ -449,7 +449,7 @@ namespace RALVIDOR.Infrastructure.Services
             var len = new FileInfo(zipDestination).Length;
             var notification = new AzureBlobEventStatus()
             {
-                EventType = AzureBlobEventTypes.DataUpload,
+                EventType = AzureBlobEventTypes.ArchiveUpload,
                 EventSizeBytes = len
             };
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
 using RALVIDOR.Contract;
 
 namespace RALVIDOR.Infrastructure.Services

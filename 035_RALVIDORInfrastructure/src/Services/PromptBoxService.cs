@@ -49,17 +49,17 @@ namespace RALVIDOR.Infrastructure.Services
         {
             // During the off-season, when the caller allows it, the FTA prompt replaces any
             // requested type, so an HQ request is then answered with the FTA code.
-            if (promptType == PromptBoxTypes.FTA || (settingsService.InOffSeasonTimeOfYear() && allowFtaIfOffSeason))
+            if (promptType == PromptBoxTypes.FTARestricted || (settingsService.InOffSeasonTimeOfYear() && allowFtaIfOffSeason))
             {
                 // The FTA prompt takes no alternate code, so only the FTA password from settings
                 // can unlock it.
-                return Prompt(PromptBoxTypes.FTA, settingsService.FTAPassword, null);
+                return Prompt(PromptBoxTypes.FTARestricted, settingsService.FTAPassword, null);
             }
-            else if (promptType == PromptBoxTypes.HQ)
+            else if (promptType == PromptBoxTypes.HQRestricted)
             {
                 // HQ accepts either the settings password or the override password that settings
                 // supplies.
-                return Prompt(PromptBoxTypes.HQ, settingsService.SettingsPassword, settingsService.OverrideSettingsPassword(null));
+                return Prompt(PromptBoxTypes.HQRestricted, settingsService.SettingsPassword, settingsService.OverrideSettingsPassword(null));
             }
             else
             {
@@ -75,15 +75,15 @@ namespace RALVIDOR.Infrastructure.Services
         /// </summary>
         public bool Prompt(PromptBoxTypes promptType, SecureString correctAnswer, SecureString altCorrectAnswer)
         {
-            if (promptType == PromptBoxTypes.FTA)
+            if (promptType == PromptBoxTypes.FTARestricted)
             {
                 return DoPrompt(promptType, correctAnswer, altCorrectAnswer);
             }
-            else if(promptType == PromptBoxTypes.HQ)
+            else if(promptType == PromptBoxTypes.HQRestricted)
             {
                 return DoPrompt(promptType, correctAnswer, altCorrectAnswer);
             }
-            else if (promptType == PromptBoxTypes.EventPin)
+            else if (promptType == PromptBoxTypes.EventPIN)
             {
                 return DoPrompt(promptType, correctAnswer, altCorrectAnswer);
             }
@@ -105,7 +105,7 @@ namespace RALVIDOR.Infrastructure.Services
 
             switch (promptType)
             {
-                case PromptBoxTypes.FTA:
+                case PromptBoxTypes.FTARestricted:
                     prompt.PromptTitle = TITLE_fta;
                     prompt.Instructions = INSTR_fta;
                     prompt.FillColor = System.Windows.Media.Brushes.LightSkyBlue;
@@ -113,7 +113,7 @@ namespace RALVIDOR.Infrastructure.Services
                     prompt.CorrectPassword = correctPassword;
                     prompt.CorrectPasswordAlternate = alternateCorrectAnswer;
                     break;
-                case PromptBoxTypes.EventPin:
+                case PromptBoxTypes.EventPIN:
                     prompt.PromptTitle = TITLE_pin;
                     prompt.Instructions = INSTR_pin;
                     prompt.FillColor = System.Windows.Media.Brushes.LightGreen;
@@ -121,7 +121,7 @@ namespace RALVIDOR.Infrastructure.Services
                     prompt.CorrectPassword = correctPassword;
                     prompt.CorrectPasswordAlternate = alternateCorrectAnswer;
                     break;
-                case PromptBoxTypes.HQ:
+                case PromptBoxTypes.HQRestricted:
                 // Unknown values fall through to the HQ look, but the public overloads have
                 // already rejected them.
                 default:

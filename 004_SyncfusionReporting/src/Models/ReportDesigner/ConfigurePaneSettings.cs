@@ -8,11 +8,11 @@ using System.ComponentModel;
 namespace Syncfusion.Reporting.Models.ReportDesigner
 {
     /// <summary>
-    /// Binds s-configurepane-settings inside sydenor-report-designer. By default the pane is shown
+    /// Binds s-configurepane-settings inside sf-report-designer. By default the pane is shown
     /// with all items.
     /// </summary>
     [Serializable]
-    [HtmlTargetElement("s-configurepane-settings", ParentTag = "sydenor-report-designer")]
+    [HtmlTargetElement("s-configurepane-settings", ParentTag = "sf-report-designer")]
     public class ConfigurePaneSettings : ReportsTagHelper
     {
         #region Fields

@@ -8,11 +8,11 @@ using System.ComponentModel;
 namespace Syncfusion.Reporting.Models.ReportDesigner
 {
     /// <summary>
-    /// Binds s-permission-settings inside sydenor-report-designer. Both permissions start as
+    /// Binds s-permission-settings inside sf-report-designer. Both permissions start as
     /// Permission.All, so every action is allowed unless the markup narrows it.
     /// </summary>
     [Serializable]
-    [HtmlTargetElement("s-permission-settings", ParentTag = "sydenor-report-designer")]
+    [HtmlTargetElement("s-permission-settings", ParentTag = "sf-report-designer")]
     public class PermissionSettings : ReportsTagHelper
     {
         #region Fields

@@ -7,13 +7,13 @@ using Syncfusion.Reporting.Shared.Serializer;
 namespace Syncfusion.Reporting.Models.ReportDesigner
 {
     /// <summary>
-    /// Binds s-report-data-extensions inside sydenor-report-designer. Each element describes one
+    /// Binds s-report-data-extensions inside sf-report-designer. Each element describes one
     /// data extension by name, class, icon and display text. No field is required or checked here,
     /// so any of them may stay null.
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    [HtmlTargetElement("s-report-data-extensions", ParentTag = "sydenor-report-designer")]
+    [HtmlTargetElement("s-report-data-extensions", ParentTag = "sf-report-designer")]
     public class ReportDataExtensionsModule : ReportsTagHelper
     {
         #region Fields

@@ -7,13 +7,13 @@ using Syncfusion.Reporting.Shared.Serializer;
 namespace Syncfusion.Reporting.Models.ReportDesigner
 {
     /// <summary>
-    /// Binds s-report-item-extensions inside sydenor-report-designer. It has the same four fields
+    /// Binds s-report-item-extensions inside sf-report-designer. It has the same four fields
     /// as the data-extension element, plus Category, which picks the group the item is registered
     /// under.
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    [HtmlTargetElement("s-report-item-extensions", ParentTag = "sydenor-report-designer")]
+    [HtmlTargetElement("s-report-item-extensions", ParentTag = "sf-report-designer")]
     public class ReportItemExtensionsModule : ReportsTagHelper
     {
         #region Fields

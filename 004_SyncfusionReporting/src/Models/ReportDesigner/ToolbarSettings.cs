@@ -8,11 +8,11 @@ using System.ComponentModel;
 namespace Syncfusion.Reporting.Models.ReportDesigner
 {
     /// <summary>
-    /// Designer toolbar settings for s-toolbar-settings inside sydenor-report-designer. This is a
+    /// Designer toolbar settings for s-toolbar-settings inside sf-report-designer. This is a
     /// different class from the viewer's and uses the designer's ToolbarItems enum.
     /// </summary>
     [Serializable]
-    [HtmlTargetElement("s-toolbar-settings", ParentTag = "sydenor-report-designer")]
+    [HtmlTargetElement("s-toolbar-settings", ParentTag = "sf-report-designer")]
     public class ToolbarSettings : ReportsTagHelper
     {
         private ToolbarItems items = ToolbarItems.All;

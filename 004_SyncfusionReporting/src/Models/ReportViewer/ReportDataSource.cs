@@ -7,12 +7,12 @@ using System.ComponentModel;
 namespace Syncfusion.Reporting.Models.ReportViewer
 {
     /// <summary>
-    /// Binds the s-data-sources element, valid only inside sydenor-report-viewer. Name and Value
+    /// Binds the s-data-sources element, valid only inside sf-report-viewer. Name and Value
     /// are written to JSON as "name" and "value".
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    [HtmlTargetElement("s-data-sources", ParentTag = "sydenor-report-viewer")]
+    [HtmlTargetElement("s-data-sources", ParentTag = "sf-report-viewer")]
     public class ReportDataSource : ReportsTagHelper
     {
         #region Fields

@@ -9,12 +9,12 @@ using System.ComponentModel;
 namespace Syncfusion.Reporting.Models.ReportViewer
 {
     /// <summary>
-    /// Binds the s-report-parameter element inside sydenor-report-viewer. Values and Labels are
+    /// Binds the s-report-parameter element inside sf-report-viewer. Values and Labels are
     /// separate lists, and nothing here keeps their lengths equal.
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-    [HtmlTargetElement("s-report-parameter", ParentTag = "sydenor-report-viewer")]
+    [HtmlTargetElement("s-report-parameter", ParentTag = "sf-report-viewer")]
     public class ReportParameter : ReportsTagHelper
     {
         #region Fields

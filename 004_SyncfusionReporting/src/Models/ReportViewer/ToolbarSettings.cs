@@ -10,11 +10,11 @@ using System.ComponentModel;
 namespace Syncfusion.Reporting.Models.ReportViewer
 {
     /// <summary>
-    /// Viewer toolbar settings for s-toolbar-settings inside sydenor-report-viewer. A class with
+    /// Viewer toolbar settings for s-toolbar-settings inside sf-report-viewer. A class with
     /// the same name for the designer binds the same tag under a different parent.
     /// </summary>
     [Serializable]
-    [HtmlTargetElement("s-toolbar-settings", ParentTag = "sydenor-report-viewer")]
+    [HtmlTargetElement("s-toolbar-settings", ParentTag = "sf-report-viewer")]
     public class ToolbarSettings : ReportsTagHelper
     {
         /// <summary>

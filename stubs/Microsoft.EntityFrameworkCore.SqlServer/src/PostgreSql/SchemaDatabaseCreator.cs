@@ -2,6 +2,7 @@
 // PostgreSQL database; byte[] row versions get a new 8-byte value on every insert and update.
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Storage;
+using Npgsql;
 using Npgsql.EntityFrameworkCore.PostgreSQL.Storage.Internal;
 using System.Linq;
 
@@ -20,7 +21,7 @@ namespace Microsoft.EntityFrameworkCore.SqlServer.PostgreSql
         private string Schema => PostgreSqlConnectionString.Schema(connection.ConnectionString);
 
         public override bool Exists()
-            => base.Exists() && (bool)Execute($"SELECT EXISTS (SELECT 1 FROM pg_namespace WHERE nspname = '{Schema.Replace("'", "''")}')", true);
+            => base.Exists() && (bool)Execute("SELECT EXISTS (SELECT 1 FROM pg_namespace WHERE nspname = @schema)", true, new NpgsqlParameter("schema", Schema));
 
         public override void Create()
         {
@@ -49,7 +50,7 @@ namespace Microsoft.EntityFrameworkCore.SqlServer.PostgreSql
             }
         }
 
-        private object Execute(string sql, bool scalar)
+        private object Execute(string sql, bool scalar, params NpgsqlParameter[] parameters)
         {
             connection.Open();
             try
@@ -57,6 +58,7 @@ namespace Microsoft.EntityFrameworkCore.SqlServer.PostgreSql
                 using (var command = connection.DbConnection.CreateCommand())
                 {
                     command.CommandText = sql;
+                    command.Parameters.AddRange(parameters);
                     return scalar ? command.ExecuteScalar() : command.ExecuteNonQuery();
                 }
             }

@@ -6,7 +6,6 @@ using RALVIDOR.Common.Contract.Models;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataModel.TablesV1;
-using RALVIDOR.EventWizard.Module.Models;
 using RALVIDOR.EventWizard.Module.Views;
 using Microsoft.Extensions.Logging;
 using Prism.Commands;

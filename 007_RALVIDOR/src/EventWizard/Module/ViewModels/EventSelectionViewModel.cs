@@ -18,7 +18,6 @@ using Microsoft.Extensions.Logging;
 using Prism.Commands;
 using Prism.Mvvm;
 using Prism.Regions;
-using Syncfusion.Windows.Shared;
 
 namespace RALVIDOR.EventWizard.Module.ViewModels
 {
