@@ -47,7 +47,7 @@ namespace RALVIDOR.GameSpecific.S2021
                 // date; without one, an empty list is returned with 200.
                 if (EventScores.Count == 0 && (ifModifiedSince != null || onlyModifiedSince != null))
                 {
-                    var exceptionResults = new RALVIDORApiException(ResponseCodesType.NotModified);
+                    var exceptionResults = new RALVIDORApiException(ResponseCodesType.NoUpdate);
                     var apiResults = new ContentResult { StatusCode = exceptionResults.StatusCode, Content = exceptionResults.Message };
                     returnValue = apiResults;
                 }
@@ -109,7 +109,7 @@ namespace RALVIDOR.GameSpecific.S2021
 
             // Each alliance gets 1 per shield ranking point, 2 for a win and 1 for a tie, so the
             // range is 0 to 4; e.g. a win with one shield point gives 3.
-            if (genericScoreParam.matchLevel == TournamentLevel.QualificationMatch)
+            if (genericScoreParam.matchLevel == TournamentLevel.Qualification)
             {
                 blueRankingPoints = matchScore.BlueAllianceScore.ShieldEnergizedRankingPointAchieved ? 1 : 0;
                 redRankingPoints += matchScore.RedAllianceScore.ShieldEnergizedRankingPointAchieved ? 1 : 0;

@@ -919,7 +919,7 @@ namespace RALVIDOR.GameSpecific.S2021.AtHome
             // EntryInvalidMessage set.
             switch (type)
             {
-                case AwardType.Team:
+                case AwardType.ForTeam_Judged_AllTeams:
                     if (hasValidTeamNumber)
                     {
                         awardLineValid = true;
@@ -933,7 +933,7 @@ namespace RALVIDOR.GameSpecific.S2021.AtHome
 
                     break;
 
-                case AwardType.Person:
+                case AwardType.ForPerson:
                     if (hasValidName)
                     {
                         // For person awards the team is optional. Any non-empty team text counts
@@ -961,7 +961,7 @@ namespace RALVIDOR.GameSpecific.S2021.AtHome
                     }
                     break;
 
-                case AwardType.TeamNonJudged:
+                case AwardType.ForTeam_NotJudged:
                     if (hasValidTeamNumber)
                     {
                         awardLineValid = true;
@@ -972,7 +972,7 @@ namespace RALVIDOR.GameSpecific.S2021.AtHome
                     }
                     break;
 
-                case AwardType.RookieTeam:
+                case AwardType.ForTeam_Judged_RookieOnly:
                     // Rookie awards accept only 8000 through 8999. For example, 8123 passes, 7999
                     // fails as non-rookie, and 9000 already fails the general range check.
                     if (hasValidTeamNumber && teamNumber >= START_ROOKIE_ALLOWED_RANGE_S2021)

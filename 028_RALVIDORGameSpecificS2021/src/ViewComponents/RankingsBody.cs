@@ -13,7 +13,7 @@ namespace RALVIDOR.GameSpecific.S2021.ViewComponents
         {
             // Only the at-home skills challenge gets its own view. Every other tournament type
             // falls back to the default view.
-            if (tournamentType == TournamentType.AtHomeSkillsChallenge)
+            if (tournamentType == TournamentType.Remote)
             {
                 return await Task.Run(() => View("AtHomeSkillsS2021", rankingData));
             }

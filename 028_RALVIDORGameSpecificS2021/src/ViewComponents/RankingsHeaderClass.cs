@@ -11,7 +11,7 @@ namespace RALVIDOR.GameSpecific.S2021.ViewComponents
         {
             // Picks the same view names as S2021.RankingsBody, so header and body stay paired for
             // each tournament type.
-            if (tournamentType == TournamentType.AtHomeSkillsChallenge)
+            if (tournamentType == TournamentType.Remote)
             {
                 return await Task.Run(() => View("AtHomeSkillsS2021"));
             }

@@ -434,12 +434,12 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         ModifiedBy = "MatchMaker"
                     });
 
-                Add(AllianceType.Red, StationType.One, result.Red1RALVIDORTeamId, result.Red1IsSurrogate);
-                Add(AllianceType.Red, StationType.Two, result.Red2RALVIDORTeamId, result.Red2IsSurrogate);
-                Add(AllianceType.Red, StationType.Three, result.Red3RALVIDORTeamId, result.Red3IsSurrogate);
-                Add(AllianceType.Blue, StationType.One, result.Blue1RALVIDORTeamId, result.Blue1IsSurrogate);
-                Add(AllianceType.Blue, StationType.Two, result.Blue2RALVIDORTeamId, result.Blue2IsSurrogate);
-                Add(AllianceType.Blue, StationType.Three, result.Blue3RALVIDORTeamId, result.Blue3IsSurrogate);
+                Add(AllianceType.Red, StationType.Station1, result.Red1RALVIDORTeamId, result.Red1IsSurrogate);
+                Add(AllianceType.Red, StationType.Station2, result.Red2RALVIDORTeamId, result.Red2IsSurrogate);
+                Add(AllianceType.Red, StationType.Station3, result.Red3RALVIDORTeamId, result.Red3IsSurrogate);
+                Add(AllianceType.Blue, StationType.Station1, result.Blue1RALVIDORTeamId, result.Blue1IsSurrogate);
+                Add(AllianceType.Blue, StationType.Station2, result.Blue2RALVIDORTeamId, result.Blue2IsSurrogate);
+                Add(AllianceType.Blue, StationType.Station3, result.Blue3RALVIDORTeamId, result.Blue3IsSurrogate);
             }
 
             dataService.RemoveStationsInsertMatchMakerAssignments(tourneyLevel, stations);

@@ -113,7 +113,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
 
                         int s = 0;
-                        foreach (StationType station in new[] { StationType.One, StationType.Two, StationType.Three })
+                        foreach (StationType station in new[] { StationType.Station1, StationType.Station2, StationType.Station3 })
                         {
                             stations.Add(new ScheduleStation
                             {

@@ -186,22 +186,22 @@ namespace RALVIDOR.EventWizard.Module.Controllers
 
             int i = 1;
 
-            retval.AddLast(new WizardInfo() { Step = WizardStep.JoinSession, StepNumber = i++, Title = "Data Download", Instructions = "Download Updated Team and Event Lists from FIRST HQ" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.SetupEvents, StepNumber = i++, Title = "Event Selection", Instructions = "Select An Event To Play or Add New Unofficial Event" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.TeamManagement, StepNumber = i++, Title = "Practice Team Selection", Instructions = "Select Teams to Participate In Practice Matches Or Add Unofficial Teams" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.CreateSchedule, StepNumber = i++, Title = "Build Practice Schedule", Instructions = "Configure Practice Schedule Generation Parameters" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.RunMatchMaker, StepNumber = i++, Title = "Run Match Maker", Instructions = "Randomly Generate Practice Match Alliances Using MatchMaker" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.ActivateSchedule, StepNumber = i++, Title = "Activate Practice Schedule", Instructions = "Activate the Practice Schedule and Make Publicly Visible" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.TeamManagement2, StepNumber = i++, Title = "Qual Team Selection", Instructions = "Select Teams to Participate in the Qualification Rounds Or Add Unofficial Teams" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.CreateSchedule2, StepNumber = i++, Title = "Build Qual Schedule", Instructions = "Configure Qualification Schedule Generation Parameters" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.RunMatchMaker2, StepNumber = i++, Title = "Run Match Maker", Instructions = "Randomly Generate Qualification Match Alliances Using MatchMaker" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.ActivateSchedule2, StepNumber = i++, Title = "Activate Qual Schedule", Instructions = "Activate the Qualification Schedule and Make Publicly Visible" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.QualAwardAssignments, StepNumber = i++, Title = "Award Assignments", Instructions = "Enter Award Assignments and Make Assignments Publicly Visible. At most events, award assignments can be downloaded from the Judge Advisor using the below download button.There is no need to duplicate or adjust quantities of an award prior to download." });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.DataDownload, StepNumber = i++, Title = "Data Download", Instructions = "Download Updated Team and Event Lists from FIRST HQ" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.EventSelection, StepNumber = i++, Title = "Event Selection", Instructions = "Select An Event To Play or Add New Unofficial Event" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.TeamSelection_Practice, StepNumber = i++, Title = "Practice Team Selection", Instructions = "Select Teams to Participate In Practice Matches Or Add Unofficial Teams" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.BuildSchedule_Practice, StepNumber = i++, Title = "Build Practice Schedule", Instructions = "Configure Practice Schedule Generation Parameters" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.MatchMaker_Practice, StepNumber = i++, Title = "Run Match Maker", Instructions = "Randomly Generate Practice Match Alliances Using MatchMaker" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.ActivateSchedule_Practice, StepNumber = i++, Title = "Activate Practice Schedule", Instructions = "Activate the Practice Schedule and Make Publicly Visible" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.TeamSelection_Qualification, StepNumber = i++, Title = "Qual Team Selection", Instructions = "Select Teams to Participate in the Qualification Rounds Or Add Unofficial Teams" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.BuildSchedule_Qualification, StepNumber = i++, Title = "Build Qual Schedule", Instructions = "Configure Qualification Schedule Generation Parameters" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.MatchMaker_Qualification, StepNumber = i++, Title = "Run Match Maker", Instructions = "Randomly Generate Qualification Match Alliances Using MatchMaker" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.ActivateSchedule_Qualification, StepNumber = i++, Title = "Activate Qual Schedule", Instructions = "Activate the Qualification Schedule and Make Publicly Visible" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.AwardAssignment1, StepNumber = i++, Title = "Award Assignments", Instructions = "Enter Award Assignments and Make Assignments Publicly Visible. At most events, award assignments can be downloaded from the Judge Advisor using the below download button.There is no need to duplicate or adjust quantities of an award prior to download." });
             retval.AddLast(new WizardInfo() { Step = WizardStep.AllianceSelection, StepNumber = i++, Title = "Alliance Selection", Instructions = "Manage the Alliance Selection Process for Playoff Rounds" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.CreateSchedule3, StepNumber = i++, Title = "Build Playoff Schedule", Instructions = "Configure Playoff Schedule Generation Parameters" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.ActivateSchedule3, StepNumber = i++, Title = "Activate Playoff Schedule", Instructions = "Activate the Playoff Schedule and Make Publicly Visible" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.AllianceSubstitution, StepNumber = i++, Title = "Alternate Substitution", Instructions = "Substitute in a Backup Team During Playoff Rounds" });
-            retval.AddLast(new WizardInfo() { Step = WizardStep.PlayoffAwardAssignments, StepNumber = i++, Title = "Award Assignments", Instructions = "Enter Award Assignments and Make Assignments Publicly Visible. At most events, award assignments can be downloaded from the Judge Advisor using the below download button.There is no need to duplicate or adjust quantities of an award prior to download." });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.BuildSchedule_Playoff, StepNumber = i++, Title = "Build Playoff Schedule", Instructions = "Configure Playoff Schedule Generation Parameters" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.ActivateSchedule_Playoff, StepNumber = i++, Title = "Activate Playoff Schedule", Instructions = "Activate the Playoff Schedule and Make Publicly Visible" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.AlternateSubstitution, StepNumber = i++, Title = "Alternate Substitution", Instructions = "Substitute in a Backup Team During Playoff Rounds" });
+            retval.AddLast(new WizardInfo() { Step = WizardStep.AwardAssignment2, StepNumber = i++, Title = "Award Assignments", Instructions = "Enter Award Assignments and Make Assignments Publicly Visible. At most events, award assignments can be downloaded from the Judge Advisor using the below download button.There is no need to duplicate or adjust quantities of an award prior to download." });
             retval.AddLast(new WizardInfo() { Step = WizardStep.Wildcards, StepNumber = i++, Title = "Wildcards", Instructions = "Determine any Wildcard winning teams based on teams who have previously qualified, or qualified multiple times at this event." });
             retval.AddLast(new WizardInfo() { Step = WizardStep.EventUpload, StepNumber = i++, Title = "Event Upload", Instructions = "Create and Upload Complete Event Archive" });
 
@@ -228,7 +228,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
             
             switch (param)
             {
-                case WizardStep.JoinSession:
+                case WizardStep.DataDownload:
                     {
                         FrameworkElement view = (FrameworkElement)region.GetView(typeof(DataDownload).FullName);
 
@@ -241,7 +241,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         region.Activate(view);
                     }
                     break;
-                case WizardStep.SetupEvents:
+                case WizardStep.EventSelection:
                     {
                         FrameworkElement view = (FrameworkElement)region.GetView(typeof(EventSelection).FullName);
 
@@ -275,7 +275,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         region.Activate(view);
                     }
                     break;
-                case WizardStep.TeamManagement:
+                case WizardStep.TeamSelection_Practice:
                     {
                         if (HasActiveEvent)
                         {
@@ -296,7 +296,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.CreateSchedule:
+                case WizardStep.BuildSchedule_Practice:
                     {
                         if (HasActiveEvent)
                         {
@@ -343,7 +343,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.RunMatchMaker:
+                case WizardStep.MatchMaker_Practice:
                     {
                         if (HasActiveEvent)
                         {
@@ -376,7 +376,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.ActivateSchedule:
+                case WizardStep.ActivateSchedule_Practice:
                     {
                         if (HasActiveEvent)
                         {
@@ -398,7 +398,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.TeamManagement2:
+                case WizardStep.TeamSelection_Qualification:
                     {
                         if (HasActiveEvent)
                         {
@@ -417,7 +417,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.CreateSchedule2:
+                case WizardStep.BuildSchedule_Qualification:
                     {
                         if (HasActiveEvent)
                         {
@@ -458,7 +458,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.RunMatchMaker2:
+                case WizardStep.MatchMaker_Qualification:
                     {
                         if (HasActiveEvent)
                         {
@@ -490,7 +490,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.ActivateSchedule2:
+                case WizardStep.ActivateSchedule_Qualification:
                     {
                         if (HasActiveEvent)
                         {
@@ -512,7 +512,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.QualAwardAssignments:
+                case WizardStep.AwardAssignment1:
                     {
                         if (HasActiveEvent)
                         {
@@ -529,7 +529,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                             viewModel.RALVIDOREventId = systemService.CurrentlyActiveRALVIDOREventId;
                             viewModel.TournamentType = systemService.CurrentlyActiveTournamentType;
                             viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType();
-                            viewModel.AwardDay = AwardDayType.EventWizardPG3_Qual;
+                            viewModel.AwardDay = AwardDayType.One;
                             // Judge assignments can be processed only in the playoff award step.
                             // The qualification award step turns this off.
                             viewModel.CanProcessJudgeAssignments = false;
@@ -610,7 +610,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
 
                                 // Round 3 picks stay editable only for four-team alliances and
                                 // only before any playoff match is played.
-                                if ((viewModel.AllianceSelection == AllianceSelectionType.FourTeamAlliance) &&
+                                if ((viewModel.AllianceSelection == AllianceSelectionType.FourTeam) &&
                                     (match1Played == false))
                                 {
                                     aliasing.Round3Enabled = true;
@@ -668,7 +668,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
 
                     }
                     break;
-                case WizardStep.CreateSchedule3:
+                case WizardStep.BuildSchedule_Playoff:
                     {
                         // The playoff schedule needs alliance selection to be complete. Without
                         // it, the step shows an error and nothing opens.
@@ -711,7 +711,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.ActivateSchedule3:
+                case WizardStep.ActivateSchedule_Playoff:
                     {
                         // Playoff activation also opens without completed alliance selection when
                         // the field type is later than BigFieldSkyviewOG_2022. This relies on the
@@ -738,7 +738,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.AllianceSubstitution:
+                case WizardStep.AlternateSubstitution:
                     {
                         IRegionManager innerRegionManager = null;
 
@@ -746,7 +746,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         {
                             // Substitution is blocked for four-team alliances, which fill all
                             // three rounds during selection.
-                            if(systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeamAlliance)
+                            if(systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam)
                             {
                                 messageBox.ShowMessage("Step Unavailable", "The Alternate Substitution step is unavailable when 4-team Alliances are in use.", MessageBoxButton.OK);
                             }
@@ -782,7 +782,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                                     AllianceSelectionEventWizardModel aliasing = new AllianceSelectionEventWizardModel(inner);
                                     // For three-team alliances, an empty round 3 slot can take a
                                     // substitute. Any other alliance offers undo instead.
-                                    if ((viewModel.AllianceSelection == AllianceSelectionType.ThreeTeamAlliance) && (inner.Round3TeamNumber == null))
+                                    if ((viewModel.AllianceSelection == AllianceSelectionType.ThreeTeamWithBackups) && (inner.Round3TeamNumber == null))
                                     {
                                         aliasing.Round3Enabled = true;
                                     }
@@ -839,7 +839,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                         }
                     }
                     break;
-                case WizardStep.PlayoffAwardAssignments:
+                case WizardStep.AwardAssignment2:
                     {
                         if (HasActiveEvent)
                         {
@@ -860,7 +860,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                             dataService.AttemptFillInEventCompleteResults();
 
                             viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType();
-                            viewModel.AwardDay = AwardDayType.EventWizardPG6_Playoff;
+                            viewModel.AwardDay = AwardDayType.Two;
                             viewModel.CanProcessJudgeAssignments = true;
                             viewModel.UpdateLocalAwardAssignments(true);
                             viewModel.UpdateLocalAwardAssignmentJudges();
@@ -895,7 +895,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                             WildcardsViewModel viewModel = (WildcardsViewModel)view.DataContext;
                             // Wildcards apply only to season events that are not single-day child
                             // events.
-                            if ((systemService.CurrentlyActiveTournamentType == TournamentType.Season) && (systemService.CurrentlyActiveIsSingleDayChildEvent == false))
+                            if ((systemService.CurrentlyActiveTournamentType == TournamentType.Regional) && (systemService.CurrentlyActiveIsSingleDayChildEvent == false))
                             {
                                 viewModel.WildcardEligibleEvent = true;
                             }
@@ -908,7 +908,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                             
                             // Playoffs count as complete only when the Final sublevel has status
                             // Complete.
-                            if (dataService.GetPlayoffSublevelStatus(PlayoffSublevel.Final) == LevelStatus.Complete)
+                            if (dataService.GetPlayoffSublevelStatus(PlayoffSublevel.Final) == LevelStatus.Completed)
                             {
                                 viewModel.PlayoffsComplete = true;
                             }
@@ -947,14 +947,14 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                     }
                     break;
                 // Game-specific steps are handled entirely by the game controller.
-                case WizardStep.Game1:
-                case WizardStep.Game2:
-                case WizardStep.Game3:
-                case WizardStep.Game4:
-                case WizardStep.Game5:
-                case WizardStep.Game6:
-                case WizardStep.Game7:
-                case WizardStep.Game8:
+                case WizardStep.GameSpecificStepA:
+                case WizardStep.GameSpecificStepB:
+                case WizardStep.GameSpecificStepC:
+                case WizardStep.GameSpecificStepD:
+                case WizardStep.GameSpecificStepE:
+                case WizardStep.GameSpecificStepF:
+                case WizardStep.GameSpecificStepG:
+                case WizardStep.GameSpecificStepH:
                     {
                         gameGenericController.ActivateStepView(param);
                     }

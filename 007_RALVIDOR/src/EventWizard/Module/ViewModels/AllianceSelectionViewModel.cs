@@ -96,7 +96,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     AllianceSelectionEventWizardModel asem = new AllianceSelectionEventWizardModel(asew);
                     asem.SubstituteButtonEnabled = false;
 
-                    if (this.AllianceSelection == AllianceSelectionType.SerpentineFormat)
+                    if (this.AllianceSelection == AllianceSelectionType.ThreeTeamWithBackups)
                     {
                         asem.Round3Enabled = false;
                     }
@@ -206,7 +206,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 
             if (this.messageBox.ShowAreYouSure("Are you sure you want to undo the backup robot for " + asem.Name + "?"))
             {
-                if (this.promptBox.Prompt(PromptBoxTypes.Generic, true))
+                if (this.promptBox.Prompt(PromptBoxTypes.FTARestricted, true))
                 {
                     try
                     {
@@ -441,7 +441,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     }
                 }
             }
-            else if (asem.Round3TeamNumber != asem.Round3TeamNumberHold && AllianceSelection != AllianceSelectionType.SerpentineFormat)
+            else if (asem.Round3TeamNumber != asem.Round3TeamNumberHold && AllianceSelection != AllianceSelectionType.ThreeTeamWithBackups)
             {
                 //The team number is different
 
@@ -637,8 +637,8 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             // either one is left as it is.
             if (promoted)
             {
-                if ((NumberOfAlliances == PlayoffSizeTypes.Quarterfinal && asemHold.Number != 1 && asemHold.Number != 4)
-                    || (NumberOfAlliances == PlayoffSizeTypes.Octofinal && asemHold.Number != 1 && asemHold.Number != 8))
+                if ((NumberOfAlliances == PlayoffSizeTypes.FourAlliance && asemHold.Number != 1 && asemHold.Number != 4)
+                    || (NumberOfAlliances == PlayoffSizeTypes.EightAlliance && asemHold.Number != 1 && asemHold.Number != 8))
                 {
                     promoteCaptains(asemHold.Number);
                 }
@@ -705,7 +705,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     newAllianceAssignment(3, (int)asem4.CaptainTeamNumber, AllianceParticipantType.Captain, true);
                 }
             }
-            if (allianceMovedFrom <= 4 && this.NumberOfAlliances != PlayoffSizeTypes.Quarterfinal)
+            if (allianceMovedFrom <= 4 && this.NumberOfAlliances != PlayoffSizeTypes.FourAlliance)
             {
                 //5.Captain should move to 4
                 AllianceSelectionEventWizardModel asem5 = this.AllAlliances.Where(asem => asem.Number == 5).Single();
@@ -714,7 +714,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     newAllianceAssignment(4, (int)asem5.CaptainTeamNumber, AllianceParticipantType.Captain, true);
                 }
             }
-            if (allianceMovedFrom <= 5 && this.NumberOfAlliances != PlayoffSizeTypes.Quarterfinal)
+            if (allianceMovedFrom <= 5 && this.NumberOfAlliances != PlayoffSizeTypes.FourAlliance)
             {
                 //6.Captain should move to 5
                 AllianceSelectionEventWizardModel asem6 = this.AllAlliances.Where(asem => asem.Number == 6).Single();
@@ -723,7 +723,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     newAllianceAssignment(5, (int)asem6.CaptainTeamNumber, AllianceParticipantType.Captain, true);
                 }
             }
-            if (allianceMovedFrom <= 6 && this.NumberOfAlliances != PlayoffSizeTypes.Quarterfinal)
+            if (allianceMovedFrom <= 6 && this.NumberOfAlliances != PlayoffSizeTypes.FourAlliance)
             {
                 //7.Captain should move to 6
                 AllianceSelectionEventWizardModel asem7 = this.AllAlliances.Where(asem => asem.Number == 7).Single();
@@ -732,7 +732,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     newAllianceAssignment(6, (int)asem7.CaptainTeamNumber, AllianceParticipantType.Captain, true);
                 }
             }
-            if (allianceMovedFrom <= 7 && this.NumberOfAlliances != PlayoffSizeTypes.Quarterfinal)
+            if (allianceMovedFrom <= 7 && this.NumberOfAlliances != PlayoffSizeTypes.FourAlliance)
             {
                 //8.Captain should move to 7
                 AllianceSelectionEventWizardModel asem8 = this.AllAlliances.Where(asem => asem.Number == 8).Single();
@@ -887,7 +887,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             set
             {
                 SetProperty(ref allianceSelection, value);
-                if (allianceSelection == AllianceSelectionType.MatchPlay)
+                if (allianceSelection == AllianceSelectionType.FourTeam)
                 {
                     this.Column3title = "Round 3";
                 }

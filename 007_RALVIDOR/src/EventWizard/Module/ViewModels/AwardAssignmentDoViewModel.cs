@@ -94,7 +94,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             // Only a person award needs a name, and one of first or last name is enough here. The
             // branch further down that saves a person with no team needs both names, each at least
             // two characters long.
-            if (!clearAwardAssignment && AwardType == AwardType.Award && string.IsNullOrEmpty(PersonFirstName) && string.IsNullOrEmpty(PersonLastName))
+            if (!clearAwardAssignment && AwardType == AwardType.ForPerson && string.IsNullOrEmpty(PersonFirstName) && string.IsNullOrEmpty(PersonLastName))
             {
                 messageBox.ShowError("Award requires a person first and/or last name", new Exception("Missing person information"));
             }
@@ -136,7 +136,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                             "Cannot save because the nominee/applicant has been edited or the expected winner is not the selected application. Only case changes to the name are allowed. Would you like to override and save anyway?", MessageBoxButton.YesNo);
                         if (result == MessageBoxResult.Yes)
                         {
-                            if (!promptBox.Prompt(PromptBoxTypes.GeneralPassword))
+                            if (!promptBox.Prompt(PromptBoxTypes.FTARestricted))
                             {
                                 return;
                             }
@@ -157,7 +157,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                         // Outside tournament and BUE* event types, a non-person award must go to a
                         // team that competes at the event. Team 9999 is the one exception.
                         if (TournamentType != TournamentType.Tournament && TournamentType != TournamentType.BUEMIS &&
-                            TournamentType != TournamentType.BUEMS && TournamentType != TournamentType.BUESMS && TournamentType != TournamentType.BUEMSScrimmage && TournamentType != TournamentType.BUEMISScrimmage && AwardType != AwardType.Award)
+                            TournamentType != TournamentType.BUEMS && TournamentType != TournamentType.BUESMS && TournamentType != TournamentType.BUEMSScrimmage && TournamentType != TournamentType.BUEMISScrimmage && AwardType != AwardType.ForPerson)
                         {
                             if (TeamNumber != 9999)
                             {

@@ -241,7 +241,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             // mode is set back to Download.
             if (AllowManualAssignment == EntryMode.ManualOrDownload)
             {
-                var permission = promptBox.Prompt(PromptBoxTypes.RALVIDORTablet, true);
+                var permission = promptBox.Prompt(PromptBoxTypes.FTARestricted, true);
                 if (!permission)
                 {
                     AllowManualAssignment = EntryMode.Download;
@@ -275,11 +275,11 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                 controller.AudienceShowAwardAssignment(message);
 
                 // Update Button Colour
-                LoadNextAwardFCUIButtonStyle = CanLoadNextAward ? CanRevealToAudience ? FCUIButtonStyleType.Ready : FCUIButtonStyleType.Default : FCUIButtonStyleType.DisableReady;
-                DisplayAwardFCUIButtonStyle = FCUIButtonStyleType.Ready;
+                LoadNextAwardFCUIButtonStyle = CanLoadNextAward ? CanRevealToAudience ? FCUIButtonStyleType.PrimaryFlow : FCUIButtonStyleType.AlternateFlow : FCUIButtonStyleType.ExceptionFlow;
+                DisplayAwardFCUIButtonStyle = FCUIButtonStyleType.PrimaryFlow;
                 // Revealing the winner is only offered once the award name is on screen and a
                 // winner exists.
-                RevealAwardFCUIButtonStyle = CanRevealToAudience ? FCUIButtonStyleType.Default : FCUIButtonStyleType.DisableReady;
+                RevealAwardFCUIButtonStyle = CanRevealToAudience ? FCUIButtonStyleType.AlternateFlow : FCUIButtonStyleType.ExceptionFlow;
             }
             else
             {
@@ -303,11 +303,11 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     controller.AudienceShowAwardAssignment(message);
 
                     // Update Button Colour
-                    LoadNextAwardFCUIButtonStyle = CanLoadNextAward ? CanRevealToAudience ? FCUIButtonStyleType.Ready : FCUIButtonStyleType.Default : FCUIButtonStyleType.DisableReady;
-                    DisplayAwardFCUIButtonStyle = FCUIButtonStyleType.Ready;
+                    LoadNextAwardFCUIButtonStyle = CanLoadNextAward ? CanRevealToAudience ? FCUIButtonStyleType.PrimaryFlow : FCUIButtonStyleType.AlternateFlow : FCUIButtonStyleType.ExceptionFlow;
+                    DisplayAwardFCUIButtonStyle = FCUIButtonStyleType.PrimaryFlow;
                     // After a reveal, the reveal button is disabled, so revealing again needs a
                     // fresh selection.
-                    RevealAwardFCUIButtonStyle = FCUIButtonStyleType.DisableReady;
+                    RevealAwardFCUIButtonStyle = FCUIButtonStyleType.ExceptionFlow;
                 }
                 else
                 {
@@ -623,9 +623,9 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                 }
 
                 // Update Button Colour
-                LoadNextAwardFCUIButtonStyle = CanLoadNextAward ? CanRevealToAudience ? FCUIButtonStyleType.Ready : FCUIButtonStyleType.Default : FCUIButtonStyleType.DisableReady;
-                DisplayAwardFCUIButtonStyle = CanRevealToAudience ? FCUIButtonStyleType.Default : FCUIButtonStyleType.Ready;
-                RevealAwardFCUIButtonStyle = FCUIButtonStyleType.DisableReady;
+                LoadNextAwardFCUIButtonStyle = CanLoadNextAward ? CanRevealToAudience ? FCUIButtonStyleType.PrimaryFlow : FCUIButtonStyleType.AlternateFlow : FCUIButtonStyleType.ExceptionFlow;
+                DisplayAwardFCUIButtonStyle = CanRevealToAudience ? FCUIButtonStyleType.AlternateFlow : FCUIButtonStyleType.PrimaryFlow;
+                RevealAwardFCUIButtonStyle = FCUIButtonStyleType.ExceptionFlow;
             }
         }
         private AwardAssignmentsEventWizardModel selectedAwardAssignment;
@@ -821,7 +821,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         {
             get
             {
-                return this.SelectedAwardAssignment.Type == Common.Base.Enums.AwardType.Person;
+                return this.SelectedAwardAssignment.Type == Common.Base.Enums.AwardType.ForPerson;
             }
         }
 

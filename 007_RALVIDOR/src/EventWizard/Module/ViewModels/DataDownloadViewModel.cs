@@ -74,7 +74,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         {
             // Requires the password. If the prompt fails, nothing is cleared, but the button state
             // below is still refreshed.
-            if (promptBox.Prompt(PromptBoxTypes.EnterPassword, true))
+            if (promptBox.Prompt(PromptBoxTypes.FTARestricted, true))
             {
                 controller.OnClearCurentlyActiveEvent();
                 // Notify the operator.

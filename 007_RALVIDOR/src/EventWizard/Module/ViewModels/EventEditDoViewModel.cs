@@ -146,7 +146,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
                     SelectionType = SelectionType,
                     AllianceCount = AllianceCount,
                     WasAddedFromUI = (IsEventEdit ? (WasAddedFromUi ? true : false) : true),
-                    TournamentType = TournamentType.Offseason
+                    TournamentType = TournamentType.OffSeason
                 };
 
                 service.AddNewEvent(newEventNeworking);
@@ -203,7 +203,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
                         // have ended. Before that, the change needs confirmation because it clears
                         // alliance selections.
                         LevelStatus playoffStatus = service.GetTournamentLevelStatus(TournamentLevel.Playoff);
-                        if (playoffStatus == LevelStatus.InProgress || playoffStatus == LevelStatus.Ended) {
+                        if (playoffStatus == LevelStatus.InProgress || playoffStatus == LevelStatus.Completed) {
                             messageBox.ShowMessage("Selection Type Locked", "Playoff matches are in progress or completed. Selection type cannot be changed at this time.", MessageBoxButton.OK);
                             return;
                         }
@@ -223,7 +223,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
                     // change is enough to clear alliances.
                     if (newEvent.AllianceCount != oldEvent.AllianceCount) {
                         LevelStatus playoffStatus = service.GetTournamentLevelStatus(TournamentLevel.Playoff);
-                        if (playoffStatus == LevelStatus.InProgress || playoffStatus == LevelStatus.Ended) {
+                        if (playoffStatus == LevelStatus.InProgress || playoffStatus == LevelStatus.Completed) {
                             messageBox.ShowMessage("Alliance Count Locked", "Playoff matches are in progress or completed. Alliance count cannot be changed at this time.", MessageBoxButton.OK);
                             return;
                         }
@@ -412,7 +412,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
         public ObservableCollection<PlayoffSizeTypes> PossibleAllianceSelectionCounts {
             get {
                 return new ObservableCollection<PlayoffSizeTypes>() {
-                    PlayoffSizeTypes.Four, PlayoffSizeTypes.Eight, PlayoffSizeTypes.Six
+                    PlayoffSizeTypes.FourAlliance, PlayoffSizeTypes.EightAlliance, PlayoffSizeTypes.SixAlliance
                 };
             }
         }

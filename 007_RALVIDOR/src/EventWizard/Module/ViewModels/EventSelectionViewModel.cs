@@ -209,10 +209,10 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 
                 // These settings go back to fixed defaults whenever the selection is assigned,
                 // including to null.
-                settingsService.TestRobotsGroup = TestRobotsGroupType.Field1;
-                settingsService.VideoSwitchOption = VideoSwitchOptions.Manual;
-                settingsService.AuxHubConfig = AuxIOConfigType.Mode6_WagoIo;
-                settingsService.AuxSCCConfig = AuxSCCConfigType.None;
+                settingsService.TestRobotsGroup = TestRobotsGroupType.TestRobotsGroup1_6;
+                settingsService.VideoSwitchOption = VideoSwitchOptions.Background;
+                settingsService.AuxHubConfig = AuxIOConfigType.NotInUse;
+                settingsService.AuxSCCConfig = AuxSCCConfigType.NotInUse;
                 settingsService.BackgroundVideoMessage = string.Empty;
 
                 // New to this version of RALVIDOR.
@@ -357,8 +357,8 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             viewmodel.StartDate = DateTime.Now;
             // The end date starts one day after the start date.
             viewmodel.EndDate = DateTime.Now.AddDays(1);
-            viewmodel.SelectionType = AllianceSelectionType.ByRank;
-            viewmodel.AllianceCount = PlayoffSizeTypes.EightTeams;
+            viewmodel.SelectionType = AllianceSelectionType.ThreeTeamWithBackups;
+            viewmodel.AllianceCount = PlayoffSizeTypes.EightAlliance;
             // Set so that an event created here passes CanEditEvent later.
             viewmodel.WasAddedFromUi = true;
 

@@ -74,7 +74,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
         /// ignored, so the size shown always belongs to the event data upload.
         /// </summary>
         private void onAzureBlobEventStatusChanged(AzureBlobEventStatus param) {
-            if (param.EventType == AzureBlobEventTypes.EventData) {
+            if (param.EventType == AzureBlobEventTypes.ArchiveUpload) {
                 UploadProgressText = param.EventProgress;
                 UploadFullFileSizeRaw = param.EventSizeBytes;
             }
@@ -160,7 +160,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
             else if (!service.AllAssignedAwardsExportChecked()) {
                 // Awards that are assigned but not checked for export do not block the run; the
                 // user can accept the AwardsUploadCheck prompt and continue.
-                if (promptBoxService.Prompt(PromptBoxTypes.AwardsUploadCheck, true)) {
+                if (promptBoxService.Prompt(PromptBoxTypes.FTARestricted, true)) {
                     okayToCreate = true;
                 }
             }
@@ -171,7 +171,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
             if (okayToCreate && messageBox.ShowAreYouSure("Are you sure you have read the information on this page and want to proceed?")) {
                 // Offseason and ChampionshipSubdivision events are passed to the controller as
                 // offline for scoring. For those types the backup progress panel stays hidden.
-                bool offlineForScoring = TourneyType == TournamentType.Offseason || TourneyType == TournamentType.ChampionshipSubdivision;
+                bool offlineForScoring = TourneyType == TournamentType.OffSeason || TourneyType == TournamentType.ChampionshipSubdivision;
                 if (!offlineForScoring) {
                     BackupProgressVisible = Visibility.Visible;
                 }
@@ -309,7 +309,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
             // None is grouped with the types that only archive locally, so the screen shows the
             // archive wording until a type is set. ChampionshipSubdivision also uses the
             // off-season wording here.
-            if (TourneyType == TournamentType.Offseason || TourneyType == TournamentType.None || TourneyType == TournamentType.ChampionshipSubdivision) {
+            if (TourneyType == TournamentType.OffSeason || TourneyType == TournamentType.None || TourneyType == TournamentType.ChampionshipSubdivision) {
                 TextLine1 = "Archiving event data will cause RALVIDOR to create a final backup of all match and scoring detail and place a copy on the local machine as well as (if in use) the USB Backup location. The event will be marked complete and final.";
                 TextLine2 = "For Off-Season events, no data will be uploaded to Northwind.";
                 TextLine3 = "This process may take a moment- please do not close RALVIDOR until it is complete.";

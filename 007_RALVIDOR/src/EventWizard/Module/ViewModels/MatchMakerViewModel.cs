@@ -78,7 +78,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             progressTimer.Elapsed += new ElapsedEventHandler(updateProgressMessage);
 
             // All three buttons share CanClickButtons, so they are enabled only for
-            // FieldTypes.SidedFull.
+            // FieldTypes.Primary.
             onExecuteMatchMakerCommand = new DelegateCommand(onExecuteMatchMaker, CanClickButtons);
             onImportScheduleCommand = new DelegateCommand(onImportSchedule, CanClickButtons);
             onImportBrowseCommand = new DelegateCommand(onImportBrowse, CanClickButtons);
@@ -190,7 +190,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         public void onImportSchedule()
         {
             // Perform this action only if the user can enter the cached password.
-            if (!promptBoxService.Prompt(PromptBoxTypes.EnterPassword, true))
+            if (!promptBoxService.Prompt(PromptBoxTypes.FTARestricted, true))
             {
                 messageBox.ShowMessage("Password Required", "You must enter the correct password to import a match maker schedule file.");
                 return;
@@ -401,7 +401,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         private bool CanClickButtons()
         {
             // Only a full sided field enables the buttons. Every other field type disables them.
-            if (FieldType == FieldTypes.SidedFull)
+            if (FieldType == FieldTypes.Primary)
             {
                 return true;
             }

@@ -626,7 +626,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     else
                     {
                         // This hour is outside of normal work hours
-                        if(TourneyLevel != TournamentLevel.Test)
+                        if(TourneyLevel != TournamentLevel.None)
                         {
                             // This is not valid for the test event, so we don't need to raise an alert.
                             unsualTimeExists = true;
@@ -667,7 +667,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                         // failed or cancelled prompt returns before any data is cleared.
                         if(ignoreErrors)
                         {
-                            if(!promptBoxService.Prompt(Base.Enums.PromptBoxTypes.HQPassword, true))
+                            if(!promptBoxService.Prompt(Base.Enums.PromptBoxTypes.HQRestricted, true))
                             {
                                 messageBox.ShowError("HQ Permission Required to Ignore Exceptions", new Exception("HQ Permission Required"));
                                 return;
@@ -735,7 +735,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             // For any field other than Field 1, only the message is set and
             // GenerateButtonClickable is left as it was. The commands themselves are disabled
             // through CanClickButtons.
-            if(FieldType != FieldTypes.Field1)
+            if(FieldType != FieldTypes.Primary)
             {
                 // These checks only matter if field 1.
                 this.ValidationMessage = "Only Field #1 Can Generate Schedules";
@@ -1302,7 +1302,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         private bool CanClickButtons()
         {
             // Only Field 1 may change parameters or generate a schedule.
-            if(this.FieldType == FieldTypes.Field1)
+            if(this.FieldType == FieldTypes.Primary)
             {
                 return true;
             }
@@ -1316,7 +1316,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         /// <returns></returns>
         private bool CanButtonClick(object param)
         {
-            if(this.FieldType == FieldTypes.Field1)
+            if(this.FieldType == FieldTypes.Primary)
             {
                 return true;
             }

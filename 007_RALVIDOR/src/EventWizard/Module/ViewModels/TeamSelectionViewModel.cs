@@ -256,7 +256,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		/// </summary>
 		public void onClearAllKeys()
 		{
-			if (!promptBox.Prompt(PromptBoxTypes.Password))
+			if (!promptBox.Prompt(PromptBoxTypes.FTARestricted))
 			{
 				messageBox.ShowError("Elevated Access Required", new RALVIDORException("Unauthorized"));
 				return;
@@ -474,7 +474,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 					return;
 				}
 
-				if (!promptBox.Prompt(PromptBoxTypes.Password))
+				if (!promptBox.Prompt(PromptBoxTypes.FTARestricted))
 				{
 					messageBox.ShowError("Elevated Access Required", new RALVIDORException("Unauthorized"));
 					return;
@@ -596,7 +596,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		/// </summary>
 		private bool CanDoWpaActivities()
 		{
-			if (FieldType == RALVIDOR.Common.Base.Enums.FieldTypes.SyncSpace)
+			if (FieldType == RALVIDOR.Common.Base.Enums.FieldTypes.Primary)
 				return true;
 
 			return false;
@@ -605,14 +605,14 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		private bool CanCreateTeams()
 		{
 			// Creating teams is allowed only for seeding events.
-			return systemService.CurrentlyActiveTournamentType == TournamentType.SeedingEvent;
+			return systemService.CurrentlyActiveTournamentType == TournamentType.OffSeason;
 		}
 
 		private bool CanImportTeams()
 		{
 			// Importing and browsing are allowed only for seeding and double elimination events.
-			return systemService.CurrentlyActiveTournamentType == TournamentType.SeedingEvent ||
-				systemService.CurrentlyActiveTournamentType == TournamentType.DoubleElimination;
+			return systemService.CurrentlyActiveTournamentType == TournamentType.OffSeason ||
+				systemService.CurrentlyActiveTournamentType == TournamentType.OffSeasonWithAzureSync;
 		}
 
 		private bool CanEditTeam()
@@ -626,7 +626,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		/// </summary>
 		private bool canActiveCheckOrUncheck(object param)
 		{
-			if (FieldType == RALVIDOR.Common.Base.Enums.FieldTypes.SyncSpace)
+			if (FieldType == RALVIDOR.Common.Base.Enums.FieldTypes.Primary)
 				return true;
 
 			return false;
