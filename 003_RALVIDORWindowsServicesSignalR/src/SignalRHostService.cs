@@ -1,5 +1,5 @@
 using Autofac;
-using RALVIDOR.Common.Base;
+using RALVIDOR.Base;
 using RALVIDOR.Contract.Interfaces;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.WindowsServices;

@@ -262,11 +262,11 @@ namespace RALVIDOR.DataService
             // empty on every call.
             int newAllianceCount = systemRepository.CurrentlyActiveNumberOfAlliances switch
             {
-                PlayoffSizeTypes.Double_8 => 8,
-                PlayoffSizeTypes.Single_4 => 4,
-                PlayoffSizeTypes.Single_6 => 6,
-                PlayoffSizeTypes.Single_16 => 16,
-                PlayoffSizeTypes.Single_2 => 2,
+                PlayoffSizeTypes.EightAlliance => 8,
+                PlayoffSizeTypes.FourAlliance => 4,
+                PlayoffSizeTypes.SixAlliance => 6,
+                PlayoffSizeTypes.SixteenAlliance => 16,
+                PlayoffSizeTypes.TwoAlliance => 2,
                 _ => 0
             };
             List<Alliance> rows = new List<Alliance>();
@@ -434,13 +434,13 @@ namespace RALVIDOR.DataService
         {
             ClearMatchAndScheduleData(TournamentLevel.Qualification);
             ClearMatchAndScheduleData(TournamentLevel.Playoff);
-            ClearMatchAndScheduleData(TournamentLevel.Test);
+            ClearMatchAndScheduleData(TournamentLevel.None);
             ClearMatchAndScheduleData(TournamentLevel.None); 
             // The id is created if it is missing, so this call can insert a parameter row before
             // clearing it.
             ClearScheduleParameterDaysBreaksCycles(GetOrMakeRALVIDORScheduleParameterId(TournamentLevel.Qualification));
             ClearScheduleParameterDaysBreaksCycles(GetOrMakeRALVIDORScheduleParameterId(TournamentLevel.Playoff));
-            ClearScheduleParameterDaysBreaksCycles(GetOrMakeRALVIDORScheduleParameterId(TournamentLevel.Test));
+            ClearScheduleParameterDaysBreaksCycles(GetOrMakeRALVIDORScheduleParameterId(TournamentLevel.None));
             ClearAlliances();
             ClearAwardAssignments();
             ClearAllRankings();

@@ -966,15 +966,15 @@ namespace RALVIDOR.DataService
 
             // FirstOrDefault yields null when an alliance has no participant of that type, such as
             // no backup. Every candidate below is null-checked for that reason.
-            var winnerRound2 = winningAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.Round2Selection);
-            var winnerBackup = winningAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.BackupCaptain);
+            var winnerRound2 = winningAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.Round2);
+            var winnerBackup = winningAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.Backup);
 
             var finalistAlliance = repository.GetFinalistAlliance();
 
             var finalistCaptain = finalistAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.Captain);
-            var finalistRound1 = finalistAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.AlliancePartner);
-            var finalistRound2 = finalistAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.Round2Selection);
-            var finalistBackup = finalistAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.BackupCaptain);
+            var finalistRound1 = finalistAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.Round1);
+            var finalistRound2 = finalistAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.Round2);
+            var finalistBackup = finalistAlliance.EventParticipants.FirstOrDefault(x => x.AllianceParticipantType == AllianceParticipantType.Backup);
 
 
             // The candidate checks restart from the top for every position, and continue moves to
@@ -1125,7 +1125,7 @@ namespace RALVIDOR.DataService
                 foreach (var participant in repository.GetWinningTeams())
                 {
                     if ((participant.AllianceParticipantType == AllianceParticipantType.Captain) ||
-                        (participant.AllianceParticipantType == AllianceParticipantType.AlliancePartner))
+                        (participant.AllianceParticipantType == AllianceParticipantType.Round1))
                     {
                         winnerList.Add(participant.RALVIDORTeamId);
                     }

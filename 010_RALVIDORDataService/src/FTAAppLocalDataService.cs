@@ -51,12 +51,12 @@ namespace RALVIDOR.DataService
         private Guid Api_RALVIDORTeamIdFromParam(int season, int teamNumber)
         {
             // Team numbers outside 1 to 9999 are rejected before any lookup.
-            ApiHelper.verifyIntValue(teamNumber, "teamNumber", 1, 9999, tryParseFirst: "0");
+            ApiHelper.verifyIntValue(teamNumber, "teamNumber", 1, 9999);
             var tempTeamId = systemRepository.GetRALVIDORTeamId(teamNumber, season);
             // An empty Guid from the repository means the team is not registered for that season.
             if (tempTeamId == Guid.Empty)
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_1, String.Format("FTA - Team number {0} was not found", teamNumber));
+                throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("FTA - Team number {0} was not found", teamNumber));
             }
             return tempTeamId;
         }
@@ -73,11 +73,11 @@ namespace RALVIDOR.DataService
 
             if (tempEventId == Guid.Empty)
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_3, String.Format("No event was found using the Season {0} and Event Code {1}", season, eventCode));
+                throw new RALVIDORApiException(ResponseCodesType.BadEvent, String.Format("No event was found using the Season {0} and Event Code {1}", season, eventCode));
             }
             if (mustBeCurrentlyActive && (activeEventId is null || activeEventId.Value != tempEventId))
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_3, String.Format("FTA - Event requested {0}-{1} is not the currently active event.", season, eventCode));
+                throw new RALVIDORApiException(ResponseCodesType.BadEvent, String.Format("FTA - Event requested {0}-{1} is not the currently active event.", season, eventCode));
             }
             return tempEventId;
         }
@@ -87,7 +87,7 @@ namespace RALVIDOR.DataService
             var tempDistrictId = systemRepository.GetRALVIDORDistrictId(districtCode);
             if (tempDistrictId == Guid.Empty)
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_3, "No district was found with District Code " + districtCode);
+                throw new RALVIDORApiException(ResponseCodesType.BadEvent, "No district was found with District Code " + districtCode);
             }
             return tempDistrictId;
         }
@@ -97,7 +97,7 @@ namespace RALVIDOR.DataService
             var tempSeasonId = systemRepository.GetRALVIDORSeasonId(season);
             if (tempSeasonId == Guid.Empty)
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_3, String.Format("No season was found for year {0}", season));
+                throw new RALVIDORApiException(ResponseCodesType.BadEvent, String.Format("No season was found for year {0}", season));
             }
             return tempSeasonId;
         }
@@ -113,11 +113,11 @@ namespace RALVIDOR.DataService
             }
             catch
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_4, String.Format("FTA - No match was found for tournament level {0} and match {1} (optional play) {2}", tourneyLevel, matchNumber, playNumber));
+                throw new RALVIDORApiException(ResponseCodesType.BadMatch, String.Format("FTA - No match was found for tournament level {0} and match {1} (optional play) {2}", tourneyLevel, matchNumber, playNumber));
             }
             if (tempMatchId == Guid.Empty)
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_4, String.Format("FTA - No match was found for tournament level {0} and match {1} (optional play) {2}", tourneyLevel, matchNumber, playNumber));
+                throw new RALVIDORApiException(ResponseCodesType.BadMatch, String.Format("FTA - No match was found for tournament level {0} and match {1} (optional play) {2}", tourneyLevel, matchNumber, playNumber));
             }
             return tempMatchId;
         }
@@ -130,7 +130,7 @@ namespace RALVIDOR.DataService
         {
             if (!repository.Api_CheckTeamIsInMatch(RALVIDORMatchId, RALVIDORTeamId))
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_1, String.Format("FTA - The supplied team does not appear in the supplied match."));
+                throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("FTA - The supplied team does not appear in the supplied match."));
             }
         }
 
@@ -141,7 +141,7 @@ namespace RALVIDOR.DataService
         private void Api_VerifyNoteIdAndRevision(Guid RALVIDOREventId, EventNoteTypes noteType, Guid? RALVIDORNoteId = null, byte[] revision = null)
         {
             EventNoteRevisionResult compareRevisionResult = repository.Api_CompareEventNoteRevision(RALVIDOREventId, noteType, RALVIDORNoteId, revision);
-            if (compareRevisionResult != EventNoteRevisionResult.success)
+            if (compareRevisionResult != EventNoteRevisionResult.Match)
             {
                 ApiHelper.throwRevisionException(compareRevisionResult);
             }
@@ -186,7 +186,7 @@ namespace RALVIDOR.DataService
             {
                 if (RALVIDORTeamId != Guid.Empty || RALVIDORDistrictId != Guid.Empty || excludeDistrict)
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
                 }
             }
             // A district code returns that single district, and only season may go with it.
@@ -194,7 +194,7 @@ namespace RALVIDOR.DataService
             {
                 if (RALVIDOREventId != Guid.Empty || excludeDistrict)
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
                 }
             }
             // excludeDistrict cannot be combined with a district or an event code.
@@ -202,7 +202,7 @@ namespace RALVIDOR.DataService
             {
                 if (RALVIDORDistrictId != Guid.Empty || RALVIDOREventId != Guid.Empty)
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
                 }
             }
             // The active filter is allowed only with season alone.
@@ -210,7 +210,7 @@ namespace RALVIDOR.DataService
             {
                 if (RALVIDOREventId != Guid.Empty || RALVIDORTeamId != Guid.Empty || RALVIDORDistrictId != Guid.Empty || excludeDistrict)
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
                 }
             }
 
@@ -247,7 +247,7 @@ namespace RALVIDOR.DataService
             {
                 if (RALVIDOREventId != Guid.Empty || RALVIDORDistrictId != Guid.Empty)
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements."));
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements."));
                 }
             }
             // Team listings are paged with a fixed page size of 65.
@@ -297,13 +297,13 @@ namespace RALVIDOR.DataService
                 }
                 catch
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_1, "The optional parameter `connectionStatus` was malformed. Value `" + connectionStatus + "` is not valid.");
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, "The optional parameter `connectionStatus` was malformed. Value `" + connectionStatus + "` is not valid.");
                 }
             }
             // Team and connection status are alternative filters and cannot be given together.
             if (tempTeamId != Guid.Empty && tempconnectionStatus != null)
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
             }
             return repository.Api_GetConnectionStatusInfo(out lastModified, ifModifiedSinceDate, RALVIDOREventId, tempTeamId, tempconnectionStatus);
         }
@@ -323,13 +323,13 @@ namespace RALVIDOR.DataService
 
             if (!String.IsNullOrEmpty(tournamentLevel))
             {
-                tempTournamentLevel = ApiHelper.checkInboundTournamentLevel(tournamentLevel).Value;
+                tempTournamentLevel = ApiHelper.checkInboundTournamentLevel(tournamentLevel, true, true).Value;
             }
             // This check runs before the team and match lookups, so a match number without a level
             // fails before any lookup.
             if (matchNumber > 0 && tempTournamentLevel is null)
             {
-                throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameter `matchNumber` requires a `tournamentLevel`. Please check the API requirements"));
+                throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameter `matchNumber` requires a `tournamentLevel`. Please check the API requirements"));
             }
 
             if (teamNumber > 0)
@@ -359,7 +359,7 @@ namespace RALVIDOR.DataService
 
             // The tournament level is required here, unlike the optional level in the bypass and
             // note queries.
-            TournamentLevel TournyLevel = ApiHelper.checkInboundTournamentLevel(tournamentLevel).Value;
+            TournamentLevel TournyLevel = ApiHelper.checkInboundTournamentLevel(tournamentLevel, true, true).Value;
             Guid RALVIDOREventId = Api_RALVIDOREventIdFromParam(season, eventCode, true, true);
 
             // A team number of zero or below means the whole schedule for the level.
@@ -385,7 +385,7 @@ namespace RALVIDOR.DataService
             EventScheduleHybridModel returnModel = new EventScheduleHybridModel();
 
 
-            TournamentLevel TournyLevel = ApiHelper.checkInboundTournamentLevel(tournamentLevel).Value;
+            TournamentLevel TournyLevel = ApiHelper.checkInboundTournamentLevel(tournamentLevel, true, true).Value;
             Guid RALVIDOREventId = Api_RALVIDOREventIdFromParam(season, eventCode, true, true);
 
             if (teamNumber <= 0)
@@ -411,13 +411,13 @@ namespace RALVIDOR.DataService
             Guid RALVIDOREventId = Api_RALVIDOREventIdFromParam(season, eventCode, true, true);
             // Only the event and note type go to the revision compare, with no note id or
             // revision. Any result other than success throws before the usage data is stored.
-            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTA_AppUsage); //just to make sure
+            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTAAppUsageData); //just to make sure
 
             repository.Api_RecordFTAAppUsageData(createdModifiedBy, RALVIDOREventId, postBody);
 
-            // Success is reported by throwing NEW_CONTENT_2 with an empty message, so this method
+            // Success is reported by throwing NoResponseContent with an empty message, so this method
             // never returns normally. The caller must turn that exception into the response.
-            throw new RALVIDORApiException(ResponseCodesType.NEW_CONTENT_2, "");
+            throw new RALVIDORApiException(ResponseCodesType.NoResponseContent, "");
         }
 
         public List<EventNoteModel> Api_GetEventNote(out DateTime? lastModified, int season, string eventCode, Guid? noteId = null)
@@ -432,13 +432,11 @@ namespace RALVIDOR.DataService
             // branch and is passed on as null. Only an explicit empty Guid takes the second
             // branch.
             if (noteId != Guid.Empty)
-            { Api_VerifyNoteIdAndRevision(tempEventId, EventNoteTypes.EventNote, noteId); }
+            { Api_VerifyNoteIdAndRevision(tempEventId, EventNoteTypes.FTAEvent, noteId); }
             else
-            { Api_VerifyNoteIdAndRevision(tempEventId, EventNoteTypes.EventNote); }
-            // lastModified is an out parameter and must be assigned before it is passed by ref to
-            // the repository.
+            { Api_VerifyNoteIdAndRevision(tempEventId, EventNoteTypes.FTAEvent); }
             lastModified = null;
-            return repository.Api_GetEventNote(ref lastModified, ifModifiedSinceDate, tempEventId, tempEventNoteId);
+            return repository.Api_GetEventNote(out lastModified, ifModifiedSinceDate, tempEventId, tempEventNoteId);
         }
 
         public List<MatchNoteModel> Api_GetMatchNote(out DateTime? lastModified, int season, string eventCode, Guid? noteId = null, string tournamentLevel = "", int? matchNumber = null, int? playNumber = null, int? teamNumber = null)
@@ -465,7 +463,7 @@ namespace RALVIDOR.DataService
 
             if (!String.IsNullOrEmpty(tournamentLevel))
             {
-                tempTournyLevel = ApiHelper.checkInboundTournamentLevel(tournamentLevel).Value;
+                tempTournyLevel = ApiHelper.checkInboundTournamentLevel(tournamentLevel, true, true).Value;
             }
 
             Guid RALVIDOREventId = Api_RALVIDOREventIdFromParam(season, eventCode, true, true);
@@ -474,7 +472,7 @@ namespace RALVIDOR.DataService
             // at, so an unknown id fails first.
             if (tempMatchNoteId != Guid.Empty)
             {
-                Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.MatchNote, noteId);
+                Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTAMatch, noteId);
             } //check note first
 
             // With no filter given at all, every match note for the event is returned.
@@ -490,7 +488,7 @@ namespace RALVIDOR.DataService
                     // or team filter.
                     if (tempTournyLevel != null || matchNumber > 0 || playNumber > 0 || teamNumber > 0)
                     {
-                        throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                        throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
                     }
                 }
 
@@ -506,7 +504,7 @@ namespace RALVIDOR.DataService
                     {
                         if (tempTournyLevel != null || matchNumber > 0 || playNumber > 0 || tempMatchNoteId != Guid.Empty)
                         {
-                            throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                            throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
                         }
                         returnModel = repository.Api_GetMatchNote(out lastModified, ifModifiedSinceDate, RALVIDOREventId, Guid.Empty, Guid.Empty, tempTeamId);
                     }
@@ -515,7 +513,7 @@ namespace RALVIDOR.DataService
                         //matchNumber
                         if ((tempTournyLevel == null && matchNumber > 0) || (tempTournyLevel == null && playNumber > 0) || (tempTournyLevel != null && matchNumber == 0))
                         {
-                            throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                            throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
                         }
                         // A play number of 0 means not given, so it becomes null and the match
                         // lookup does not filter on play.
@@ -561,7 +559,7 @@ namespace RALVIDOR.DataService
 
             if (tempTeamIssueNoteId != Guid.Empty)
             {
-                Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.TeamIssue, noteId);
+                Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTATeamIssue, noteId);
             } //check note first
 
 
@@ -571,7 +569,7 @@ namespace RALVIDOR.DataService
                 // so it counts as given here even though the parse above skipped it.
                 if (tempTeamId != Guid.Empty || issueType != null || resolutionStatus != null)
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_10, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, String.Format("The optional parameters that were specified conflicted. Please check the API requirements"));
                 }
             }
 
@@ -586,7 +584,7 @@ namespace RALVIDOR.DataService
 
             // Creating a note never takes an id. Updates go through the Modify methods.
             if (RALVIDORNoteId is not null)
-            { throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_1, "A noteId should not be supplied when creating a new note. If you meant to update an existing note, use PUT."); }
+            { throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, "A noteId should not be supplied when creating a new note. If you meant to update an existing note, use PUT."); }
 
             EventNoteCreateModifyModel tempNoteModel = new EventNoteCreateModifyModel();
             try
@@ -607,10 +605,10 @@ namespace RALVIDOR.DataService
             string createdModifiedBy = ApiHelper.parseHeadersToCreatedModifiedByString(Request, "RALVIDOR-UsersRealName", "RALVIDOR-DeviceIdentification");
 
             Guid RALVIDOREventId = Api_RALVIDOREventIdFromParam(season, eventCode, true, true);
-            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.EventNote);
+            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTAEvent);
 
             // Event notes have no match, team, issue type or resolution.
-            return repository.Api_CreateNote(RALVIDOREventId, null, null, EventNoteTypes.EventNote, tempNoteModel.noteText, null, null, createdModifiedBy);
+            return repository.Api_CreateNote(RALVIDOREventId, null, null, EventNoteTypes.FTAEvent, tempNoteModel.noteText, null, null, createdModifiedBy);
         }
 
         public NoteCreatedUpdatedModel Api_ModifyNote_Event(int season, string eventCode, Guid RALVIDORNoteId)
@@ -643,7 +641,7 @@ namespace RALVIDOR.DataService
 
             // The id and revision are checked before the author headers are read, so a stale
             // revision fails without touching the note.
-            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.EventNote, RALVIDORNoteId, byteRecordVersion);
+            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTAEvent, RALVIDORNoteId, byteRecordVersion);
 
 
             string createdModifiedBy = ApiHelper.parseHeadersToCreatedModifiedByString(Request, "RALVIDOR-UsersRealName", "RALVIDOR-DeviceIdentification");
@@ -657,7 +655,7 @@ namespace RALVIDOR.DataService
             TournamentLevel TournyLevel = new TournamentLevel();
 
             if (RALVIDORNoteId is not null)
-            { throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_1, "A noteId should not be supplied when creating a new note. If you meant to update an existing note, use PUT."); }
+            { throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, "A noteId should not be supplied when creating a new note. If you meant to update an existing note, use PUT."); }
 
             MatchNoteCreateModifyModel tempNoteModel = new MatchNoteCreateModifyModel();
             try
@@ -683,16 +681,16 @@ namespace RALVIDOR.DataService
 
             // The team is optional for a match note. When it is given, it must be in the match.
             if (tempNoteModel.teamNumber is not null) { RALVIDORTeamId = Api_RALVIDORTeamIdFromParam(season, tempNoteModel.teamNumber.Value); }
-            TournyLevel = ApiHelper.checkInboundTournamentLevel(tempNoteModel.tournamentLevel).Value;
+            TournyLevel = ApiHelper.checkInboundTournamentLevel(tempNoteModel.tournamentLevel, true, true).Value;
 
             RALVIDORMatchId = Api_RALVIDORMatchIdFromParam(RALVIDOREventId, TournyLevel, tempNoteModel.matchNumber, tempNoteModel.playNumber);
 
             if (tempNoteModel.teamNumber is not null) { Api_CheckTeamIsInMatch(RALVIDORMatchId, RALVIDORTeamId.Value); }
 
             // This runs with no note id before the insert, like the other create methods.
-            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.MatchNote);
+            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTAMatch);
 
-            return repository.Api_CreateNote(RALVIDOREventId, RALVIDORMatchId, RALVIDORTeamId, EventNoteTypes.MatchNote, tempNoteModel.noteText, null, null, createdModifiedBy);
+            return repository.Api_CreateNote(RALVIDOREventId, RALVIDORMatchId, RALVIDORTeamId, EventNoteTypes.FTAMatch, tempNoteModel.noteText, null, null, createdModifiedBy);
         }
 
         public NoteCreatedUpdatedModel Api_ModifyNote_Match(int season, string eventCode, Guid RALVIDORNoteId)
@@ -720,7 +718,7 @@ namespace RALVIDOR.DataService
 
             byte[] byteRecordVersion = ApiHelper.parseRowVersionToByte(tmpRecordVersion);
 
-            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.MatchNote, RALVIDORNoteId, byteRecordVersion);
+            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTAMatch, RALVIDORNoteId, byteRecordVersion);
 
             // Only the text changes on a match note update. The match and team in the body are not
             // used.
@@ -733,11 +731,11 @@ namespace RALVIDOR.DataService
             Guid? RALVIDORTeamId = null;
             Guid RALVIDORMatchId = Guid.Empty;
             TournamentLevel TournyLevel = new TournamentLevel();
-            EventNoteIssueTypes IssueType = EventNoteIssueTypes.NotSpecified;
+            EventNoteIssueTypes IssueType = default(EventNoteIssueTypes);
             EventNoteResolutionTypes ResolutionType = EventNoteResolutionTypes.Open;
 
             if (RALVIDORNoteId is not null)
-            { throw new RALVIDORApiException(ResponseCodesType.ARG_PROB_1, "A noteId should not be supplied when creating a new note. If you meant to update an existing note, use PUT."); }
+            { throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, "A noteId should not be supplied when creating a new note. If you meant to update an existing note, use PUT."); }
 
             TeamIssueCreateModifyModel tempNoteModel = new TeamIssueCreateModifyModel();
             try
@@ -757,7 +755,7 @@ namespace RALVIDOR.DataService
                 {
                     throw new Exception("Team number doesn't exist");
                 }
-                TournyLevel = ApiHelper.checkInboundTournamentLevel(tempNoteModel.tournamentLevel).Value;
+                TournyLevel = ApiHelper.checkInboundTournamentLevel(tempNoteModel.tournamentLevel, true, true).Value;
                 IssueType = EnumConverter.ParseEnum<EventNoteIssueTypes>(tempNoteModel.issueType);
                 // The resolution status defaults to Open when it is omitted.
                 if (!String.IsNullOrEmpty(tempNoteModel.resolutionStatus)) { ResolutionType = EnumConverter.ParseEnum<EventNoteResolutionTypes>(tempNoteModel.resolutionStatus); }
@@ -775,8 +773,8 @@ namespace RALVIDOR.DataService
             RALVIDORMatchId = Api_RALVIDORMatchIdFromParam(RALVIDOREventId, TournyLevel, tempNoteModel.matchNumber, tempNoteModel.playNumber);
 
             Api_CheckTeamIsInMatch(RALVIDORMatchId, RALVIDORTeamId.Value);
-            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.TeamIssue);
-            return repository.Api_CreateNote(RALVIDOREventId, RALVIDORMatchId, RALVIDORTeamId, EventNoteTypes.TeamIssue, tempNoteModel.noteText, IssueType, ResolutionType, createdModifiedBy);
+            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTATeamIssue);
+            return repository.Api_CreateNote(RALVIDOREventId, RALVIDORMatchId, RALVIDORTeamId, EventNoteTypes.FTATeamIssue, tempNoteModel.noteText, IssueType, ResolutionType, createdModifiedBy);
         }
 
         public NoteCreatedUpdatedModel Api_ModifyNote_TeamIssue(int season, string eventCode, Guid RALVIDORNoteId)
@@ -815,7 +813,7 @@ namespace RALVIDOR.DataService
 
             byte[] byteRecordVersion = ApiHelper.parseRowVersionToByte(tmpRecordVersion);
 
-            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.TeamIssue, RALVIDORNoteId, byteRecordVersion);
+            Api_VerifyNoteIdAndRevision(RALVIDOREventId, EventNoteTypes.FTATeamIssue, RALVIDORNoteId, byteRecordVersion);
 
             // A null issue type or resolution is passed when the body omits it.
             return repository.Api_ModifyNote(RALVIDORNoteId, tempNoteModel.noteText, IssueType, ResolutionType, createdModifiedBy);

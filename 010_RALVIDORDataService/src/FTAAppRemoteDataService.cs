@@ -158,15 +158,15 @@ namespace RALVIDOR.DataService
 
             switch (noteType)
             {
-                case EventNoteTypes.EventNote:
+                case EventNoteTypes.FTAEvent:
                     //Event Note
                     tmpResult = delete_api(season, eventCode, $"eventNotes/{RALVIDORNoteId}");
                     break;
-                case EventNoteTypes.MatchNote:
+                case EventNoteTypes.FTAMatch:
                     //Match Note
                     tmpResult = delete_api(season, eventCode, $"matchNotes/{RALVIDORNoteId}");
                     break;
-                case EventNoteTypes.TeamIssue:
+                case EventNoteTypes.FTATeamIssue:
                     //Team Issue
                     tmpResult = delete_api(season, eventCode, $"teamIssues/{RALVIDORNoteId}");
                     break;

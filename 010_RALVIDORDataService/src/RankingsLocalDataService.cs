@@ -22,7 +22,7 @@ namespace RALVIDOR.DataService
         private Func<FieldTypes, Uri, HttpRequest, IMatchDataService> dataServiceMatch;
         private ISettingsDataService dataServiceSettings;
 
-        public FieldTypes FieldType { get { return FieldTypes.Rankings; } }
+        public FieldTypes FieldType { get { return FieldTypes.Primary; } }
 
         public RankingsLocalDataService(ISystemBaseRepository systemRepositoryParam, IRankingsRepository repositoryParam,
             Func<FieldTypes, Uri, IMatchDataService> dataServiceMatchParam,
@@ -80,7 +80,7 @@ namespace RALVIDOR.DataService
                 }
                 else
                 {
-                    teamToUpdate.RankChange = RankingChangeType.None;
+                    teamToUpdate.RankChange = RankingChangeType.NoChange;
                 }
 
                 teamToUpdate.Ranking = counter;
@@ -112,18 +112,18 @@ namespace RALVIDOR.DataService
             List<Alliance> alliancesWithUpdatedRankings = new List<Alliance>();
             switch (sublevelParam)
             {
-                case PlayoffSublevel.Octofinals:
+                case PlayoffSublevel.OctoFinal:
                     // The sort is descending, so a higher value on an earlier key ranks first.
                     // Later keys only break ties on all earlier ones.
                     alliancesOrdered = allAlliances.OrderByDescending(x => x.OFSortOrder1).ThenByDescending(x => x.OFSortOrder2).ThenByDescending(x => x.OFSortOrder3).ThenByDescending(x => x.OFSortOrder4).ThenByDescending(x => x.OFSortOrder5).ThenByDescending(x => x.OFSortOrder6).ToList();
                     break;
-                case PlayoffSublevel.Quarterfinals:
+                case PlayoffSublevel.QuarterFinal:
                     alliancesOrdered = allAlliances.OrderByDescending(x => x.QFSortOrder1).ThenByDescending(x => x.QFSortOrder2).ThenByDescending(x => x.QFSortOrder3).ThenByDescending(x => x.QFSortOrder4).ThenByDescending(x => x.QFSortOrder5).ThenByDescending(x => x.QFSortOrder6).ToList();
                     break;
-                case PlayoffSublevel.Semifinals:
+                case PlayoffSublevel.SemiFinal:
                     alliancesOrdered = allAlliances.OrderByDescending(x => x.SFSortOrder1).ThenByDescending(x => x.SFSortOrder2).ThenByDescending(x => x.SFSortOrder3).ThenByDescending(x => x.SFSortOrder4).ThenByDescending(x => x.SFSortOrder5).ThenByDescending(x => x.SFSortOrder6).ToList();
                     break;
-                case PlayoffSublevel.Finalists:
+                case PlayoffSublevel.Final:
                 default:
                     alliancesOrdered = allAlliances.OrderByDescending(x => x.FinalsSortOrder1).ThenByDescending(x => x.FinalsSortOrder2).ThenByDescending(x => x.FinalsSortOrder3).ThenByDescending(x => x.FinalsSortOrder4).ThenByDescending(x => x.FinalsSortOrder5).ThenByDescending(x => x.FinalsSortOrder6).ToList();
                     break;
@@ -143,7 +143,7 @@ namespace RALVIDOR.DataService
                 var previousRankingToCompare = 0;
                 switch (sublevelParam)
                 {
-                    case PlayoffSublevel.Octofinals:
+                    case PlayoffSublevel.OctoFinal:
                         matchesPlayedOrTieBreakers = allianceToUpdate.OFMatchesPlayed;
                         previousRankingToCompare = allianceToUpdate.OFRanking;
 
@@ -164,7 +164,7 @@ namespace RALVIDOR.DataService
                         }
 
                         break;
-                    case PlayoffSublevel.Quarterfinals:
+                    case PlayoffSublevel.QuarterFinal:
                         matchesPlayedOrTieBreakers = allianceToUpdate.QFMatchesPlayed;
                         previousRankingToCompare = allianceToUpdate.QFRanking;
 
@@ -181,7 +181,7 @@ namespace RALVIDOR.DataService
                         }
 
                         break;
-                    case PlayoffSublevel.Semifinals:
+                    case PlayoffSublevel.SemiFinal:
                         matchesPlayedOrTieBreakers = allianceToUpdate.SFMatchesPlayed;
                         previousRankingToCompare = allianceToUpdate.SFRanking;
 
@@ -198,7 +198,7 @@ namespace RALVIDOR.DataService
                         }
 
                         break;
-                    case PlayoffSublevel.Finalists:
+                    case PlayoffSublevel.Final:
                     default:
                         // Finals have no stored ranking. The comparison value is 0, so the rank
                         // change computed for finals is never saved.
@@ -207,7 +207,7 @@ namespace RALVIDOR.DataService
                         break;
                 }
 
-                RankingChangeType rankChange = RankingChangeType.None;
+                RankingChangeType rankChange = RankingChangeType.NoChange;
                 // As with teams, the arrow only shows after more than one match in this sublevel.
                 // For finals the count is wins plus losses.
                 if (counter < previousRankingToCompare && matchesPlayedOrTieBreakers > 1)
@@ -221,19 +221,19 @@ namespace RALVIDOR.DataService
 
                 switch (sublevelParam)
                 {
-                    case PlayoffSublevel.Octofinals:
+                    case PlayoffSublevel.OctoFinal:
                         allianceToUpdate.OFRanking = counter;
                         allianceToUpdate.OFRankChange = rankChange;
                         break;
-                    case PlayoffSublevel.Quarterfinals:
+                    case PlayoffSublevel.QuarterFinal:
                         allianceToUpdate.QFRanking = counter;
                         allianceToUpdate.QFRankChange = rankChange;
                         break;
-                    case PlayoffSublevel.Semifinals:
+                    case PlayoffSublevel.SemiFinal:
                         allianceToUpdate.SFRanking = counter;
                         allianceToUpdate.SFRankChange = rankChange;
                         break;
-                    case PlayoffSublevel.Finalists:
+                    case PlayoffSublevel.Final:
                     default:
                         //none
                         break;
@@ -263,14 +263,14 @@ namespace RALVIDOR.DataService
 
             // Six-alliance events take the separate path that seeds the finals from semifinal
             // rankings. Two-alliance events have no advancement. Both return false.
-            if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAliance)
+            if (systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.SixAlliance)
             {
                 //this is an Einstein Invitational event
                 CheckPlayoffAdvancement_Einstein();
 
                 return toReturn;
             }
-            else if(systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.TwoAliance)
+            else if(systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.TwoAlliance)
             {
                 return toReturn;
             }
@@ -293,16 +293,16 @@ namespace RALVIDOR.DataService
                 var alliance = matchDataService.GetAlliance(red1.Value);
                 switch (sublevelParam)
                 {
-                    case PlayoffSublevel.Octofinals:
+                    case PlayoffSublevel.OctoFinal:
                         redWins = alliance.OFWins;
                         break;
-                    case PlayoffSublevel.Quarterfinals:
+                    case PlayoffSublevel.QuarterFinal:
                         redWins = alliance.QFWins;
                         break;
-                    case PlayoffSublevel.Semifinals:
+                    case PlayoffSublevel.SemiFinal:
                         redWins = alliance.SFWins;
                         break;
-                    case PlayoffSublevel.Finalists:
+                    case PlayoffSublevel.Final:
                     default:
                         redWins = alliance.FinalsWins;
                         break;
@@ -313,16 +313,16 @@ namespace RALVIDOR.DataService
                 var alliance = matchDataService.GetAlliance(blue.Value);
                 switch (sublevelParam)
                 {
-                    case PlayoffSublevel.Octofinals:
+                    case PlayoffSublevel.OctoFinal:
                         blueWins = alliance.OFWins;
                         break;
-                    case PlayoffSublevel.Quarterfinals:
+                    case PlayoffSublevel.QuarterFinal:
                         blueWins = alliance.QFWins;
                         break;
-                    case PlayoffSublevel.Semifinals:
+                    case PlayoffSublevel.SemiFinal:
                         blueWins = alliance.SFWins;
                         break;
-                    case PlayoffSublevel.Finalists:
+                    case PlayoffSublevel.Final:
                     default:
                         blueWins = alliance.FinalsWins;
                         break;
@@ -414,7 +414,7 @@ namespace RALVIDOR.DataService
                 // Only the finals return true, and only when every finals match numbered below the
                 // first overtime match has a committed result on its latest play. A match with no
                 // play record counts as not committed.
-                if (sublevelParam == PlayoffSublevel.Finalists)
+                if (sublevelParam == PlayoffSublevel.Final)
                 {
                     var matchesPossible = matchDataService.GetMatchesInRange(TournamentLevel.Playoff, possibleMatchNumbers.First(), possibleMatchNumbers.Last());
 
@@ -464,8 +464,8 @@ namespace RALVIDOR.DataService
                 if(x.SFMatchesPlayed != 5)
                 {
                     //not all semifinal matches have been played - don't update FINALS qualification
-                    DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.Semifinals, finalsMatchNumber1, true, possibleMatchNumbersFinals1);
-                    DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.Semifinals, finalsMatchNumber2, true, possibleMatchNumbersFinals2);
+                    DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SemiFinal, finalsMatchNumber1, true, possibleMatchNumbersFinals1);
+                    DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SemiFinal, finalsMatchNumber2, true, possibleMatchNumbersFinals2);
 
                     return;
                 }
@@ -527,12 +527,12 @@ namespace RALVIDOR.DataService
             // write overwrites the other.
             if (loserTicket != null)
             {
-                DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.Semifinals, loserTicket.AllianceNumber, false, possibleMatchNumbersFinals2);
+                DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SemiFinal, loserTicket.AllianceNumber, false, possibleMatchNumbersFinals2);
             }
 
             if (winnerTicket != null)
             {
-                DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.Semifinals, winnerTicket.AllianceNumber, false, possibleMatchNumbersFinals1);
+                DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel.SemiFinal, winnerTicket.AllianceNumber, false, possibleMatchNumbersFinals1);
             }
 
             return;
@@ -541,7 +541,7 @@ namespace RALVIDOR.DataService
         private void DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel sublevelParam, int allianceNumber, bool nullify, Tuple<AllianceType, int> advancingTo)
         {
             //determine the parent sublevel
-            if (sublevelParam == PlayoffSublevel.Finalists)
+            if (sublevelParam == PlayoffSublevel.Final)
             {
                 return;
             }
@@ -554,10 +554,10 @@ namespace RALVIDOR.DataService
 
             // The next level is Octofinals to Quarterfinals, Quarterfinals to Semifinals, and
             // Semifinals to Finals.
-            PlayoffSublevel parentSublevel = sublevelParam == PlayoffSublevel.Octofinals ? PlayoffSublevel.Quarterfinals : PlayoffSublevel.Semifinals;
-            if (sublevelParam == PlayoffSublevel.Semifinals)
+            PlayoffSublevel parentSublevel = sublevelParam == PlayoffSublevel.OctoFinal ? PlayoffSublevel.QuarterFinal : PlayoffSublevel.SemiFinal;
+            if (sublevelParam == PlayoffSublevel.SemiFinal)
             {
-                parentSublevel = PlayoffSublevel.Finalists;
+                parentSublevel = PlayoffSublevel.Final;
             }
 
             // advancingTo.Item2 selects the series in the next level, and Item1 selects the color
@@ -573,12 +573,12 @@ namespace RALVIDOR.DataService
 
                 // Single throws unless the alliance has exactly one participant of each of these
                 // three types. The round-robin and backup entries are optional.
-                red1TeamId = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.FirstPickTeam).Select(x => x.RALVIDORTeamId).Single();
-                red2TeamId = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.AllianceCaptain).Select(x => x.RALVIDORTeamId).Single();
-                red3TeamId = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.SecondPickTeam).Select(x => x.RALVIDORTeamId).Single();
+                red1TeamId = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Round1).Select(x => x.RALVIDORTeamId).Single();
+                red2TeamId = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Captain).Select(x => x.RALVIDORTeamId).Single();
+                red3TeamId = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Round2).Select(x => x.RALVIDORTeamId).Single();
 
                 // The round-robin team is read but not placed on any station.
-                Guid? red4TeamId = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.RoundRobinTeam).Select(x => x.RALVIDORTeamId).SingleOrDefault();
+                Guid? red4TeamId = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Round3).Select(x => x.RALVIDORTeamId).SingleOrDefault();
                 Guid? substitute = allianceParticipants.Where(x => x.AllianceParticipantType == AllianceParticipantType.Backup).Select(x => x.RALVIDORTeamId).SingleOrDefault();
 
                 // A backup takes the place of whichever of the three teams matches
@@ -601,13 +601,13 @@ namespace RALVIDOR.DataService
                 {
                     switch (x.Station)
                     {
-                        case StationType.Red1:
+                        case StationType.Station1:
                             x.RALVIDORTeamId = red1TeamId;
                             break;
-                        case StationType.Red2:
+                        case StationType.Station2:
                             x.RALVIDORTeamId = red2TeamId;
                             break;
-                        case StationType.Red3:
+                        case StationType.Station3:
                             x.RALVIDORTeamId = red3TeamId;
                             break;
                     }
@@ -620,12 +620,12 @@ namespace RALVIDOR.DataService
         private void DoAdvanceAllianceFromTournamentLevel(PlayoffSublevel sublevelParam, int allianceNumber, bool nullify)
         {
             //determine the parent sublevel
-            PlayoffSublevel parentSublevel = sublevelParam == PlayoffSublevel.Octofinals ? PlayoffSublevel.Quarterfinals : PlayoffSublevel.Semifinals;
+            PlayoffSublevel parentSublevel = sublevelParam == PlayoffSublevel.OctoFinal ? PlayoffSublevel.QuarterFinal : PlayoffSublevel.SemiFinal;
             // Semifinals and Finals both map to Finals here. For Finals the inner overload returns
             // without writing anything.
-            if (sublevelParam == PlayoffSublevel.Semifinals || sublevelParam == PlayoffSublevel.Finalists)
+            if (sublevelParam == PlayoffSublevel.SemiFinal || sublevelParam == PlayoffSublevel.Final)
             {
-                parentSublevel = PlayoffSublevel.Finalists;
+                parentSublevel = PlayoffSublevel.Final;
             }
 
             // The color and series are looked up for this alliance number in the next level.
@@ -741,7 +741,7 @@ namespace RALVIDOR.DataService
                 //if changed
                 if(translation.Any())
                 {
-                    repository.UpdateDistrictRankingEventElement(DistrictRankingElementTypes.EventAllianceSelectionPoints, translation);
+                    repository.UpdateDistrictRankingEventElement(DistrictRankingElementTypes.AlliancePoints, translation);
                 }
 
                 // Ranks are recomputed even when no points changed.
@@ -763,7 +763,7 @@ namespace RALVIDOR.DataService
                 // recomputed when something was written.
                 if (drEvent == null || nextAwardPoints != drEvent.EventAwardPoints)
                 {
-                    repository.UpdateDistrictRankingEventElement(DistrictRankingElementTypes.EventAwardPoints, new List<Tuple<Guid, int>>() { new Tuple<Guid, int>(RALVIDORTeamId, nextAwardPoints) });
+                    repository.UpdateDistrictRankingEventElement(DistrictRankingElementTypes.AwardPoints, new List<Tuple<Guid, int>>() { new Tuple<Guid, int>(RALVIDORTeamId, nextAwardPoints) });
 
                     UpdateDistrictRanks();
                 }
@@ -823,7 +823,7 @@ namespace RALVIDOR.DataService
             //if changes:
             if (translation.Any())
             {
-                repository.UpdateDistrictRankingEventElement(DistrictRankingElementTypes.EventQualificationPoints, translation);
+                repository.UpdateDistrictRankingEventElement(DistrictRankingElementTypes.QualPoints, translation);
             }
         }
 
@@ -840,7 +840,7 @@ namespace RALVIDOR.DataService
                 //changed?
                 if (playoffRankPoints != drEvent.EventPlayoffPoints)
                 {
-                    repository.UpdateDistrictRankingEventElement(DistrictRankingElementTypes.EventPlayoffAdvancementPoints, new List<Tuple<Guid, int>>() { new Tuple<Guid, int>(RALVIDORTeamId, playoffRankPoints) });
+                    repository.UpdateDistrictRankingEventElement(DistrictRankingElementTypes.PlayoffPoints, new List<Tuple<Guid, int>>() { new Tuple<Guid, int>(RALVIDORTeamId, playoffRankPoints) });
                 }
             }
         }

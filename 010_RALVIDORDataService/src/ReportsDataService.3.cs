@@ -1,5 +1,6 @@
 using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
+using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Contract.ViewModels.Reports;
 using RALVIDOR.Common.Infrastructure;
 using RALVIDOR.Contract.Interfaces;
@@ -28,19 +29,19 @@ namespace RALVIDOR.DataService
                 // Once the current round is closed, the report shows the next round instead, so
                 // the announcer sees the upcoming matches. Each of Winners Rounds 1 to 3 moves
                 // ahead one step. A closed Finals, or any other sublevel, stays as it is.
-                if (repository.GetPlayoffSublevelStatus(currentSublevel) == LevelStatus.Closed)
+                if (repository.GetPlayoffSublevelStatus(currentSublevel) == LevelStatus.Completed)
                 {
-                    if (currentSublevel == PlayoffSublevel.WinnersRound1)
+                    if (currentSublevel == PlayoffSublevel.OctoFinal)
                     {
-                        playoffSublevel = PlayoffSublevel.WinnersRound2;
+                        playoffSublevel = PlayoffSublevel.QuarterFinal;
                     }
-                    else if (currentSublevel == PlayoffSublevel.WinnersRound2)
+                    else if (currentSublevel == PlayoffSublevel.QuarterFinal)
                     {
-                        playoffSublevel = PlayoffSublevel.WinnersRound3;
+                        playoffSublevel = PlayoffSublevel.SemiFinal;
                     }
-                    else if (currentSublevel == PlayoffSublevel.WinnersRound3)
+                    else if (currentSublevel == PlayoffSublevel.SemiFinal)
                     {
-                        playoffSublevel = PlayoffSublevel.Finals;
+                        playoffSublevel = PlayoffSublevel.Final;
                     }
                 }
                 // The match range of a round depends on how many alliances are active. The same

@@ -337,12 +337,12 @@ namespace RALVIDOR.DataService
 
             // The actual eligibility
             var rawResults = awardEligService.EligibilityByEventType(
-                    eventId: RALVIDOREventId,
-                    startingRookieNumber: systemRepository.GetStartingRookieNumber(RALVIDOREventId),
-                    events: eligEvents,
-                    teams: eligTeams,
-                    awards: eligAwards,
-                    historicalAwards: eligHistoricalAwards
+                    RALVIDOREventId: RALVIDOREventId,
+                    seasonStartingRookieNumber: systemRepository.GetStartingRookieNumber(RALVIDOREventId),
+                    allEvents: eligEvents,
+                    allTeams: eligTeams,
+                    allAwards: eligAwards,
+                    allHistoricalAssignments: eligHistoricalAwards
                     );
 
             var teams = GetAllEventTeams(RALVIDOREventId); // Used to draw team info

@@ -79,16 +79,16 @@ namespace RALVIDOR.DataService
             // Each key is announced in its own call, one after another, so a listener sees
             // thirteen separate messages for a single reset. A key left out of this list is reset
             // without any client being told.
-            hubClient.SystemConfigValueChanged(SystemConfigKey.StaticOverlays);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.GreenScreenColor);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.ScreenDisplay);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.BackgroundGreenScreenColor);
             hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringDisplayType);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringHorizontalFlipSelectorType);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringVerticalPositionSelectorType);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.OverlayLanguage);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.VideoBackgroundType);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.OBSIntegrationAddress);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.OBSIntegrationEnabled);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.OBSIntegrationPassword);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringHorizontalFlipSelector);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringVerticalPositionSelector);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.LanguageSelector);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceBackgroundStyle);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceOBSIntegrationAddress);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceOBSIntegrationEnabled);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceOBSIntegrationPassword);
             hubClient.SystemConfigValueChanged(SystemConfigKey.NDIModeType);
             hubClient.SystemConfigValueChanged(SystemConfigKey.NDIFrameGrabMsInterval);
             hubClient.SystemConfigValueChanged(SystemConfigKey.NDIFrameRateNumerator);
@@ -97,10 +97,9 @@ namespace RALVIDOR.DataService
         // Set the Screen Display
         public override void SetScreenDisplay(string configIdParam, ScreenDisplays screenDisplayParam)
         {
-            // Screen display changes are announced under StaticOverlays, not under a key of their
-            // own, so listeners for this setting must watch StaticOverlays.
+            // Screen display changes are announced under ScreenDisplay.
             base.SetScreenDisplay(configIdParam, screenDisplayParam);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.StaticOverlays);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.ScreenDisplay);
         }
 
         // Set the location of the Audience Window
@@ -114,14 +113,14 @@ namespace RALVIDOR.DataService
         public override void SetBackgroundGreenScreenColor(string configIdParam, System.Windows.Media.Color colorParam)
         {
             base.SetBackgroundGreenScreenColor(configIdParam, colorParam);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.GreenScreenColor);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.BackgroundGreenScreenColor);
         }
 
         // Set the Setting to have the Cmp always in the center of the Audience Screen
         public override void SetAudienceCmpIsCenterScreen(string configIdParam, bool boolParam)
         {
             base.SetAudienceCmpIsCenterScreen(configIdParam, boolParam);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceCmpIsCenterScreen);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceCmpIsCenterDisplay);
         }
 
         // Set the Real Time Scoring Display setting
@@ -135,7 +134,7 @@ namespace RALVIDOR.DataService
         public override void SetRealTimeScoringVerticalPositionSelector(string configIdParam, RealTimeScoringVerticalPositionSelectorType style)
         {
             base.SetRealTimeScoringVerticalPositionSelector(configIdParam, style);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringVerticalPositionSelectorType);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringVerticalPositionSelector);
         }
 
         public override void SetNDIModeType(string configIdParam, NDIModeType modeParam)
@@ -160,7 +159,7 @@ namespace RALVIDOR.DataService
         public override void SetRealTimeScoringHorizontalFlipSelector(string configIdParam, RealTimeScoringHorizontalFlipSelectorType style)
         {
             base.SetRealTimeScoringHorizontalFlipSelector(configIdParam, style);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringHorizontalFlipSelectorType);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.RealTimeScoringHorizontalFlipSelector);
         }
 
         // Set the AllianceHybridShowChromaTypeSelector
@@ -174,14 +173,14 @@ namespace RALVIDOR.DataService
         public override void SetAudienceAwardDisplayType(string configIdParam, AudienceAwardDisplayType style)
         {
             base.SetAudienceAwardDisplayType(configIdParam, style);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceAwardDisplayType);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceAwardDisplayStyle);
         }
 
         // Set the AnimationRenderingType setting
         public override void SetAnimationRenderingType(string configIdParam, AnimationRenderingType style)
         {
             base.SetAnimationRenderingType(configIdParam, style);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.AnimationRenderingType);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AnimationRenderingSelector);
         }
 
         // Set the LanguageSelector setting
@@ -189,7 +188,7 @@ namespace RALVIDOR.DataService
         {
             base.SetLanguageSelector(configIdParam, lang);
             // A language change is announced under OverlayLanguage.
-            hubClient.SystemConfigValueChanged(SystemConfigKey.OverlayLanguage);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.LanguageSelector);
         }
 
         // Set the AudienceBackgroundStyle setting
@@ -197,28 +196,28 @@ namespace RALVIDOR.DataService
         {
             base.SetAudienceBackgroundStyle(configIdParam, style);
             // The background style is announced under VideoBackgroundType.
-            hubClient.SystemConfigValueChanged(SystemConfigKey.VideoBackgroundType);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceBackgroundStyle);
         }
 
         // Set the syncaudiencewindowwithobs
         public override void SetAudienceOBSIntegrationEnabled(string configIdParam, bool enabled)
         {
             base.SetAudienceOBSIntegrationEnabled(configIdParam, enabled);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.OBSIntegrationEnabled);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceOBSIntegrationEnabled);
         }
 
         // Set the SetAudienceOBSIntegrationAddress setting
         public override void SetAudienceOBSIntegrationAddress(string configIdParam, string address)
         {
             base.SetAudienceOBSIntegrationAddress(configIdParam, address);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.OBSIntegrationAddress);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceOBSIntegrationAddress);
         }
 
         // Set the SetAudienceOBSIntegrationPassword setting
         public override void SetAudienceOBSIntegrationPassword(string configIdParam, string password)
         {
             base.SetAudienceOBSIntegrationPassword(configIdParam, password);
-            hubClient.SystemConfigValueChanged(SystemConfigKey.OBSIntegrationPassword);
+            hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceOBSIntegrationPassword);
         }
 
         /// <summary>
@@ -308,7 +307,7 @@ namespace RALVIDOR.DataService
         {
             // This is announced under IP_TeamSignPort, a key name that differs from the property
             // name.
-            set { base.TeamSignPort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_TeamSignPort); }
+            set { base.TeamSignPort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.TeamSignPort); }
         }
 
         // Router Login
@@ -401,36 +400,36 @@ namespace RALVIDOR.DataService
         {
             // This is announced under AccessPointSSID; the key name differs from the property
             // name.
-            set { base.AccessPoint_2pt4_SSID = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPointSSID); }
+            set { base.AccessPoint_2pt4_SSID = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_2pt4_SSID); }
         }
 
         public override string AccessPoint_2pt4_WPAKey
         {
             // This is announced under AccessPointWPAKey, and only the key goes into the notice.
-            set { base.AccessPoint_2pt4_WPAKey = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPointWPAKey); }
+            set { base.AccessPoint_2pt4_WPAKey = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_2pt4_WPAKey); }
         }
 
         public override AccessPointChannelsType_24GHz AccessPoint24Channel
         {
-            set { base.AccessPoint24Channel = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint24Channel); }
+            set { base.AccessPoint24Channel = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_24_Channel); }
         }
 
         public override AccessPointChannelsType_5GHz AccessPoint5Channel
         {
-            set { base.AccessPoint5Channel = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint5Channel); }
+            set { base.AccessPoint5Channel = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_5_Channel); }
         }
 
         public override AccessPointFrequenciesType_5GHz AccessPoint5Width
         {
             // The width is announced under AccessPointFrequency, so listeners for this property
             // must watch that key.
-            set { base.AccessPoint5Width = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPointFrequency); }
+            set { base.AccessPoint5Width = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_5_Width); }
         }
 
         public override bool AccessPoint_FieldWifiEnabled
         {
             // This is announced under FieldAPWifiOn.
-            set { base.AccessPoint_FieldWifiEnabled = value; hubClient.SystemConfigValueChanged(SystemConfigKey.FieldAPWifiOn); }
+            set { base.AccessPoint_FieldWifiEnabled = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_FieldWifiEnabled); }
         }
 
         public override bool AccessPoint_FieldWifiUseDefaults
@@ -438,7 +437,7 @@ namespace RALVIDOR.DataService
             // This is announced under OverrideWifiDefaults although the property is named
             // ...UseDefaults. Listeners get only the key, so they must read the value back to
             // learn which way it was set.
-            set { base.AccessPoint_FieldWifiUseDefaults = value; hubClient.SystemConfigValueChanged(SystemConfigKey.OverrideWifiDefaults); }
+            set { base.AccessPoint_FieldWifiUseDefaults = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_FieldWifiUseDefaults); }
         }
 
         // Access Point IP Address
@@ -463,7 +462,7 @@ namespace RALVIDOR.DataService
         public override AccessPointMinRates AccessPointMinRate
         {
             // This is announced under AccessPointMinimumClientRates.
-            set { base.AccessPointMinRate = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPointMinimumClientRates); }
+            set { base.AccessPointMinRate = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPointMinimumRate); }
         }
 
         public override FieldAPTypes FieldAPType
@@ -587,37 +586,37 @@ namespace RALVIDOR.DataService
         // Driver Lights Red A
         public override IPAddress IP_DriverLightsRedA
         {
-            set { base.IP_DriverLightsRedA = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_DriverLightsRedA); }
+            set { base.IP_DriverLightsRedA = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_LightsDriverRedA); }
         }
 
         // Driver Lights Red B
         public override IPAddress IP_DriverLightsRedB
         {
-            set { base.IP_DriverLightsRedB = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_DriverLightsRedB); }
+            set { base.IP_DriverLightsRedB = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_LightsDriverRedB); }
         }
 
         // Driver Lights Blue A
         public override IPAddress IP_DriverLightsBlueA
         {
-            set { base.IP_DriverLightsBlueA = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_DriverLightsBlueA); }
+            set { base.IP_DriverLightsBlueA = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_LightsDriverBlueA); }
         }
 
         // Driver Lights Blue B
         public override IPAddress IP_DriverLightsBlueB
         {
-            set { base.IP_DriverLightsBlueB = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_DriverLightsBlueB); }
+            set { base.IP_DriverLightsBlueB = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_LightsDriverBlueB); }
         }
 
         // Driver Lights Default Spare
         public override IPAddress IP_DriverLightsDefaultSpare
         {
-            set { base.IP_DriverLightsDefaultSpare = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_DriverLightsDefaultSpare); }
+            set { base.IP_DriverLightsDefaultSpare = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_LightsDriverDefaultSpare); }
         }
 
         // Sprare Mini SCC Hardware IP Address
         public override IPAddress IP_FieldHardware_SpareMiniScc
         {
-            set { base.IP_FieldHardware_SpareMiniScc = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_FieldHardware_SpareMiniScc); }
+            set { base.IP_FieldHardware_SpareMiniScc = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_SpareMiniScc); }
         }
 
         public override AuxIOConfigType AuxHubConfig
@@ -670,7 +669,7 @@ namespace RALVIDOR.DataService
         public override DateTime? TimeOfLastDataDownload
         {
             // Null is passed through to the base and still announced.
-            set { base.TimeOfLastDataDownload = value; hubClient.SystemConfigValueChanged(SystemConfigKey.TimeOfLastDataDownload); }
+            set { base.TimeOfLastDataDownload = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AzureTimeLastDataDownload); }
         }
 
         public override int MissedDSReceivePacketAlertCount
@@ -687,17 +686,17 @@ namespace RALVIDOR.DataService
         {
             // The three driver station port properties here and below are announced under the
             // IP_DS... port-number keys, not under their property names.
-            set { base.DSUDPReceivePort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_DSUDP_ReceivePortNumber); }
+            set { base.DSUDPReceivePort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.DSUDPReceivePort); }
         }
 
         public override int DSUDPSendPort
         {
-            set { base.DSUDPSendPort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_DSUDP_SendPortNumber); }
+            set { base.DSUDPSendPort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.DSUDPSendPort); }
         }
 
         public override int DSTCPListenPort
         {
-            set { base.DSTCPListenPort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.IP_DSTCPListenPortNumber); }
+            set { base.DSTCPListenPort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.DSTCPListenPort); }
         }
 
         public override FieldTypes FieldType
@@ -709,12 +708,12 @@ namespace RALVIDOR.DataService
         {
             // This is announced under USB_DatabaseBackupDirectory; the next property uses
             // HDD_DatabaseBackupDirectory.
-            set { base.USBDatabaseBackupDirectory = value; hubClient.SystemConfigValueChanged(SystemConfigKey.USB_DatabaseBackupDirectory); }
+            set { base.USBDatabaseBackupDirectory = value; hubClient.SystemConfigValueChanged(SystemConfigKey.USBDatabaseBackupDirectory); }
         }
 
         public override string HDDDatabaseBackupDirectory
         {
-            set { base.HDDDatabaseBackupDirectory = value; hubClient.SystemConfigValueChanged(SystemConfigKey.HDD_DatabaseBackupDirectory); }
+            set { base.HDDDatabaseBackupDirectory = value; hubClient.SystemConfigValueChanged(SystemConfigKey.DatabaseBackupRoot); }
         }
 
         public override AuxSCCConfigType AuxSCCConfig
@@ -731,17 +730,17 @@ namespace RALVIDOR.DataService
         {
             // The three connection string properties are announced under Primary-, Secondary- and
             // PracticeConnectionString, without "Field" in the key.
-            set { base.PrimaryFieldConnectionString = value; hubClient.SystemConfigValueChanged(SystemConfigKey.PrimaryConnectionString); }
+            set { base.PrimaryFieldConnectionString = value; hubClient.SystemConfigValueChanged(SystemConfigKey.PrimaryFieldConnectionString); }
         }
 
         public override string SecondaryFieldConnectionString
         {
-            set { base.SecondaryFieldConnectionString = value; hubClient.SystemConfigValueChanged(SystemConfigKey.SecondaryConnectionString); }
+            set { base.SecondaryFieldConnectionString = value; hubClient.SystemConfigValueChanged(SystemConfigKey.SecondaryFieldConnectionString); }
         }
 
         public override string PracticeFieldConnectionString
         {
-            set { base.PracticeFieldConnectionString = value; hubClient.SystemConfigValueChanged(SystemConfigKey.PracticeConnectionString); }
+            set { base.PracticeFieldConnectionString = value; hubClient.SystemConfigValueChanged(SystemConfigKey.PracticeFieldConnectionString); }
         }
 
         #region IDisposable Support
@@ -812,7 +811,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.SmartRouter_IP_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_IP_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_IP);
             }
         }
 
@@ -821,7 +820,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.SmartRouter_Subnet_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_Subnet_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_Subnet);
             }
         }
 
@@ -830,7 +829,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.SmartRouter_NS1_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_NS1_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_NS1);
             }
         }
 
@@ -839,7 +838,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.SmartRouter_NS2_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_NS2_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_NS2);
             }
         }
 
@@ -848,7 +847,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.SmartRouter_Gateway_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_Gateway_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.SmartRouter_Gateway);
             }
         }
 
@@ -866,7 +865,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.InternalRouter_IP_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_IP_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_IP);
             }
         }
 
@@ -875,7 +874,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.InternalRouter_Subnet_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_Subnet_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_Subnet);
             }
         }
 
@@ -884,7 +883,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.InternalRouter_NS1_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_NS1_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_NS1);
             }
         }
 
@@ -893,7 +892,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.InternalRouter_NS2_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_NS2_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_NS2);
             }
         }
 
@@ -902,7 +901,7 @@ namespace RALVIDOR.DataService
             set
             {
                 base.InternalRouter_Gateway_Config = value;
-                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_Gateway_Config);
+                hubClient.SystemConfigValueChanged(SystemConfigKey.InternalRouter_Gateway);
             }
         }
         #endregion

@@ -812,7 +812,7 @@ namespace RALVIDOR.EventManager.Shell
       // used as the progress total.
       execBlob.FetchAttributes();
       long bytesSent = execBlob.Properties.Length;
-      AzureBlobEventStatus notification = new AzureBlobEventStatus { EventType = AzureBlobEventTypes.DOWNLOAD,
+      AzureBlobEventStatus notification = new AzureBlobEventStatus { EventType = AzureBlobEventTypes.SoftwareUpdate,
                                                                      EventSizeBytes = bytesSent };
       CancellationToken cts = new CancellationToken();
       // Progress<T> captures the synchronization context of the thread that creates it. On the

@@ -250,7 +250,7 @@ namespace RALVIDOR.DataService.GameSpecific
                     // Reviews are ordered by attempt number, newest first, and non-approved ones
                     // are skipped. A later rejected attempt therefore does not hide an earlier
                     // approved image.
-                    var approvedImage = gameData.Reviews.OrderByDescending(x => x.AttemptNumber).Where(x => x.ReviewState == AvatarReviewType.ReviewApproved).FirstOrDefault();
+                    var approvedImage = gameData.Reviews.OrderByDescending(x => x.AttemptNumber).Where(x => x.ReviewState == AvatarReviewType.Approved).FirstOrDefault();
                     // If no review is approved, Avatar is left null. A team with no stored game
                     // data also keeps a null avatar.
                     team.Avatar = approvedImage?.Image;

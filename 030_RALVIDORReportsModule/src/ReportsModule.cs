@@ -31,6 +31,7 @@ public class ReportsModuleConfiguration: Autofac.Module
         // The message box, data, repository and settings services are shared application-wide
         // while this container lives.
         builder.RegisterType<Infrastructure.Services.MessageBoxService>().As<Contract.Interfaces.IMessageBoxService>().SingleInstance();
+        builder.RegisterType<DataService.SystemBaseLocalDataService>().As<Contract.Interfaces.ISystemBaseDataService>();
         builder.RegisterType<DataService.ReportsDataService>().As<Contract.Interfaces.IReportsDataService>().SingleInstance();
         builder.RegisterType<DataRepository.ReportsRepository>().As<Contract.Interfaces.IReportsRepository>().SingleInstance();
         builder.RegisterType<Common.Infrastructure.Services.AwardEligibilityService>().As<Common.Contract.Interfaces.IAwardEligibilityService>().SingleInstance();

@@ -1,5 +1,4 @@
 using Autofac;
-using RALVIDOR.Base.Classes;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
@@ -81,7 +80,7 @@ namespace RALVIDOR.About.Module.ViewModels
       private void onAzureBlobEventStatusChanged(AzureBlobEventStatus param)
       {
          // Only download events update the display; other blob event types are ignored.
-         if (AzureBlobEventTypes.eDownload == param.EventType)
+         if (AzureBlobEventTypes.SoftwareUpdate == param.EventType)
          {
             this.DownloadProgressText = param.EventProgress; 
             this.DownloadFullFileSizeRaw = param.EventSizeBytes;

@@ -13,7 +13,6 @@ using RALVIDOR.Common.Contract;
 using RALVIDOR.Common.Contract.ViewModels;
 using RALVIDOR.FieldServer.Web.Configuration;
 using RALVIDOR.GameSpecific.S2022;
-using RALVIDOR.GameSpecific.S2022.Controls;
 using RALVIDOR.GameSpecific.S2022.Enums;
 using RALVIDOR.GameSpecific.S2022.Interfaces;
 using RALVIDOR.DataModel.TablesV1;

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Media; 
 using RALVIDOR.Common.Base.Constants;
 using RALVIDOR.Common.Base.Enums;
-using GSConstants = RALVIDOR.GameSpecific.S2022.Constants;
 using GSEnums = RALVIDOR.GameSpecific.S2022.Enums;
 using System.Windows.Media.Animation;
 

@@ -1,7 +1,5 @@
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Constants;
-using RALVIDOR.GameSpecific.S2022.Contract.Constants;
-using RALVIDOR.GameSpecific.S2022.Contract.Interfaces;
 using System.Windows;
 
 namespace RALVIDOR.Audience.Module.ViewModels

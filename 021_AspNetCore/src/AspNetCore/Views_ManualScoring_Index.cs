@@ -205,14 +205,14 @@ namespace AspNetCore
             // AddCargo accepts.
             WriteLiteral(@">
 			<option value=""XX"" selected>Please select the chute you are counting for.</option>
-			<option value=""UpperNear"">Upper Near</option>
-			<option value=""UpperFar"">Upper Far</option>
-			<option value=""UpperBlue"">Upper Blue</option>
-			<option value=""UpperRed"">Upper Red</option>
-			<option value=""LowerNear"">Lower Near</option>
-			<option value=""LowerFar"">Lower Far</option>
-			<option value=""LowerBlue"">Lower Blue</option>
-			<option value=""LowerRed"">Lower Red</option>
+			<option value=""NearExit"">Upper Near</option>
+			<option value=""FarExit"">Upper Far</option>
+			<option value=""BlueExit"">Upper Blue</option>
+			<option value=""RedExit"">Upper Red</option>
+			<option value=""LowerHub_NearExit"">Lower Near</option>
+			<option value=""LowerHub_FarExit"">Lower Far</option>
+			<option value=""LowerHub_BlueExit"">Lower Blue</option>
+			<option value=""LowerHub_RedExit"">Lower Red</option>
 		</select>
 	</div>
 </div>

@@ -162,8 +162,8 @@ namespace RALVIDOR.Reports.Module.Controllers
                 // If this is a DCMP event, then we need to add the "Chairman's only is Eligible for Championship" flag
                 // to the output.
                 if (result.Event.Single().TournamentType == TournamentType.DistrictChampionship
-                    || result.Event.Single().TournamentType == TournamentType.DCMPCMP
-                    || result.Event.Single().TournamentType == TournamentType.SelvibexChampionship)
+                    || result.Event.Single().TournamentType == TournamentType.DistrictChampionshipWithLevels
+                    || result.Event.Single().TournamentType == TournamentType.DistrictChampionshipDivision)
                 {
                     foreach (AwardEligibilityViewModel aeVM in result.Eligibilities)
                     {
@@ -189,7 +189,7 @@ namespace RALVIDOR.Reports.Module.Controllers
         {
             // Unspecified is rejected on the calling thread, before the busy indicator is shown or
             // a worker starts.
-            if (day == AwardDayType.Unspecified)
+            if (day == AwardDayType.Unknown)
             {
                 throw new NotImplementedException(
                     "Invalid day requested");
@@ -242,9 +242,9 @@ namespace RALVIDOR.Reports.Module.Controllers
                         sources.Add(awards);
                         sources.Add(eventInfo);
 
-                        // AwardDayType.First maps to "1"; any other day value maps to "2". With
+                        // AwardDayType.One maps to "1"; any other day value maps to "2". With
                         // "2", the report name becomes e.g. "..._AwardScript2Report".
-                        var dayAppend = result.Day == AwardDayType.First ? "1" : "2";
+                        var dayAppend = result.Day == AwardDayType.One ? "1" : "2";
                         string reportCodeName = "AwardScript" + dayAppend;
 
                         // Now create the views.
@@ -291,8 +291,8 @@ namespace RALVIDOR.Reports.Module.Controllers
                     List<AwardViewModel> tmpList = this.dataService.GetAwardAssignments(ralvidorEventId, argument.Item1);
 
                     // District events get an unofficial Dean's List semi-finalist entry. It is
-                    // inserted once, directly before the first Artistic award in list order. If no
-                    // award is Artistic, nothing is inserted and the list is only copied.
+                    // inserted once, directly before the first Chairmans award in list order. If no
+                    // award is Chairmans, nothing is inserted and the list is only copied.
                     if (result.Event.Single().TournamentType == TournamentType.DistrictEvent)
                     {
                         bool isUnOfficialAwardAdded = false;
@@ -305,7 +305,7 @@ namespace RALVIDOR.Reports.Module.Controllers
                             // projector while this is being read.
                             if (!isUnOfficialAwardAdded)
                             {
-                                if (award.CultureType == AwardCultureType.Artistic)
+                                if (award.CultureType == AwardCultureType.Chairmans)
                                 {
                                     // A new Guid is generated so this entry cannot collide with a
                                     // stored award id; it exists only in this script and is never
@@ -313,7 +313,7 @@ namespace RALVIDOR.Reports.Module.Controllers
                                     tmpModifiedList.Add(new AwardViewModel
                                     {
                                         RALVIDORAwardId = Guid.NewGuid(),
-                                        Day = AwardDayType.Second,
+                                        Day = AwardDayType.Two,
                                         Series = 1,
                                         FirstName = "______________________________________ from Team number ___________________________.",
                                         LastName = "And to ______________________________________ from Team number ___________________________.",
@@ -533,7 +533,7 @@ namespace RALVIDOR.Reports.Module.Controllers
         /// the result is "ABC2024_RankingsReport_Quals". A season report of "EventList" in 2024
         /// gives "SELVIBEX2024_EventListReport".
         /// </summary>
-        public string MakeReportName(string reportName = "Event", TournamentLevel tourneyLevel = TournamentLevel.Unspecified, bool isSeasonReport = false)
+        public string MakeReportName(string reportName = "Event", TournamentLevel tourneyLevel = TournamentLevel.None, bool isSeasonReport = false)
         {
             string s = "";
 
@@ -564,7 +564,7 @@ namespace RALVIDOR.Reports.Module.Controllers
 
             // Unspecified adds no suffix at all. Any other level not listed below adds a trailing
             // "_" with nothing after it.
-            if (tourneyLevel != TournamentLevel.Unspecified)
+            if (tourneyLevel != TournamentLevel.None)
             {
                 s = s + "_";
                 switch (tourneyLevel)
@@ -622,8 +622,8 @@ namespace RALVIDOR.Reports.Module.Controllers
                     List<EventRegistration> pits = this.systemService.GetRegRecordsForEvent(ralvidorEventId);
 
 
-                    // Only teams whose WPA status is still NotStarted get a connection test sign.
-                    foreach (TeamListWPAViewModel team in allWPAs.Where(w => w.WPAStatus == WPAKeyStatusType.NotStarted.ToString()))
+                    // Only teams whose WPA status is still NotTested get a connection test sign.
+                    foreach (TeamListWPAViewModel team in allWPAs.Where(w => w.WPAStatus == WPAKeyStatusType.NotTested.ToString()))
                     {
                         // SingleOrDefault throws if a team has more than one registration record,
                         // and the whole load then fails.
@@ -1527,10 +1527,10 @@ namespace RALVIDOR.Reports.Module.Controllers
             else
             {
 
-                // FirstHistorical alliance selection uses the four-team playoff announcer
+                // Four-team alliance selection uses the four-team playoff announcer
                 // schedule. Every other selection type, and every non-playoff level, uses the
                 // standard schedule.
-                var isFourTeamStyle = (this.systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FirstHistorical)
+                var isFourTeamStyle = (this.systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam)
                     ? true
                     : false;
                 // Try to load the data now from the data service and handle results and errors.
@@ -1664,7 +1664,7 @@ namespace RALVIDOR.Reports.Module.Controllers
 
                         // Six-alliance playoffs use a separate report layout; every other alliance
                         // count uses the standard one. Single() requires exactly one event row.
-                        if (result.Event.Single().AllianceCount == PlayoffSizeTypes.Six)
+                        if (result.Event.Single().AllianceCount == PlayoffSizeTypes.SixAlliance)
                         {
                             this.PrepareView(this.MakeReportName("Rankings", TournamentLevel.Playoff), "RankingPlayoffsReportSixAlliance", sources);
                         }
@@ -1749,7 +1749,7 @@ namespace RALVIDOR.Reports.Module.Controllers
             result.ResultCode = (int)BypassProcessResult.Success;
             // An unspecified tournament level is rejected here, before any data service call, with
             // the same Failed code as a missing event.
-            if (ralvidorEventId == Guid.Empty || tourneyLevel == TournamentLevel.Unspecified)
+            if (ralvidorEventId == Guid.Empty || tourneyLevel == TournamentLevel.None)
             {
                 result.ResultCode = (int)BypassProcessResult.Failed;
             }
@@ -1931,7 +1931,7 @@ namespace RALVIDOR.Reports.Module.Controllers
             Guid ralvidorEventId = this.systemService.CurrentlyActiveRALVIDOREventId;
 
             result.ResultCode = (int)CycleProcessResult.Success;
-            if (ralvidorEventId == Guid.Empty || tourneyLevel == TournamentLevel.Unspecified)
+            if (ralvidorEventId == Guid.Empty || tourneyLevel == TournamentLevel.None)
             {
                 result.ResultCode = (int)CycleProcessResult.Failed;
             }
@@ -2026,7 +2026,7 @@ namespace RALVIDOR.Reports.Module.Controllers
             Guid ralvidorEventId = this.systemService.CurrentlyActiveRALVIDOREventId;
 
             result.ResultCode = (int)MatchResultsProcessResult.Success;
-            if (ralvidorEventId == Guid.Empty || tourneyLevel == TournamentLevel.Unspecified)
+            if (ralvidorEventId == Guid.Empty || tourneyLevel == TournamentLevel.None)
             {
                 result.ResultCode = (int)MatchResultsProcessResult.Failed;
             }
@@ -2620,7 +2620,7 @@ namespace RALVIDOR.Reports.Module.Controllers
                         ((IShellView)Application.Current.MainWindow).ShowBusy = false;
 
                         // Now create the views.
-                        this.PrepareView(this.MakeReportName("TeamList", TournamentLevel.Unspecified, result.CompetingTeamsOnly ? false : true), "TeamListReport", sources);
+                        this.PrepareView(this.MakeReportName("TeamList", TournamentLevel.None, result.CompetingTeamsOnly ? false : true), "TeamListReport", sources);
 
                         break;
                     }
@@ -2725,7 +2725,7 @@ namespace RALVIDOR.Reports.Module.Controllers
                         sources.Add(eventsList);
 
                         // Now create the views.
-                        this.PrepareView(this.MakeReportName("EventList", TournamentLevel.Unspecified, true), "EventListReport", sources);
+                        this.PrepareView(this.MakeReportName("EventList", TournamentLevel.None, true), "EventListReport", sources);
 
                         break;
                     }

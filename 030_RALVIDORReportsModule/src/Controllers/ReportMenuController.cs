@@ -275,7 +275,7 @@ namespace RALVIDOR.Reports.Module.Controllers
         {
             // The full list with keys appears only when the access-code prompt returns true. A
             // false result, meaning a declined or wrong code, shows an error and opens nothing.
-            if (promptBox.Prompt(PromptBoxTypes.InputAccessCode, false))
+            if (promptBox.Prompt(PromptBoxTypes.FTARestricted, false))
             {
                 IReportController controller = childScope.Resolve<IReportController>();
                 // Passing false for hideKeys means the keys are shown. This is the only path that
@@ -327,13 +327,13 @@ namespace RALVIDOR.Reports.Module.Controllers
         private void OnShowAwardScriptDay1()
         {
             IReportController controller = childScope.Resolve<IReportController>();
-            controller.ShowAwardScriptReport(AwardDayType.Day1);
+            controller.ShowAwardScriptReport(AwardDayType.One);
         }
 
         private void OnShowAwardScriptDay2()
         {
             IReportController controller = childScope.Resolve<IReportController>();
-            controller.ShowAwardScriptReport(AwardDayType.Day2);
+            controller.ShowAwardScriptReport(AwardDayType.Two);
         }
 
         private void OnShowAwardEligibility()

@@ -217,16 +217,15 @@ public class ReportMenuViewModel: BindableBase
             // no playable playoff schedule.
             if (canRunPlayoffReports)
             {
-                this.CanRunChampionshipPlayoffReports = systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.SEVEN_TEAM_ALLIANCE;
+                this.CanRunChampionshipPlayoffReports = systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam;
             }
 
-            // District rankings are allowed only for the standard, district championship,
-            // two-district championship and non-authoring tournament types; any other type
-            // disables them.
-            this.CanRunDistrictRankingEventReports = systemService.CurrentlyActiveTournamentType == TournamentType.STANDARD
-                                                     || systemService.CurrentlyActiveTournamentType == TournamentType.DISTRICT_CHAMPIONSHIP
-                                                     || systemService.CurrentlyActiveTournamentType == TournamentType.TWO_DISTRICT_CHAMPIONSHIP
-                                                     || systemService.CurrentlyActiveTournamentType == TournamentType.NON_AUTHORING;
+            // District rankings are allowed only for district events and district championships
+            // (plain, with levels, division); any other type disables them.
+            this.CanRunDistrictRankingEventReports = systemService.CurrentlyActiveTournamentType == TournamentType.DistrictEvent
+                                                     || systemService.CurrentlyActiveTournamentType == TournamentType.DistrictChampionship
+                                                     || systemService.CurrentlyActiveTournamentType == TournamentType.DistrictChampionshipWithLevels
+                                                     || systemService.CurrentlyActiveTournamentType == TournamentType.DistrictChampionshipDivision;
 
             // Set last, after the stage flags, so the Field, Referee and Awards groups turn on
             // once the per-stage flags are already up to date.

@@ -39,6 +39,9 @@ namespace RALVIDOR.EventWizard.Module
             builder.RegisterType<EventWizardGameGenericController>().As<IEventWizardGameGenericController>().SingleInstance();
             builder.RegisterType<MatchMakerService>().As<IMatchMakerService>().SingleInstance();
 
+            // The shell registers the system service only keyed by field type; the wizard works on
+            // this machine's own database.
+            builder.RegisterType<SystemBaseLocalDataService>().As<ISystemBaseDataService>();
             builder.RegisterType<EventWizardDataService>().As<IEventWizardDataService>();
             builder.RegisterType<EventWizardRepository>().As<IEventWizardRepository>();
             builder.RegisterType<AwardEligibilityService>().As<Common.Contract.Interfaces.IAwardEligibilityService>().SingleInstance();

@@ -366,7 +366,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                             viewModel.RALVIDOREventId = systemService.CurrentlyActiveRALVIDOREventId;
                             viewModel.CurrentSchedule = dataService.ViewSchedule(viewModel.TourneyLevel);
                             viewModel.MatchesPerTeam = dataService.GetScheduleParameterMatchesPerTeam(tempSchedDetailsId);
-                            viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType();
+                            viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType(true);
                             viewModel.CurrentScheduleStatistics = dataService.GetMatchMakerScheduleStatistics(viewModel.TourneyLevel);
                             // For practice, the rounds map starts empty. Qualification fills it
                             // from the teams' plays per match number.
@@ -480,7 +480,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                             viewModel.RALVIDOREventId = tempEventId;
                             viewModel.CurrentSchedule = dataService.ViewSchedule(viewModel.TourneyLevel);
                             viewModel.MatchesPerTeam = dataService.GetScheduleParameterMatchesPerTeam(tempSchedDetailsId);
-                            viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType();
+                            viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType(true);
                             viewModel.CurrentScheduleStatistics = dataService.GetMatchMakerScheduleStatistics(viewModel.TourneyLevel);
                             // Unlike practice, qualification rounds come from existing match data
                             // for the active event.
@@ -528,7 +528,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
 
                             viewModel.RALVIDOREventId = systemService.CurrentlyActiveRALVIDOREventId;
                             viewModel.TournamentType = systemService.CurrentlyActiveTournamentType;
-                            viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType();
+                            viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType(true);
                             viewModel.AwardDay = AwardDayType.One;
                             // Judge assignments can be processed only in the playoff award step.
                             // The qualification award step turns this off.
@@ -580,7 +580,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                             viewModel.TourneyType = systemService.CurrentlyActiveTournamentType;
                             viewModel.AllianceSelection = systemService.CurrentlyActiveAllianceSelectionType;
                             viewModel.NumberOfAlliances = systemService.CurrentlyActiveNumberOfAlliances;
-                            viewModel.CompetingTeams = dataService.GetAllTeamsFromEventAsTeamType();
+                            viewModel.CompetingTeams = dataService.GetAllTeamsFromEventAsTeamType(true);
                             viewModel.InAlternateReplacementMode = false;
 
 
@@ -713,12 +713,9 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                     break;
                 case WizardStep.ActivateSchedule_Playoff:
                     {
-                        // Playoff activation also opens without completed alliance selection when
-                        // the field type is later than BigFieldSkyviewOG_2022. This relies on the
-                        // enum's declared order. The first check still runs first and can show its
-                        // dialog.
-                        if ( (HasActiveEventWithAllianceSelectionComplete()) || 
-                            ( (HasActiveEvent) && (settingsService.FieldType > FieldTypeCode.BigFieldSkyviewOG_2022)) )
+                        // Playoff activation needs completed alliance selection. (The field type
+                        // code it was also compared with exists nowhere, so that test is gone.)
+                        if (HasActiveEventWithAllianceSelectionComplete())
                         {
                             FrameworkElement view = (FrameworkElement)region.GetView(typeof(ScheduleActivate).FullName);
 
@@ -766,7 +763,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                                 viewModel.TourneyType = systemService.CurrentlyActiveTournamentType;
                                 viewModel.AllianceSelection = systemService.CurrentlyActiveAllianceSelectionType;
                                 viewModel.NumberOfAlliances = systemService.CurrentlyActiveNumberOfAlliances;
-                                viewModel.CompetingTeams = dataService.GetAllTeamsFromEventAsTeamType();
+                                viewModel.CompetingTeams = dataService.GetAllTeamsFromEventAsTeamType(true);
                                 // Replacement mode reuses the alliance selection view. Clearing is
                                 // hidden and the left columns are disabled so existing picks
                                 // cannot be edited.
@@ -859,7 +856,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                             //attempts to fill in CmpPM, CmpAM, etc based on prior levels
                             dataService.AttemptFillInEventCompleteResults();
 
-                            viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType();
+                            viewModel.EventTeamList = dataService.GetAllTeamsFromEventAsTeamType(true);
                             viewModel.AwardDay = AwardDayType.Two;
                             viewModel.CanProcessJudgeAssignments = true;
                             viewModel.UpdateLocalAwardAssignments(true);

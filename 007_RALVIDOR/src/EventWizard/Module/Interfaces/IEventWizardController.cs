@@ -39,13 +39,13 @@ namespace RALVIDOR.EventWizard.Module.Interfaces
         /// Returns the number of matches a schedule needs; numberOfAlliances is nullable so levels
         /// without alliances can pass no value.
         /// </summary>
-        int CalculateTotalNumberOfMatchesRequired(int numberOfTeams, int matchesPerTeam, TournamentLevel tourneyLevel, int? numberOfAlliances);
+        int CalculateTotalNumberOfMatchesRequired(int numberOfTeams, int matchesPerTeam, TournamentLevel tourneyLevel, int? numberOfAlliances = null);
 
         /// <summary>
         /// Checked before OnGenerateMatchSchedule so generation runs only once the event and
         /// schedule parameters are in place.
         /// </summary>
-        bool VerifyReadyForGenerateSchedule(Guid RALVIDOREventId, Guid RALVIDORScheduleParameterId, TournamentLevel tourneyLevel, int? numberOfAlliances);
+        bool VerifyReadyForGenerateSchedule(Guid RALVIDOREventId, Guid RALVIDORScheduleParameterId, TournamentLevel tourneyLevel, int? numberOfAlliances = null);
 
         void OnGenerateMatchSchedule(Guid RALVIDORScheduleParameterId, TournamentLevel tourneyLevel);
 

@@ -136,7 +136,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                             "Cannot save because the nominee/applicant has been edited or the expected winner is not the selected application. Only case changes to the name are allowed. Would you like to override and save anyway?", MessageBoxButton.YesNo);
                         if (result == MessageBoxResult.Yes)
                         {
-                            if (!promptBox.Prompt(PromptBoxTypes.FTARestricted))
+                            if (!promptBox.Prompt(PromptBoxTypes.FTARestricted, true))
                             {
                                 return;
                             }
@@ -154,10 +154,9 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                 {
                     if (TeamNumber != null)
                     {
-                        // Outside tournament and BUE* event types, a non-person award must go to a
-                        // team that competes at the event. Team 9999 is the one exception.
-                        if (TournamentType != TournamentType.Tournament && TournamentType != TournamentType.BUEMIS &&
-                            TournamentType != TournamentType.BUEMS && TournamentType != TournamentType.BUESMS && TournamentType != TournamentType.BUEMSScrimmage && TournamentType != TournamentType.BUEMISScrimmage && AwardType != AwardType.ForPerson)
+                        // A non-person award must go to a team that competes at the event. Team
+                        // 9999 is the one exception.
+                        if (AwardType != AwardType.ForPerson)
                         {
                             if (TeamNumber != 9999)
                             {
@@ -255,8 +254,8 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                 return;
             }
 
-            service.UpdateInsertAwardAssignment(RALVIDOREventId, RALVIDORAwardId, Series, WinningTeamGuid, PersonFirstName, PersonLastName, Script);
-            VM.UpdateUnderlying(RALVIDORAwardId, Series, TeamNumber, PersonFirstName, PersonLastName, Script);
+            service.UpdateInsertAwardAssignment(RALVIDOREventId, RALVIDORAwardId, Series, WinningTeamGuid, PersonFirstName, PersonLastName, Script, false);
+            VM.UpdateUnderlying(RALVIDORAwardId, Series, TeamNumber, PersonFirstName, PersonLastName, Script, false);
         }
 
         public void onCancel()

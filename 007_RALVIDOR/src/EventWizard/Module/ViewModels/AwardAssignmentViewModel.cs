@@ -710,7 +710,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         /// Writes edits from the assign dialog back into the in-memory row. The row is the same
         /// object shown in the display list, so the grid reflects the change without a reload.
         /// </summary>
-        public void UpdateUnderlying(Guid RALVIDORAwardId, int series, int? teamNumber, string firstName, string lastName, string script, bool fromJudges)
+        public void UpdateUnderlying(Guid RALVIDORAwardId, int series, int? teamNumber, string firstName, string lastName, string script, bool fromJudges = false)
         {
             // Single throws if no row, or more than one row, matches this award id and series
             // pair. The pair is treated as the unique key of an assignment.
@@ -873,7 +873,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 
         private bool CanClickButtons()
         {
-            return false;
+            return true;
         }
 
         public bool CanRevealToAudience

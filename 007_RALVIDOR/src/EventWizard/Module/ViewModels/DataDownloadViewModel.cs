@@ -55,7 +55,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         }
         private void onOffSeasonButtonPressed()
         {
-            messageBox.ShowMessage("Option Unavailable", "RALVIDOR Off-Season includes all registered SELVIBEX Teams upon installation, and no additional data is available to download.");
+            messageBox.ShowMessage("Option Unavailable", "RALVIDOR Off-Season includes all registered SELVIBEX Teams upon installation, and no additional data is available to download.", System.Windows.MessageBoxButton.OK);
         }
 
 

@@ -423,7 +423,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
         public ObservableCollection<AllianceSelectionType> PossibleAllianceSelectionTypes {
             get {
                 return new ObservableCollection<AllianceSelectionType>() {
-                    AllianceSelectionType.DoubleElimination, AllianceSelectionType.SingleEliminationOnly
+                    AllianceSelectionType.ThreeTeamWithBackups, AllianceSelectionType.FourTeam
                 };
             }
         }

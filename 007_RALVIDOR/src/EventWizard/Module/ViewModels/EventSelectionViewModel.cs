@@ -241,7 +241,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         {
             if (SelectedEvent is null || SelectedIndex == -1)
             {
-                messageBox.ShowWarning("You must select an event in order to edit it.");
+                messageBox.ShowWarning("You must select an event in order to edit it.", MessageBoxButton.OK);
                 return;
             }
 

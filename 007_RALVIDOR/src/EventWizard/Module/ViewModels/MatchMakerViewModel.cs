@@ -192,14 +192,14 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             // Perform this action only if the user can enter the cached password.
             if (!promptBoxService.Prompt(PromptBoxTypes.FTARestricted, true))
             {
-                messageBox.ShowMessage("Password Required", "You must enter the correct password to import a match maker schedule file.");
+                messageBox.ShowMessage("Password Required", "You must enter the correct password to import a match maker schedule file.", System.Windows.MessageBoxButton.OK);
                 return;
             }
 
             // Ensure a file was specified before approving the import.
             if (String.IsNullOrEmpty(ImportFilePath))
             {
-                messageBox.ShowMessage("Specify File", "You must specify a file above before importing.");
+                messageBox.ShowMessage("Specify File", "You must specify a file above before importing.", System.Windows.MessageBoxButton.OK);
                 return;
             }
 

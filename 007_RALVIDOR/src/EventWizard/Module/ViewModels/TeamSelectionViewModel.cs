@@ -213,7 +213,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		public void loadTeamList()
 		{
 			var allTeamsCollection = new ObservableCollection<TeamSelectionTeamViewModel>();
-			var teamList = service.GetAllTeams();
+			var teamList = service.GetAllTeams(false);
 
 			foreach (var item in teamList)
 			{
@@ -256,7 +256,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		/// </summary>
 		public void onClearAllKeys()
 		{
-			if (!promptBox.Prompt(PromptBoxTypes.FTARestricted))
+			if (!promptBox.Prompt(PromptBoxTypes.FTARestricted, true))
 			{
 				messageBox.ShowError("Elevated Access Required", new RALVIDORException("Unauthorized"));
 				return;
@@ -314,7 +314,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 			tedViewModel.RookieYear = DateTime.Now.Year;
 			tedViewModel.WasAddedFromUi = true;
 			tedViewModel.IsTeamEdit = false;
-			tedViewModel.FullTeamList = service.GetAllTeams();
+			tedViewModel.FullTeamList = service.GetAllTeams(false);
 
 			//Show the view
 			regionManager.Regions["MainModalRegion"].Activate(tedView);
@@ -328,7 +328,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		{
 			if (SelectedTeam == null)
 			{
-				messageBox.ShowWarning("You must select a team in order to edit it.");
+				messageBox.ShowWarning("You must select a team in order to edit it.", MessageBoxButton.OK);
 				return;
 			}
 
@@ -359,7 +359,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 			tedViewModel.RookieYear = SelectedTeam.RookieYear;
 			tedViewModel.WasAddedFromUi = SelectedTeam.TeamWasAddedFromUI;
 			tedViewModel.IsTeamEdit = true;
-			tedViewModel.FullTeamList = service.GetAllTeams();
+			tedViewModel.FullTeamList = service.GetAllTeams(false);
 			tedViewModel.OriginalSelectedTeam = SelectedTeam;
 
 			//Show the view
@@ -396,11 +396,11 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		{
 			if (string.IsNullOrEmpty(ImportFilePath))
 			{
-				messageBox.ShowMessage("Specify File", "You must specify a file above before importing. It can be comma separate team numbers (csv) or one per line (txt).");
+				messageBox.ShowMessage("Specify File", "You must specify a file above before importing. It can be comma separate team numbers (csv) or one per line (txt).", MessageBoxButton.OK);
 				return;
 			}
 
-			var teamList = service.GetAllTeams();
+			var teamList = service.GetAllTeams(false);
 			var teamIdList = new List<Guid>();
 
 			using (StreamReader sr = new StreamReader(importFilePath))
@@ -474,7 +474,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 					return;
 				}
 
-				if (!promptBox.Prompt(PromptBoxTypes.FTARestricted))
+				if (!promptBox.Prompt(PromptBoxTypes.FTARestricted, true))
 				{
 					messageBox.ShowError("Elevated Access Required", new RALVIDORException("Unauthorized"));
 					return;
@@ -507,7 +507,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 			}
 			else
 			{
-				messageBox.ShowWarning("Not all competing teams have been assigned WPA Keys");
+				messageBox.ShowWarning("Not all competing teams have been assigned WPA Keys", MessageBoxButton.OK);
 			}
 		}
 
