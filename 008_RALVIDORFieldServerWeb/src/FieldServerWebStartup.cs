@@ -221,122 +221,122 @@ namespace RALVIDOR.FieldServer.Web
 
             #region multi instance data services
             builder.RegisterType<DriverStationServiceLocalDataService>()
-                .Keyed<IDriverStationServiceDataService>(FieldTypes.Local)
+                .Keyed<IDriverStationServiceDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<DriverStationServiceRemoteDataService>()
-                .Keyed<IDriverStationServiceDataService>(FieldTypes.Remote1)
+                .Keyed<IDriverStationServiceDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<DriverStationServiceRemoteDataService>()
-                .Keyed<IDriverStationServiceDataService>(FieldTypes.Remote2)
+                .Keyed<IDriverStationServiceDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             // https://stackoverflow.com/questions/11192215/injecting-different-implementations-of-the-same-interface-by-factory-with-autof
             // https://stackoverflow.com/questions/4281732/autofac-constructor-parameter-and-resolving/27355499#27355499
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IDriverStationServiceDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IDriverStationServiceDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IDriverStationServiceDataService>(fieldType); } else { srv = cc.ResolveKeyed<IDriverStationServiceDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IDriverStationServiceDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IDriverStationServiceDataService>(fieldType); } else { srv = cc.ResolveKeyed<IDriverStationServiceDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.RegisterType<FieldMonitorLocalDataService>()
-                .Keyed<IFieldMonitorDataService>(FieldTypes.Local)
+                .Keyed<IFieldMonitorDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<FieldMonitorRemoteDataService>()
-                .Keyed<IFieldMonitorDataService>(FieldTypes.Remote1)
+                .Keyed<IFieldMonitorDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<FieldMonitorRemoteDataService>()
-                .Keyed<IFieldMonitorDataService>(FieldTypes.Remote2)
+                .Keyed<IFieldMonitorDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IFieldMonitorDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IFieldMonitorDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IFieldMonitorDataService>(fieldType); } else { srv = cc.ResolveKeyed<IFieldMonitorDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IFieldMonitorDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IFieldMonitorDataService>(fieldType); } else { srv = cc.ResolveKeyed<IFieldMonitorDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.Register<Func<FieldTypes, Uri, IFieldMonitorDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { IFieldMonitorDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IFieldMonitorDataService>(fieldType); } else { srv = cc.ResolveKeyed<IFieldMonitorDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { IFieldMonitorDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IFieldMonitorDataService>(fieldType); } else { srv = cc.ResolveKeyed<IFieldMonitorDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
 
             builder.RegisterType<EventBaseLocalDataService>()
-                .Keyed<IEventBaseDataService>(FieldTypes.Local)
+                .Keyed<IEventBaseDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<EventBaseRemoteDataService>()
-                .Keyed<IEventBaseDataService>(FieldTypes.Remote1)
+                .Keyed<IEventBaseDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<EventBaseRemoteDataService>()
-                .Keyed<IEventBaseDataService>(FieldTypes.Remote2)
+                .Keyed<IEventBaseDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IEventBaseDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IEventBaseDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IEventBaseDataService>(fieldType); } else { srv = cc.ResolveKeyed<IEventBaseDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IEventBaseDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IEventBaseDataService>(fieldType); } else { srv = cc.ResolveKeyed<IEventBaseDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.Register<Func<FieldTypes, Uri, IEventBaseDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { IEventBaseDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IEventBaseDataService>(fieldType); } else { srv = cc.ResolveKeyed<IEventBaseDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { IEventBaseDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IEventBaseDataService>(fieldType); } else { srv = cc.ResolveKeyed<IEventBaseDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
 
             builder.RegisterType<SystemBaseLocalDataService>().As<ISystemBaseDataService>();
 
             builder.RegisterType<SystemBaseLocalDataService>()
-                .Keyed<ISystemBaseDataService>(FieldTypes.Local)
+                .Keyed<ISystemBaseDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<SystemBaseRemoteDataService>()
-                .Keyed<ISystemBaseDataService>(FieldTypes.Remote1)
+                .Keyed<ISystemBaseDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<SystemBaseRemoteDataService>()
-                .Keyed<ISystemBaseDataService>(FieldTypes.Remote2)
+                .Keyed<ISystemBaseDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, ISystemBaseDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { ISystemBaseDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<ISystemBaseDataService>(fieldType); } else { srv = cc.ResolveKeyed<ISystemBaseDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { ISystemBaseDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<ISystemBaseDataService>(fieldType); } else { srv = cc.ResolveKeyed<ISystemBaseDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.Register<Func<FieldTypes, Uri, ISystemBaseDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { ISystemBaseDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<ISystemBaseDataService>(fieldType); } else { srv = cc.ResolveKeyed<ISystemBaseDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { ISystemBaseDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<ISystemBaseDataService>(fieldType); } else { srv = cc.ResolveKeyed<ISystemBaseDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
 
             builder.RegisterType<AudienceLocalDataService>()
-                .Keyed<IAudienceDataService>(FieldTypes.Local)
+                .Keyed<IAudienceDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<AudienceRemoteDataService>()
-                .Keyed<IAudienceDataService>(FieldTypes.Remote1)
+                .Keyed<IAudienceDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<AudienceRemoteDataService>()
-                .Keyed<IAudienceDataService>(FieldTypes.Remote2)
+                .Keyed<IAudienceDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IAudienceDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IAudienceDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IAudienceDataService>(fieldType); } else { srv = cc.ResolveKeyed<IAudienceDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IAudienceDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IAudienceDataService>(fieldType); } else { srv = cc.ResolveKeyed<IAudienceDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.RegisterType<FTAAppLocalDataService>()
-                .Keyed<IFTAAppDataService>(FieldTypes.Local)
+                .Keyed<IFTAAppDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<FTAAppRemoteDataService>()
-                .Keyed<IFTAAppDataService>(FieldTypes.Remote1)
+                .Keyed<IFTAAppDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<FTAAppRemoteDataService>()
-                .Keyed<IFTAAppDataService>(FieldTypes.Remote2)
+                .Keyed<IFTAAppDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IFTAAppDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IFTAAppDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IFTAAppDataService>(fieldType); } else { srv = cc.ResolveKeyed<IFTAAppDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IFTAAppDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IFTAAppDataService>(fieldType); } else { srv = cc.ResolveKeyed<IFTAAppDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.RegisterType<WPAKioskLocalDataService>()
-                .Keyed<IWPAKioskDataService>(FieldTypes.Local)
+                .Keyed<IWPAKioskDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<WPAKioskRemoteDataService>()
-                .Keyed<IWPAKioskDataService>(FieldTypes.Remote1)
+                .Keyed<IWPAKioskDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<WPAKioskRemoteDataService>()
-                .Keyed<IWPAKioskDataService>(FieldTypes.Remote2)
+                .Keyed<IWPAKioskDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope()
                 ;
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IWPAKioskDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IWPAKioskDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IWPAKioskDataService>(fieldType); } else { srv = cc.ResolveKeyed<IWPAKioskDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IWPAKioskDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IWPAKioskDataService>(fieldType); } else { srv = cc.ResolveKeyed<IWPAKioskDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.RegisterType<MatchLocalDataService>()
-                .Keyed<IMatchDataService>(FieldTypes.Local)
+                .Keyed<IMatchDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<MatchRemoteDataService>()
-                .Keyed<IMatchDataService>(FieldTypes.Remote1)
+                .Keyed<IMatchDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<MatchRemoteDataService>()
-                .Keyed<IMatchDataService>(FieldTypes.Remote2)
+                .Keyed<IMatchDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IMatchDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IMatchDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IMatchDataService>(fieldType); } else { srv = cc.ResolveKeyed<IMatchDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IMatchDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IMatchDataService>(fieldType); } else { srv = cc.ResolveKeyed<IMatchDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.Register<Func<FieldTypes, IMatchDataService>>(
                 c => { var cc = c.Resolve<IComponentContext>(); return (fieldType) => { IMatchDataService srv = cc.ResolveKeyed<IMatchDataService>(fieldType); return srv; }; });
@@ -352,57 +352,57 @@ namespace RALVIDOR.FieldServer.Web
 
             #region game specific multi instance data services
             builder.RegisterType<FieldMonitorGameSpecificLocalDataService>()
-                .Keyed<IFieldMonitorGameSpecificDataService>(FieldTypes.Local)
+                .Keyed<IFieldMonitorGameSpecificDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<FieldMonitorGameSpecificRemoteDataService>()
-                .Keyed<IFieldMonitorGameSpecificDataService>(FieldTypes.Remote1)
+                .Keyed<IFieldMonitorGameSpecificDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<FieldMonitorGameSpecificRemoteDataService>()
-                .Keyed<IFieldMonitorGameSpecificDataService>(FieldTypes.Remote2)
+                .Keyed<IFieldMonitorGameSpecificDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, IFieldMonitorGameSpecificDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { IFieldMonitorGameSpecificDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IFieldMonitorGameSpecificDataService>(fieldType); } else { srv = cc.ResolveKeyed<IFieldMonitorGameSpecificDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { IFieldMonitorGameSpecificDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IFieldMonitorGameSpecificDataService>(fieldType); } else { srv = cc.ResolveKeyed<IFieldMonitorGameSpecificDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
 
 
             builder.RegisterType<AudienceGameSpecificLocalDataService>()
-                .Keyed<IAudienceGameSpecificDataService>(FieldTypes.Local)
+                .Keyed<IAudienceGameSpecificDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<AudienceGameSpecificRemoteDataService>()
-                .Keyed<IAudienceGameSpecificDataService>(FieldTypes.Remote1)
+                .Keyed<IAudienceGameSpecificDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<AudienceGameSpecificRemoteDataService>()
-                .Keyed<IAudienceGameSpecificDataService>(FieldTypes.Remote2)
+                .Keyed<IAudienceGameSpecificDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, IAudienceGameSpecificDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { IAudienceGameSpecificDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IAudienceGameSpecificDataService>(fieldType); } else { srv = cc.ResolveKeyed<IAudienceGameSpecificDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri) => { IAudienceGameSpecificDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IAudienceGameSpecificDataService>(fieldType); } else { srv = cc.ResolveKeyed<IAudienceGameSpecificDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } return srv; }; });
 
             builder.RegisterType<RankingsLocalDataService>()
-                .Keyed<IRankingsDataService>(FieldTypes.Local)
+                .Keyed<IRankingsDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<RankingsRemoteDataService>()
-                .Keyed<IRankingsDataService>(FieldTypes.Remote1)
+                .Keyed<IRankingsDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<RankingsRemoteDataService>()
-                .Keyed<IRankingsDataService>(FieldTypes.Remote2)
+                .Keyed<IRankingsDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IRankingsDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IRankingsDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IRankingsDataService>(fieldType); } else { srv = cc.ResolveKeyed<IRankingsDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IRankingsDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IRankingsDataService>(fieldType); } else { srv = cc.ResolveKeyed<IRankingsDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.RegisterType<MatchGameSpecificLocalDataService>()
-                .Keyed<IMatchGameSpecificDataService>(FieldTypes.Local)
+                .Keyed<IMatchGameSpecificDataService>(FieldTypes.Primary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<MatchGameSpecificRemoteDataService>()
-                .Keyed<IMatchGameSpecificDataService>(FieldTypes.Remote1)
+                .Keyed<IMatchGameSpecificDataService>(FieldTypes.Secondary)
                 .InstancePerLifetimeScope();
             builder.RegisterType<MatchGameSpecificRemoteDataService>()
-                .Keyed<IMatchGameSpecificDataService>(FieldTypes.Remote2)
+                .Keyed<IMatchGameSpecificDataService>(FieldTypes.Practice)
                 .InstancePerLifetimeScope();
 
             builder.Register<Func<FieldTypes, Uri, Microsoft.AspNetCore.Http.HttpRequest, IMatchGameSpecificDataService>>(
-                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IMatchGameSpecificDataService srv = null; if (fieldType == FieldTypes.Local) { srv = cc.ResolveKeyed<IMatchGameSpecificDataService>(fieldType); } else { srv = cc.ResolveKeyed<IMatchGameSpecificDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
+                c => { var cc = c.Resolve<IComponentContext>(); return (fieldType, uri, requestMessage) => { IMatchGameSpecificDataService srv = null; if (fieldType == FieldTypes.Primary) { srv = cc.ResolveKeyed<IMatchGameSpecificDataService>(fieldType); } else { srv = cc.ResolveKeyed<IMatchGameSpecificDataService>(fieldType, new TypedParameter(typeof(Uri), uri)); } srv.Request = requestMessage; return srv; }; });
 
             builder.RegisterType<FTAAppSystemSyncService>().Keyed<IRequestHandler>(FTAAppSyncScopes.System);
             builder.RegisterType<FTAAppEventSyncService>().Keyed<IRequestHandler>(FTAAppSyncScopes.Event);

@@ -11,6 +11,7 @@ using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.WindowsServices;
 using NLog.Extensions.Logging;
+using RALVIDOR.DataContext.Interfaces;
 
 namespace RALVIDOR.FieldServer.Web
 {
@@ -47,6 +48,11 @@ namespace RALVIDOR.FieldServer.Web
             if (Debugger.IsAttached || commandLineArgs.Contains("--console"))
             {
               container.Resolve<ILogger<string>>().LogInformation("RALVIDOR.FieldServer.Web starting as console app");
+              // The system database is created when missing, as the service's OnStarting does.
+              using (var dbContext = container.Resolve<IFRCDbSystemContext>())
+              {
+                if (!dbContext.DbExists) { dbContext.CreateDb(); dbContext.CreateDbTables(forceCreate: false); }
+              }
               var directory = Directory.GetCurrentDirectory();
               var host = container.Resolve<IWebHost>(new NamedParameter("contentRoot", directory));
               host.Run();

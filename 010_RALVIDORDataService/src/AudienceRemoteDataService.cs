@@ -35,7 +35,11 @@ namespace RALVIDOR.DataService
         public List<AllianceSelectionRankingEventWizard> GetQualRankings() => RemoteDataServiceImp<List<AllianceSelectionRankingEventWizard>>.get(this, nameof(GetQualRankings));
         public List<AllianceRoundRobinRanking> GetPlayoffRoundRobinRankings() => RemoteDataServiceImp<List<AllianceRoundRobinRanking>>.get(this, nameof(GetPlayoffRoundRobinRankings));
         public AudienceBracket GetBracket() => RemoteDataServiceImp<AudienceBracket>.get(this, nameof(GetBracket));
+        /// <summary>
+        /// The route's field type segment stands before the others, so a null one is sent as
+        /// Primary, which is what the primary field's server takes a missing one for.
+        /// </summary>
         public AudienceBaseData GetBase(FieldTypes? fieldTypeParam, TournamentLevel tourneyLevelParam, int matchNumberParam) =>
-            RemoteDataServiceImp<AudienceBaseData>.get(this, nameof(GetBase), fieldTypeParam == null ? $"{tourneyLevelParam}/{matchNumberParam}" : $"{fieldTypeParam}/{tourneyLevelParam}/{matchNumberParam}");
+            RemoteDataServiceImp<AudienceBaseData>.get(this, nameof(GetBase), $"{fieldTypeParam ?? FieldTypes.Primary}/{tourneyLevelParam}/{matchNumberParam}");
     }
 }

@@ -68,7 +68,7 @@ namespace RALVIDOR.DataService
 
         public List<BypassStatusInfoTeamModel> Api_GetBypassStatusInfo(out DateTime? lastModified, int season, string eventCode, int teamNumber, string tournamentLevel, int matchNumber)
         {
-            return get_api<List<BypassStatusInfoTeamModel>>(out lastModified, season, eventCode, $"bypass?teamNumber={teamNumber}&tournamentLevel={tournamentLevel}&matchNumber={matchNumber}");
+            return get_api<BypassStatusInfoModel>(out lastModified, season, eventCode, $"bypass?teamNumber={teamNumber}&tournamentLevel={tournamentLevel}&matchNumber={matchNumber}")?.teamBypasses;
         }
 
         public EventScheduleModel Api_GetSchedule(out DateTime? lastModified, int season, string eventCode, string tournamentLevel, int teamNumber, int start, int end)
@@ -97,17 +97,17 @@ namespace RALVIDOR.DataService
         public List<EventNoteModel> Api_GetEventNote(out DateTime? lastModified, int season, string eventCode, Guid? noteId = null)
         {
             // A null noteId is sent as an empty value, so the filter is left to the server.
-            return get_api<List<EventNoteModel>>(out lastModified, season, eventCode, $"eventNotes?noteId={noteId}");
+            return get_api<EventNotesModel>(out lastModified, season, eventCode, $"eventNotes?noteId={noteId}")?.EventNotes;
         }
 
         public List<MatchNoteModel> Api_GetMatchNote(out DateTime? lastModified, int season, string eventCode, Guid? noteId = null, string tournamentLevel = "", int? matchNumber = null, int? playNumber = null, int? teamNumber = null)
         {
-            return get_api<List<MatchNoteModel>>(out lastModified, season, eventCode, $"matchNotes?noteId={noteId}&tournamentLevel={tournamentLevel}&matchNumber={matchNumber}&playNumber={playNumber}&teamNumber={teamNumber}");
+            return get_api<MatchNotesModel>(out lastModified, season, eventCode, $"matchNotes?noteId={noteId}&tournamentLevel={tournamentLevel}&matchNumber={matchNumber}&playNumber={playNumber}&teamNumber={teamNumber}")?.MatchNotes;
         }
 
         public List<TeamIssueModel> Api_GetTeamIssues(out DateTime? lastModified, int season, string eventCode, Guid? noteId = null, int? teamNumber = null, string issueType = null, string resolutionStatus = null)
         {
-            return get_api<List<TeamIssueModel>>(out lastModified, season, eventCode, $"teamIssues?noteId={noteId}&teamNumber={teamNumber}&issueType={issueType}&resolutionStatus={resolutionStatus}");
+            return get_api<TeamIssuesModel>(out lastModified, season, eventCode, $"teamIssues?noteId={noteId}&teamNumber={teamNumber}&issueType={issueType}&resolutionStatus={resolutionStatus}")?.TeamIssues;
         }
 
         public NoteCreatedUpdatedModel Api_CreateNote_Event(int season, string eventCode, Guid? RALVIDORNoteId = null)

@@ -132,7 +132,16 @@ namespace RALVIDOR.DataService
                 throw new RALVIDORApiException(ToResponseCode(response.StatusCode), $"{method} {request.RequestUri} answered {(int)response.StatusCode}: {text}");
             }
 
-            return string.IsNullOrEmpty(text) ? default(T) : JsonConvert.DeserializeObject<T>(text, JsonSettings);
+            if (string.IsNullOrEmpty(text))
+            {
+                return default(T);
+            }
+            // The web server writes a string result as plain text rather than as JSON.
+            if (typeof(T) == typeof(string) && response.Content.Headers.ContentType?.MediaType == "text/plain")
+            {
+                return (T)(object)text;
+            }
+            return JsonConvert.DeserializeObject<T>(text, JsonSettings);
         }
 
         private static ResponseCodesType ToResponseCode(HttpStatusCode status)

@@ -52,12 +52,12 @@ namespace RALVIDOR.WindowsServices.Base
             // An unkeyed ISystemBaseDataService resolve gets the local service, with a new
             // instance per resolve.
             builder.RegisterType<SystemBaseLocalDataService>().As<ISystemBaseDataService>();
-            builder.RegisterType<SystemBaseLocalDataService>().Keyed<ISystemBaseDataService>(FieldTypes.eStationLocal).InstancePerLifetimeScope();
-            builder.RegisterType<SystemBaseRemoteDataService>().Keyed<ISystemBaseDataService>(FieldTypes.eStationRemote).InstancePerLifetimeScope();
+            builder.RegisterType<SystemBaseLocalDataService>().Keyed<ISystemBaseDataService>(FieldTypes.Primary).InstancePerLifetimeScope();
+            builder.RegisterType<SystemBaseRemoteDataService>().Keyed<ISystemBaseDataService>(FieldTypes.Secondary).InstancePerLifetimeScope();
             // Remote stations and the field share the remote implementation. Only the key differs.
-            builder.RegisterType<SystemBaseRemoteDataService>().Keyed<ISystemBaseDataService>(FieldTypes.eField).InstancePerLifetimeScope();
+            builder.RegisterType<SystemBaseRemoteDataService>().Keyed<ISystemBaseDataService>(FieldTypes.Practice).InstancePerLifetimeScope();
             // The context is resolved again here because the 'c' passed in is only valid during
-            // this registration's activation. The returned lambda runs later. For eStationLocal
+            // this registration's activation. The returned lambda runs later. For Primary
             // the uri argument is ignored. Other keys pass it as a typed Uri constructor
             // parameter.
             builder.Register<Func<FieldTypes, Uri, ISystemBaseDataService>>((c) =>
@@ -66,7 +66,7 @@ namespace RALVIDOR.WindowsServices.Base
                 return (fieldType, uri) =>
                 {
                     ISystemBaseDataService service = null;
-                    if (fieldType == FieldTypes.eStationLocal)
+                    if (fieldType == FieldTypes.Primary)
                     {
                         service = ctx.ResolveKeyed<ISystemBaseDataService>(fieldType);
                     }
@@ -78,9 +78,9 @@ namespace RALVIDOR.WindowsServices.Base
                 };
             });
 
-            builder.RegisterType<DriverStationServiceLocalDataService>().Keyed<IDriverStationServiceDataService>(FieldTypes.eStationLocal).InstancePerLifetimeScope();
-            builder.RegisterType<DriverStationServiceRemoteDataService>().Keyed<IDriverStationServiceDataService>(FieldTypes.eStationRemote).InstancePerLifetimeScope();
-            builder.RegisterType<DriverStationServiceRemoteDataService>().Keyed<IDriverStationServiceDataService>(FieldTypes.eField).InstancePerLifetimeScope();
+            builder.RegisterType<DriverStationServiceLocalDataService>().Keyed<IDriverStationServiceDataService>(FieldTypes.Primary).InstancePerLifetimeScope();
+            builder.RegisterType<DriverStationServiceRemoteDataService>().Keyed<IDriverStationServiceDataService>(FieldTypes.Secondary).InstancePerLifetimeScope();
+            builder.RegisterType<DriverStationServiceRemoteDataService>().Keyed<IDriverStationServiceDataService>(FieldTypes.Practice).InstancePerLifetimeScope();
             // Same key-to-implementation rule as the ISystemBaseDataService factory above.
             builder.Register<Func<FieldTypes, Uri, IDriverStationServiceDataService>>((c) =>
             {
@@ -88,7 +88,7 @@ namespace RALVIDOR.WindowsServices.Base
                 return (fieldType, uri) =>
                 {
                     IDriverStationServiceDataService service = null;
-                    if (fieldType == FieldTypes.eStationLocal)
+                    if (fieldType == FieldTypes.Primary)
                     {
                         service = ctx.ResolveKeyed<IDriverStationServiceDataService>(fieldType);
                     }

@@ -30,11 +30,12 @@ namespace RALVIDOR.DataService.GameSpecific
         }
 
         /// <summary>
-        /// A null field type leaves its segment out, so the server uses its own field type.
+        /// The route's field type segment stands before the others, so a null one is sent as
+        /// Primary, which is what the primary field's server takes a missing one for.
         /// </summary>
         private static string Args(FieldTypes? fieldTypeParam, TournamentLevel tourneyLevelParam, int matchNumberParam)
         {
-            return fieldTypeParam == null ? $"{tourneyLevelParam}/{matchNumberParam}" : $"{fieldTypeParam}/{tourneyLevelParam}/{matchNumberParam}";
+            return $"{fieldTypeParam ?? FieldTypes.Primary}/{tourneyLevelParam}/{matchNumberParam}";
         }
     }
 }

@@ -5,6 +5,7 @@ using Autofac.Features.OwnedInstances;
 using RALVIDOR.WindowsServices.Base;
 using Microsoft.Extensions.Logging;
 using RALVIDOR.Base;
+using RALVIDOR.Common.Base;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.WindowsServices.Base.GameSpecific;
 using RALVIDOR.DataContext.Interfaces;

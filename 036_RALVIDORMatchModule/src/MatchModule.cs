@@ -263,11 +263,11 @@ namespace RALVIDOR.Match.Module
 
             // InstancePerLifetimeScope: within one scope, later calls for the same key return the
             // first instance, even if they pass a different uri.
-            builder.RegisterType<RankingsLocalDataService>().Keyed<IRankingsDataService>(FieldTypes.Red).InstancePerLifetimeScope();
-            builder.RegisterType<RankingsRemoteDataService>().Keyed<IRankingsDataService>(FieldTypes.Blue).InstancePerLifetimeScope();
-            builder.RegisterType<RankingsRemoteDataService>().Keyed<IRankingsDataService>(FieldTypes.Breaker).InstancePerLifetimeScope();
-            // Factory that picks the rankings service by field. Red gets the local service and
-            // ignores the uri argument. Blue and Breaker get the remote service with the uri
+            builder.RegisterType<RankingsLocalDataService>().Keyed<IRankingsDataService>(FieldTypes.Primary).InstancePerLifetimeScope();
+            builder.RegisterType<RankingsRemoteDataService>().Keyed<IRankingsDataService>(FieldTypes.Secondary).InstancePerLifetimeScope();
+            builder.RegisterType<RankingsRemoteDataService>().Keyed<IRankingsDataService>(FieldTypes.Practice).InstancePerLifetimeScope();
+            // Factory that picks the rankings service by field. Primary gets the local service and
+            // ignores the uri argument. Secondary and Practice get the remote service with the uri
             // passed as a typed Uri parameter, so a null uri reaches that constructor as null.
             builder.Register<Func<FieldTypes, Uri, IRankingsDataService>>(c => {
                 // The outer c is only valid while this registration resolves. The factory keeps
@@ -276,7 +276,7 @@ namespace RALVIDOR.Match.Module
                 return (fieldType, uri) =>
                 {
                     IRankingsDataService service = null;
-                    if (fieldType == FieldTypes.Red)
+                    if (fieldType == FieldTypes.Primary)
                     {
                         service = context.ResolveKeyed<IRankingsDataService>(fieldType);
                     }
@@ -290,17 +290,17 @@ namespace RALVIDOR.Match.Module
                     return service;
                 }; });
 
-            builder.RegisterType<MatchLocalDataService>().Keyed<IMatchDataService>(FieldTypes.Red).InstancePerLifetimeScope();
-            builder.RegisterType<MatchRemoteDataService>().Keyed<IMatchDataService>(FieldTypes.Blue).InstancePerLifetimeScope();
-            builder.RegisterType<MatchRemoteDataService>().Keyed<IMatchDataService>(FieldTypes.Breaker).InstancePerLifetimeScope();
-            // Same Red-local, Blue/Breaker-remote split as the rankings factory. The two must stay
+            builder.RegisterType<MatchLocalDataService>().Keyed<IMatchDataService>(FieldTypes.Primary).InstancePerLifetimeScope();
+            builder.RegisterType<MatchRemoteDataService>().Keyed<IMatchDataService>(FieldTypes.Secondary).InstancePerLifetimeScope();
+            builder.RegisterType<MatchRemoteDataService>().Keyed<IMatchDataService>(FieldTypes.Practice).InstancePerLifetimeScope();
+            // Same Primary-local, Secondary/Practice-remote split as the rankings factory. The two must stay
             // in step when a field type is added.
             builder.Register<Func<FieldTypes, Uri, IMatchDataService>>(c => {
                 var context = c.Resolve<IComponentContext>();
                 return (fieldType, uri) =>
                 {
                     IMatchDataService service = null;
-                    if (fieldType == FieldTypes.Red)
+                    if (fieldType == FieldTypes.Primary)
                     {
                         service = context.ResolveKeyed<IMatchDataService>(fieldType);
                     }

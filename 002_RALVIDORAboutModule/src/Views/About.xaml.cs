@@ -1,5 +1,9 @@
 using RALVIDOR.About.Module.ViewModels;
+using System.IO;
+using System.Text;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Documents;
 
 namespace RALVIDOR.About.Module.Views
 {
@@ -14,6 +18,8 @@ namespace RALVIDOR.About.Module.Views
          this.DataContext = vm;
 
          InitializeComponent();
+
+         new TextRange(LicenseBox.Document.ContentStart, LicenseBox.Document.ContentEnd).Load(new MemoryStream(Encoding.UTF8.GetBytes(vm.LicenseText)), DataFormats.Rtf);
       }
    }
 }

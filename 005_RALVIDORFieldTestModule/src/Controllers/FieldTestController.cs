@@ -18,7 +18,6 @@ namespace RALVIDOR.FieldTest.Module.Controllers
     using RALVIDOR.Base.Enums;
     using RALVIDOR.Contract;
     using Base;
-    using Common.Base.Misc;
     using Microsoft.Extensions.Logging;
     using GameSpecific.S2022.Interfaces;
     using Infrastructure;
@@ -309,13 +308,13 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                     // throws.
                     switch (spareSccLocation)
                     {
-                        case AuxSCCConfigType.Unused:
+                        case AuxSCCConfigType.NotInUse:
                             break;
-                        case AuxSCCConfigType.Red:
+                        case AuxSCCConfigType.RedSpare:
                             vm.Hardware_Red_SCC = redStratix | spareStratix;
                             vm.Hardware_Red_IO = redArmor | spareArmor;
                             break;
-                        case AuxSCCConfigType.Blue:
+                        case AuxSCCConfigType.BlueSpare:
                             vm.Hardware_Blue_SCC = blueStratix | spareStratix;
                             vm.Hardware_Blue_IO = blueArmor | spareArmor;
                             break;
@@ -381,7 +380,7 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                                 var sourceDeviceCount =
                                     allInterfaces.Count(x =>
                                         x.ConnectionDevice == ScoreSwitchElementTypes.AccessPoint &&
-                                        x.Status == ScoreSwitchStatusTypes.SourceDevice);
+                                        x.Status == ScoreSwitchStatusTypes.Connected);
 
                                 // Exactly one switch port should report the access point as a
                                 // source device. A count of zero, or of two or more, raises the

@@ -105,7 +105,7 @@ public class FieldLightsAndSignsViewModel : BindableBase
         // is touched.
         if(CustomTimerCountdownTime <= 0 || CustomTimerCountdownTime > 900)
         {
-            messageBox.ShowMessage("Invalid", "Please enter a positive number of seconds up to 15 minutes to run the timer.");
+            messageBox.ShowMessage("Invalid", "Please enter a positive number of seconds up to 15 minutes to run the timer.", MessageBoxButton.OK);
             return;
         }
 
@@ -116,14 +116,14 @@ public class FieldLightsAndSignsViewModel : BindableBase
         using (ILifetimeScope scope = parentScope.BeginLifetimeScope())
         {
             var teamSignsService = scope.Resolve<ITeamSignService>();
-            teamSignsService.Mode = TeamSignModeType.TEAM_SIGN_MODE_TIMING;
+            teamSignsService.Mode = TeamSignModeType.Test;
         }
 
         using (ILifetimeScope scope = parentScope.BeginLifetimeScope())
         {
             var matchTimerService = scope.Resolve<IMatchTimerService>();
             // The ushort cast cannot overflow because the range check caps the value at 900.
-            matchTimerService.Initialize((ushort)CustomTimerCountdownTime);
+            matchTimerService.Initialize((ushort)CustomTimerCountdownTime, null, null, null);
             matchTimerService.Start();
         }
 
@@ -141,7 +141,7 @@ public class FieldLightsAndSignsViewModel : BindableBase
         using (ILifetimeScope scope = parentScope.BeginLifetimeScope())
         {
             var teamSignsService = scope.Resolve<ITeamSignService>();
-            teamSignsService.Mode = TeamSignModeType.TEAM_SIGN_MODE_NORMAL;
+            teamSignsService.Mode = TeamSignModeType.Match;
         }
 
         using (ILifetimeScope scope = parentScope.BeginLifetimeScope())

@@ -1,4 +1,5 @@
 using Autofac;
+using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Contract.Interfaces;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
@@ -165,29 +166,29 @@ public class FieldTestViewModel : BindableBase, IDisposable
         // This runs as a dispatcher callback that nothing awaits, so errors are logged here.
         try
         {
-            if (( statusChanged.IOStatusChanged & PLCStateBits.IO_STATUS_BLUE_FND_REF_CURRENT) > 0)
+            if (( statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommBF) > 0)
             {
-                Ref_Comm_BF = (statusChanged.IOStatusValue & PLCStateBits.IO_STATUS_BLUE_FND_REF_CURRENT) > 0;
+                Ref_Comm_BF = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommBF) > 0;
             }
 
-            if ((statusChanged.IOStatusChanged & PLCStateBits.IO_STATUS_BLUE_SHACK_REF_CURRENT) > 0)
+            if ((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommBS) > 0)
             {
-                Ref_Comm_BS = (statusChanged.IOStatusValue & PLCStateBits.IO_STATUS_BLUE_SHACK_REF_CURRENT) > 0;
+                Ref_Comm_BS = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommBS) > 0;
             }
 
-            if ((statusChanged.IOStatusChanged & PLCStateBits.IO_STATUS_HOME_REF_CURRENT) > 0)
+            if ((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommHR) > 0)
             {
-                Ref_Comm_HR = (statusChanged.IOStatusValue & PLCStateBits.IO_STATUS_HOME_REF_CURRENT) > 0;
+                Ref_Comm_HR = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommHR) > 0;
             }
 
-            if ((statusChanged.IOStatusChanged & PLCStateBits.IO_STATUS_RED_FND_REF_CURRENT) > 0)
+            if ((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommRF) > 0)
             {
-                Ref_Comm_RF = (statusChanged.IOStatusValue & PLCStateBits.IO_STATUS_RED_FND_REF_CURRENT) > 0;
+                Ref_Comm_RF = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommRF) > 0;
             }
 
-            if ((statusChanged.IOStatusChanged & PLCStateBits.IO_STATUS_RED_SHACK_REF_CURRENT) > 0)
+            if ((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommRS) > 0)
             {
-                Ref_Comm_RS = (statusChanged.IOStatusValue & PLCStateBits.IO_STATUS_RED_SHACK_REF_CURRENT) > 0;
+                Ref_Comm_RS = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommRS) > 0;
             }
         }
         catch (Exception ex)

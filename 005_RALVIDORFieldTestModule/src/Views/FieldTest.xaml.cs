@@ -11,5 +11,6 @@ public partial class FieldTest : UserControl
         // The view model is supplied by the container, and the XAML bindings resolve against it.
         DataContext = vm;
         InitializeComponent();
+        Loaded += (s, e) => vm.OnFieldHardwareStatusOpened.Execute(null);
     }
 }

@@ -64,5 +64,11 @@ namespace RALVIDOR.FieldServer.Web.Controllers
       return View();
     }
 
+    [Route("Home/Error")]
+    public ActionResult Error()
+    {
+      return View();
+    }
+
   }
 }

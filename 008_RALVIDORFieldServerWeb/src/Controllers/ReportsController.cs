@@ -95,7 +95,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
       // The report type keys must be spelled exactly as in OnReportLoaded. A key known to only one
       // of the two switches gets a template without data, or data without a template.
       var options = (string) reportParams[0]["reportType"];
-      string embeddedResource = null;
+      System.IO.Stream embeddedResource = null;
       string fieldServerReportFileName = null;
 
       // Several keys share one template, and the tournament level differs only in the data
@@ -203,7 +203,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
       // Only a recognised key loads an embedded template. Otherwise the viewer keeps whatever
       // stream it already had.
       if (fieldServerReportFileName != null) {
-        embeddedResource = RALVIDORReporting.GetReportEmbeddedResource(reportFileName: fieldServerReportFileName);
+        embeddedResource = RALVIDORReporting.GetReportEmbeddedResource(reportEmbeddedResourceParam: fieldServerReportFileName);
         reportOption.ReportModel.Stream = embeddedResource;
       }
     }

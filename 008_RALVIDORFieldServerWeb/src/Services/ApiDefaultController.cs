@@ -8,13 +8,15 @@ namespace RALVIDOR.FieldServer.Web.Services;
 /// </summary>
 public class ApiDefaultController : Controller
 {
-    public void Get()
+    [Route("api")]
+    public IActionResult Get()
     {
-        ApiHelper.emptyRequest();
+        return ApiHelper.emptyRequest();
     }
 
-    public void Get(string uri)
+    [Route("api/{*uri}")]
+    public IActionResult Get(string uri)
     {
-        ApiHelper.unknownRequest();
+        return ApiHelper.unknownRequest();
     }
 }

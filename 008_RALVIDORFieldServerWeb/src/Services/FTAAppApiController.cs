@@ -876,7 +876,7 @@ namespace RALVIDOR.FieldServer.Web.Services
                     logger.LogError("FTAAppApiController no currently active event database");
                     httpActionResult = StatusCode((int)HttpStatusCode.NotFound, "No currently active event database exists");                
                 }  
-                else if (fieldType == FieldTypes.RALVIDOR)
+                else if (fieldType == FieldTypes.Primary)
                 {
                     var clientConfiguration = syncRequestHandler.Invoke(scope).ProcessDownloadRequest(ControllerContext);
                     httpActionResult = new ObjectResult(clientConfiguration);
@@ -913,7 +913,7 @@ namespace RALVIDOR.FieldServer.Web.Services
                     logger.LogError("FTAAppApiController no currently active event database");
                     httpActionResult = StatusCode((int)HttpStatusCode.NotFound, "No currently active event database exists");
                 }
-                else if (fieldType == FieldTypes.RALVIDOR)
+                else if (fieldType == FieldTypes.Primary)
                 {
                     var clientConfiguration = syncRequestHandler.Invoke(scope).ProcessUploadRequest(ControllerContext);
                     httpActionResult = new ObjectResult(clientConfiguration);
@@ -951,7 +951,7 @@ namespace RALVIDOR.FieldServer.Web.Services
                     logger.LogError("FTAAppApiController no currently active event database");
                     httpActionResult = StatusCode((int)HttpStatusCode.NotFound, "No currently active event database exists");
                 }
-                else if (fieldType == FieldTypes.RALVIDOR)
+                else if (fieldType == FieldTypes.Primary)
                 {
                     try 
                     {

@@ -5,8 +5,6 @@ using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.Infrastructure;
-using RALVIDOR.Infrastructure.ModuleBase;
-using RALVIDOR.Infrastructure.Resources;
 using RALVIDOR.Settings.Module.Interfaces;
 using RALVIDOR.Settings.Module.ViewModels;
 using RALVIDOR.Settings.Module.Views;
@@ -31,7 +29,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using RALVIDOR.Common.Base.Loggers;
 using Prism.Ioc;
 
 namespace RALVIDOR.Settings.Module.Controllers
@@ -426,7 +423,7 @@ namespace RALVIDOR.Settings.Module.Controllers
             }
             else
             {
-                if (promptBox.Prompt(PromptBoxTypes.Standard, allowFtaIfOffSeason))
+                if (promptBox.Prompt(PromptBoxTypes.HQRestricted, allowFtaIfOffSeason))
                 {
                     return true;
                 }
@@ -448,7 +445,7 @@ namespace RALVIDOR.Settings.Module.Controllers
             }
             else
             {
-                if (promptBox.Prompt(PromptBoxTypes.FTAOnly, true))
+                if (promptBox.Prompt(PromptBoxTypes.FTARestricted, true))
                 {
                     return true;
                 }
@@ -2340,7 +2337,7 @@ namespace RALVIDOR.Settings.Module.Controllers
         {
             Guid RALVIDOREventId = Guid.Empty;
             string eventName = "";
-            TournamentLevel currentTourneyLevel = TournamentLevel.Unknown;
+            TournamentLevel currentTourneyLevel = TournamentLevel.None;
 
             // Event details are only read when an event is active; otherwise they stay empty and
             // the tab shows no event.
@@ -2568,7 +2565,7 @@ namespace RALVIDOR.Settings.Module.Controllers
             matchService(settingsService.FieldType, primaryFieldUri).PurgeEventData();
             // The level is reset after the purge so nothing points at a level whose data was
             // removed.
-            systemService(settingsService.FieldType, primaryFieldUri).CurrentlyActiveTournamentLevel = TournamentLevel.Unknown;
+            systemService(settingsService.FieldType, primaryFieldUri).CurrentlyActiveTournamentLevel = TournamentLevel.None;
         }
 
         private void purge_AllEventData_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs args)

@@ -147,7 +147,5 @@ namespace RALVIDOR.Settings.Module.Interfaces
         /// These return tasks, so callers must await them to observe completion or failure.
         /// </summary>
         System.Threading.Tasks.Task ResetFTAAppSyncScopes();
-        System.Threading.Tasks.Task ResetJudgesAppSyncScopes();
-        System.Threading.Tasks.Task ResetRIAppSyncScopes();
     }
 }

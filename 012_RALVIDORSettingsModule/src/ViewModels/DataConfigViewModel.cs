@@ -134,7 +134,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         private void onPurgeEventDataButton()
         {
             // Verify Authorization to modify event
-            bool haveAuthorization = controller.Authorized(isNetworkAdminRequired: true);
+            bool haveAuthorization = controller.Authorized(allowFtaIfOffSeason: true);
 
             // Prompt
             if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to purge all event data from the {CurrentlyActiveEventName} event?") == true) controller.Purge_AllEventData();
@@ -146,7 +146,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         private void onPurgeAlliancesButton()
         {
             // Verify Authorization to modify event
-            bool haveAuthorization = controller.Authorized(isNetworkAdminRequired: true);
+            bool haveAuthorization = controller.Authorized(allowFtaIfOffSeason: true);
 
             // Prompt
             if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to purge all alliances from the {CurrentlyActiveEventName} event? This will not change the results of any played matches.") == true) controller.Purge_Alliances();
@@ -154,7 +154,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         private void onResetParticipantsButton()
         {
             // Verify Authorization to modify event
-            bool haveAuthorization = controller.Authorized(isNetworkAdminRequired: true);
+            bool haveAuthorization = controller.Authorized(allowFtaIfOffSeason: true);
 
             // Prompt
             if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to reset all event participants from the {CurrentlyActiveEventName} event? This will delete any participants added on site and restore any deleted on site.") == true) controller.Reset_EventParticipants();
@@ -167,7 +167,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         private void onPurgeAwardAssignmentsButton()
         {
             // Verify Authorization to modify event
-            bool haveAuthorization = controller.Authorized(isNetworkAdminRequired: true);
+            bool haveAuthorization = controller.Authorized(allowFtaIfOffSeason: true);
 
             // Prompt
             if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to purge all award assignments from the {CurrentlyActiveEventName} event? This will also clear the assignments from any parent event(s).") == true) controller.Purge_AwardAssignments();
@@ -186,7 +186,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         private void onPurgeTournamentLevel_PracticeButton()
         {
             // Verify Authorization to modify event
-            bool haveAuthorization = controller.Authorized(isNetworkAdminRequired: true);
+            bool haveAuthorization = controller.Authorized(allowFtaIfOffSeason: true);
 
             // Prompt
             if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to purge all Practice matches and results from the {CurrentlyActiveEventName} event?") == true) controller.Purge_MatchesAndResults(TournamentLevel.Practice);
@@ -194,7 +194,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         private void onPurgeTournamentLevel_QualificationButton()
         {
             // Verify Authorization to modify event
-            bool haveAuthorization = controller.Authorized(isNetworkAdminRequired: true);
+            bool haveAuthorization = controller.Authorized(allowFtaIfOffSeason: true);
 
             // Prompt
             if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to purge all Qualification matches and results from the {CurrentlyActiveEventName} event?") == true) controller.Purge_MatchesAndResults(TournamentLevel.Qualification);
@@ -202,10 +202,10 @@ namespace RALVIDOR.Settings.Module.ViewModels
         private void onPurgeTournamentLevel_PlayoffButton()
         {
             // Verify Authorization to modify event
-            bool haveAuthorization = controller.Authorized(isNetworkAdminRequired: true);
+            bool haveAuthorization = controller.Authorized(allowFtaIfOffSeason: true);
 
             // Prompt
-            if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to purge all Playoff matches and results from the {CurrentlyActiveEventName} event?") == true) controller.Purge_MatchesAndResults(TournamentLevel.Playoffs);
+            if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to purge all Playoff matches and results from the {CurrentlyActiveEventName} event?") == true) controller.Purge_MatchesAndResults(TournamentLevel.Playoff);
         }
         /// <summary>
         /// Level purges use the same requirement as event-level purges. Whether a schedule exists
@@ -226,18 +226,18 @@ namespace RALVIDOR.Settings.Module.ViewModels
             {
                 if (individualPurge_TourneyLevel == TournamentLevel.Practice) return "Practice";
                 if (individualPurge_TourneyLevel == TournamentLevel.Qualification) return "Qualification";
-                if (individualPurge_TourneyLevel == TournamentLevel.Playoffs) return "Playoff";
+                if (individualPurge_TourneyLevel == TournamentLevel.Playoff) return "Playoff";
                 return "Test";
             } set
             {
                 if (value == "Practice") individualPurge_TourneyLevel = TournamentLevel.Practice;
                 else if (value == "Qualification") individualPurge_TourneyLevel = TournamentLevel.Qualification;
-                else if (value == "Playoff") individualPurge_TourneyLevel = TournamentLevel.Playoffs;
+                else if (value == "Playoff") individualPurge_TourneyLevel = TournamentLevel.Playoff;
                 else
                 {
                     // Only this branch refreshes the purge command, and the setter raises no
                     // property change in any branch.
-                    individualPurge_TourneyLevel = TournamentLevel.Test;
+                    individualPurge_TourneyLevel = TournamentLevel.None;
                     onPurgeIndividualMatch.RaiseCanExecuteChanged();
                 }
             } }
@@ -263,7 +263,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         public void onPurgeIndividualMatchButton()
         {
             // Verify Authorization
-            bool haveAuthorization = controller.Authorized(isNetworkAdminRequired: true);
+            bool haveAuthorization = controller.Authorized(allowFtaIfOffSeason: true);
             // Confirm purge request
             if (haveAuthorization == true && messageBox.ShowAreYouSure($"Are you sure you would like to purge MATCH {IndividualPurge_MatchNumber} of LEVEL {individualPurge_TourneyLevel} at the {CurrentlyActiveEventName} event?") == true) controller.Purge_MatchesAndResults(individualPurge_TourneyLevel, IndividualPurge_MatchNumber);
         }
@@ -280,7 +280,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         public void onReassignMatchResultButton()
         {
             // Before we do anything, verify authorization
-            if (controller.Authorized(isNetworkAdminRequired: false) == true)
+            if (controller.Authorized(allowFtaIfOffSeason: false) == true)
             {
                 // Prompt them if they want to proceed w/ validation
                 var proceedResult = messageBox.ShowAreYouSure("The action you are about to take is permanent and cannot be undone. This will trigger the replacement" +
@@ -333,7 +333,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         public void onTruncateScheduleButton()
         {
             // Before we do anything, verify authorization
-            if (controller.Authorized(isNetworkAdminRequired: true) == true)
+            if (controller.Authorized(allowFtaIfOffSeason: true) == true)
             {
                 // Build prompt with appropriate details.
                 var promptMessage = $"Proceeding will automatically truncate the Schedule adjusted down to {TruncateToMatchesPerTeam} Matches per Team (some Teams may receive DQs in the process).";

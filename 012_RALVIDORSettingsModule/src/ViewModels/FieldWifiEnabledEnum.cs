@@ -1,4 +1,3 @@
-using RALVIDOR.Contract.ViewModels;
 
 namespace RALVIDOR.Settings.Module.ViewModels
 {

@@ -1,9 +1,7 @@
 using RALVIDOR.Base;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Extensions;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.FieldTest.Module.Extensions;
 using RALVIDOR.Settings.Module.Interfaces;
 using Microsoft.Extensions.Logging;
 using Prism.Commands;

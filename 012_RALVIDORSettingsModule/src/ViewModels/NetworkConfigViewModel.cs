@@ -298,7 +298,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
             if (this.PLCInterfaceType == PLCInterfaceType.Unknown)
                 return;
 
-            if (controller.Authorized(userInput: true))
+            if (controller.Authorized(allowFtaIfOffSeason: true))
             {
                 controller.SetPLCProtocol(PLCInterfaceType);
                 messageBox.ShowSuccess("OPC Protocol Changed", "OPC Protocol Set. Restart Services to take effect.");
@@ -629,7 +629,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         {
             // The authorization check comes first. If it fails, none of the validation or error
             // messages below are shown.
-            if (controller.Authorized(userInput: true))
+            if (controller.Authorized(allowFtaIfOffSeason: true))
             {
                 if (CanSetApChannel_24GHz())
                 {
@@ -661,7 +661,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
 
         private void onSetApChannelConfigButton_5GHz()
         {
-            if (controller.Authorized(userInput: true))
+            if (controller.Authorized(allowFtaIfOffSeason: true))
             {
                 if (CanSetApChannel_5GHz())
                 {
@@ -693,15 +693,15 @@ namespace RALVIDOR.Settings.Module.ViewModels
         /// </summary>
         private bool IsValidChannelWidthCombo_5GHz()
         {
-            if (ApWidth_5GHz == AccessPointFrequenciesType_5GHz.AP_Width_40 && (ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_5240 || ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_5805))
+            if (ApWidth_5GHz == AccessPointFrequenciesType_5GHz.Freq_40_Above && (ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_48 || ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_161))
             {
                 return false;
             }
-            if (ApWidth_5GHz == AccessPointFrequenciesType_5GHz.AP_Width_80 && (ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_5180 || ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_5745))
+            if (ApWidth_5GHz == AccessPointFrequenciesType_5GHz.AP_Width_80 && (ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_36 || ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_149))
             {
                 return false;
             }
-            if (ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_5825 && ApWidth_5GHz != AccessPointFrequenciesType_5GHz.AP_Width_20)
+            if (ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_165 && ApWidth_5GHz != AccessPointFrequenciesType_5GHz.Freq_20)
             {
                 return false;
             }

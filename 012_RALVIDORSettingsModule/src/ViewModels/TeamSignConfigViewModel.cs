@@ -197,7 +197,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
                         childScope.Resolve<ITeamSignService>().SetTeamSignID(TeamSignConfigList.Where(x => x.Item2 == TeamSignAssignments[7]).SingleOrDefault().Item1, TeamSignType.Score_Small);
                     }
                     if (TeamSignAssignments[4] != 0) {
-                        childScope.Resolve<ITeamSignService>().SetTeamSignID(TeamSignConfigList.Where(x => x.Item2 == TeamSignAssignments[4]).SingleOrDefault().Item1, TeamSignType.Time);
+                        childScope.Resolve<ITeamSignService>().SetTeamSignID(TeamSignConfigList.Where(x => x.Item2 == TeamSignAssignments[4]).SingleOrDefault().Item1, TeamSignType.Timer);
                     }
                     if (TeamSignAssignments[5] != 0) {
                         childScope.Resolve<ITeamSignService>().SetTeamSignID(TeamSignConfigList.Where(x => x.Item2 == TeamSignAssignments[5]).SingleOrDefault().Item1, TeamSignType.Message);
@@ -217,7 +217,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
                     shell.ShowBusy = false;
 
                     // Leaves the UpdateDetected mode that detectTeamSigns sets.
-                    childScope.Resolve<ITeamSignService>().Mode = TeamSignModeType.Auto; //Set mode back to auto
+                    childScope.Resolve<ITeamSignService>().Mode = TeamSignModeType.Match; //Set mode back to auto
                 }
             } else {
                 messageBox.ShowMessage("Selections must be unique!", "You cannot have duplicate selections for Team Sign Roles. Please check your selections and try again.", 
@@ -261,8 +261,8 @@ namespace RALVIDOR.Settings.Module.ViewModels
 
                 using (var childScope = parentScope.BeginLifetimeScope()) {
                     // The mode is set before the numbered list is written directly.
-                    childScope.Resolve<ITeamSignService>().Mode = TeamSignModeType.UpdateDetected;
-                    childScope.Resolve<ITeamSignService>().WriteTeamSignValuesDirect(TeamSignModeType.UpdateDetected, newList);
+                    childScope.Resolve<ITeamSignService>().Mode = TeamSignModeType.Detect;
+                    childScope.Resolve<ITeamSignService>().WriteTeamSignValuesDirect(TeamSignModeType.Detect, newList);
                 }
             }
         }

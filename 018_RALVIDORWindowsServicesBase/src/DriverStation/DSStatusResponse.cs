@@ -36,24 +36,24 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
 
         /// <summary>
         /// E-stop overrides everything; otherwise enabled picks Auto or Tele and disabled picks the
-        /// matching Ready state.
+        /// matching Disabled state.
         /// </summary>
         public MonitorStatusType MonitorStatus
         {
             get
             {
-                MonitorStatusType robotStatus = MonitorStatusType.Bypassed;
+                MonitorStatusType robotStatus = MonitorStatusType.Unknown;
                 if (IsEStopped)
                 {
                     robotStatus = MonitorStatusType.EStopped;
                 }
                 else if (IsEnabled)
                 {
-                    robotStatus = IsAuto ? MonitorStatusType.Auto : MonitorStatusType.Tele;
+                    robotStatus = IsAuto ? MonitorStatusType.EnabledAuto : MonitorStatusType.EnabledTeleop;
                 }
                 else //Not Enabled
                 {
-                    robotStatus = IsAuto ? MonitorStatusType.AutoReady : MonitorStatusType.TeleReady;
+                    robotStatus = IsAuto ? MonitorStatusType.DisabledAuto : MonitorStatusType.DisabledTeleop;
                 }
                 return robotStatus;
             }
@@ -67,7 +67,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                 // SingleOrDefault throws if the packet held more than one tag of this type, and
                 // the cast relies on that tag type being created as UDPTagCommsMetrics. Zero is
                 // returned when the tag is absent.
-                UDPTagCommsMetrics commsMetrics = (UDPTagCommsMetrics)udpTags.SingleOrDefault(y => y.TagType == UDPDSTags.TimingAndReplyData);
+                UDPTagCommsMetrics commsMetrics = (UDPTagCommsMetrics)udpTags.SingleOrDefault(y => y.TagType == UDPDSTags.CommsMetrics);
                 if (commsMetrics != null)
                 {
                     lost = commsMetrics.LostPackets;
@@ -81,7 +81,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
             get
             {
                 int sent = 0;
-                UDPTagCommsMetrics commsMetrics = (UDPTagCommsMetrics)udpTags.SingleOrDefault(y => y.TagType == UDPDSTags.TimingAndReplyData);
+                UDPTagCommsMetrics commsMetrics = (UDPTagCommsMetrics)udpTags.SingleOrDefault(y => y.TagType == UDPDSTags.CommsMetrics);
                 if (commsMetrics != null)
                 {
                     sent = commsMetrics.SentPackets;
@@ -94,7 +94,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
             get
             {
                 byte tripTime = 0;
-                UDPTagCommsMetrics commsMetrics = (UDPTagCommsMetrics)udpTags.SingleOrDefault(y => y.TagType == UDPDSTags.TimingAndReplyData);
+                UDPTagCommsMetrics commsMetrics = (UDPTagCommsMetrics)udpTags.SingleOrDefault(y => y.TagType == UDPDSTags.CommsMetrics);
                 if (commsMetrics != null)
                 {
                     tripTime = commsMetrics.AverageTripTime;

@@ -246,11 +246,11 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
 
             this.StatusResponse = null;
 
-            this.WPAKeyStatus = WPAKeyStatusType.unknown;
+            this.WPAKeyStatus = WPAKeyStatusType.NotTested;
 
             // This goes through the StationStatus setter, so every reset is traced. The logger
             // must already be set.
-            this.StationStatus = DSStationStatus.NoDriverStation;
+            this.StationStatus = DSStationStatus.Unknown;
 
             this.DriverStationIsOfficial = false;
 

@@ -77,7 +77,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
         readonly ISettingsDataService settingsService;
         readonly ILifetimeScope lifetimeScope;
 
-        private FieldTypes currentFieldType = FieldTypes.Unknown;
+        private FieldTypes currentFieldType = default(FieldTypes);
         private Uri primaryFieldUri = null;
 
         private IDisposable systemConfigValueChangedHandler = null;
@@ -195,7 +195,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
         }
         #region SignalRCallbackHandlers
         /// <summary>
-        /// Falls back to Test level and an empty event when no event is active or the lookup fails.
+        /// Falls back to the match test level (None) and an empty event when no event is active or the lookup fails.
         /// Runs without lockObject.
         /// </summary>
         private void OnCurrentlyActiveEventChanged(Guid eventIdParam)
@@ -214,7 +214,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                 {
                     DriverStationContext.RALVIDOREventId = Guid.Empty;
                     DriverStationContext.EventCode = String.Empty;
-                    DSControlRequest.TournamentLevel = TournamentLevel.Test;
+                    DSControlRequest.TournamentLevel = TournamentLevel.None;
                 }
 
             }
@@ -227,7 +227,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
         {
             // Only the field-type key is acted on. Every other configuration change is ignored
             // here.
-            if (data == SystemConfigKey.RALVIDORSettings_FieldType)
+            if (data == SystemConfigKey.FieldType)
             {
                 this.currentFieldType = this.settingsService.FieldType;
             }
@@ -321,14 +321,14 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                 }
                 else
                 {
-                    // With a PLC link up, the station is Correct only if the team number derived
-                    // from the TCP peer address equals its assigned team, and Wrong otherwise.
+                    // With a PLC link up, the station is Good only if the team number derived
+                    // from the TCP peer address equals its assigned team, and Bad otherwise.
                     // Without a TCP client it falls back to Unknown.
                     if (station.Client != null)
                     {
                         IPAddress remoteIP = ((IPEndPoint)station.Client.Client.RemoteEndPoint).Address;
                         int newRemoteTeamNumber = 0;
-                        newRemoteTeamNumber = remoteIP.TeamNumberFromIP();
+                        newRemoteTeamNumber = IPHelper.TeamNumberFromIP(remoteIP);
                         // The comparison runs only for a context that the current configuration
                         // put into driverStationsByTeamNumber. Other contexts keep their previous
                         // status.
@@ -336,13 +336,13 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                         {
                             if (station.TeamNumber == newRemoteTeamNumber)
                             {
-                                station.StationStatus = DSStationStatus.Correct;
+                                station.StationStatus = DSStationStatus.Good;
 
                                 this.logger.LogDebug("Robot is in correct station {0} {1} {2} {3}", remoteIP, station.Alliance, station.Station, station.StationStatus);
                             }
                             else
                             {
-                                station.StationStatus = DSStationStatus.Wrong;
+                                station.StationStatus = DSStationStatus.Bad;
 
                                 this.logger.LogDebug("Robot is in wrong station {0} {1} {2} {3}", remoteIP, station.Alliance, station.Station, station.StationStatus);
                             }
@@ -490,7 +490,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                         }
                         if (playInfo == null)
                         {
-                            DSControlRequest.TournamentLevel = TournamentLevel.Test;
+                            DSControlRequest.TournamentLevel = TournamentLevel.None;
                             DSControlRequest.MatchNumber = 0;
                             DSControlRequest.PlayNumber = 0;
                         }
@@ -505,7 +505,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                     {
                         DriverStationContext.RALVIDOREventId = Guid.Empty;
                         DriverStationContext.EventCode = String.Empty;
-                        DSControlRequest.TournamentLevel = TournamentLevel.Test;
+                        DSControlRequest.TournamentLevel = TournamentLevel.None;
                         DSControlRequest.MatchNumber = 0;
                         DSControlRequest.PlayNumber = 0;
                     }
@@ -516,7 +516,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
 
                     DriverStationContext.RALVIDOREventId = Guid.Empty;
                     DriverStationContext.EventCode = String.Empty;
-                    DSControlRequest.TournamentLevel = TournamentLevel.Test;
+                    DSControlRequest.TournamentLevel = TournamentLevel.None;
                     DSControlRequest.MatchNumber = 0;
                     DSControlRequest.PlayNumber = 0;
                 }
@@ -674,7 +674,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                         }
                         if (playInfo == null)
                         {
-                            DSControlRequest.TournamentLevel = TournamentLevel.Test;
+                            DSControlRequest.TournamentLevel = TournamentLevel.None;
                             DSControlRequest.MatchNumber = 0;
                             DSControlRequest.PlayNumber = 0;
                         }
@@ -698,7 +698,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
         {
             try
             {
-                TCPTagGameSpecificData data = (TCPTagGameSpecificData)TCPTagBase.CreateTCPTagObject(TCPDSTags.GameData);
+                TCPTagGameSpecificData data = (TCPTagGameSpecificData)TCPTagBase.CreateTCPTagObject(TCPDSTags.GameSpecificData);
                 data.GameSpecificData = String.Empty;
                 lock (this.lockObject)
                 {
@@ -759,18 +759,18 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
             {
                 DriverStationContext.MatchSegmentEnabled = false;
 
-                // Only the end of a non-auto segment promotes keys from Acquired to Active. It
+                // Only the end of a non-auto segment promotes keys from UsedInConnectionTest to UsedInMatch. It
                 // does so only for non-test robots whose last status shows robot comms active.
                 if (!DriverStationContext.MatchSegmentIsAuto)
                 {
                     foreach (KeyValuePair<Tuple<AllianceType, StationType>, DriverStationContext> context in this.driverStationsByAllianceStation)
                     {
                         if (context.Value.IsTestRobot == false &&
-                            context.Value.WPAKeyStatus == WPAKeyStatusType.Acquired &&
+                            context.Value.WPAKeyStatus == WPAKeyStatusType.UsedInConnectionTest &&
                             context.Value.StatusResponse != null &&
                             context.Value.StatusResponse.RobotCommsActive == true)
                         {
-                            context.Value.WPAKeyStatus = WPAKeyStatusType.Active;
+                            context.Value.WPAKeyStatus = WPAKeyStatusType.UsedInMatch;
                             try
                             {
                                 this.dataService(this.currentFieldType, primaryFieldUri).UpdateWPAKeyStatus(context.Value.TeamNumber, context.Value.WPAKeyStatus);
@@ -861,15 +861,15 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                     if (response.TeamNumber == teamIP)
                     {
                         DriverStationContext context = this.driverStationsByTeamNumber[(int)response.TeamNumber];
-                        // The WPA key moves from Assigned to Acquired on the first status from a
+                        // The WPA key moves from NotTested to UsedInConnectionTest on the first status from a
                         // non-test robot, or when its robot-comms flag changes. A failed database
-                        // update is only logged, and the in-memory status stays Acquired.
+                        // update is only logged, and the in-memory status stays UsedInConnectionTest.
                         if (context.StatusResponse == null || context.StatusResponse.RobotCommsActive != response.RobotCommsActive)
                         {
                             if (context.IsTestRobot == false &&
-                                context.WPAKeyStatus == WPAKeyStatusType.Assigned)
+                                context.WPAKeyStatus == WPAKeyStatusType.NotTested)
                             {
-                                context.WPAKeyStatus = WPAKeyStatusType.Acquired;
+                                context.WPAKeyStatus = WPAKeyStatusType.UsedInConnectionTest;
                                 try
                                 {
                                     this.dataService(this.currentFieldType, primaryFieldUri).UpdateWPAKeyStatus(context.TeamNumber, context.WPAKeyStatus);
@@ -1137,16 +1137,16 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                                             case TCPDSTags.ThirdPartyDeviceVersion:
                                                 ProcessTagVersion((TCPTagVersion)tag, clientParam);
                                                 break;
-                                            case TCPDSTags.UsageReport:
+                                            case TCPDSTags.UsageData:
                                                 ProcessTagUsageData((TCPTagUsageData)tag, clientParam);
                                                 break;
-                                            case TCPDSTags.SendLog:
+                                            case TCPDSTags.LogData:
                                                 ProcessTagLogData((TCPTagLogData)tag, clientParam);
                                                 break;
-                                            case TCPDSTags.ErrorAndEvent:
+                                            case TCPDSTags.ErrorAndEventData:
                                                 ProcessTagErrorAndEventData((TCPTagErrorAndEventData)tag, clientParam);
                                                 break;
-                                            case TCPDSTags.DisableRobotDueTCP:
+                                            case TCPDSTags.DSPing:
                                                 // This tag only resets the idle counter. It keeps
                                                 // the session alive and has no other effect here.
                                                 idleCount = 0;
@@ -1249,13 +1249,13 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
             // derived from the sender's address. Otherwise the station is told Waiting, with no
             // alliance or station.
             if (this.driverStationsByTeamNumber.ContainsKey(tagParam.TeamNumber) == true &&
-                remoteIP.TeamNumberFromIP() == tagParam.TeamNumber)
+                IPHelper.TeamNumberFromIP(remoteIP) == tagParam.TeamNumber)
             {
                 DriverStationContext context = this.driverStationsByTeamNumber[tagParam.TeamNumber];
                 returnTag.Alliance = context.Alliance;
                 returnTag.Station = context.Station;
-                returnTag.StationStatus = DSStationStatus.Correct;
-                context.StationStatus = DSStationStatus.Correct;
+                returnTag.StationStatus = DSStationStatus.Good;
+                context.StationStatus = DSStationStatus.Good;
 
                 // Drops any older address bound to this context, and any other context bound to
                 // this address. This keeps the address map one-to-one before the Add below, which
@@ -1290,11 +1290,11 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
             }
 
             // Station info is always written first. Challenge questions, the event code and the
-            // version lists follow only for a Correct match.
+            // version lists follow only for a Good match.
             byte[] tagData = returnTag.TagData;
             clientParam.GetStream().Write(tagData, 0, tagData.Length);
 
-            if(returnTag.StationStatus == DSStationStatus.Correct)
+            if(returnTag.StationStatus == DSStationStatus.Good)
             {
                 foreach(TCPTagChallengeQuestion challengeTag in DriverStationContext.ChallengeQuestions)
                 {

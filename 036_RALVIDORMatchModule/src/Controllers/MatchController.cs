@@ -1,7 +1,6 @@
 using Autofac;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base;
-using RALVIDOR.Common.Base.Classes;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract;
 using RALVIDOR.Common.Contract.Extensions;
@@ -30,13 +29,12 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using RALVIDOR.Infrastructure.ViewItems;
 
 namespace RALVIDOR.Match.Module.Controllers
 {
     public class MatchController : IMatchController
     {
-        private FieldTypes currentFieldType = FieldTypes.PF;
+        private FieldTypes currentFieldType = FieldTypes.Primary;
         public FieldTypes FieldType { get => currentFieldType; }
         public TestRobotsGroupType TestRobotsGroup { get; private set; }
         public TournamentLevel CurrentLevel { get; set; }
@@ -240,19 +238,19 @@ namespace RALVIDOR.Match.Module.Controllers
             
             this.currentFieldType = this.settingsService.FieldType;
 
-            // PF listens to the secondary only when an event is active on more than one field. SF
-            // always listens to the primary, and AUD listens to neither.
+            // Primary listens to the secondary only when an event is active on more than one field. Secondary
+            // always listens to the primary, and Practice listens to neither.
             switch (this.currentFieldType)
             {
-                case FieldTypes.PF:
+                case FieldTypes.Primary:
                     if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveEvent)
                         if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveNumberOfFields > 1)
                             ConfigureForSecondaryNotifications();
                     break;
-                case FieldTypes.SF:
+                case FieldTypes.Secondary:
                     ConfigureForPrimaryNotifications();
                     break;
-                case FieldTypes.AUD:
+                case FieldTypes.Practice:
                     ConfigureForNoNotifications();
                     break;
             }                
@@ -388,7 +386,7 @@ namespace RALVIDOR.Match.Module.Controllers
         {
             // Only a primary field reacts, and only by connecting to the secondary when more than
             // one field is active.
-            if (this.currentFieldType == FieldTypes.PF)
+            if (this.currentFieldType == FieldTypes.Primary)
                 if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveEvent)
                     if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveNumberOfFields > 1)
                         ConfigureForSecondaryNotifications();
@@ -405,15 +403,15 @@ namespace RALVIDOR.Match.Module.Controllers
 
                     switch (this.currentFieldType)
                     {
-                        case FieldTypes.PF:
+                        case FieldTypes.Primary:
                             if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveEvent)
                                 if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveNumberOfFields > 1)
                                     ConfigureForSecondaryNotifications();
                             break;
-                        case FieldTypes.SF:
+                        case FieldTypes.Secondary:
                             ConfigureForPrimaryNotifications();
                             break;
-                        case FieldTypes.AUD:
+                        case FieldTypes.Practice:
                             ConfigureForNoNotifications();
                             break;
                     }
@@ -683,7 +681,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 {
                     // Outside auto, the transition pause and teleop, an arena stop changes nothing
                     // in this controller.
-                    if (this.MatchState == MatchStateType.WaitingForMatchTeleop ||
+                    if (this.MatchState == MatchStateType.MatchTransition ||
                         this.MatchState == MatchStateType.MatchTeleop ||
                         this.MatchState == MatchStateType.MatchAuto)
                     {
@@ -720,7 +718,7 @@ namespace RALVIDOR.Match.Module.Controllers
 
                         // MatchCancelling lets the one-second transition tick route back to
                         // WaitingForPrestart.
-                        this.MatchState = MatchStateType.MatchCancelling;
+                        this.MatchState = MatchStateType.MatchCancelled;
                         matchTransitionTimer.Interval = 1000f; //Moves on after 1 second
                         matchTransitionTimer.Enabled = true;
                     }
@@ -894,7 +892,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     else
                     {
                         //Only uncheck if we are in TELEOP
-                        if (this.MatchState == MatchStateType.WaitingForMatchTeleop ||
+                        if (this.MatchState == MatchStateType.MatchTransition ||
                             this.MatchState == MatchStateType.MatchTeleop||
                             this.MatchState == MatchStateType.MatchAuto)
                             this.MatchPlayViewModel.HeadRefReview = false;
@@ -1161,7 +1159,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 this.MatchState != MatchStateType.WaitingForSetAudienceTO &&
                 this.MatchState != MatchStateType.WaitingForMatchPreview &&
                 this.MatchState != MatchStateType.WaitingForMatchPreviewTO &&
-                this.MatchState != MatchStateType.PrestartTimeout &&
+                this.MatchState != MatchStateType.WaitingForPrestartTO &&
                 this.MatchState != MatchStateType.WaitingForMatchReady &&
                 this.MatchState != MatchStateType.WaitingForMatchStart)
             {
@@ -1206,7 +1204,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 this.MatchState != MatchStateType.WaitingForSetAudienceTO &&
                 this.MatchState != MatchStateType.WaitingForMatchPreview &&
                 this.MatchState != MatchStateType.WaitingForMatchPreviewTO &&
-                this.MatchState != MatchStateType.PrestartTimeout &&
+                this.MatchState != MatchStateType.WaitingForPrestartTO &&
                 this.MatchState != MatchStateType.WaitingForMatchReady &&
                 this.MatchState != MatchStateType.WaitingForMatchStart)
             {
@@ -1844,7 +1842,7 @@ namespace RALVIDOR.Match.Module.Controllers
             logger.LogInformation("MatchController EnterWaitingForPrestart() Begin");
 
             //Turn off the timer
-            if (this.MatchState == MatchStateType.PrestartTimeout)
+            if (this.MatchState == MatchStateType.WaitingForPrestartTO)
             {
                 using (ILifetimeScope childScope = this.parentScope.BeginLifetimeScope())
                 {
@@ -1889,7 +1887,7 @@ namespace RALVIDOR.Match.Module.Controllers
 
             WaitingForPrestartImp();
 
-            this.MatchState = MatchStateType.PrestartTimeout;
+            this.MatchState = MatchStateType.WaitingForPrestartTO;
 
             logger.LogInformation("MatchController EnterWaitingForPrestartTO() End");
         }
@@ -2040,7 +2038,7 @@ namespace RALVIDOR.Match.Module.Controllers
         private void EnterPrestarting()
         {
             //Turn off the timer
-            if (this.MatchState == MatchStateType.PrestartTimeoutSet)
+            if (this.MatchState == MatchStateType.PrestartingTO)
             {
                 using (ILifetimeScope childScope = this.parentScope.BeginLifetimeScope())
                 {
@@ -2049,14 +2047,13 @@ namespace RALVIDOR.Match.Module.Controllers
                 stopPlcTimeout();
             }
 
-            this.MatchState = MatchStateType.Prestart;
+            this.MatchState = MatchStateType.Prestarting;
         }
 
         private void EnterPrestartingTO()
         {
-            // The countdown starts only when coming from Prestart, and the match state is left
-            // unchanged.
-            if (this.MatchState == MatchStateType.Prestart)
+            // The countdown starts only when coming from Prestart.
+            if (this.MatchState == MatchStateType.Prestarting)
             {
                 using (ILifetimeScope childScope = this.parentScope.BeginLifetimeScope())
                 {
@@ -2071,7 +2068,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 }
             }
 
-            logger.LogInformation("MatchController:Close() End");
+            this.MatchState = MatchStateType.PrestartingTO;
         }
 
         /// <summary>
@@ -2174,11 +2171,11 @@ namespace RALVIDOR.Match.Module.Controllers
             }
             catch (Exception e)
             {
-                this.MatchState = MatchStateType.MatchCancelling;
+                this.MatchState = MatchStateType.MatchCancelled;
                 messageBox.ShowError("Error while updating or inserting match record", e);
             }
 
-            this.MatchState = MatchStateType.WaitingForGameSpecificData;
+            this.MatchState = MatchStateType.GameSpecificData;
 
             // With zero the match goes straight to auto. Otherwise the timer's tick calls
             // EnterMatchAuto, with the value read as milliseconds.
@@ -2292,7 +2289,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     .Initialize(this.teleopTime, this.warning1Time, this.warning2Time, this.timeoutWarning1Time);
             }
 
-            this.MatchState = MatchStateType.WaitingForMatchTeleop;
+            this.MatchState = MatchStateType.MatchTransition;
             // Timer.Interval is in milliseconds and must be above zero, and System.Timers.Timer
             // throws ArgumentException for zero. A setting of 3000 gives a three-second pause. The
             // ushort caps the pause at 65535 ms.
@@ -2334,13 +2331,13 @@ namespace RALVIDOR.Match.Module.Controllers
                 {
                     case MatchStateType.WaitingForSetAudience:
                         break;
-                    case MatchStateType.Prestart:
+                    case MatchStateType.Prestarting:
                         break;
 
-                    case MatchStateType.PrestartTimeout:
+                    case MatchStateType.WaitingForPrestartTO:
                         EnterWaitingForPrestart();
                         break;
-                    case MatchStateType.PrestartTimeoutSet:
+                    case MatchStateType.PrestartingTO:
                         EnterPrestarting();
                         break;
                     case MatchStateType.WaitingForSetAudienceTO:
@@ -2356,7 +2353,7 @@ namespace RALVIDOR.Match.Module.Controllers
                         this.dataService(this.currentFieldType, this.primaryFieldUri).UpdateMatchAutoEnd(this.CurrentMatchId, DateTime.UtcNow);
                         EnterMatchTransition();
                         break;
-                    case MatchStateType.WaitingForMatchTeleop:
+                    case MatchStateType.MatchTransition:
                         break;
                     case MatchStateType.MatchTeleop:
                         // Teleop end and the driver station data are saved before the commit phase
@@ -2389,10 +2386,10 @@ namespace RALVIDOR.Match.Module.Controllers
 
             switch (this.MatchState)
             {
-                case MatchStateType.WaitingForGameSpecificData:
+                case MatchStateType.GameSpecificData:
                     this.EnterMatchAuto();
                     break;
-                case MatchStateType.MatchCancelling:
+                case MatchStateType.MatchCancelled:
                     this.EnterWaitingForPrestart();
                     break;
             }
@@ -2408,10 +2405,10 @@ namespace RALVIDOR.Match.Module.Controllers
 
             switch (this.MatchState)
             {
-                case MatchStateType.WaitingForMatchTeleop:
+                case MatchStateType.MatchTransition:
                     this.EnterMatchTeleop();
                     break;
-                case MatchStateType.MatchCancelling:
+                case MatchStateType.MatchCancelled:
                     this.EnterWaitingForPrestart();
                     break;
             }
@@ -2458,7 +2455,7 @@ namespace RALVIDOR.Match.Module.Controllers
             // One button has two roles. From WaitingForPrestart or PrestartTimeout it starts a
             // prestart. From any later prestart stage it cancels.
             if (this.MatchState == MatchStateType.WaitingForPrestart ||
-                this.MatchState == MatchStateType.PrestartTimeout)
+                this.MatchState == MatchStateType.WaitingForPrestartTO)
             {
                 logger.LogInformation("Prestart");
 
@@ -2694,17 +2691,17 @@ namespace RALVIDOR.Match.Module.Controllers
                     // which preview state to enter.
                     if (this.MatchState == MatchStateType.WaitingForPrestart)
                     {
-                        this.MatchState = MatchStateType.Prestart;
+                        this.MatchState = MatchStateType.Prestarting;
                     }
-                    else if (this.MatchState == MatchStateType.PrestartTimeout)
+                    else if (this.MatchState == MatchStateType.WaitingForPrestartTO)
                     {
-                        this.MatchState = MatchStateType.PrestartTimeoutSet;
+                        this.MatchState = MatchStateType.PrestartingTO;
                     }
                     PrepareNetworkImp(PrepareNetworkType.Initial);
                 }
             }
-            else if (this.MatchState == MatchStateType.Prestart ||
-                    this.MatchState == MatchStateType.PrestartTimeoutSet ||
+            else if (this.MatchState == MatchStateType.Prestarting ||
+                    this.MatchState == MatchStateType.PrestartingTO ||
                     this.MatchState == MatchStateType.WaitingForMatchPreviewTO ||
                     this.MatchState == MatchStateType.WaitingForMatchPreview ||
                     this.MatchState == MatchStateType.WaitingForSetAudience ||
@@ -2715,7 +2712,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 logger.LogInformation("PrestartCancel");
 
                 // can cancel without Yes
-                if (this.MatchState != MatchStateType.Prestart && this.MatchState != MatchStateType.PrestartTimeoutSet)
+                if (this.MatchState != MatchStateType.Prestarting && this.MatchState != MatchStateType.PrestartingTO)
                 {
                     if (!messageBox.ShowAreYouSure("Are you sure you want to back out of Prestart?"))
                     {
@@ -2739,7 +2736,7 @@ namespace RALVIDOR.Match.Module.Controllers
                          this.MatchState == MatchStateType.WaitingForMatchPreviewTO)
                 {
                     EnterWaitingForPrestartTO();
-                    this.MatchState = MatchStateType.PrestartTimeout;
+                    this.MatchState = MatchStateType.WaitingForPrestartTO;
                 }
                 // The game controller is told about every cancel, including one where the worker
                 // has only been asked to stop.
@@ -2771,7 +2768,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 vm.FillValidRedSelections(validSelections);
 
                 //Doesn't make much sense to initialize with null
-                if (prepareParam == PrepareNetworkType.Change)
+                if (prepareParam == PrepareNetworkType.ResetWithTeamChanges)
                 {
                     vm.BlueStation1TeamNumber = this.MatchPlayViewModel.BlueStation1.TeamNumber;
                     vm.BlueStation2TeamNumber = this.MatchPlayViewModel.BlueStation2.TeamNumber;
@@ -2877,14 +2874,14 @@ namespace RALVIDOR.Match.Module.Controllers
                 this.MatchState == MatchStateType.WaitingForMatchReady ||
                 this.MatchState == MatchStateType.WaitingForMatchStart)
             {
-                this.MatchState = MatchStateType.Prestart;
+                this.MatchState = MatchStateType.Prestarting;
             }
             else if (this.MatchState == MatchStateType.WaitingForMatchPreviewTO ||
                      this.MatchState == MatchStateType.WaitingForSetAudienceTO)
             {
-                this.MatchState = MatchStateType.PrestartTimeoutSet;
+                this.MatchState = MatchStateType.PrestartingTO;
             }
-            PrepareNetworkImp(PrepareNetworkType.ResetNetwork);
+            PrepareNetworkImp(PrepareNetworkType.Reset);
         }
 
         private Boolean CanResetNetwork()
@@ -2899,7 +2896,7 @@ namespace RALVIDOR.Match.Module.Controllers
 
         private void OnResetNetworkWithTeamChange()
         {
-            ShowMatchPlayTeamsDoView(PrepareNetworkType.Change);
+            ShowMatchPlayTeamsDoView(PrepareNetworkType.ResetWithTeamChanges);
         }
 
         private Boolean CanResetNetworkWithTeamChange()
@@ -2945,9 +2942,9 @@ namespace RALVIDOR.Match.Module.Controllers
                 this.EnterGameSpecificData();
             }
             //Match Cancelled
-            else if (this.MatchState == MatchStateType.WaitingForGameSpecificData
+            else if (this.MatchState == MatchStateType.GameSpecificData
                      || this.MatchState == MatchStateType.MatchAuto
-                     || this.MatchState == MatchStateType.WaitingForMatchTeleop
+                     || this.MatchState == MatchStateType.MatchTransition
                      || this.MatchState == MatchStateType.MatchTeleop )
             {
                 logger.LogInformation("MatchCancel Clicked. Confirming with Operator");
@@ -2982,7 +2979,7 @@ namespace RALVIDOR.Match.Module.Controllers
 
                     // MatchCancelling, together with the one-second transition tick, returns the
                     // match to WaitingForPrestart.
-                    this.MatchState = MatchStateType.MatchCancelling;
+                    this.MatchState = MatchStateType.MatchCancelled;
 
                     if (this.MatchMode == MatchModeType.Play)
                     {
@@ -3291,7 +3288,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 }
 
                 //Incremental backup of local event data if a normal match is played
-                if (this.currentFieldType == FieldTypes.PF && this.MatchMode == MatchModeType.Play)
+                if (this.currentFieldType == FieldTypes.Primary && this.MatchMode == MatchModeType.Play)
                 {
                     // Any match that gets manually committed to, should do an event backup (not a system backup)
                     backupService.IncrementalBackupEventLocal();
@@ -3492,7 +3489,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     EnterWaitingForPrestartTO();
                     optionCached = VideoSwitchOptions.RALVIDORTimeout;
                     break;
-                case MatchStateType.Prestart:
+                case MatchStateType.Prestarting:
                     startPlcTimeout();
                     EnterPrestartingTO();
                     optionCached = VideoSwitchOptions.RALVIDORTimeout;
@@ -3507,12 +3504,12 @@ namespace RALVIDOR.Match.Module.Controllers
                     EnterWaitingForMatchPreviewTO();
                     optionCached = VideoSwitchOptions.RALVIDORTimeout;
                     break;
-                case MatchStateType.PrestartTimeout:
+                case MatchStateType.WaitingForPrestartTO:
                     stopPlcTimeout();
                     EnterWaitingForPrestart();
                     optionCached = VideoSwitchOptions.FTA;
                     break;
-                case MatchStateType.PrestartTimeoutSet:
+                case MatchStateType.PrestartingTO:
                     stopPlcTimeout();
                     EnterPrestarting();
                     optionCached = VideoSwitchOptions.FTA;
@@ -3538,8 +3535,8 @@ namespace RALVIDOR.Match.Module.Controllers
             }
         }
 
-        private Boolean TimeoutInProgress => (this.MatchState == MatchStateType.PrestartTimeout ||
-                                                this.MatchState == MatchStateType.PrestartTimeoutSet ||
+        private Boolean TimeoutInProgress => (this.MatchState == MatchStateType.WaitingForPrestartTO ||
+                                                this.MatchState == MatchStateType.PrestartingTO ||
                                                 this.MatchState == MatchStateType.WaitingForSetAudienceTO ||
                                                 this.MatchState == MatchStateType.WaitingForMatchPreviewTO);
 
@@ -3558,7 +3555,7 @@ namespace RALVIDOR.Match.Module.Controllers
         private Boolean CanTimeoutStartOrCancel()
         {
             return this.MatchState == MatchStateType.WaitingForPrestart ||
-                   this.MatchState == MatchStateType.PrestartTimeout ||
+                   this.MatchState == MatchStateType.WaitingForPrestartTO ||
                    this.MatchState == MatchStateType.WaitingForMatchPreview ||
                    this.MatchState == MatchStateType.WaitingForMatchPreviewTO ||
                    this.MatchState == MatchStateType.WaitingForSetAudience ||
@@ -3776,9 +3773,9 @@ namespace RALVIDOR.Match.Module.Controllers
             Boolean result = false;
 
             if (this.MatchState == MatchStateType.WaitingForPrestart ||
-                this.MatchState == MatchStateType.PrestartTimeout ||
-                this.MatchState == MatchStateType.Prestart ||
-                this.MatchState == MatchStateType.PrestartTimeoutSet ||
+                this.MatchState == MatchStateType.WaitingForPrestartTO ||
+                this.MatchState == MatchStateType.Prestarting ||
+                this.MatchState == MatchStateType.PrestartingTO ||
                 this.MatchState == MatchStateType.WaitingForMatchPreview ||
                 this.MatchState == MatchStateType.WaitingForMatchPreviewTO ||
                 this.MatchState == MatchStateType.WaitingForSetAudience ||
@@ -3806,9 +3803,9 @@ namespace RALVIDOR.Match.Module.Controllers
 
             //Match Cancelled
             if (this.MatchState == MatchStateType.MatchAuto
-                || this.MatchState == MatchStateType.WaitingForMatchTeleop
+                || this.MatchState == MatchStateType.MatchTransition
                 || this.MatchState == MatchStateType.MatchTeleop
-                || this.MatchState == MatchStateType.WaitingForGameSpecificData)
+                || this.MatchState == MatchStateType.GameSpecificData)
             {
                 result = true;
             }
@@ -3838,7 +3835,7 @@ namespace RALVIDOR.Match.Module.Controllers
         private Boolean CanEStopClick(object arg)
         {
             return this.MatchState == MatchStateType.MatchAuto ||
-                   this.MatchState == MatchStateType.WaitingForMatchTeleop ||
+                   this.MatchState == MatchStateType.MatchTransition ||
                    this.MatchState == MatchStateType.MatchTeleop;
         }
 
@@ -4034,7 +4031,7 @@ namespace RALVIDOR.Match.Module.Controllers
             }
         }
 
-        private void CheckGameSpecificData(IGameSpecificGenericPLCService serviceParam)
+        private void CheckGameSpecificData(RALVIDOR.Contract.Interfaces.IGameSpecificGenericPLCService serviceParam)
         {
         }
 
@@ -4056,11 +4053,11 @@ namespace RALVIDOR.Match.Module.Controllers
             {
                 logger.LogDebug("prestart_Cancelled");
                 // Back out to next best screen
-                if (this.MatchState == MatchStateType.Prestart)
+                if (this.MatchState == MatchStateType.Prestarting)
                 {
                     EnterWaitingForPrestart();
                 }
-                else if (this.MatchState == MatchStateType.PrestartTimeoutSet)
+                else if (this.MatchState == MatchStateType.PrestartingTO)
                 {
                     // EnterWaitingForPrestartTO starts a countdown only from WaitingForPrestart,
                     // so here the timeout already running simply continues.
@@ -4072,11 +4069,11 @@ namespace RALVIDOR.Match.Module.Controllers
                 logger.LogDebug("prestart_Error");
                 this.messageBox.ShowError("An error occurred while attempting to prestart.", args.Error);
                 // Back out to next best screen
-                if (this.MatchState == MatchStateType.Prestart)
+                if (this.MatchState == MatchStateType.Prestarting)
                 {
                     EnterWaitingForPrestart();
                 }
-                else if (this.MatchState == MatchStateType.PrestartTimeoutSet)
+                else if (this.MatchState == MatchStateType.PrestartingTO)
                 {
                     EnterWaitingForPrestartTO();
                 }
@@ -4085,11 +4082,11 @@ namespace RALVIDOR.Match.Module.Controllers
             {
                 logger.LogDebug("prestart_Success");
                 // Got to the preStartScreen proper
-                if (this.MatchState == MatchStateType.Prestart)
+                if (this.MatchState == MatchStateType.Prestarting)
                 {
                     EnterWaitingForMatchPreview();
                 }
-                else if (this.MatchState == MatchStateType.PrestartTimeoutSet)
+                else if (this.MatchState == MatchStateType.PrestartingTO)
                 {
                     // This is entered from PrestartTimeoutSet, so EnterWaitingForMatchPreviewTO
                     // does not restart the countdown, and the timeout keeps its remaining time.

@@ -69,9 +69,9 @@ namespace RALVIDOR.Match.Module.ViewModels
 
         private bool CanDatabaseBackup(object arg)
         {
-            // Backup is offered only on SELVIBEX fields. The controller's FieldType is read each time
+            // Backup is offered only on the primary field. The controller's FieldType is read each time
             // CanExecute is queried.
-            return (controller.FieldType == FieldTypes.SELVIBEX);
+            return (controller.FieldType == FieldTypes.Primary);
         }
 
         private bool CanAzureSync(object arg)

@@ -94,35 +94,35 @@ namespace RALVIDOR.Match.Module.ViewModels
       MatchController.CheckTeamNumber(AllianceType.Red, StationType.Station2, MatchController.MatchPlayViewModel.RedStation2.TeamNumber);
       MatchController.CheckTeamNumber(AllianceType.Red, StationType.Station3, MatchController.MatchPlayViewModel.RedStation3.TeamNumber);
 
-      // For Red, only RedReady and Probation move to a prestart state. Any other state is left as
-      // is, and the network is still prepared.
-      if (PrepareNetworkType == PrepareNetworkType.Red)
+      // For Initial, only WaitingForPrestart and its timeout move to a prestart state. Any other
+      // state is left as is, and the network is still prepared.
+      if (PrepareNetworkType == PrepareNetworkType.Initial)
       {
-        if (MatchController.MatchState == MatchStateType.RedReady)
+        if (MatchController.MatchState == MatchStateType.WaitingForPrestart)
         {
-          MatchController.MatchState = MatchStateType.RedPrestart;
+          MatchController.MatchState = MatchStateType.Prestarting;
         }
-        else if (MatchController.MatchState == MatchStateType.Probation)
+        else if (MatchController.MatchState == MatchStateType.WaitingForPrestartTO)
         {
-          MatchController.MatchState = MatchStateType.ProbationPrestart;
+          MatchController.MatchState = MatchStateType.PrestartingTO;
         }
       }
-      else if (PrepareNetworkType == PrepareNetworkType.Both)
+      else if (PrepareNetworkType == PrepareNetworkType.ResetWithTeamChanges)
       {
-        // For Both, the four primary locked or prestart states fall back to RedPrestart and the
-        // two secondary locked states to ProbationPrestart. Other states pass through unchanged.
-        if (MatchController.MatchState == MatchStateType.BothPrestart ||
-          MatchController.MatchState == MatchStateType.PrestartLocked ||
-          MatchController.MatchState == MatchStateType.PrestartFaultLocked ||
-          MatchController.MatchState == MatchStateType.CheckLocked
+        // For a team change, the four preview states fall back to Prestarting and the two timeout
+        // states to PrestartingTO. Other states pass through unchanged.
+        if (MatchController.MatchState == MatchStateType.WaitingForMatchPreview ||
+          MatchController.MatchState == MatchStateType.WaitingForSetAudience ||
+          MatchController.MatchState == MatchStateType.WaitingForMatchReady ||
+          MatchController.MatchState == MatchStateType.WaitingForMatchStart
           )
         {
-          MatchController.MatchState = MatchStateType.RedPrestart;
+          MatchController.MatchState = MatchStateType.Prestarting;
         }
-        else if (MatchController.MatchState == MatchStateType.SecondaryCheckLocked ||
-          MatchController.MatchState == MatchStateType.SecondaryTestLocked)
+        else if (MatchController.MatchState == MatchStateType.WaitingForMatchPreviewTO ||
+          MatchController.MatchState == MatchStateType.WaitingForSetAudienceTO)
         {
-          MatchController.MatchState = MatchStateType.ProbationPrestart;
+          MatchController.MatchState = MatchStateType.PrestartingTO;
         }
       }
 

@@ -433,7 +433,7 @@ namespace RALVIDOR.Match.Module.ViewModels
                     // cancel button, and score ready and ref done are cleared so results from an
                     // earlier match cannot be treated as ready.
                     PreStartButtonText = PRESTART_CANCEL;
-                    PreStartButtonStyle = FCUIButtonStyleType.Danger;
+                    PreStartButtonStyle = FCUIButtonStyleType.ExceptionFlow;
                     ScoreReady = false;
                     RefDone = false;
                     break;
@@ -441,13 +441,13 @@ namespace RALVIDOR.Match.Module.ViewModels
                     // In test mode the prestart text asks for teams to be entered; every other
                     // mode uses the plain prestart text.
                     PreStartButtonText = controller.MatchMode == RALVIDOR.Base.Enums.MatchModeType.Test ? PRESTART_START_ENTERTEAMS : PRESTART_START;
-                    PreStartButtonStyle = FCUIButtonStyleType.Regular;
+                    PreStartButtonStyle = FCUIButtonStyleType.PrimaryFlow;
                     break;
             }
 
             switch (param)
             {
-                case MatchStateType.GameSpecific:
+                case MatchStateType.GameSpecificData:
                 case MatchStateType.MatchAuto:
                 case MatchStateType.MatchTransition:
                 case MatchStateType.MatchTeleop:
@@ -455,11 +455,11 @@ namespace RALVIDOR.Match.Module.ViewModels
                     // phases turn the start button into abort; every other state shows match
                     // start.
                     MatchStartButtonText = MATCH_CANCEL;
-                    MatchStartButtonStyle = FCUIButtonStyleType.Warning;
+                    MatchStartButtonStyle = FCUIButtonStyleType.PrimaryFlowHazard;
                     break;
                 default:
                     MatchStartButtonText = MATCH_START;
-                    MatchStartButtonStyle = FCUIButtonStyleType.Success;
+                    MatchStartButtonStyle = FCUIButtonStyleType.AlternateFlow;
                     break;
             }
 
@@ -469,11 +469,11 @@ namespace RALVIDOR.Match.Module.ViewModels
                 // whatever style it last had.
                 case MatchStateType.WaitingForMatchReady:
                 case MatchStateType.WaitingForMatchStart:
-                    MatchPreviewButtonStyle = FCUIButtonStyleType.Danger;
+                    MatchPreviewButtonStyle = FCUIButtonStyleType.ExceptionFlow;
                     break;
                 case MatchStateType.WaitingForMatchPreview:
                 case MatchStateType.WaitingForMatchPreviewTO:
-                    MatchPreviewButtonStyle = FCUIButtonStyleType.Regular;
+                    MatchPreviewButtonStyle = FCUIButtonStyleType.PrimaryFlow;
                     break;
             }
 
@@ -494,7 +494,7 @@ namespace RALVIDOR.Match.Module.ViewModels
             switch (param)
             {
                 case MatchStateType.WaitingForCommit:
-                    CommitButtonStyle = FCUIButtonStyleType.Regular;
+                    CommitButtonStyle = FCUIButtonStyleType.PrimaryFlow;
                     break;
             }
 

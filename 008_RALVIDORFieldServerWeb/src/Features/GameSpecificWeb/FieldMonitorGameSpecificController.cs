@@ -84,6 +84,7 @@ namespace RALVIDOR.FieldServer.Web.Features.GameSpecificWeb
         /// Renders the season view component from a Razor view. The helper must be tied to the
         /// caller's view context first, or InvokeAsync has no context to render in.
         /// </summary>
+        [NonAction]
         public Task<IHtmlContent> ScoreDetail(ViewContext viewContextParam, RALVIDOR.FieldServer.Web.Features.GameSpecificWeb.ScoreDetail webpageModelParam)
         {
             Task<IHtmlContent> ret = null;

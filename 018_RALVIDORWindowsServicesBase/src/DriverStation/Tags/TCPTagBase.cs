@@ -68,103 +68,104 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation.Tags
             {
                 // Several tag types share TCPTagVersion; only TagType tells them apart, and it can
                 // only be set here because its setter is private.
-                case TCPDSTags.BatteryVoltageReadingTag:
+                case TCPDSTags.WPILibVersion:
                     result = new TCPTagVersion()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.BatteryVoltageWholeTag:
+                case TCPDSTags.RIOVersion:
                     result = new TCPTagVersion()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.ChallengeQuestionTag:
+                case TCPDSTags.ChallengeQuestion:
                     result = new TCPTagChallengeQuestion()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.ChallengeResponseTag:
+                case TCPDSTags.ChallengeResponse:
                     result = new TCPTagChallengeResponse()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.DebugConsoleOutputTag:
+                case TCPDSTags.DSVersion:
                     result = new TCPTagVersion()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.ErrorAndEventDataTag:
+                case TCPDSTags.ErrorAndEventData:
                     result = new TCPTagErrorAndEventData()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.EventCodeTag:
+                case TCPDSTags.EventCode:
                     result = new TCPTagEventCode()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.LogDataTag:
+                case TCPDSTags.LogData:
                     result = new TCPTagLogData()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.MINIMUM_PACKET_REVISION:
+                case TCPDSTags.PDPVersion:
                     result = new TCPTagVersion()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.ProtocolVersionTag:
+                case TCPDSTags.PCMVersion:
                     result = new TCPTagVersion()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.RealMACAddressTag:
+                case TCPDSTags.CANJagVersion:
                     result = new TCPTagVersion()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.StationInfoTag:
+                case TCPDSTags.StationInfo:
                     result = new TCPTagStationInfo()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.TeamNumberTag:
+                case TCPDSTags.TeamNumber:
                     result = new TCPTagTeamNumber()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.UsageReportTag:
+                case TCPDSTags.UsageData:
                     result = new TCPTagUsageData()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.VersionTag:
+                case TCPDSTags.CANTalonVersion:
+                case TCPDSTags.ThirdPartyDeviceVersion:
                     result = new TCPTagVersion()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.DriverStationPingTag:
+                case TCPDSTags.DSPing:
                     result = new TCPTagDSPing()
                     {
                         TagType = tagParam
                     };
                     break;
-                case TCPDSTags.GameSpecificDataTag:
+                case TCPDSTags.GameSpecificData:
                     result = new TCPTagGameSpecificData()
                     {
                         TagType = tagParam

@@ -97,7 +97,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation.Tags
                         }
                         else
                         {
-                            CurrentStatus = VersionStatus.Unknown;
+                            CurrentStatus = VersionStatus.unknown;
                         }
                         CurrentVersion = matches[0].Groups["version"].Value;
                     }

@@ -53,25 +53,25 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation.Tags
             UDPTagBase result = null;
             switch (tagParam)
             {
-                case UDPDSTags.CommsMetricsTag:
+                case UDPDSTags.CommsMetrics:
                     result = new UDPTagCommsMetrics()
                     {
                         TagType = tagParam
                     };
                     break;
-                case UDPDSTags.FieldRadioMetricsTag:
+                case UDPDSTags.FieldRadioMetrics:
                     result = new UDPTagFieldRadioMetrics()
                     {
                         TagType = tagParam
                     };
                     break;
-                case UDPDSTags.LaptopInfoTag:
+                case UDPDSTags.LaptopInfo:
                     result = new UDPTagLaptopInfo()
                     {
                         TagType = tagParam
                     };
                     break;
-                case UDPDSTags.PDInfoTag:
+                case UDPDSTags.PDInfo:
                     result = new UDPTagPDInfo()
                     {
                         TagType = tagParam

@@ -404,11 +404,16 @@ namespace RALVIDOR.EventWizard.Module.Controllers
         }
 
         /// <summary>
-        /// Replaces the stations of the level's scheduled matches with the given line-ups.
+        /// Replaces the stations of the level's scheduled matches with the given line-ups, one for
+        /// each scheduled match.
         /// </summary>
         private void FillInSchedule(List<MatchMakerResult> results, Guid RALVIDOREventId, TournamentLevel tourneyLevel)
         {
             Dictionary<int, ScheduleDetail> details = dataService.ScheduleDetail(tourneyLevel).ToDictionary(x => x.MatchNumber);
+            if (results.Count != details.Count)
+            {
+                throw new RALVIDORException("The " + tourneyLevel + " schedule has " + details.Count + " matches, but " + results.Count + " line-ups were given.");
+            }
             var stations = new List<ScheduleStation>();
             DateTime now = DateTime.Now;
 

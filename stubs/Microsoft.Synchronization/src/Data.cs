@@ -1,0 +1,174 @@
+// Stand-in for Sync Framework's Microsoft.Synchronization.Data and .Data.SqlServer (scope provisioning of a
+// SQL Server database): descriptions are kept as plain objects; the members that read or change the
+// database's sync objects need the Sync Framework engine and throw NotSupportedException.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Data.SqlClient;
+
+namespace Microsoft.Synchronization.Data
+{
+    public enum DbSyncCreationOption
+    {
+        Skip = 0,
+        Create = 1,
+        CreateOrUseExisting = 2
+    }
+
+    /// <summary>A table of a sync scope and the columns synced.</summary>
+    public class DbSyncTableDescription
+    {
+        public DbSyncTableDescription(string tableName)
+        {
+            GlobalName = tableName;
+        }
+
+        public string GlobalName { get; }
+
+        public Collection<string> Columns { get; } = new Collection<string>();
+    }
+
+    /// <summary>The tables of one sync scope.</summary>
+    public class DbSyncScopeDescription
+    {
+        public DbSyncScopeDescription(string scopeName)
+        {
+            ScopeName = scopeName;
+        }
+
+        public string ScopeName { get; }
+
+        public Collection<DbSyncTableDescription> Tables { get; } = new Collection<DbSyncTableDescription>();
+    }
+
+    /// <summary>Thrown when a scope is used that was never provisioned in the database.</summary>
+    public class DbNotProvisionedException : Exception
+    {
+        public DbNotProvisionedException(string message) : base(message)
+        {
+        }
+    }
+
+    internal static class SyncEngine
+    {
+        public static NotSupportedException Missing(string what)
+            => new NotSupportedException(what + " needs the Sync Framework engine and SQL Server, which are not available here.");
+    }
+}
+
+namespace Microsoft.Synchronization.Data.SqlServer
+{
+    public enum SqlSyncScopeProvisioningType
+    {
+        Scope = 0,
+        Template = 1
+    }
+
+    /// <summary>A table of a scope being provisioned: its filter column and clause.</summary>
+    public class SqlSyncTableProvisioning
+    {
+        public SqlSyncTableProvisioning(DbSyncTableDescription description)
+        {
+            Description = description;
+        }
+
+        public DbSyncTableDescription Description { get; }
+
+        public Collection<string> FilterColumns { get; } = new Collection<string>();
+
+        public string FilterClause { get; set; }
+
+        public void AddFilterColumn(string columnName)
+        {
+            FilterColumns.Add(columnName);
+        }
+    }
+
+    /// <summary>The tables of a provisioning, by table name.</summary>
+    public class SqlSyncTableProvisioningCollection : KeyedCollection<string, SqlSyncTableProvisioning>
+    {
+        protected override string GetKeyForItem(SqlSyncTableProvisioning item) => item.Description.GlobalName;
+    }
+
+    public class SqlSyncScopeProvisioning
+    {
+        private readonly SqlConnection connection;
+        private readonly SqlSyncScopeProvisioningType type;
+        private readonly Dictionary<string, DbSyncCreationOption> defaults = new Dictionary<string, DbSyncCreationOption>();
+
+        public SqlSyncScopeProvisioning(SqlConnection connection, SqlSyncScopeProvisioningType type)
+        {
+            this.connection = connection;
+            this.type = type;
+        }
+
+        public string ObjectPrefix { get; set; }
+
+        public DbSyncScopeDescription ScopeDescription { get; private set; }
+
+        public SqlSyncTableProvisioningCollection Tables { get; } = new SqlSyncTableProvisioningCollection();
+
+        public bool TemplateExists(string templateName) => throw SyncEngine.Missing("SqlSyncScopeProvisioning.TemplateExists");
+
+        public void PopulateFromScopeDescription(DbSyncScopeDescription scopeDescription)
+        {
+            ScopeDescription = scopeDescription;
+            foreach (var table in scopeDescription.Tables)
+            {
+                Tables.Add(new SqlSyncTableProvisioning(table));
+            }
+        }
+
+        public void SetCreateTableDefault(DbSyncCreationOption option) => defaults["Table"] = option;
+
+        public void SetCreateProceduresDefault(DbSyncCreationOption option) => defaults["Procedures"] = option;
+
+        public void SetCreateTrackingTableDefault(DbSyncCreationOption option) => defaults["TrackingTable"] = option;
+
+        public void SetCreateTriggersDefault(DbSyncCreationOption option) => defaults["Triggers"] = option;
+
+        public string Script() => throw SyncEngine.Missing("SqlSyncScopeProvisioning.Script");
+    }
+
+    public class SqlSyncScopeDeprovisioning
+    {
+        private readonly SqlConnection connection;
+
+        public SqlSyncScopeDeprovisioning(SqlConnection connection)
+        {
+            this.connection = connection;
+        }
+
+        public string ObjectPrefix { get; set; }
+
+        public void DeprovisionTemplate(string templateName) => throw SyncEngine.Missing("SqlSyncScopeDeprovisioning.DeprovisionTemplate");
+    }
+
+    public static class SqlSyncDescriptionBuilder
+    {
+        /// <summary>Describes a table with the given columns (the real builder also reads their types from the database).</summary>
+        public static DbSyncTableDescription GetDescriptionForTable(string tableName, Collection<string> columns, SqlConnection connection)
+        {
+            var description = new DbSyncTableDescription(tableName);
+            foreach (string column in columns)
+            {
+                description.Columns.Add(column);
+            }
+            return description;
+        }
+    }
+
+    /// <summary>The provider that syncs one scope of a SQL Server database.</summary>
+    public class SqlSyncProvider
+    {
+        public SqlSyncProvider(string scopeName, SqlConnection connection)
+        {
+            ScopeName = scopeName;
+            Connection = connection;
+        }
+
+        public string ScopeName { get; }
+
+        public SqlConnection Connection { get; }
+    }
+}
