@@ -1,6 +1,7 @@
 namespace RALVIDOR.FieldServer.Web
 {
     using Autofac;
+    using RALVIDOR.Base;
     using RALVIDOR.Common.Base;
     using RALVIDOR.Contract.Interfaces;
     using RALVIDOR.DataContext.Interfaces;

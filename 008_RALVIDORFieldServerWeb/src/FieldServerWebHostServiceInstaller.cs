@@ -1,5 +1,6 @@
 namespace RALVIDOR.FieldServer.Web
 {
+    using RALVIDOR.Base;
     using RALVIDOR.Common.Base;
     using RALVIDOR.Contract.Interfaces;
     using System.ServiceProcess;

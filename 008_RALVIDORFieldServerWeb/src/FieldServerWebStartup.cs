@@ -11,7 +11,6 @@ using RALVIDOR.FieldServer.Web.Configuration;
 using RALVIDOR.FieldServer.Web.FTAAppAPIAuth;
 using RALVIDOR.FieldServer.Web.Sync;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Contract.Enums;
 using RALVIDOR.Common.Base.RouteConstraints;
 using RALVIDOR.Common.Contract.Interfaces;
 using RALVIDOR.Common.Base.WebResources.FeatureFolders;
@@ -90,6 +89,8 @@ namespace RALVIDOR.FieldServer.Web
             {
                 options.ConfigureFeatureFoldersSideBySideWithStandardViews();
             })
+            // 021's compiled ManualScoring view is part of this assembly; the S2022.ScoreDetail view component is in the season's.
+            .ConfigureApplicationPartManager(m => { m.ApplicationParts.Add(new Microsoft.AspNetCore.Mvc.ApplicationParts.CompiledRazorAssemblyPart(typeof(FieldServerWebStartup).Assembly)); m.ApplicationParts.Add(new Microsoft.AspNetCore.Mvc.ApplicationParts.AssemblyPart(typeof(GameSpecificScoreDetails).Assembly)); })
             .AddControllersAsServices()
             .AddJsonOptions(options =>
                         {

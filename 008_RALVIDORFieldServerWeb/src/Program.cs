@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Configuration.Install;
 using System.Diagnostics;
 using System.IO;

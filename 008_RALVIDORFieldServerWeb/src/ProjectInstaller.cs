@@ -17,7 +17,7 @@ namespace RALVIDOR.FieldServer.Web
     public ProjectInstaller()
     {
       var bootstrapper = new InstallBootstrapper();
-      IContainer container = bootstrapper.Build();
+      Autofac.IContainer container = bootstrapper.Build();
 
       // Installers are sorted by their Order metadata, because the process installer has to be
       // added before the service installer.

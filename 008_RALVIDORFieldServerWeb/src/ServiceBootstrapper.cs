@@ -42,7 +42,7 @@ namespace RALVIDOR.FieldServer.Web
               .UseNLog()
               .UseContentRoot(p.Named<string>("contentRoot"))
               .UseStartup<FieldServerWebStartup>()
-              .UseUrls((ConfigurationManager.AppSettings["FieldServerWebURL"]))
+              .UseUrls((System.Configuration.ConfigurationManager.AppSettings["FieldServerWebURL"]))
               .Build()).As<IWebHost>();
             // The service resolve needs a "webHostParam" named parameter holding the host it will
             // run.

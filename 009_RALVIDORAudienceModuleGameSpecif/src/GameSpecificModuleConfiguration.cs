@@ -60,6 +60,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific
 
             // //////////////////// Register all the views and viewmodels ///////////////////
             builder.RegisterAssemblyTypes(Assembly.GetExecutingAssembly()).Where(t => t.Name.EndsWith("ViewModel"));
+            builder.RegisterAssemblyTypes(Assembly.GetExecutingAssembly()).Where(t => t.Namespace == typeof(Views.RTSContainer).Namespace);
         }
     }
 }

@@ -149,6 +149,7 @@ public class AudienceBootstrapper : AutofacBootstrapper, IDisposable
     {
         // The controller is initialized before any module loads its views into the regions.
         controller.Initialize();
+        controller.AudienceShellViewLoaded();
         base.InitializeModules();
     }
 

@@ -228,7 +228,7 @@ namespace RALVIDOR.Audience.Shell
             {
                 switch (keyParam)
                 {
-                    case SystemConfigKey.Language:
+                    case SystemConfigKey.LanguageSelector:
                         AudienceShellViewModel.LanguageSelector = settingsService.GetLanguageSelector(MachineName);
                         System.Threading.Thread.CurrentThread.CurrentCulture = Globalization.GetCultureFromLanguage(AudienceShellViewModel.LanguageSelector);
                         System.Threading.Thread.CurrentThread.CurrentUICulture = Globalization.GetCultureFromLanguage(AudienceShellViewModel.LanguageSelector);
@@ -250,11 +250,11 @@ namespace RALVIDOR.Audience.Shell
                         AudienceShellViewModel.NDIFrameGrabMsInterval = settingsService.GetNDIFrameGrabMsInterval(MachineName);
                         break;
 
-                    case SystemConfigKey.NDIFrameSkip:
+                    case SystemConfigKey.NDIFrameRateNumerator:
                         AudienceShellViewModel.NDIFrameRateNumerator = settingsService.GetNDIFrameRateNumerator(MachineName);
                         break;
 
-                    case SystemConfigKey.AllianceHybridShowChromaType:
+                    case SystemConfigKey.AllianceHybridShowChromaTypeSelector:
                         AudienceShellViewModel.AllianceHybridShowChromaTypeSelector = settingsService.GetAllianceHybridShowChromaTypeSelector(MachineName);
                         break;
 
@@ -265,20 +265,20 @@ namespace RALVIDOR.Audience.Shell
                         AudienceShellViewModel.AudienceDisplayRegions.SetAudienceDisplayRegions(AudienceShellViewModel.RealTimeScoringVerticalPositionSelector);
                         break;
 
-                    case SystemConfigKey.AudienceAwardDisplayStyleSelector:
+                    case SystemConfigKey.AudienceAwardDisplayStyle:
                         AudienceShellViewModel.AudienceAwardDisplayStyleSelector = settingsService.GetAudienceAwardDisplayType(MachineName);
                         break;
 
-                    case SystemConfigKey.AnimationRenderingType:
+                    case SystemConfigKey.AnimationRenderingSelector:
                         AudienceShellViewModel.AnimationRenderingSelector = settingsService.GetAnimationRenderingType(MachineName);
                         break;
 
-                    case SystemConfigKey.AudienceDisplayMode:
+                    case SystemConfigKey.ScreenDisplay:
                         AudienceShellViewModel.ScreenDisplay = settingsService.GetScreenDisplay(MachineName);
                         break;
 
 
-                    case SystemConfigKey.AudienceBackgroundGreenScreenColor:
+                    case SystemConfigKey.BackgroundGreenScreenColor:
                         AudienceShellViewModel.BackgroundGreenScreenColor = settingsService.GetBackgroundGreenScreenColor(MachineName);
                         break;
 
@@ -294,7 +294,7 @@ namespace RALVIDOR.Audience.Shell
                         AudienceShellViewModel.TeleopTime = settingsService.TeleopTime;
                         break;
 
-                    case SystemConfigKey.AudienceBackgroundVideoMessage:
+                    case SystemConfigKey.BackgroundVideoMessage:
                         AudienceShellViewModel.BackgroundVideoMessage = settingsService.BackgroundVideoMessage;
                         break;
 
@@ -353,7 +353,7 @@ namespace RALVIDOR.Audience.Shell
             // The chime starts only after the response has been sent.
             if(playSound == true)
             {
-                soundService.PlaySound(SoundInfoEnums.PingSoundChime);
+                soundService.PlaySound(SoundInfoEnums.PingResponse);
             }
         }
 

@@ -305,7 +305,8 @@ namespace RALVIDOR.DataRepository
                 CreatedOn = DateTime.UtcNow,
                 CreatedBy = "RALVIDOR Event Wizard UI",
                 ModifiedOn = DateTime.UtcNow,
-                WasAddedFromUI = true
+                WasAddedFromUI = true,
+                IsActive = true
             };
 
             using (IFRCDbSystemContext systemContext = systemContextFactory())

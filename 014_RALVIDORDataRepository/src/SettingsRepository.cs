@@ -25,14 +25,12 @@ namespace RALVIDOR.DataRepository
     /// </summary>
     public class SettingsRepository : ISettingsRepository
     {
-        protected ISystemBaseRepository systemRepository;
         protected Func<IFRCDbSystemContext> systemContextFactory;
         protected Func<IFRCDbEventContext> eventContextFactory;
         protected ILogger logger;
 
-        public SettingsRepository(ISystemBaseRepository systemRepositoryParam, Func<IFRCDbSystemContext> systemContextFactoryParam, Func<IFRCDbEventContext> eventContextFactoryParam, ILogger<SettingsRepository> loggerParam)
+        public SettingsRepository(Func<IFRCDbSystemContext> systemContextFactoryParam, Func<IFRCDbEventContext> eventContextFactoryParam, ILogger<SettingsRepository> loggerParam)
         {
-            systemRepository = systemRepositoryParam;
             systemContextFactory = systemContextFactoryParam;
             eventContextFactory = eventContextFactoryParam;
             logger = loggerParam;
@@ -131,7 +129,7 @@ namespace RALVIDOR.DataRepository
             set => SetStr(K.AzureTimeLastDataDownload, value?.ToString("o", CultureInfo.InvariantCulture));
         }
         public FieldTypes FieldType { get => (FieldTypes)Int(K.FieldType, (int)FieldTypes.Primary); set => SetEn(K.FieldType, value); }
-        public string PrimaryFieldConnectionString { get => Str(K.PrimaryFieldConnectionString); set => SetStr(K.PrimaryFieldConnectionString, value); }
+        public string PrimaryFieldConnectionString { get => string.IsNullOrEmpty(Str(K.PrimaryFieldConnectionString)) ? "localhost" : Str(K.PrimaryFieldConnectionString); set => SetStr(K.PrimaryFieldConnectionString, value); }
         public string SecondaryFieldConnectionString { get => Str(K.SecondaryFieldConnectionString); set => SetStr(K.SecondaryFieldConnectionString, value); }
         public string PracticeFieldConnectionString { get => Str(K.PracticeFieldConnectionString); set => SetStr(K.PracticeFieldConnectionString, value); }
         #endregion

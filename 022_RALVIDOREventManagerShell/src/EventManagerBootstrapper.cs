@@ -54,11 +54,11 @@ namespace RALVIDOR.EventManager.Shell
 
             // Each key gets one instance per lifetime scope. Within a scope, the first Uri passed
             // for a key is the one kept, and later Uris are ignored.
-            builder.RegisterType<SystemBaseLocalDataService>().Keyed<ISystemBaseDataService>(FieldTypes.Local).InstancePerLifetimeScope();
+            builder.RegisterType<SystemBaseLocalDataService>().Keyed<ISystemBaseDataService>(FieldTypes.Primary).InstancePerLifetimeScope();
             builder.RegisterType<SystemBaseRemoteDataService>().Keyed<ISystemBaseDataService>(FieldTypes.Practice).InstancePerLifetimeScope();
-            builder.RegisterType<SystemBaseRemoteDataService>().Keyed<ISystemBaseDataService>(FieldTypes.Qualification).InstancePerLifetimeScope();
+            builder.RegisterType<SystemBaseRemoteDataService>().Keyed<ISystemBaseDataService>(FieldTypes.Secondary).InstancePerLifetimeScope();
 
-            // Local resolves with no Uri. Practice and Qualification pass the Uri to the remote
+            // Primary resolves with no Uri. Secondary and Practice pass the Uri to the remote
             // service's constructor. Any other FieldTypes value has no keyed registration, so
             // Autofac throws.
             builder.Register<Func<FieldTypes, Uri, ISystemBaseDataService>>(c =>
@@ -69,7 +69,7 @@ namespace RALVIDOR.EventManager.Shell
                 return (fieldType, uri) =>
                 {
                     ISystemBaseDataService systemBaseDataService = null;
-                    if (fieldType == FieldTypes.Local)
+                    if (fieldType == FieldTypes.Primary)
                     {
                         systemBaseDataService = context.ResolveKeyed<ISystemBaseDataService>(fieldType);
                     }
@@ -111,11 +111,17 @@ namespace RALVIDOR.EventManager.Shell
                 .As<IMatchTimerService>()
                 .UseWcfSafeRelease();
 
-            // This uses the same local port as the match timer, but a different service path.
-            builder.Register(c => new ChannelFactory<IDriverStationService>(new NetTcpBinding(), new EndpointAddress("net.tcp://localhost:8523/DriverStationService/"))).SingleInstance();
+            // Its own port: under Mono two service hosts cannot share one (033 App.config).
+            builder.Register(c => new ChannelFactory<IDriverStationService>(new NetTcpBinding(), new EndpointAddress("net.tcp://localhost:8524/DriverStationService/"))).SingleInstance();
             builder.Register(c => c.Resolve<ChannelFactory<IDriverStationService>>().CreateChannel())
                 .As<IDriverStationService>()
                 .UseWcfSafeRelease();
+
+            // The arena PLC and the team signs (field test, settings), in the same way; each on its own port.
+            builder.Register(c => new ChannelFactory<IMatchPLCService>(new NetTcpBinding(), new EndpointAddress("net.tcp://localhost:8525/MatchPLCService/"))).SingleInstance();
+            builder.Register(c => c.Resolve<ChannelFactory<IMatchPLCService>>().CreateChannel()).As<IMatchPLCService>().UseWcfSafeRelease();
+            builder.Register(c => new ChannelFactory<ITeamSignService>(new NetTcpBinding(), new EndpointAddress("net.tcp://localhost:8526/TeamSignService/"))).SingleInstance();
+            builder.Register(c => c.Resolve<ChannelFactory<ITeamSignService>>().CreateChannel()).As<ITeamSignService>().UseWcfSafeRelease();
 
             //Register Modules
             builder.RegisterModule(new GameSpecificModuleConfiguration());

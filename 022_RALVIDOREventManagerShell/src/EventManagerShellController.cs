@@ -7,10 +7,12 @@ using RALVIDOR.Common.Contract.Interfaces;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.EventWizard.Module.Interfaces;
-using RALVIDOR.GameSpecific.S2021;
-using RALVIDOR.GameSpecific.S2021.Interfaces;
+using RALVIDOR.GameSpecific.S2022;
+using RALVIDOR.GameSpecific.S2022.Enums;
+using RALVIDOR.GameSpecific.S2022.Interfaces;
 using RALVIDOR.Infrastructure;
 using RALVIDOR.Infrastructure.Views;
+using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.Logging;
 using Microsoft.WindowsAzure.Storage;
 using Microsoft.WindowsAzure.Storage.Auth;
@@ -67,10 +69,10 @@ namespace RALVIDOR.EventManager.Shell
     private bool ref_comm_hr; // hopper
     private bool redSCC;
     private bool blueSCC;
-    private bool powerPortBlue; // GameSpecific_2021
-    private bool powerPortRed; // GameSpecific_2021
-    private bool shieldGenerator; // GameSpecific_2021
-    private bool controlPanelLinkIO; // GameSpecific_2021
+    private bool powerPortBlue; // 2022: blue hub (OppHub1)
+    private bool powerPortRed; // 2022: red hub (OppHub2)
+    private bool shieldGenerator; // 2022: hub auto cycle controller (Acc)
+    private bool controlPanelLinkIO; // 2022: hub exit link I/O
     private ShellViewModel shellViewModel;
     private DelegateCommand openWizard;
     private DelegateCommand openMatchPlay;
@@ -331,8 +333,8 @@ namespace RALVIDOR.EventManager.Shell
     /// </returns>
     private bool CanOpenWizard()
     {
-      // The wizard opens only on a Q field, and only while the match is idle.
-      if(MatchIdle && settingsService.FieldType == FieldTypes.Q)
+      // The wizard opens only on the primary field, and only while the match is idle.
+      if(MatchIdle && settingsService.FieldType == FieldTypes.Primary)
         return true;
 
       return false;
@@ -360,7 +362,7 @@ namespace RALVIDOR.EventManager.Shell
       }
 
       // MatchMode is assigned before PrepareViews and the open call.
-      matchController.MatchMode = MatchModeType.MATCH;
+      matchController.MatchMode = MatchModeType.Play;
       matchController.PrepareViews();
       matchController.OnOpenMatchPlay();
     }
@@ -374,9 +376,9 @@ namespace RALVIDOR.EventManager.Shell
       try
       {
         // The && chain short-circuits. When MatchPlayAvailable is false, or the field type is
-        // neither Q nor E, the services are never called.
+        // neither primary nor secondary, the services are never called.
         result = MatchPlayAvailable &&
-                 (settingsService.FieldType == FieldTypes.Q || settingsService.FieldType == FieldTypes.E) &&
+                 (settingsService.FieldType == FieldTypes.Primary || settingsService.FieldType == FieldTypes.Secondary) &&
                  (systemService(settingsService.FieldType, primaryFieldUri).CurrentlyActiveEvent &&
                   eventService(settingsService.FieldType, primaryFieldUri).CurrentlyActiveEventDbExists);
       }
@@ -406,7 +408,7 @@ namespace RALVIDOR.EventManager.Shell
         currentController = null;
       }
       // The same sequence as match play, with the TEST mode.
-      matchController.MatchMode = MatchModeType.TEST;
+      matchController.MatchMode = MatchModeType.Test;
       matchController.PrepareViews();
       matchController.OnOpenMatchTest();
     }
@@ -467,7 +469,7 @@ namespace RALVIDOR.EventManager.Shell
         // Review depends on MatchIdle, not on MatchPlayAvailable, so it closes as soon as a match
         // is running.
         result = MatchIdle &&
-                 (settingsService.FieldType == FieldTypes.Q || settingsService.FieldType == FieldTypes.E) &&
+                 (settingsService.FieldType == FieldTypes.Primary || settingsService.FieldType == FieldTypes.Secondary) &&
                  (systemService(settingsService.FieldType, primaryFieldUri).CurrentlyActiveEvent &&
                   eventService(settingsService.FieldType, primaryFieldUri).CurrentlyActiveEventDbExists);
       }
@@ -553,9 +555,9 @@ namespace RALVIDOR.EventManager.Shell
 
       try
       {
-        // Reports are limited to the Q field type.
+        // Reports are limited to the primary field.
         result = ReportsAvailable && 
-                 settingsService.FieldType == FieldTypes.Q &&
+                 settingsService.FieldType == FieldTypes.Primary &&
                  (systemService(settingsService.FieldType, primaryFieldUri).CurrentlyActiveEvent &&
                   eventService(settingsService.FieldType, primaryFieldUri).CurrentlyActiveEventDbExists);
       }
@@ -936,24 +938,24 @@ namespace RALVIDOR.EventManager.Shell
           RALVIDOR.Infrastructure.ViewModels.StatusViewModel viewModel = (RALVIDOR.Infrastructure.ViewModels.StatusViewModel)view.DataContext;
 
           // PLC-PC heart beat status
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.HeartBeat) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.PLCHeartbeat) > 0)
           {
             // Set our flag
-            viewModel.PLCHeartBeat = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.HeartBeat) > 0;
+            viewModel.PLCHeartBeat = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.PLCHeartbeat) > 0;
           }
 
           // IOStatusChanged is a mask of the bits that changed, and IOStatusValue holds their
           // current values. For example, a message that marks only BLU_SCC as changed, with the
           // bit set, while redSCC is still cached false, shows "ERROR: Red SCC Not Ready".
           bool bSCCChanged = false;
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.BLU_SCC) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.BlueSCC) > 0)
           {
-            blueSCC = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.BLU_SCC) > 0;
+            blueSCC = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.BlueSCC) > 0;
             bSCCChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.RED_SCC) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RedSCC) > 0)
           {
-            redSCC = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.RED_SCC) > 0;
+            redSCC = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RedSCC) > 0;
             bSCCChanged = true;
           }
 
@@ -961,51 +963,51 @@ namespace RALVIDOR.EventManager.Shell
           {
             if(blueSCC && redSCC)
             {
-              viewModel.PLCSCCIOOK = SCCStatus.OK;
+              viewModel.PLCSCCIOOK = SCCStatus.Ready;
               viewModel.PLCSCCStatus = "OK";
             }
             else if(blueSCC && !redSCC)
             {
-              viewModel.PLCSCCIOOK = SCCStatus.ERROR;
+              viewModel.PLCSCCIOOK = SCCStatus.NotReady;
               viewModel.PLCSCCStatus = "ERROR: Red SCC Not Ready";
             }
             else if(!blueSCC && redSCC)
             {
-              viewModel.PLCSCCIOOK = SCCStatus.ERROR;
+              viewModel.PLCSCCIOOK = SCCStatus.NotReady;
               viewModel.PLCSCCStatus = "ERROR: Blue SCC Not Ready";
             }
             else
             {
-              viewModel.PLCSCCIOOK = SCCStatus.ERROR;
+              viewModel.PLCSCCIOOK = SCCStatus.NotReady;
               viewModel.PLCSCCStatus = "ERROR: Blue and Red SCC Not Ready";
             }
           }
 
           // check for ref comm status changed
           bool bRefCommChanged = false;
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.BLUE_FOUL) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommBF) > 0)
           {
-            this.ref_comm_bf = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.BLUE_FOUL) > 0;
+            this.ref_comm_bf = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommBF) > 0;
             bRefCommChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.BLUE_SCORE) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommBS) > 0)
           {
-            this.ref_comm_bs = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.BLUE_SCORE) > 0;
+            this.ref_comm_bs = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommBS) > 0;
             bRefCommChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.HOPPER) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommHR) > 0)
           {
-            this.ref_comm_hr = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.HOPPER) > 0;
+            this.ref_comm_hr = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommHR) > 0;
             bRefCommChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.RED_FOUL) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommRF) > 0)
           {
-            this.ref_comm_rf = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.RED_FOUL) > 0;
+            this.ref_comm_rf = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommRF) > 0;
             bRefCommChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.RED_SCORE) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommRS) > 0)
           {
-            this.ref_comm_rs = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.RED_SCORE) > 0;
+            this.ref_comm_rs = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommRS) > 0;
             bRefCommChanged = true;
           }
 
@@ -1059,9 +1061,9 @@ namespace RALVIDOR.EventManager.Shell
           }
 
           // Arena Stack Light 11 & 12 Status
-          if(((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType.STACK_LIGHT_COMM) > 0)
+          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.ArenaStack) > 0)
           {
-            if(((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType.STACK_LIGHT_COMM) > 0)
+            if(((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.ArenaStack) > 0)
             {
               viewModel.ArenaStackOK = "OK";
             }
@@ -1093,14 +1095,14 @@ namespace RALVIDOR.EventManager.Shell
           // Same mask scheme as the main PLC status, using the game-specific bits. Both power
           // ports must be ready for OK. The message names the port that is not ready.
           bool bPowerPortChanged = false;
-          if (((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType_GameSpecific.BLUE_POWERPORT) > 0)
+          if (((int)statusChanged.IOStatusChanged & (int)IOStatusChange.OppHub1Lamp_Online) > 0)
           {
-            powerPortBlue = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType_GameSpecific.BLUE_POWERPORT) > 0;
+            powerPortBlue = ((int)statusChanged.IOStatusValue & (int)IOStatusChange.OppHub1Lamp_Online) > 0;
             bPowerPortChanged = true;
           }
-          if (((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType_GameSpecific.RED_POWERPORT) > 0)
+          if (((int)statusChanged.IOStatusChanged & (int)IOStatusChange.OppHub2Lamp_Online) > 0)
           {
-            powerPortRed = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType_GameSpecific.RED_POWERPORT) > 0;
+            powerPortRed = ((int)statusChanged.IOStatusValue & (int)IOStatusChange.OppHub2Lamp_Online) > 0;
             bPowerPortChanged = true;
           }
 
@@ -1108,22 +1110,22 @@ namespace RALVIDOR.EventManager.Shell
           {
             if (powerPortBlue && powerPortRed)
             {
-              viewModel.PowerPortStatus = SCCStatus.OK;
+              viewModel.PowerPortStatus = SCCStatus.Ready;
               viewModel.PowerPortStatusMessage = "OK";
             }
             else if (powerPortBlue)
             {
-              viewModel.PowerPortStatus = SCCStatus.ERROR;
+              viewModel.PowerPortStatus = SCCStatus.NotReady;
               viewModel.PowerPortStatusMessage = "ERROR: Red Alliance / Blue Power Port Not Ready";
             }
             else if (powerPortRed)
             {
-              viewModel.PowerPortStatus = SCCStatus.ERROR;
+              viewModel.PowerPortStatus = SCCStatus.NotReady;
               viewModel.PowerPortStatusMessage = "ERROR: Blue Alliance / Red Power Port Not Ready";
             }
             else
             {
-              viewModel.PowerPortStatus = SCCStatus.ERROR;
+              viewModel.PowerPortStatus = SCCStatus.NotReady;
               viewModel.PowerPortStatusMessage = "ERROR: Blue and Red Power Ports Not Ready";
             }
           }
@@ -1131,9 +1133,9 @@ namespace RALVIDOR.EventManager.Shell
           bool bShieldChanged = false;
           // The shield generator and control panel link are each a single bit, so each maps
           // straight to OK or "ERROR: Not Ready".
-          if (((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType_GameSpecific.SHIELD_GENERATOR) > 0)
+          if (((int)statusChanged.IOStatusChanged & (int)IOStatusChange.AccLamp_Online) > 0)
           {
-            shieldGenerator = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType_GameSpecific.SHIELD_GENERATOR) > 0;
+            shieldGenerator = ((int)statusChanged.IOStatusValue & (int)IOStatusChange.AccLamp_Online) > 0;
             bShieldChanged = true;
           }
 
@@ -1141,20 +1143,20 @@ namespace RALVIDOR.EventManager.Shell
           {
             if (shieldGenerator)
             {
-              viewModel.ShieldGeneratorStatus = SCCStatus.OK;
+              viewModel.ShieldGeneratorStatus = SCCStatus.Ready;
               viewModel.ShieldGeneratorStatusMessage = "OK";
             }
             else
             {
-              viewModel.ShieldGeneratorStatus = SCCStatus.ERROR;
+              viewModel.ShieldGeneratorStatus = SCCStatus.NotReady;
               viewModel.ShieldGeneratorStatusMessage = "ERROR: Not Ready";
             }
           }
 
           bool bCPLinkIOChanged = false;
-          if (((int)statusChanged.IOStatusChanged & (int)PLCIOStatusBitType_GameSpecific.CONTROLPANEL_LINK_IO) > 0)
+          if (((int)statusChanged.IOStatusChanged & (int)IOStatusChange.ExitHardware_Online) > 0)
           {
-            controlPanelLinkIO = ((int)statusChanged.IOStatusValue & (int)PLCIOStatusBitType_GameSpecific.CONTROLPANEL_LINK_IO) > 0;
+            controlPanelLinkIO = ((int)statusChanged.IOStatusValue & (int)IOStatusChange.ExitHardware_Online) > 0;
             bCPLinkIOChanged = true;
           }
 
@@ -1162,12 +1164,12 @@ namespace RALVIDOR.EventManager.Shell
           {
             if (controlPanelLinkIO)
             {
-              viewModel.ControlPanelLinkStatus = SCCStatus.OK;
+              viewModel.ControlPanelLinkStatus = SCCStatus.Ready;
               viewModel.ControlPanelLinkStatusMessage = "OK";
             }
             else
             {
-              viewModel.ControlPanelLinkStatus = SCCStatus.ERROR;
+              viewModel.ControlPanelLinkStatus = SCCStatus.NotReady;
               viewModel.ControlPanelLinkStatusMessage = "ERROR: Not Ready";
             }
           }
@@ -1186,23 +1188,24 @@ namespace RALVIDOR.EventManager.Shell
     private void OnMatchStatusInfoChanged(MatchStatusInfo statusParam)
     {
       // These states count as idle, so every screen may open.
-      if(statusParam.MatchState == MatchStateType.Blank ||
-          statusParam.MatchState == MatchStateType.Initialize ||
-          statusParam.MatchState == MatchStateType.PreMatch ||
-          statusParam.MatchState == MatchStateType.PreMatchPause ||
-          statusParam.MatchState == MatchStateType.Result)
+      if(statusParam.MatchState == MatchStateType.NoCurrentlyActiveEvent ||
+          statusParam.MatchState == MatchStateType.NoCurrentlyActiveTournamentLevel ||
+          statusParam.MatchState == MatchStateType.WaitingForPrestart ||
+          statusParam.MatchState == MatchStateType.WaitingForPrestartTO ||
+          statusParam.MatchState == MatchStateType.WaitingForPostResults)
       {
         MatchIdle = true;
         ReportsAvailable = true;
         MatchPlayAvailable = true;
         MatchTestAvailable = true;
       }
-      else if(statusParam.MatchState == MatchStateType.Autonomous ||
-               statusParam.MatchState == MatchStateType.TransitionTeleop ||
-               statusParam.MatchState == MatchStateType.TransitionTeleopPause ||
-               statusParam.MatchState == MatchStateType.Teleop ||
-               statusParam.MatchState == MatchStateType.TeleopPause ||
-               statusParam.MatchState == MatchStateType.AutonomousPause)
+      // The 2022 match states have no paused periods; each paused line reads as its period.
+      else if(statusParam.MatchState == MatchStateType.MatchAuto ||
+               statusParam.MatchState == MatchStateType.MatchTransition ||
+               statusParam.MatchState == MatchStateType.MatchTransition ||
+               statusParam.MatchState == MatchStateType.MatchTeleop ||
+               statusParam.MatchState == MatchStateType.MatchTeleop ||
+               statusParam.MatchState == MatchStateType.MatchAuto)
       {
         // In a running or paused match, screens that need an idle match are disabled, and reports
         // stay available.

@@ -1,4 +1,3 @@
-using RALVIDOR.Common.Contract.Enums;
 using RALVIDOR.Contract.Interfaces;
 using Prism;
 using Prism.Ioc;
@@ -18,6 +17,11 @@ namespace RALVIDOR.EventManager.Shell
         {
             this.shellController = shellControllerParam;
         }
+
+        /// <summary>
+        /// The toolbar (MainToolBarRegion) binds its buttons to this controller's commands.
+        /// </summary>
+        public IEventManagerShellController Controller => shellController;
 
         /// <summary>
         /// The title is fixed and has no setter, so it never raises a property change and the bound

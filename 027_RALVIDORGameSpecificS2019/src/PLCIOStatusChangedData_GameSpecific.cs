@@ -1,4 +1,4 @@
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.GameSpecific.S2019.Enums;
 using System.Runtime.Serialization;
 

@@ -78,6 +78,7 @@ namespace RALVIDOR.WindowsServices.Host64
                             AppDomain.CurrentDomain.ProcessExit += (sender, e) => stopEvent.Set();
                             logger.LogInformation("RALVIDOR.WindowsServices.Host64 started. Press Ctrl+C to shut down.");
                             stopEvent.Wait();
+                            logger.LogInformation("RALVIDOR.WindowsServices.Host64 shutting down");
                         }
                         return;
                     }

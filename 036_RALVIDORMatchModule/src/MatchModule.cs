@@ -313,6 +313,8 @@ namespace RALVIDOR.Match.Module
 
             builder.RegisterType<MatchShowLog>();
             builder.RegisterType<CommitComment>();
+            builder.RegisterType<MatchPlayTeamsDo>();
+            builder.RegisterType<TimeoutMenu>();
             // Already covered by the assembly scan above. This registration comes later, so it
             // becomes the default for MatchShowLogViewModel.
             builder.RegisterType<MatchShowLogViewModel>();

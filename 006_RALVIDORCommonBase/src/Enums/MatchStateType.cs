@@ -25,6 +25,7 @@ namespace RALVIDOR.Common.Base.Enums
         MatchCancelled = 17,
         WaitingForMatchPreview = 18,
         WaitingForMatchPreviewTO = 19,
-        Running = 20
+        Running = 20,
+        ScoreUnderReview = 21, FieldElementUnderReview = 22
     }
 }

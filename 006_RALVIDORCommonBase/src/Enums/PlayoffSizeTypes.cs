@@ -17,6 +17,7 @@ namespace RALVIDOR.Common.Base.Enums
         OctoFinal = 0,
         QuarterFinal = 1,
         SemiFinal = 2,
-        Final = 3
+        Final = 3,
+        PlayoffOutOfTournament = 4
     }
 }

@@ -150,6 +150,8 @@ namespace RALVIDOR.Common.Base.Enums
         TeamSignHWType = 120,
         TeamSignTimeFormat = 121,
         PLCInterfaceType = 122,
+        MatchPreview = 123, // read by the 022 shell controller
+        AudienceInspire = 124, ShowRankingScoreSelector = 125, JWTUser = 126, AudienceAwardsBackgroundUrl = 127, AudienceAwardsBackgroundVideoMessage = 128, // read by the 011 audience shell controller
 
         /// <summary>
         /// The jump from 122 to 1000 leaves 123 to 999 free for new general keys.

@@ -215,13 +215,13 @@ namespace RALVIDOR.FieldServer.Web.Controllers
           case AllianceType.Red:
             switch (station)
             {
-              case StationType.ONE:
+              case StationType.Station1:
                 viewModel.TeamNumber = matchView.Value.TeamNumberRed1;
                 break;
-              case StationType.TWO:
+              case StationType.Station2:
                 viewModel.TeamNumber = matchView.Value.TeamNumberRed2;
                 break;
-              case StationType.THREE:
+              case StationType.Station3:
                 viewModel.TeamNumber = matchView.Value.TeamNumberRed3;
                 break;
             }
@@ -229,13 +229,13 @@ namespace RALVIDOR.FieldServer.Web.Controllers
           case AllianceType.Blue:
             switch (station)
             {
-              case StationType.ONE:
+              case StationType.Station1:
                 viewModel.TeamNumber = matchView.Value.TeamNumberBlue1;
                 break;
-              case StationType.TWO:
+              case StationType.Station2:
                 viewModel.TeamNumber = matchView.Value.TeamNumberBlue2;
                 break;
-              case StationType.THREE:
+              case StationType.Station3:
                 viewModel.TeamNumber = matchView.Value.TeamNumberBlue3;
                 break;
             }

@@ -1,4 +1,3 @@
-using RALVIDOR.Common.Base.Domain;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract.Interfaces;
 using Microsoft.AspNetCore.Hosting;

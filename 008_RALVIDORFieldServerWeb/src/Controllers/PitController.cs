@@ -160,45 +160,45 @@ namespace RALVIDOR.FieldServer.Web.Controllers
         private PlayoffSublevel GetCurrentSublevel(PlayoffSizeTypes sizeParam)
         {
             // Both statuses are fetched up front even for alliance counts that need neither.
-            LevelStatus semifinalsStatus = dataService(fieldType, primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.Semifinal);
-            LevelStatus quarterfinalsStatus = dataService(fieldType, primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.Quarterfinal);
+            LevelStatus semifinalsStatus = dataService(fieldType, primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.SemiFinal);
+            LevelStatus quarterfinalsStatus = dataService(fieldType, primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.QuarterFinal);
 
             switch (sizeParam)
             {
                 // With four alliances there are no quarterfinals, so only the semifinal status
                 // decides between semifinals and finals.
-                case PlayoffSizeTypes.FourAlliances:
-                    if (semifinalsStatus == LevelStatus.Complete)
+                case PlayoffSizeTypes.FourAlliance:
+                    if (semifinalsStatus == LevelStatus.Completed)
                     {
-                        return PlayoffSublevel.Finals;
+                        return PlayoffSublevel.Final;
                     }
                     else
                     {
-                        return PlayoffSublevel.Semifinal;
+                        return PlayoffSublevel.SemiFinal;
                     }
-                case PlayoffSizeTypes.TwoAlliances:
+                case PlayoffSizeTypes.TwoAlliance:
                     // Two alliances play only the finals.
-                    return PlayoffSublevel.Finals;
+                    return PlayoffSublevel.Final;
                 // Any other size, including an unset one, is treated as eight alliances.
                 default:
                     // This is the default setting, assume the eight alliances.
-                    if (quarterfinalsStatus == LevelStatus.Complete)
+                    if (quarterfinalsStatus == LevelStatus.Completed)
                     {
                         // Semifinals are only checked once the quarterfinals are complete; if
                         // quarterfinals are not complete, the result is Quarterfinal regardless of
                         // the semifinal status.
-                        if (semifinalsStatus == LevelStatus.Complete)
+                        if (semifinalsStatus == LevelStatus.Completed)
                         {
-                            return PlayoffSublevel.Finals;
+                            return PlayoffSublevel.Final;
                         }
                         else
                         {
-                            return PlayoffSublevel.Semifinal;
+                            return PlayoffSublevel.SemiFinal;
                         }
                     }
                     else
                     {
-                        return PlayoffSublevel.Quarterfinal;
+                        return PlayoffSublevel.QuarterFinal;
                     }
             }
         }

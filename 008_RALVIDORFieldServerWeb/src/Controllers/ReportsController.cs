@@ -333,7 +333,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
            ReportViewerOptions reportOption) {
 
       // Undefined is rejected because the cycle and event queries are filtered by level.
-      if (eventId == Guid.Empty || tourneyLevel == TournamentLevel.Undefined)
+      if (eventId == Guid.Empty || tourneyLevel == TournamentLevel.None)
         throw (new Exception("Unable to Load the Cycle Data from the Database"));
 
       try {
@@ -356,7 +356,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
     private void PrepareBypassReport(Guid RALVIDOREventId, TournamentLevel tourneyLevel,
       ReportViewerOptions reportOption) {
 
-      if (RALVIDOREventId == Guid.Empty || tourneyLevel == TournamentLevel.Undefined)
+      if (RALVIDOREventId == Guid.Empty || tourneyLevel == TournamentLevel.None)
         throw (new Exception("Unable to Load the Schedule and Bypass Data from the Database"));
 
       try {
@@ -499,7 +499,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
       var systemService = this.systemBaseDataService(fieldType, primaryFieldUri);
       // Only the four-alliance selection style switches to the four-team template. Every other
       // style uses the standard one.
-      var fourAllianceElim = systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourAllianceStyle;
+      var fourAllianceElim = systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam;
       var reportToLoad = "AnnouncerReport_FourTeam";
       // The standard template is used unless this is a playoff report and the four-alliance style
       // is active.
@@ -526,7 +526,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
 
       try {
         var systemService = this.systemBaseDataService(fieldType, primaryFieldUri);
-        var fourAllianceElim = systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourAllianceStyle;
+        var fourAllianceElim = systemService.CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam;
         // Wrapping the query in a delegate means only the chosen query runs when data() is invoked
         // below. The condition matches GetAnnounceReportFileName.
         Func<List<AnnouncerScheduleViewModel>> data = () => this.reportingDataService.GetAnnouncerScheduleFourAllianceStyle(eventId);
@@ -547,7 +547,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
     private void PrepareMatchResultsReport(Guid eventId, TournamentLevel tourneyLevel, ReportViewerOptions reportOption) {
 
-      if (eventId == Guid.Empty || tourneyLevel == TournamentLevel.Undefined)
+      if (eventId == Guid.Empty || tourneyLevel == TournamentLevel.None)
         throw (new Exception("Unable to Load the Schedule/Scores from the Database"));
 
       try {
@@ -741,7 +741,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
 
         foreach (var team in wpaStatuses) {
           // A sign is produced only for teams whose key status is None.
-          if (team.WPAStatus == WPAKeyStatusType.None.ToString()) {
+          if (team.WPAStatus == WPAKeyStatusType.NotTested.ToString()) {
             var pitAddress = string.Empty;
             // SingleOrDefault throws if a team has more than one registration record for the
             // event.

@@ -208,9 +208,9 @@ namespace RALVIDOR.FieldServer.Web.FTAAppAPIAuth
 
             // Checked against the FTA app type only, so tokens for other app types do not pass
             // here.
-            authorization = authenticateService.AuthorizeApiRequest(userName, token, AppTypes.FTAApp);
+            authorization = authenticateService.AuthorizeApiRequest(userName, token, AppTypes.FTA);
 
-            if (authorization == ApiAuthorizationType.Authorized)
+            if (authorization == ApiAuthorizationType.UserFoundAndActive)
             {
                 logger.LogInformation("Authorized Username \"{0}\" For Request \"{1}\"", userName, CurrentUri.ToString());
                 var identity = new ClaimsIdentity(FTAAppAPIAuthDefaults.AuthenticationScheme);
@@ -219,19 +219,19 @@ namespace RALVIDOR.FieldServer.Web.FTAAppAPIAuth
                 var ticket = new AuthenticationTicket(new ClaimsPrincipal(identity), null, FTAAppAPIAuthDefaults.AuthenticationScheme);
                 return AuthenticateResult.Success(ticket);
             }
-            if (authorization == ApiAuthorizationType.WrongToken)
+            if (authorization == ApiAuthorizationType.UserFoundWrongToken)
             {
                 logger.LogInformation("Authorization Attempt Rejected For Username \"{0}\" (Wrong Token Supplied)", userName);
                 // A wrong token gets the same message as an unknown user, so a reply does not
                 // reveal whether the user exists.
                 return SELVIBEXApiError("User Not Found");
             }
-            if (authorization == ApiAuthorizationType.AccountDisabled)
+            if (authorization == ApiAuthorizationType.UserFoundAccountDisabled)
             {
                 logger.LogInformation("Authorization Attempt Rejected For Username \"{0}\" (Account Is Disabled)", userName);
                 return SELVIBEXApiError("Account Disabled, Contact Support");
             }
-            if (authorization == ApiAuthorizationType.TrafficSuspended)
+            if (authorization == ApiAuthorizationType.UserFoundAccountSuspended)
             {
                 logger.LogInformation("Authorization Attempt Rejected For Username \"{0}\" (Account Traffic Suspended)", userName);
                 return SELVIBEXApiError("Account Suspended due to Traffic, Contact Support");

@@ -24,7 +24,7 @@ namespace RALVIDOR.FieldServer.Web.Models
         public void CreateMockData()
         {
             this.EventCode = "ABC";
-            this.TournamentType = TournamentLevel.Quals;
+            this.TournamentType = TournamentLevel.Qualification;
             this.MatchNumber = 1;
             // The sample start time uses dots and a single-digit hour, not the
             // "YYYY-MM-DDTHH:mm:ss" shape described on the property.

@@ -134,7 +134,7 @@ public class AudienceApiController : EventBaseApiController
         // instead of propagating.
         try
         {
-            return ralvidorInstallers.RALVIDORInstallersSelect(RALVIDORInstallersType.AudienceDisplay);
+            return ralvidorInstallers.RALVIDORInstallersSelect(RALVIDORInstallersType.AudienceInstaller);
         }
         catch (Exception ex)
         {

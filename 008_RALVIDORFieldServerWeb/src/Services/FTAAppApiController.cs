@@ -143,7 +143,7 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
                 var newNoteInfo = dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_CreateNote_Event(season, eventCode, noteId);
-                SendNoteChangeNotification(EventNoteTypes.EventNote, newNoteInfo.noteId, newNoteInfo.recordVersion, EventNoteChangeTypes.Added);
+                SendNoteChangeNotification(EventNoteTypes.FTAEvent, newNoteInfo.noteId, newNoteInfo.recordVersion, EventNoteChangeTypes.Create);
 
                 httpActionResult = FormulateHttpResponse(newNoteInfo, DateTime.Now);
             }
@@ -175,7 +175,7 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
                 var modifiedNoteInfo = dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_ModifyNote_Event(season, eventCode, noteId);
-                SendNoteChangeNotification(EventNoteTypes.EventNote, modifiedNoteInfo.noteId, modifiedNoteInfo.recordVersion, EventNoteChangeTypes.Updated);
+                SendNoteChangeNotification(EventNoteTypes.FTAEvent, modifiedNoteInfo.noteId, modifiedNoteInfo.recordVersion, EventNoteChangeTypes.Update);
 
                 httpActionResult = FormulateHttpResponse(modifiedNoteInfo, DateTime.Now);
             }
@@ -208,14 +208,14 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
 
-                if (dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_DeleteNote(season, eventCode, noteId, EventNoteTypes.EventNote))
+                if (dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_DeleteNote(season, eventCode, noteId, EventNoteTypes.FTAEvent))
                 {
-                    SendNoteChangeNotification(EventNoteTypes.EventNote, noteId, default(ulong?), EventNoteChangeTypes.Deleted);
-                    throw new RALVIDORApiException(ResponseCodesType.APIReturnData);
+                    SendNoteChangeNotification(EventNoteTypes.FTAEvent, noteId, default(ulong?), EventNoteChangeTypes.Delete);
+                    throw new RALVIDORApiException(ResponseCodesType.NoResponseContent);
                 }
                 else
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.APIInvalidQueryParameters, "Unable to delete note");
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, "Unable to delete note");
                 }
 
 
@@ -293,7 +293,7 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
                 var newNoteInfo = dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_CreateNote_Match(season, eventCode, noteId);
-                SendNoteChangeNotification(EventNoteTypes.MatchNote, newNoteInfo.noteId, newNoteInfo.recordVersion, EventNoteChangeTypes.Added);
+                SendNoteChangeNotification(EventNoteTypes.FTAMatch, newNoteInfo.noteId, newNoteInfo.recordVersion, EventNoteChangeTypes.Create);
 
                 httpActionResult = FormulateHttpResponse(newNoteInfo, DateTime.Now);
             }
@@ -325,7 +325,7 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
                 var modifiedNoteInfo = dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_ModifyNote_Match(season, eventCode, noteId);
-                SendNoteChangeNotification(EventNoteTypes.MatchNote, modifiedNoteInfo.noteId, modifiedNoteInfo.recordVersion, EventNoteChangeTypes.Updated);
+                SendNoteChangeNotification(EventNoteTypes.FTAMatch, modifiedNoteInfo.noteId, modifiedNoteInfo.recordVersion, EventNoteChangeTypes.Update);
 
                 httpActionResult = FormulateHttpResponse(modifiedNoteInfo, DateTime.Now);
             }
@@ -357,14 +357,14 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
 
-                if (dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_DeleteNote(season, eventCode, noteId, EventNoteTypes.MatchNote))
+                if (dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_DeleteNote(season, eventCode, noteId, EventNoteTypes.FTAMatch))
                 {
-                    SendNoteChangeNotification(EventNoteTypes.MatchNote, noteId, default(ulong?), EventNoteChangeTypes.Deleted);
-                    throw new RALVIDORApiException(ResponseCodesType.APIReturnData);
+                    SendNoteChangeNotification(EventNoteTypes.FTAMatch, noteId, default(ulong?), EventNoteChangeTypes.Delete);
+                    throw new RALVIDORApiException(ResponseCodesType.NoResponseContent);
                 }
                 else
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.APIInvalidQueryParameters, "Unable to delete note");
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, "Unable to delete note");
                 }
             }
             catch (RALVIDORApiException apiEx)
@@ -432,7 +432,7 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
                 var newNoteInfo = dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_CreateNote_TeamIssue(season, eventCode, noteId);
-                SendNoteChangeNotification(EventNoteTypes.TeamIssue, newNoteInfo.noteId, newNoteInfo.recordVersion, EventNoteChangeTypes.Added);
+                SendNoteChangeNotification(EventNoteTypes.FTATeamIssue, newNoteInfo.noteId, newNoteInfo.recordVersion, EventNoteChangeTypes.Create);
 
                 httpActionResult = FormulateHttpResponse(newNoteInfo, DateTime.Now);
             }
@@ -465,7 +465,7 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
                 var modifiedNoteInfo = dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_ModifyNote_TeamIssue(season, eventCode, noteId); ;
-                SendNoteChangeNotification(EventNoteTypes.TeamIssue, modifiedNoteInfo.noteId, modifiedNoteInfo.recordVersion, EventNoteChangeTypes.Updated);
+                SendNoteChangeNotification(EventNoteTypes.FTATeamIssue, modifiedNoteInfo.noteId, modifiedNoteInfo.recordVersion, EventNoteChangeTypes.Update);
 
                 httpActionResult = FormulateHttpResponse(modifiedNoteInfo, DateTime.Now);
             }
@@ -498,14 +498,14 @@ namespace RALVIDOR.FieldServer.Web.Services
             try
             {
 
-                if (dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_DeleteNote(season, eventCode, noteId, EventNoteTypes.TeamIssue))
+                if (dataServiceFactory.Invoke(fieldType, primaryFieldUri, Request).Api_DeleteNote(season, eventCode, noteId, EventNoteTypes.FTATeamIssue))
                 {
-                    SendNoteChangeNotification(EventNoteTypes.TeamIssue, noteId, default(ulong?), EventNoteChangeTypes.Deleted);
-                    throw new RALVIDORApiException(ResponseCodesType.APIReturnData);
+                    SendNoteChangeNotification(EventNoteTypes.FTATeamIssue, noteId, default(ulong?), EventNoteChangeTypes.Delete);
+                    throw new RALVIDORApiException(ResponseCodesType.NoResponseContent);
                 }
                 else
                 {
-                    throw new RALVIDORApiException(ResponseCodesType.APIInvalidQueryParameters, "Unable to delete note");
+                    throw new RALVIDORApiException(ResponseCodesType.BadParameterFormat, "Unable to delete note");
                 }
             }
             catch (RALVIDORApiException apiEx)
@@ -792,7 +792,7 @@ namespace RALVIDOR.FieldServer.Web.Services
             IActionResult httpActionResult = null;
             try
             {
-                httpActionResult = Json(AppRoles.Admin);
+                httpActionResult = Json(AppRoles.Administrator);
             }
             catch (RALVIDORApiException apiEx)
             {
@@ -989,7 +989,7 @@ namespace RALVIDOR.FieldServer.Web.Services
 
             if (recordCount == 0 && ifModifiedSince != null)
             {
-                throw new RALVIDORApiException(ResponseCodesType.APINotModified);
+                throw new RALVIDORApiException(ResponseCodesType.NoUpdate);
             }
            
             else

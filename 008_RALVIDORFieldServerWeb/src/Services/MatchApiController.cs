@@ -13,7 +13,6 @@ using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract.Interfaces;
 using RALVIDOR.DataContext;
-using RALVIDOR.DataContext.Specifications;
 using RALVIDOR.DataRepository;
 using RALVIDOR.DataRepository.ViewItems;
 using RALVIDOR.DataModel.TablesV1;
@@ -24,11 +23,7 @@ using Autofac.Features.OwnedInstances;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Logging;
 using System.Transactions;
-using RALVIDOR.Common.Data.ralvidorServer;
-using RALVIDOR.Common.Base.BusinessRules.Exceptions;
-using RALVIDOR.Common.Data;
 using Microsoft.EntityFrameworkCore;
-using RALVIDOR.Common.Base.CodeBase;
 
 namespace RALVIDOR.FieldServer.Web.Services
 {

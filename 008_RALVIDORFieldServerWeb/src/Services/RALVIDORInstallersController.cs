@@ -38,9 +38,9 @@ namespace RALVIDOR.FieldServer.Web.Services
                 FileInfo installer = null;
                 switch (installerType)
                 {
-                    case RALVIDORInstallersType.AudienceDisplay: installer = thisDirectory.GetFiles().FirstOrDefault(x => x.Name.StartsWith("AudienceDisplayInstaller")); break;
-                    case RALVIDORInstallersType.FTAApp: installer = thisDirectory.GetFiles().FirstOrDefault(x => x.Name.StartsWith("FTAApp.UWP")); break;
-                    case RALVIDORInstallersType.FTAKiosk: installer = thisDirectory.GetFiles().FirstOrDefault(x => x.Name.StartsWith("SELVIBEXEventRadioKiosk")); break;
+                    case RALVIDORInstallersType.AudienceInstaller: installer = thisDirectory.GetFiles().FirstOrDefault(x => x.Name.StartsWith("AudienceDisplayInstaller")); break;
+                    case RALVIDORInstallersType.FTAAppUWP: installer = thisDirectory.GetFiles().FirstOrDefault(x => x.Name.StartsWith("FTAApp.UWP")); break;
+                    case RALVIDORInstallersType.RadioKiosk: installer = thisDirectory.GetFiles().FirstOrDefault(x => x.Name.StartsWith("SELVIBEXEventRadioKiosk")); break;
                     case RALVIDORInstallersType.RobotSimulator: installer = thisDirectory.GetFiles().FirstOrDefault(x => x.Name.StartsWith("SELVIBEXRobotSim")); break;
                 }
 

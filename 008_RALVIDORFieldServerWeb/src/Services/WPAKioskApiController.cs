@@ -1,5 +1,4 @@
 using System.Net;
-using RALVIDOR.Base.Dispatchers;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract.Interfaces;
 using Microsoft.AspNetCore.Mvc;

@@ -1,5 +1,4 @@
 using RALVIDOR.DataContext.Interfaces;
-using RALVIDOR.DataRepository.FTA;
 using System.Data.SqlClient;
 using Microsoft.Extensions.Logging;
 using Microsoft.Synchronization;

@@ -96,8 +96,8 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                 // counts.
                 switch (matchState)
                 {
-                    case MatchStateType.AutoPreMatch:
-                    case MatchStateType.TeleopPreMatch:
+                    case MatchStateType.WaitingForPrestart:
+                    case MatchStateType.Prestarting:
                     {
                         // Guards against a state change arriving before Initialize has built the
                         // score data.
@@ -122,8 +122,8 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                         IsScoreReady = false;
                         break;
                     }
-                    case MatchStateType.GracePeriod:
-                    case MatchStateType.MatchComplete:
+                    case MatchStateType.MatchTransition:
+                    case MatchStateType.WaitingForCommit:
                     default:
                         break;
                 }
@@ -132,9 +132,9 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                 // scoring counts, since those views show different content per period.
                 switch (matchState)
                 {
-                    case MatchStateType.AutoPeriod:
-                    case MatchStateType.GracePeriod:
-                    case MatchStateType.TeleopPeriod:
+                    case MatchStateType.MatchAuto:
+                    case MatchStateType.MatchTransition:
+                    case MatchStateType.MatchTeleop:
                         // Each of the three views is optional; a view that is not currently shown
                         // is simply skipped.
                         if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm, typeof(RTSContainer).FullName))
@@ -206,7 +206,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
         {
 
 
-            infraHubClient.Hub.On<MatchStatusInfo>(nameof(IFieldController.MatchStatusInfoChanged), (data) =>
+            infraHubClient.Hub.On<MatchStatusInfo>(nameof(IInfrastructureEvents.MatchStatusInfoChanged), (data) =>
             {
                 // Hub callbacks run off the UI thread; the work is queued to the dispatcher
                 // because it touches WPF view models.
@@ -216,7 +216,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                 });
             });
 
-            infraHubClient.Hub.On<PLCMatchStatusChangedData>(nameof(IFieldController.PLC_MATCH_STATUS_Changed), (data) =>
+            infraHubClient.Hub.On<PLCMatchStatusChangedData>(nameof(IInfrastructureEvents.PLC_MATCH_STATUS_Changed), (data) =>
             {
                 System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
                 {
@@ -224,7 +224,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                 });
             });
 
-            infraHubClient.Hub.On<ushort>(nameof(IFieldController.MatchTimerChanged), (data) =>
+            infraHubClient.Hub.On<ushort>(nameof(IInfrastructureEvents.MatchTimerChanged), (data) =>
             {
                 System.Windows.Application.Current.Dispatcher.InvokeAsync(() =>
                 {
@@ -354,7 +354,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
             // In referee review the indicator is pushed only while its visibility is Visible,
             // whose underlying value is 0; score and field-element reviews always push the current
             // visibility.
-            if ((MatchState == MatchStateType.RefereesMatchReview && (byte)ScoreData.RefUnderReviewVisibility == 0) ||
+            if ((MatchState == MatchStateType.WaitingForCommit && (byte)ScoreData.RefUnderReviewVisibility == 0) ||
                  MatchState == MatchStateType.ScoreUnderReview || MatchState == MatchStateType.FieldElementUnderReview)
             {
                 if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm, typeof(RTSContainer).FullName))
@@ -393,17 +393,17 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                         case HubExitType.RedExit:
                         {
                             // These ranges rely on the numeric order of MatchStateType: from
-                            // TeleopPeriod through RefereesMatchReview counts as teleop, and from
-                            // AutoPeriod up to but not including TeleopPeriod counts as auto, so
+                            // MatchTeleop through WaitingForCommit counts as teleop, and from
+                            // MatchAuto up to but not including MatchTeleop counts as auto, so
                             // late entries during review still land in teleop.
-                            if (MatchState >= MatchStateType.TeleopPeriod
-                                && MatchState <= MatchStateType.RefereesMatchReview)
+                            if (MatchState >= MatchStateType.MatchTeleop
+                                && MatchState <= MatchStateType.WaitingForCommit)
                             {
                                 ++ScoreData.RedScoringElements.Teleop_Balls_High;
                             }
                             else
-                            if (MatchState >= MatchStateType.AutoPeriod
-                                && MatchState < MatchStateType.TeleopPeriod)
+                            if (MatchState >= MatchStateType.MatchAuto
+                                && MatchState < MatchStateType.MatchTeleop)
                             {
                                 ++ScoreData.RedScoringElements.Auto_Balls_High;
                             }
@@ -420,14 +420,14 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                         case HubExitType.LowerHub_BlueExit:
                         case HubExitType.LowerHub_RedExit:
                         {
-                            if (MatchState >= MatchStateType.TeleopPeriod
-                                && MatchState <= MatchStateType.RefereesMatchReview)
+                            if (MatchState >= MatchStateType.MatchTeleop
+                                && MatchState <= MatchStateType.WaitingForCommit)
                             {
                                 ++ScoreData.RedScoringElements.Teleop_Balls_Low;
                             }
                             else
-                            if (MatchState >= MatchStateType.AutoPeriod
-                                && MatchState < MatchStateType.TeleopPeriod)
+                            if (MatchState >= MatchStateType.MatchAuto
+                                && MatchState < MatchStateType.MatchTeleop)
                             {
                                 ++ScoreData.RedScoringElements.Auto_Balls_Low;
                             }
@@ -449,14 +449,14 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                         case HubExitType.BlueExit:
                         case HubExitType.RedExit:
                         {
-                            if (MatchState >= MatchStateType.TeleopPeriod
-                                && MatchState <= MatchStateType.RefereesMatchReview)
+                            if (MatchState >= MatchStateType.MatchTeleop
+                                && MatchState <= MatchStateType.WaitingForCommit)
                             {
                                 ++ScoreData.BlueScoringElements.Teleop_Balls_High;
                             }
                             else
-                            if (MatchState >= MatchStateType.AutoPeriod
-                                && MatchState < MatchStateType.TeleopPeriod)
+                            if (MatchState >= MatchStateType.MatchAuto
+                                && MatchState < MatchStateType.MatchTeleop)
                             {
                                 ++ScoreData.BlueScoringElements.Auto_Balls_High;
                             }
@@ -472,14 +472,14 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                         case HubExitType.LowerHub_BlueExit:
                         case HubExitType.LowerHub_RedExit:
                         {
-                            if (MatchState >= MatchStateType.TeleopPeriod
-                                && MatchState <= MatchStateType.RefereesMatchReview)
+                            if (MatchState >= MatchStateType.MatchTeleop
+                                && MatchState <= MatchStateType.WaitingForCommit)
                             {
                                 ++ScoreData.BlueScoringElements.Teleop_Balls_Low;
                             }
                             else
-                            if (MatchState >= MatchStateType.AutoPeriod
-                                && MatchState < MatchStateType.TeleopPeriod)
+                            if (MatchState >= MatchStateType.MatchAuto
+                                && MatchState < MatchStateType.MatchTeleop)
                             {
                                 ++ScoreData.BlueScoringElements.Auto_Balls_Low;
                             }
@@ -553,16 +553,16 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
 
         public void PLC_MATCH_STATUS_ChangedEvent(PLCMatchStatusChangedData data)
         {
-            // IsScoreReady changes only when this message flags the Score_Ready bit; other status
+            // IsScoreReady changes only when this message flags the ScoreReady bit; other status
             // messages leave it as it is.
-            if ((data.MatchStatusChanged & PLCMatchStatusChanged.Score_Ready) > 0)
+            if ((data.MatchStatusChanged & RALVIDOR.Base.Enums.PLC_MATCH_STATUS_Type.ScoreReady) > 0)
             {
                 IsScoreReady = data.ScoreReady;
             }
 
             // In referee review the indicator can only be switched on here; once Visible it stays
             // until the state leaves review.
-            if (MatchState == MatchStateType.RefereesMatchReview)
+            if (MatchState == MatchStateType.WaitingForCommit)
             {
                 if (data.RefUnderReview)
                 {
@@ -570,7 +570,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                     // A synthetic status with the current state reruns the review check so the
                     // views pick up the new visibility at once; the tournament level and numbers
                     // in it are not read by that check.
-                    MatchStatusInfo TempInfo = new(MatchState, TournamentLevel.Test, 0, 0);
+                    MatchStatusInfo TempInfo = new(MatchState, TournamentLevel.None, 0, 0);
                     MatchStatusInfoChange(TempInfo);
                 }
             }
@@ -620,7 +620,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
         {
             // Scoring counts are held only when the score is ready and the match is in referee
             // review or post-match; in every other state they keep flowing.
-            if (!IsScoreReady || force || (MatchState != MatchStateType.RefereesMatchReview && MatchState != MatchStateType.PostMatch))
+            if (!IsScoreReady || force || (MatchState != MatchStateType.WaitingForCommit && MatchState != MatchStateType.WaitingForPostResults))
             {
                 ScoreData.BlueScoringElements = UpdateSnapshot(data, ScoreData.BlueScoringElements);
                 if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm, typeof(RTSContainer).FullName))
@@ -646,7 +646,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
         /// </summary>
         private void RedScoringElementsChanged(ScoringElementChangedData data, bool force = false)
         {
-            if (!IsScoreReady || force || (MatchState != MatchStateType.RefereesMatchReview && MatchState != MatchStateType.PostMatch))
+            if (!IsScoreReady || force || (MatchState != MatchStateType.WaitingForCommit && MatchState != MatchStateType.WaitingForPostResults))
             {
                 ScoreData.RedScoringElements = UpdateSnapshot(data, ScoreData.RedScoringElements);
                 if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm, typeof(RTSContainer).FullName))

@@ -78,7 +78,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                     matchString = string.Format(RALVIDOR.Contract.Properties.Resources.QUALIFICATION_X_OF_Y, CurrentMatchNumber) + setString;
                     break;
 
-                case TournamentLevel.Test:
+                case TournamentLevel.None:
                     matchString = string.Format(RALVIDOR.Contract.Properties.Resources.TEST_MATCH);
                     break;
 

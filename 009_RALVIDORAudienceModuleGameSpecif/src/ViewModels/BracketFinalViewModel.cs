@@ -53,7 +53,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
 					var af = new iAlliance(value.Alliances.FirstOrDefault(a => a.AllianceNumber == qfA), TournamentStyle);
 					// Item1 is the colour and Item2 the one-based series position; positions
 					// outside 1 to 4 fall through and set no slot.
-					var z = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.QF, qfA);
+					var z = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.QuarterFinal, qfA);
 					// Every tournament style takes the default branch, so the style only changes
 					// the alliance label built by iAlliance.
 					switch (TournamentStyle)
@@ -81,7 +81,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
 				foreach (var sfA in value.AlliancesInSF)
 				{
 					var af = new iAlliance(value.Alliances.FirstOrDefault(a => a.AllianceNumber == sfA), TournamentStyle);
-					var z = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.SF, sfA);
+					var z = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.SemiFinal, sfA);
 					switch (TournamentStyle)
 					{
 						default:
@@ -108,7 +108,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
 					if (WinTrophyData != null)
 						BadgeType = WinTrophyData.FirstOrDefault(a => a.AllianceNumber == fA).ShowTrophy;
 					var af = new iAlliance(value.Alliances.FirstOrDefault(a => a.AllianceNumber == fA), TournamentStyle, BadgeType);
-					var z = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.F, fA);
+					var z = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.Final, fA);
 					switch (TournamentStyle)
 					{
 						default:
@@ -171,7 +171,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
 				// With the Custom style the alliance number must be a valid key of
 				// CustomAudienceAllianceIDs.
 				if (tournamentStyleParam == AudienceTournamentStyleType.Custom) AllianceName = AudienceTournamentStyleCustomInfo.CustomAudienceAllianceIDs[a.AllianceNumber];
-				else if (tournamentStyleParam == AudienceTournamentStyleType.School) AllianceName = a.AllianceNameShortUC;
+				else if (tournamentStyleParam == AudienceTournamentStyleType.Championship) AllianceName = a.AllianceNameShortUC;
 				else AllianceName = a.AllianceNumber.ToString();
 				var TeamName1 = a.CaptainTeamNumber.HasValue ? a.CaptainTeamNumber.Value.ToString() : "";
 				var TeamName2 = a.FirstRoundTeamNumber.HasValue ? "-" + a.FirstRoundTeamNumber.Value.ToString() : "";

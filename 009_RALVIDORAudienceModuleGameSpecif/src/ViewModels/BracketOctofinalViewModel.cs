@@ -46,7 +46,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                 foreach (var qfA in value.AlliancesInOF)
                 {
                     // Positions outside 1 to 8 set no slot.
-                    var z = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.OF, qfA);
+                    var z = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.OctoFinal, qfA);
                     var af = new iAlliance(value.Alliances.FirstOrDefault(a => a.AllianceNumber == qfA), TournamentStyle);
                     switch (TournamentStyle)
                     {
@@ -116,7 +116,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
             public iAlliance(AudienceAlliance a, AudienceTournamentStyleType tournamentStyleParam)
             {
                 if (tournamentStyleParam == AudienceTournamentStyleType.Custom) AllianceName = AudienceTournamentStyleCustomInfo.CustomAudienceAllianceIDs[a.AllianceNumber];
-                else if (tournamentStyleParam == AudienceTournamentStyleType.School) AllianceName = a.AllianceNameShortUC;
+                else if (tournamentStyleParam == AudienceTournamentStyleType.Championship) AllianceName = a.AllianceNameShortUC;
                 else AllianceName = a.AllianceNumber.ToString();
                 var TeamName1 = a.CaptainTeamNumber.HasValue ? a.CaptainTeamNumber.Value.ToString() : "";
                 var TeamName2 = a.FirstRoundTeamNumber.HasValue ? "-" + a.FirstRoundTeamNumber.Value.ToString() : "";

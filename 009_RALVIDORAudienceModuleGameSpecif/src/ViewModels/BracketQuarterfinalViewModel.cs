@@ -56,7 +56,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
             set { SetProperty(ref eventDescription, value); }
         }
 
-        AudienceTournamentStyleType tournamentStyle = AudienceTournamentStyleType.All_Divisions_Compete;
+        AudienceTournamentStyleType tournamentStyle = AudienceTournamentStyleType.Standard;
         public AudienceTournamentStyleType TournamentStyle
         {
             get { return tournamentStyle; }
@@ -82,7 +82,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                     // The sublevel is always Quarterfinal1, so the color and position come from
                     // the first quarterfinal series. Item2 is expected to be 1 to 4; any other
                     // position is silently ignored by the branches below.
-                    Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.Quarterfinal1, qfA);
+                    Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.QuarterFinal, qfA);
 
                     int allianceWins = 0;
 
@@ -139,7 +139,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                 {
                     // Only positions 1 and 2 exist per color in the semifinals; other values fall
                     // through without assignment.
-                    Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.Semifinal1, sfA);
+                    Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.SemiFinal, sfA);
 
                     iAlliance MyAlliance = new iAlliance(value.Alliances.Where(a => a.AllianceNumber == sfA).FirstOrDefault(), TournamentStyle);
 
@@ -357,11 +357,11 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
             /// </summary>
             public iAlliance(AudienceAlliance a, AudienceTournamentStyleType tournamentStyleParam, int AllianceWins=0)
             {
-                if (tournamentStyleParam == AudienceTournamentStyleType.Title_Game)
+                if (tournamentStyleParam == AudienceTournamentStyleType.Custom)
                 {
                     AllianceName = AudienceTournamentStyleCustomInfo.CustomAudienceAllianceIDs[a.AllianceNumber];
                 }
-                else if (tournamentStyleParam == AudienceTournamentStyleType.Red_Vs_Blue)
+                else if (tournamentStyleParam == AudienceTournamentStyleType.Championship)
                 {
                     AllianceName = a.AllianceNameShortUC;
                 }

@@ -47,7 +47,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
             set { SetProperty(ref eventDescription, value); }
         }
 
-        AudienceTournamentStyleType tournamentStyle = AudienceTournamentStyleType.All_Divisions_Compete;
+        AudienceTournamentStyleType tournamentStyle = AudienceTournamentStyleType.Standard;
         public AudienceTournamentStyleType TournamentStyle
         {
             get { return tournamentStyle; }
@@ -72,7 +72,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                 {
                     // Position comes from the first quarterfinal series; positions outside 1 to 4
                     // are ignored.
-                    Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.Quarterfinal1, qfA);
+                    Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.QuarterFinal, qfA);
 
                     // No win count is passed, so quarterfinal slots never show a badge on this
                     // screen.
@@ -122,7 +122,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                 {
                     // Semifinal placement uses the first semifinal series. Only positions 1 and 2
                     // per color are filled.
-                    Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.Semifinal1, sfA);
+                    Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.SemiFinal, sfA);
 
                     int allianceWins = 0;
 
@@ -357,11 +357,11 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
             /// </summary>
             public iAlliance(AudienceAlliance a, AudienceTournamentStyleType tournamentStyleParam, int AllianceWins = 0)
             {
-                if (tournamentStyleParam == AudienceTournamentStyleType.Title_Game)
+                if (tournamentStyleParam == AudienceTournamentStyleType.Custom)
                 {
                     AllianceName = AudienceTournamentStyleCustomInfo.CustomAudienceAllianceIDs[a.AllianceNumber];
                 }
-                else if (tournamentStyleParam == AudienceTournamentStyleType.Red_Vs_Blue)
+                else if (tournamentStyleParam == AudienceTournamentStyleType.Championship)
                 {
                     AllianceName = a.AllianceNameShortUC;
                 }

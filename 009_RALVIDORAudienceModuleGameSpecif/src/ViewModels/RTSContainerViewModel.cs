@@ -133,7 +133,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                 {
                     BlueAllianceID = "--";
                 }
-                else if (this.TournamentStyle == AudienceTournamentStyleType.Letter)
+                else if (this.TournamentStyle == AudienceTournamentStyleType.Championship)
                 {
                     BlueAllianceID = blueAlliance.AllianceNameShortUC;
                 }
@@ -157,7 +157,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                 if (redAlliance == null)
                 {
                     RedAllianceID = "--";
-                }else if (this.TournamentStyle == AudienceTournamentStyleType.Letter)
+                }else if (this.TournamentStyle == AudienceTournamentStyleType.Championship)
                 {
                     RedAllianceID = redAlliance.AllianceNameShortUC;
                 }else if (this.TournamentStyle == AudienceTournamentStyleType.Custom)
@@ -471,7 +471,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
         /// <summary>
         /// This is a plain auto-property, so changing it raises no change notification.
         /// </summary>
-        public MatchStateType MatchState { get; set; } = MatchStateType.PreMatch;
+        public MatchStateType MatchState { get; set; } = MatchStateType.WaitingForMatchStart;
 
         public string FIRSTBlue = "#0066b3";
         public string FIRSTRed = "#ed1c24";
@@ -486,7 +486,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
             set => SetProperty(ref timeoutVisibility, value);
         }
 
-        private AudienceTournamentStyleType tournamentStyle = AudienceTournamentStyleType.Number;
+        private AudienceTournamentStyleType tournamentStyle = AudienceTournamentStyleType.Standard;
 
         public AudienceTournamentStyleType TournamentStyle
         {

@@ -21,7 +21,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Views
 	/// </summary>
 	public partial class MatchResultQual : UserControl
 	{
-		private AnimationRenderingType RenderingOption = AnimationRenderingType.vlcdotnet;
+		private AnimationRenderingType RenderingOption = AnimationRenderingType.AllowWindowCapture;
 		private ILogger logger;
 		private string AnimationFile;
 		private vlcPlayerDotNet vlcDotNetPlayer;
@@ -40,11 +40,11 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Views
 
 				switch (shellControllerParam.AudienceShellViewModel.AnimationRenderingSelector)
 				{
-					case AnimationRenderingType.vlcdotnet:
+					case AnimationRenderingType.AllowWindowCapture:
 						vlcDotNetPlayer = new vlcPlayerDotNet();
 						vlcPlayerControl.Content = vlcDotNetPlayer;
 						break;
-					case AnimationRenderingType.vlcsharp:
+					case AnimationRenderingType.MinimizeCPUUsage:
 						vlcSharpPlayer = new vlcPlayerVlcSharp { Height = 720, Width = 1280 };
 						vlcPlayerControl.Content = vlcSharpPlayer;
 						break;
@@ -69,7 +69,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Views
 			RenderingOption = ((MatchResultQualViewModel)DataContext).AnimationRenderingOption;
 			switch (RenderingOption)
 			{
-				case AnimationRenderingType.vlcdotnet:
+				case AnimationRenderingType.AllowWindowCapture:
 					if (vlcDotNetPlayer != null)
 					{
 						vlcDotNetPlayer.Source = AnimationFile;
@@ -81,7 +81,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Views
 
 					}
 					break;
-				case AnimationRenderingType.vlcsharp:
+				case AnimationRenderingType.MinimizeCPUUsage:
 					if (vlcSharpPlayer != null)
 					{
 						vlcSharpPlayer.Source = AnimationFile;
@@ -108,10 +108,10 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Views
 			logger.LogInformation("Playing Video {0} for Match Results.", AnimationFile);
 			switch (RenderingOption)
 			{
-				case AnimationRenderingType.vlcdotnet:
+				case AnimationRenderingType.AllowWindowCapture:
 					vlcDotNetPlayer.PlayVideo();
 					break;
-				case AnimationRenderingType.vlcsharp:
+				case AnimationRenderingType.MinimizeCPUUsage:
 					vlcSharpPlayer.PlayVideo(vlcSharpPlayer.LibVLCObject, vlcSharpPlayer.MediaPlayerObject);
 					break;
 				default:

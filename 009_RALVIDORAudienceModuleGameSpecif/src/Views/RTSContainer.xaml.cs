@@ -1,4 +1,3 @@
-using RALVIDOR.Audience.Module.GameSpecific.Models;
 using RALVIDOR.Audience.Module.GameSpecific.ViewModels;
 using System;
 using System.Windows;
@@ -50,21 +49,21 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Views
 
             // The bar is reset only when the prestart state arrives together with this exact
             // matchTime value. Any other prestart update leaves the bar unchanged.
-            if (matchState == MatchStateType.PrestartReady && matchTime == 888)
+            if (matchState == MatchStateType.WaitingForMatchReady && matchTime == 888)
             {
                 // Clear the Progress Bar
                 ResetBar(_autoTime, _teleopTime);
                 return;
             }
 
-            if (matchState == MatchStateType.AutoRunning)
+            if (matchState == MatchStateType.MatchAuto)
             {
                 // Elapsed time in auto is autoTime minus the remaining time. With autoTime 15 and
                 // matchTime 10, the value is 5 of a max of 15 + 135 = 150.
                 SetTimerBar(0, autoTime + teleopTime, autoTime - matchTime);
                 return;
             }
-            if (matchState == MatchStateType.TeleopRunning)
+            if (matchState == MatchStateType.MatchTeleop)
             {
                 // In teleop the value is the whole match length minus the remaining teleop time.
                 // With 15/135 and matchTime 100, the value is 150 - 100 = 50.

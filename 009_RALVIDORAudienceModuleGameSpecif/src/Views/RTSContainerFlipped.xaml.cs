@@ -1,4 +1,3 @@
-using RALVIDOR.Audience.Module.GameSpecific.Models;
 using RALVIDOR.Audience.Module.GameSpecific.ViewModels;
 using System;
 using System.Windows;
@@ -50,21 +49,21 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Views
 
             // A reset happens only for the prestart state paired with this exact matchTime value.
             // Other prestart updates keep the current bar.
-            if (matchState == MatchStateType.PrestartReady && matchTime == 888)
+            if (matchState == MatchStateType.WaitingForMatchReady && matchTime == 888)
             {
                 // Clear the Progress Bar
                 ResetBar(_autoTime, _teleopTime);
                 return;
             }
 
-            if (matchState == MatchStateType.AutoRunning)
+            if (matchState == MatchStateType.MatchAuto)
             {
                 // Elapsed time in auto is autoTime minus the remaining time. For example, 15 - 10
                 // = 5, on a max of 150 when teleop is 135.
                 SetTimerBar(0, autoTime + teleopTime, autoTime - matchTime);
                 return;
             }
-            if (matchState == MatchStateType.TeleopRunning)
+            if (matchState == MatchStateType.MatchTeleop)
             {
                 // In teleop, elapsed time is the full match length minus the remaining teleop
                 // time. For example, 150 - 100 = 50.

@@ -316,10 +316,10 @@ namespace RALVIDOR.Settings.Module.ViewModels
                 // Only Hotronic signs enable the time format choice. This is reset on every
                 // assignment, so switching to another type turns it off again.
                 CanSetTeamSignTimeFormat = (value == TeamSignHWTypes.Hotronic);
-                // Runs after tsType is stored, so it tests the new type. None forces Twelve. Any
+                // Runs after tsType is stored, so it tests the new type. None forces format None. Any
                 // other type reassigns the current format, which changes nothing and raises no
                 // notification.
-                TeamSignTimeFormat = tsType == TeamSignHWTypes.None ? TeamSignTimeFormat.Twelve : TeamSignTimeFormat;
+                TeamSignTimeFormat = tsType == TeamSignHWTypes.None ? TeamSignTimeFormat.None : TeamSignTimeFormat;
             }
         }
 

@@ -697,7 +697,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
             {
                 return false;
             }
-            if (ApWidth_5GHz == AccessPointFrequenciesType_5GHz.AP_Width_80 && (ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_36 || ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_149))
+            if (ApWidth_5GHz == AccessPointFrequenciesType_5GHz.Freq_80 && (ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_36 || ApChannel_5GHz == AccessPointChannelsType_5GHz.Channel_149))
             {
                 return false;
             }

@@ -216,7 +216,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
 
                     shell.ShowBusy = false;
 
-                    // Leaves the UpdateDetected mode that detectTeamSigns sets.
+                    // Leaves the Detect mode that detectTeamSigns sets.
                     childScope.Resolve<ITeamSignService>().Mode = TeamSignModeType.Match; //Set mode back to auto
                 }
             } else {
@@ -228,7 +228,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
         private void detectTeamSigns()
         {
             // Modifier keys are sampled when the command runs. Ctrl skips the numbering and the
-            // UpdateDetected write; Shift passes detectOnly as true.
+            // Detect write; Shift passes detectOnly as true.
             var bypassPermission = Control.ModifierKeys.HasFlag(Keys.Control);
             var detectOnly = Control.ModifierKeys.HasFlag(Keys.Shift);
             var isUnrestricted = bypassPermission;

@@ -238,34 +238,31 @@ namespace RALVIDOR.Audience.Module.Services
                         // option arrives.
                         ClearAfterDelay();
                         break;
-                    case VideoSwitchOptions.ScoreOnlyComp:
-                    case VideoSwitchOptions.ScoreStandard:
+                    case VideoSwitchOptions.VideoAndScore:
                         transitionTo_Scorebar();
                         break;
                     case VideoSwitchOptions.MatchResult:
                         transitionTo_MatchResult();
                         ClearAfterDelay();
                         break;
-                    case VideoSwitchOptions.FullVideo:
-                    case VideoSwitchOptions.FullVideoNoBackground:
+                    case VideoSwitchOptions.VideoOnly:
                         transitionTo_FullScreen();
                         ClearAfterDelay();
                         break;
-                    case VideoSwitchOptions.AllianceSelectionRankings:
-                    case VideoSwitchOptions.AllianceSelection:
-                    case VideoSwitchOptions.RankingsOverlay:
+                    case VideoSwitchOptions.AllianceHybrid:
+                    case VideoSwitchOptions.Alliance:
+                    case VideoSwitchOptions.Rankings:
                         transitionTo_AllianceSelection();
                         break;
-                    case VideoSwitchOptions.Awards:
+                    case VideoSwitchOptions.Award:
                         transitionTo_Awards();
                         break;
-                    case VideoSwitchOptions.AwardsFourUp:
+                    case VideoSwitchOptions.AwardAssignment:
                         transitionTo_Awards();
-                        // The four-up awards view stays up for the longer 60-second delay.
+                        // The award assignment view stays up for the longer 60-second delay.
                         ClearAfterDelay(true);
                         break;
-                    case VideoSwitchOptions.Hidden:
-                    case VideoSwitchOptions.Blank:
+                    case VideoSwitchOptions.Background:
                         transitionTo_HideAudienceDisplay();
                         break;
                     default:
@@ -377,7 +374,7 @@ namespace RALVIDOR.Audience.Module.Services
             sceneTransitionTimer.Stop();
             // The timer's own interval is not tied to the scene it was started for, so this check
             // uses whatever CurrentVideoSwitch is when the timer fires.
-            if (CurrentVideoSwitch != VideoSwitchOptions.ScoreOnlyComp)  // don't hide when Scorebar - thats constant
+            if (CurrentVideoSwitch != VideoSwitchOptions.VideoAndScore)  // don't hide when Scorebar - thats constant
             {
                 // Goes through the same scene lookup and one-second hold as any other request.
                 DoSceneTransition(OBS_SCENE_HIDE_AD);

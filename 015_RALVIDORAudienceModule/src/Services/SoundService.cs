@@ -56,7 +56,7 @@ namespace RALVIDOR.Audience.Module.Services
             // Starting at 1 rather than 0 means no end-of-match sound can play until the timer has
             // actually reported zero.
             currentTime = 1;
-            currentState = MatchStateType.Idle;
+            currentState = MatchStateType.NoCurrentlyActiveEvent;
             registrationCount = 0;
         }
 
@@ -186,15 +186,15 @@ namespace RALVIDOR.Audience.Module.Services
             // and Fanfare use the same file, each with its own player.
             TupleList<SoundInfoEnums, string> soundList = new TupleList<SoundInfoEnums, string>
             {
-                { SoundInfoEnums.ChargeHorn, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.CHARGE.wav" },
+                { SoundInfoEnums.Start, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.CHARGE.wav" },
                 { SoundInfoEnums.RALVIDORLogo, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Logo.wav" },
-                { SoundInfoEnums.MatchStart, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.3BELLS.wav" },
-                { SoundInfoEnums.MatchAbort, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.FOGHORN.wav" },
-                { SoundInfoEnums.MatchOver, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.ENDMATCH.wav" },
-                { SoundInfoEnums.EndOfMatchCountdown, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.WARNEOM.wav" },
-                { SoundInfoEnums.MatchResult, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Fanfare.wav" },
-                { SoundInfoEnums.LogoLoop, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Loopz.wav" },
-                { SoundInfoEnums.NoSound, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Silent.wav" },
+                { SoundInfoEnums.Restart, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.3BELLS.wav" },
+                { SoundInfoEnums.Pause, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.FOGHORN.wav" },
+                { SoundInfoEnums.End, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.ENDMATCH.wav" },
+                { SoundInfoEnums.Timer1, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.WARNEOM.wav" },
+                { SoundInfoEnums.MatchResults, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Fanfare.wav" },
+                { SoundInfoEnums.Loopz, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Loopz.wav" },
+                { SoundInfoEnums.Silent, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Silent.wav" },
                 { SoundInfoEnums.Fanfare, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Fanfare.wav" }
             };
 
@@ -232,13 +232,13 @@ namespace RALVIDOR.Audience.Module.Services
             {
                 switch (state)
                 {
-                    case MatchStateType.PreMatch2:
-                    case MatchStateType.PreMatch3:
-                    case MatchStateType.PreMatchComplete:
-                    case MatchStateType.TimeoutResumeComplete:
-                    case MatchStateType.MatchComplete:
-                    case MatchStateType.Damaged:
-                        PlaySound(SoundInfoEnums.MatchOver);
+                    case MatchStateType.MatchAuto:
+                    case MatchStateType.MatchTeleop:
+                    case MatchStateType.MatchTransition:
+                    case MatchStateType.WaitingForMatchPreviewTO:
+                    case MatchStateType.WaitingForCommit:
+                    case MatchStateType.MatchCancelled:
+                        PlaySound(SoundInfoEnums.End);
                         break;
 
                     default:
@@ -274,14 +274,14 @@ namespace RALVIDOR.Audience.Module.Services
             this.currentState = statusParam.MatchState;
             switch (statusParam.MatchState)
             {
-                case MatchStateType.PreMatch2:
-                    PlaySound(SoundInfoEnums.ChargeHorn);
+                case MatchStateType.MatchAuto:
+                    PlaySound(SoundInfoEnums.Start);
                     break;
-                case MatchStateType.PreMatch3:
-                    PlaySound(SoundInfoEnums.MatchStart);
+                case MatchStateType.MatchTeleop:
+                    PlaySound(SoundInfoEnums.Restart);
                     break;
-                case MatchStateType.TimeoutBegin:
-                    PlaySound(SoundInfoEnums.MatchAbort);
+                case MatchStateType.WaitingForPrestartTO:
+                    PlaySound(SoundInfoEnums.Pause);
                     break;
                 default:
                     break;
@@ -294,7 +294,7 @@ namespace RALVIDOR.Audience.Module.Services
         private void MatchTimerWarning2Event()
         {
             // Plays only if an entry with this ID is in the list built by Load.
-            PlaySound(SoundInfoEnums.EndOfMatchWarning);
+            PlaySound(SoundInfoEnums.Timer2);
         }
 
         /// <summary>
@@ -302,19 +302,19 @@ namespace RALVIDOR.Audience.Module.Services
         /// </summary>
         private void MatchTimerWarning1Event()
         {
-            PlaySound(SoundInfoEnums.EndOfMatchCountdown);
+            PlaySound(SoundInfoEnums.Timer1);
         }
 
         private void TimeOutWarning1Event()
         {
             // Plays the result sound only in the finished or damaged states; in any other state
             // the warning is silent.
-            if (currentState == MatchStateType.PreMatchComplete ||
-                currentState == MatchStateType.TimeoutResumeComplete ||
-                currentState == MatchStateType.MatchComplete ||
-                currentState == MatchStateType.Damaged)
+            if (currentState == MatchStateType.MatchTransition ||
+                currentState == MatchStateType.WaitingForMatchPreviewTO ||
+                currentState == MatchStateType.WaitingForCommit ||
+                currentState == MatchStateType.MatchCancelled)
             {
-                PlaySound(SoundInfoEnums.MatchResult);
+                PlaySound(SoundInfoEnums.MatchResults);
             }
         }
     }

@@ -348,19 +348,19 @@ namespace RALVIDOR.Audience.Module.ViewModels
                                 a => a.AllianceNumber == value.AllianceNumber).CaptainTeamNumber =
                                 value.TeamNumber;
                             break;
-                        case AllianceParticipantType.Team1:
+                        case AllianceParticipantType.Round1:
                             AllianceList.FirstOrDefault(
                                 a => a.AllianceNumber == value.AllianceNumber).FirstRoundTeamNumber =
                                 value.TeamNumber;
                             break;
-                        case AllianceParticipantType.Team2:
+                        case AllianceParticipantType.Round2:
                             AllianceList.FirstOrDefault(
                                 a => a.AllianceNumber == value.AllianceNumber).SecondRoundTeamNumber =
                                 value.TeamNumber;
                             break;
-                        // DNP and DoNotPlay both fill the alternate slot.
-                        case AllianceParticipantType.DNP:
-                        case AllianceParticipantType.DoNotPlay:
+                        // Round3 and Backup both fill the alternate slot.
+                        case AllianceParticipantType.Round3:
+                        case AllianceParticipantType.Backup:
                             AllianceList.FirstOrDefault(
                                 a => a.AllianceNumber == value.AllianceNumber).AlternateTeamNumber =
                                 value.TeamNumber;

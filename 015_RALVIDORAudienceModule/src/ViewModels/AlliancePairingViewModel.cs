@@ -1,8 +1,5 @@
-using RALVIDOR.Audience.Module.GameSpecific.S2022.ViewModels;
 using RALVIDOR.Base;
-using RALVIDOR.Common.Contract.Enums;
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Messages;
 
 namespace RALVIDOR.Audience.Module.ViewModels
 {

@@ -1,7 +1,4 @@
-using RALVIDOR.Audience.Module.GameSpecific.S2022.Views;
 using RALVIDOR.Base.Enums;
-using RALVIDOR.Common.Contract.Enums;
-using RALVIDOR.Contract.Messages;
 using Prism.Mvvm;
 
 namespace RALVIDOR.Audience.Module.ViewModels

@@ -1,7 +1,5 @@
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Constants;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.Contract.Interfaces.EventInterfaces;
 using Prism.Mvvm;
 using System.Reflection;
 using System.Xml.Serialization;

@@ -1,7 +1,5 @@
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Constants;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.Contract.Structs;
 using Microsoft.Win32;
 using Prism.Commands;
 using Prism.Mvvm;

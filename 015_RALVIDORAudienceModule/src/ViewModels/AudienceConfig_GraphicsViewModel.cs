@@ -1,6 +1,5 @@
 using RALVIDOR.Base;
 using RALVIDOR.Base.Enums;
-using RALVIDOR.Base.Interfaces;
 using RALVIDOR.Common.Contract.Extensions;
 using RALVIDOR.Contract.Interfaces;
 using Microsoft.Extensions.Logging;
@@ -45,7 +44,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
                 SetProperty(ref _backgroundStyleSelection, value);
                 // The colour picker is shown only for a plain colour background and collapsed for
                 // every other style.
-                if (value == AudienceVideoBackgroundType.COLOR)
+                if (value == AudienceVideoBackgroundType.ChromaBackground)
                 {
                     BackgroundColorSelectorVisibility = System.Windows.Visibility.Visible;
                 }
@@ -89,7 +88,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
             set { SetProperty(ref _backgroundGreenScreenColor, value); }
         }
 
-        private AllianceHybridShowChromaType _allianceHybridShowChromaTypeSelector = AllianceHybridShowChromaType.ALWAYS;
+        private AllianceHybridShowChromaType _allianceHybridShowChromaTypeSelector = AllianceHybridShowChromaType.ShowChroma;
 
         public AllianceHybridShowChromaType AllianceHybridShowChromaTypeSelector
         {
@@ -107,7 +106,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
             }
         }
 
-        private RealTimeScoringDisplayType _realTimeScoringDisplayChoice = RealTimeScoringDisplayType.SINGLE_LINE;
+        private RealTimeScoringDisplayType _realTimeScoringDisplayChoice = RealTimeScoringDisplayType.FullWidth;
 
         public RealTimeScoringDisplayType RealTimeScoringDisplayChoice
         {
@@ -125,7 +124,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
             }
         }
 
-        private RealTimeScoringHorizontalFlipSelectorType _realTimeScoringHorizontalFlipSelector = RealTimeScoringHorizontalFlipSelectorType.NATURAL;
+        private RealTimeScoringHorizontalFlipSelectorType _realTimeScoringHorizontalFlipSelector = RealTimeScoringHorizontalFlipSelectorType.RedOnLeft;
 
         public RealTimeScoringHorizontalFlipSelectorType RealTimeScoringHorizontalFlipSelector
         {
@@ -143,7 +142,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
             }
         }
 
-        private RealTimeScoringVerticalPositionSelectorType _realTimeScoringVerticalPositionSelector = RealTimeScoringVerticalPositionSelectorType.BOTTOM;
+        private RealTimeScoringVerticalPositionSelectorType _realTimeScoringVerticalPositionSelector = RealTimeScoringVerticalPositionSelectorType.RTSOnBottom;
 
         public RealTimeScoringVerticalPositionSelectorType RealTimeScoringVerticalPositionSelector
         {
@@ -173,7 +172,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
             set { SetProperty(ref _cmpIsCenterScreen, value); }
         }
 
-        private AudienceAwardDisplayType _awardDisplayStyleSelector = AudienceAwardDisplayType.ANIMATED;
+        private AudienceAwardDisplayType _awardDisplayStyleSelector = AudienceAwardDisplayType.Fullscreen;
 
         public AudienceAwardDisplayType AwardDisplayStyleSelector
         {
@@ -195,7 +194,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
         /// The preset does not push any values into the other settings. DeterminePresetValue only
         /// sets it to match them.
         /// </summary>
-        private AudienceGraphicsPresetType _preset = AudienceGraphicsPresetType.ANIMATED;
+        private AudienceGraphicsPresetType _preset = AudienceGraphicsPresetType.Main;
 
         public AudienceGraphicsPresetType PresetSelector
         {
@@ -224,27 +223,27 @@ namespace RALVIDOR.Audience.Module.ViewModels
             // Checked first, so the center-screen flag wins over any award or scoring choice.
             if (ChampionshipIsCenterScreen)
             {
-                PresetSelector = AudienceGraphicsPresetType.CHAMPIONSHIP;
+                PresetSelector = AudienceGraphicsPresetType.ChampCenter;
             }
             else
             {
-                if (AwardDisplayStyleSelector == AudienceAwardDisplayType.STANDARD
-                    && RealTimeScoringDisplayChoice == RealTimeScoringDisplayType.DETAILED)
+                if (AwardDisplayStyleSelector == AudienceAwardDisplayType.WebView
+                    && RealTimeScoringDisplayChoice == RealTimeScoringDisplayType.CenterThird)
                 {
-                    PresetSelector = AudienceGraphicsPresetType.TRADITIONAL;
+                    PresetSelector = AudienceGraphicsPresetType.Web;
                     return;
                 }
 
-                if (AwardDisplayStyleSelector == AudienceAwardDisplayType.ANIMATED
-                    && RealTimeScoringDisplayChoice == RealTimeScoringDisplayType.SINGLE_LINE)
+                if (AwardDisplayStyleSelector == AudienceAwardDisplayType.Fullscreen
+                    && RealTimeScoringDisplayChoice == RealTimeScoringDisplayType.FullWidth)
                 {
-                    PresetSelector = AudienceGraphicsPresetType.ANIMATED;
+                    PresetSelector = AudienceGraphicsPresetType.Main;
                     return;
                 }
 
                 // Reached for any pairing outside the two named ones, for example animated awards
                 // with detailed scoring.
-                PresetSelector = AudienceGraphicsPresetType.CUSTOM;
+                PresetSelector = AudienceGraphicsPresetType.Custom;
             }
         }
     }

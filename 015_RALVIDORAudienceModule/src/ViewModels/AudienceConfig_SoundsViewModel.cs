@@ -1,6 +1,5 @@
 using RALVIDOR.Base;
 using RALVIDOR.Base.Enums;
-using RALVIDOR.Base.Interfaces;
 using RALVIDOR.Common.Contract.Extensions;
 using RALVIDOR.Contract.Interfaces;
 using Microsoft.Extensions.Logging;

@@ -1,6 +1,5 @@
 using RALVIDOR.Base;
 using RALVIDOR.Base.Enums;
-using RALVIDOR.Base.Interfaces;
 using RALVIDOR.Common.Contract.Extensions;
 using RALVIDOR.Contract.Interfaces;
 using Microsoft.Extensions.Logging;
@@ -31,7 +30,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
             this.PropertyChanged += controller.AudienceConfig_VideoViewModel_PropertyChanged;
         }
 
-        private AnimationRenderingType _animationRenderingSelector = AnimationRenderingType.BOTH;
+        private AnimationRenderingType _animationRenderingSelector = AnimationRenderingType.MinimizeCPUUsage;
 
         public AnimationRenderingType AnimationRenderingSelector
         {

@@ -1,5 +1,4 @@
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Constants;
 using System.Windows;
 
 namespace RALVIDOR.Audience.Module.ViewModels

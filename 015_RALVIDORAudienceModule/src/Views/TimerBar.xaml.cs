@@ -64,9 +64,9 @@ namespace RALVIDOR.Audience.Module.Views
             _autoTime = autoTime;
             _teleopTime = teleopTime;
 
-            // This branch resets the marquee and the bar only for PreMatch with matchTime 888. Any
-            // other PreMatch time reaches neither bar update below.
-            if (matchState == Common.Base.Enums.MatchStateType.PreMatch && matchTime == 888)
+            // This branch resets the marquee and the bar only for WaitingForMatchStart with matchTime 888. Any
+            // other WaitingForMatchStart time reaches neither bar update below.
+            if (matchState == Common.Base.Enums.MatchStateType.WaitingForMatchStart && matchTime == 888)
             {
                 _shouldResetMarquee = ScrollMarquee();
                 ResetBar(_autoTime, _teleopTime);
@@ -81,13 +81,13 @@ namespace RALVIDOR.Audience.Module.Views
                     _shouldResetMarquee = ScrollMarquee();
                 }
 
-                if (matchState == Common.Base.Enums.MatchStateType.Autonomous)
+                if (matchState == Common.Base.Enums.MatchStateType.MatchAuto)
                 {
                     // Elapsed time is autoTime - matchTime. For example, autoTime 15, teleopTime
                     // 135 and matchTime 10 give 5 of 150.
                     SetTimerBar(0, autoTime + teleopTime, (autoTime - matchTime));
                 }
-                else if (matchState == Common.Base.Enums.MatchStateType.Teleop)
+                else if (matchState == Common.Base.Enums.MatchStateType.MatchTeleop)
                 {
                     // Teleop continues from the end of autonomous. For example, 15 + 135 - 100
                     // gives 50 of 150.
@@ -121,17 +121,17 @@ namespace RALVIDOR.Audience.Module.Views
         {
             switch (screenDisplayParam)
             {
-                case ScreenDisplays.FourByThree:
+                case ScreenDisplays.SevenTwenty:
                     {
                         _screenWidth = 1280;
                         break;
                     }
-                case ScreenDisplays.SixteenByNine:
+                case ScreenDisplays.TenEighty:
                     {
                         _screenWidth = 1920;
                         break;
                     }
-                // Any unknown display falls back to the 4:3 width.
+                // Any unknown display falls back to the 1280 width.
                 default:
                     {
                         _screenWidth = 1280;

@@ -661,7 +661,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                         this.logger.LogTrace("Create CleanupTCPClients");
                         this.tcpDSConnectionCleanup = this.CleanupTCPClientsAsync(this.cancellationTokenSource.Token);
 
-                        // Tournament level, match and play fall back to Test, 0 and 0 when the
+                        // Tournament level, match and play fall back to None (match test), 0 and 0 when the
                         // lookup fails or returns null.
                         Tuple<TournamentLevel, int, int> playInfo = null;
                         try

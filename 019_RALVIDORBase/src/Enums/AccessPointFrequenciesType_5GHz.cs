@@ -10,6 +10,8 @@ namespace RALVIDOR.Base.Enums
 
 		Freq_40_Above = 2,
 
-		Freq_40_Below = 3
+		Freq_40_Below = 3,
+
+		Freq_80 = 4 // 012 Settings
 	}
 }

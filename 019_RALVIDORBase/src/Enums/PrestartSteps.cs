@@ -31,6 +31,26 @@ namespace RALVIDOR.Base.Enums
         RetryGameSpecific21,
         RetryGameSpecific22,
         RetryGameSpecific23,
-        RetryGameSpecific24
+        RetryGameSpecific24,
+        // The match controller's prestart runs the steps from Nothing to PrestartComplete in this order.
+        Nothing = 24,
+        MatchDBSave = 25,
+        SendDisabledDTO = 26,
+        SendDriverStationActive = 27,
+        SendMatchBeginTCP = 28,
+        SendSegmentStartTCP = 29,
+        DistanceAndHeight = 30,
+        RegenerateDriverStationList = 31,
+        CheckWirelessStatus = 32,
+        CheckDriverStationStatus = 33,
+        GenerateDriverStationReport = 34,
+        PutMonitorResultsToDB = 35,
+        GenerateVersionReports = 36,
+        PutVersionResultsToDB = 37,
+        UpdateFTACOnTimeVersion = 38,
+        UpdateFTAPLCOnTimeVersion = 39,
+        UpdateFTAPLCContactorClosed = 40,
+        CheckAccesPoints = 41,
+        PrestartComplete = 42
     }
 }

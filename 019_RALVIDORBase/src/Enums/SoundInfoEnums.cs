@@ -47,6 +47,8 @@ namespace RALVIDOR.Base.Enums
         Silent = 10,
 
         [Description("1 Minute Timeout Warning")]
-        TimeOutWarning1 = 11
+        TimeOutWarning1 = 11,
+
+        [Description("Logo")] RALVIDORLogo = 12, [Description("Fanfare")] Fanfare = 13, [Description("Welcome")] WELCOME = 14
     }
 }

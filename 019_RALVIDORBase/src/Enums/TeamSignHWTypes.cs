@@ -6,6 +6,7 @@ namespace RALVIDOR.Base.Enums
     public enum TeamSignHWTypes
     {
         EDI_ED402_117,
-        CYPRX_IDL5420
+        CYPRX_IDL5420,
+        None = 2, Hotronic = 3, F9_V1 = 4 // names used by 012 Settings
     }
 }

@@ -12,5 +12,6 @@ namespace RALVIDOR.Base.Enums
 
         [Description("Minutes:Seconds")]
         minutesSeconds = 1,
+        None = 2, // no team sign hardware (012 Settings)
     }
 }

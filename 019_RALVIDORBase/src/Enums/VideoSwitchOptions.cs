@@ -19,5 +19,8 @@ namespace RALVIDOR.Base.Enums
         Award,
         AwardAssignment,
         WifiReminder,
+        Countdown = 14,
+        BackgroundSrcVideo = 15,
+        BackgroundDestinationVideo = 16,
     }
 }

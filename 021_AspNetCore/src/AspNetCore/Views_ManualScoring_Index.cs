@@ -138,7 +138,7 @@ namespace AspNetCore
 #line 87 "/Views/ManualScoring/Index.cshtml"
                                // The Test level is shown as "Match Test"; every other level prints
                                // its enum name. The match number follows after a space.
-                               Write(Model.tournamentLevel == TournamentLevel.Test ? "Match Test" : Model.tournamentLevel.ToString());
+                               Write(Model.tournamentLevel == TournamentLevel.None ? "Match Test" : Model.tournamentLevel.ToString());
 
 #line default
 #line hidden

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Contract.Data;
 
 namespace RALVIDOR.GameSpecific.S2019.Interfaces
 {

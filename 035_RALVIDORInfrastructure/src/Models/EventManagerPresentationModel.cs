@@ -40,24 +40,24 @@ namespace RALVIDOR.Infrastructure.Models
         private MatchInfo _lastMatch = new MatchInfo();
         /// <summary>
         /// Every I/O status starts with IsOk false until a real status is assigned. Each carries
-        /// its PLCIOType as an int.
+        /// its PLCIOStatus I/O type constant.
         /// </summary>
         private PLCIOStatus _heartBeat = new PLCIOStatus() 
-            { IsOk = false, IOType = (int)PLCIOType.MelInstruments };
+            { IsOk = false, IOType = PLCIOStatus.IO_TYPE_HEARTBEAT };
         private PLCIOStatus _redIo = new PLCIOStatus() 
-            { IsOk = false, IOType = (int)PLCIOType.Red };
+            { IsOk = false, IOType = PLCIOStatus.IO_TYPE_RED };
         private PLCIOStatus _blueIo = new PLCIOStatus() 
-            { IsOk = false, IOType = (int)PLCIOType.Blue };
+            { IsOk = false, IOType = PLCIOStatus.IO_TYPE_BLUE };
         private PLCIOStatus _auxIo = new PLCIOStatus() 
-            { IsOk = false, IOType = (int)PLCIOType.Aux };
+            { IsOk = false, IOType = PLCIOStatus.IO_TYPE_AUX };
         private PLCIOStatus _asIo = new PLCIOStatus()
-            { IsOk = false, IOType = (int)PLCIOType.AutonomousScoring };
+            { IsOk = false, IOType = PLCIOStatus.IO_TYPE_AS };
         private PLCIOStatus _redScoreIo = new PLCIOStatus()
-            { IsOk = false, IOType = (int)PLCIOType.RedScore };
+            { IsOk = false, IOType = PLCIOStatus.SCORE_IO_TYPE_RED };
         private PLCIOStatus _blueScoreIo = new PLCIOStatus()
-            { IsOk = false, IOType = (int)PLCIOType.BlueScore };
+            { IsOk = false, IOType = PLCIOStatus.SCORE_IO_TYPE_BLUE };
         private PLCIOStatus _auxScoreIo = new PLCIOStatus()
-            { IsOk = false, IOType = (int)PLCIOType.AuxScore };
+            { IsOk = false, IOType = PLCIOStatus.SCORE_IO_TYPE_AUX };
         private bool _teamsCanBeReplaced = true;
         private int _currentWizardStep;
         private FieldReadinessInfo _fieldRediness = new FieldReadinessInfo();
@@ -793,7 +793,7 @@ namespace RALVIDOR.Infrastructure.Models
         /// <summary>
         /// Starts on Blue station 1.
         /// </summary>
-        private TeamId _selectedTeam = new TeamId(AllianceType.BlueAlliance, StationType.Station1);
+        private TeamId _selectedTeam = new TeamId(AllianceType.Blue, StationType.Station1);
         public TeamId SelectedTeam
         {
             get { return _selectedTeam; }
@@ -1282,8 +1282,8 @@ namespace RALVIDOR.Infrastructure.Models
 
                 if (_currentMatch != null)
                 {
-                    if (_currentMatch.MatchStatus == MatchControlState.AutoInProgress.ToString() ||
-                        _currentMatch.MatchStatus == MatchControlState.TeleInProgress.ToString())
+                    if (_currentMatch.MatchStatus == MatchStatusType.AutoInProgress ||
+                        _currentMatch.MatchStatus == MatchStatusType.TeleoperationInProgress)
                         matchInPlay = true;
                 }
                 return matchInPlay;
@@ -1320,13 +1320,13 @@ namespace RALVIDOR.Infrastructure.Models
                 {
                     SelectedTeam = new TeamId(SelectedTeam.Alliance, StationType.Station3);
                 }
-                else if (SelectedTeam.Alliance == AllianceType.RedAlliance)
+                else if (SelectedTeam.Alliance == AllianceType.Red)
                 {
-                    SelectedTeam = new TeamId(AllianceType.BlueAlliance, StationType.Station1);
+                    SelectedTeam = new TeamId(AllianceType.Blue, StationType.Station1);
                 }
                 else
                 {
-                    SelectedTeam = new TeamId(AllianceType.RedAlliance, StationType.Station1);
+                    SelectedTeam = new TeamId(AllianceType.Red, StationType.Station1);
                 }
             }
             else if (step == 1)
@@ -1339,13 +1339,13 @@ namespace RALVIDOR.Infrastructure.Models
                 {
                     SelectedTeam = new TeamId(SelectedTeam.Alliance, StationType.Station1);
                 }
-                else if (SelectedTeam.Alliance == AllianceType.RedAlliance)
+                else if (SelectedTeam.Alliance == AllianceType.Red)
                 {
-                    SelectedTeam = new TeamId(AllianceType.BlueAlliance, StationType.Station3);
+                    SelectedTeam = new TeamId(AllianceType.Blue, StationType.Station3);
                 }
                 else
                 {
-                    SelectedTeam = new TeamId(AllianceType.RedAlliance, StationType.Station3);
+                    SelectedTeam = new TeamId(AllianceType.Red, StationType.Station3);
                 }
             }
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Practices.Composite.Logging;
 using RALVIDOR.Contract;
 using System.ServiceModel;
-using RALVIDOR.Contract.Server;
 using RALVIDOR.Contract.Service;
 
 namespace RALVIDOR.Infrastructure.Services

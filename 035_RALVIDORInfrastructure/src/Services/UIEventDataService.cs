@@ -27,7 +27,7 @@ namespace RALVIDOR.Infrastructure.Services
 
             // Any code other than SUCCESS throws, with the server's message appended, so callers
             // never receive a partial list.
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("The was an error retreiving the alliances: " + response.ResponseMessage);
             }
@@ -86,7 +86,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.GetRanks(eventId);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("The was an error retreiving the team ranks: " + response.ResponseMessage);
             }
@@ -108,7 +108,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.GetTeamsByCoopertition(eventId);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("The was an error retreiving the team by coopertition: " + response.ResponseMessage);
             }
@@ -139,7 +139,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.SaveEvents(list);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("The was an error saving the events: " + response.ResponseMessage);
             }
@@ -154,7 +154,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.GetEvents(year);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("The was an error retreiving the events: " + response.ResponseMessage);
             }
@@ -206,13 +206,13 @@ namespace RALVIDOR.Infrastructure.Services
             // not named here, falls to default and is treated as a result.
             switch (response.ResponseCode)
             {
-                case (int)EventManagerResposeCodes.ERROR_ACCESSING_THE_DATABASE:
+                case (int)ResponseCodeEnum.DataAccessError:
                     throw new ApplicationException("Error accessing the database");
 
-                case (int)EventManagerResposeCodes.ERROR_UNKNOWN:
+                case (int)ResponseCodeEnum.UnknownError:
                     throw new ApplicationException("Unknown error");
 
-                case (int)EventManagerResposeCodes.VALIDATION_ERROR:
+                case (int)ResponseCodeEnum.ValidationError:
                     // For validation failures the server's message becomes the whole exception
                     // text.
                     throw new ApplicationException(response.ResponseMessage);
@@ -294,7 +294,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.ActivateSchedule(eventId, tournamentLevel);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 // Unlike the other checks, this message does not include the server's
                 // ResponseMessage.
@@ -339,7 +339,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.GetBracket(eventId, Settings.Default.EliminationType);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("The was an error retreiving the bracket: " + response.ResponseMessage);
             }
@@ -364,7 +364,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.SaveSchedule(eventId, tournamentLevel, saveSchedule);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("The was an error saving the schedule: " + response.ResponseMessage);
             }
@@ -378,7 +378,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.DeleteSchedule(eventId, tournamentLevel);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("There was an error deleting the schedule: " + response.ResponseMessage);
             }
@@ -392,7 +392,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.SaveMatch(eventId, tournamentLevel, match);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("There was an error saving the match: " + response.ResponseMessage);
             }
@@ -406,7 +406,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.ClearAlliances(eventId);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("There was an error clearing the alliances: " + response.ResponseMessage);
             }
@@ -426,7 +426,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.SaveAlliances(eventId, allianceSave);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("There was an error saving the alliances: " + response.ResponseMessage);
             }
@@ -446,7 +446,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.SaveRanks(eventId, rankSave);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("There was an error saving the ranks: " + response.ResponseMessage);
             }
@@ -466,7 +466,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.SaveMatches(eventId, tournamentLevel, matchesSave);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("There was an error saving the matches: " + response.ResponseMessage);
             }
@@ -498,7 +498,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.ClearRanks(eventId);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("There was an error clearing the ranks: " + response.ResponseMessage);
             }
@@ -516,7 +516,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.UploadData(eventId, eventCode, data);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 throw new ApplicationException("There was an error uploading the event data: " + response.ResponseMessage);
             }
@@ -535,13 +535,13 @@ namespace RALVIDOR.Infrastructure.Services
             // is read as success.
             switch (response.ResponseCode)
             {
-                case (int)EventManagerResposeCodes.ERROR_ACCESSING_THE_DATABASE:
+                case (int)ResponseCodeEnum.DataAccessError:
                     throw new ApplicationException("Error accessing the database");
 
-                case (int)EventManagerResposeCodes.ERROR_UNKNOWN:
+                case (int)ResponseCodeEnum.UnknownError:
                     throw new ApplicationException("Unknown error");
 
-                case (int)EventManagerResposeCodes.VALIDATION_ERROR:
+                case (int)ResponseCodeEnum.ValidationError:
                     throw new ApplicationException(response.ResponseMessage);
                 default:
                     // Only the first event in the collection is returned. If the collection is
@@ -560,7 +560,7 @@ namespace RALVIDOR.Infrastructure.Services
                 response = dataServiceProxy.GetBackupFile(request);
             }
 
-            if (response.ResponseCode != (int)EventManagerResposeCodes.SUCCESS)
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
             {
                 // The whole response is returned on success, so the caller reads the file contents
                 // and details from it.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RALVIDOR.Infrastructure.Controllers;
 using RALVIDOR.Match.Module.Data;
 using RALVIDOR.Match.Module.Events;
 using RALVIDOR.Match.Module.Services;

@@ -1,5 +1,4 @@
 using RALVIDOR.Contract;
-using RALVIDOR.Infrastructure.Controllers;
 using RALVIDOR.Match.Module.Views;
 
 namespace RALVIDOR.Match.Module.Controllers

@@ -3,7 +3,6 @@ using RALVIDOR.Infrastructure.Services;
 using Microsoft.Practices.Composite.Wpf.Commands;
 using RALVIDOR.Match.Module.Views;
 using RALVIDOR.Match.Module.Events;
-using RALVIDOR.Infrastructure.Controllers;
 
 namespace RALVIDOR.Match.Module.Controllers
 {

@@ -1,5 +1,4 @@
 using RALVIDOR.Match.Module.Views;
-using RALVIDOR.Infrastructure.Controllers;
 
 namespace RALVIDOR.Match.Module.Controllers
 {

@@ -1,5 +1,4 @@
 using RALVIDOR.Match.Module.Views;
-using RALVIDOR.Infrastructure.Controllers;
 using RALVIDOR.Contract;
 
 namespace RALVIDOR.Match.Module.Controllers

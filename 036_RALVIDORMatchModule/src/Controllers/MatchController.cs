@@ -396,9 +396,9 @@ namespace RALVIDOR.Match.Module.Controllers
         {
             switch (param)
             {
-                // EntireSettings re-reads only the field type and rebuilds the peer connection.
+                // FieldType re-reads the field type and rebuilds the peer connection.
                 // The cached times are refreshed through their own keys.
-                case SystemConfigKey.EntireSettings:
+                case SystemConfigKey.FieldType:
                     this.currentFieldType = this.settingsService.FieldType;
 
                     switch (this.currentFieldType)
@@ -658,7 +658,7 @@ namespace RALVIDOR.Match.Module.Controllers
 
             // A match completed on the secondary triggers a local event backup here, since
             // OnCommitImp backs up only on the primary.
-            if (infoParam.MatchStatus == MatchStatusTypes.Complete)
+            if (infoParam.MatchStatus == MatchStatusTypes.Played)
             {
                 backupService.IncrementalBackupEventLocal();
             }
@@ -674,10 +674,10 @@ namespace RALVIDOR.Match.Module.Controllers
             // EStopStatusChanged marks which bits changed, and EStopStatusValue holds their
             // current level. Only a change of the arena bit to set acts here. A release, or
             // changes on station bits alone, are ignored.
-            if (((Int32)param.EStopStatusChanged & (Int32)PLC_ESTOP_STATUS_Type.ArenaEStopValue) > 0)
+            if (((Int32)param.EStopStatusChanged & (Int32)PLC_ESTOP_STATUS_Type.Arena) > 0)
             {
                 //E-Stop Pressed
-                if (((Int32)param.EStopStatusValue & (Int32)PLC_ESTOP_STATUS_Type.ArenaEStopValue) > 0)
+                if (((Int32)param.EStopStatusValue & (Int32)PLC_ESTOP_STATUS_Type.Arena) > 0)
                 {
                     // Outside auto, the transition pause and teleop, an arena stop changes nothing
                     // in this controller.
@@ -778,7 +778,7 @@ namespace RALVIDOR.Match.Module.Controllers
         {
             // MatchStatusChanged is a bit set. Each block below tests its own bit, so one message
             // can trigger several of them.
-            if (((Int32)param.MatchStatusChanged & (Int32)PLC_MATCH_STATUS_Type.PrestartAccept) > 0)
+            if (((Int32)param.MatchStatusChanged & (Int32)PLC_MATCH_STATUS_Type.RefReady) > 0)
             {
                 // PrestartAccept re-checks readiness only during these two stages, and it can move
                 // the state back from WaitingForMatchStart to WaitingForMatchReady.
@@ -798,7 +798,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 }
             }
 
-            if (((Int32)param.MatchStatusChanged & (Int32)PLC_MATCH_STATUS_Type.Commit) > 0)
+            if (((Int32)param.MatchStatusChanged & (Int32)PLC_MATCH_STATUS_Type.RefDone) > 0)
             {
                 // A referee commit time is stored only when RefDone is true. A false RefDone still
                 // updates the view and notifies the game controller.
@@ -816,7 +816,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 this.RaiseCanExecuteChanged();
             }
 
-            if (((Int32)param.MatchStatusChanged & (Int32)PLC_MATCH_STATUS_Type.Score) > 0)
+            if (((Int32)param.MatchStatusChanged & (Int32)PLC_MATCH_STATUS_Type.ScoreReady) > 0)
             {
                 if (this.MatchPlayViewModel != null)
                 {
@@ -1093,7 +1093,7 @@ namespace RALVIDOR.Match.Module.Controllers
             Boolean showWarning = false;
             foreach (var version in versionDataParam.Versions)
             {
-                if (version.Status == VersionStatus.NeedsUpdate)
+                if (version.Status == VersionStatus.bad)
                 {
                     showWarning = true;
                     break;
@@ -1174,7 +1174,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     messageBox.ShowWarning("There is no currently active event.", MessageBoxButton.OK);
                     EnterNoCurrentlyActiveEvent();
                 }
-                else if (this.CurrentLevel == TournamentLevel.Undefined)
+                else if (this.CurrentLevel == TournamentLevel.None)
                 {
                     messageBox.ShowWarning("There is no currently active tournament level.", MessageBoxButton.OK);
                     EnterNoCurrentlyActiveTournamentLevel();
@@ -1222,7 +1222,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     // which later means no cycle time and no carried cards.
                     this.MatchPlayViewModel.MatchNumber = RALVIDORStaticValues.GetTestMatchNumber(settingsService.FieldType);
                     this.MatchPlayViewModel.MatchDescription = "Test Match";
-                    this.CurrentLevel = TournamentLevel.Undefined;
+                    this.CurrentLevel = TournamentLevel.None;
                     EnterWaitingForPrestart();
                 }
 
@@ -1496,7 +1496,7 @@ namespace RALVIDOR.Match.Module.Controllers
                                 // value.
                                 if (eventId != null)
                                 {
-                                    if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveAllianceSelectionType == AllianceSelectionType.Byes)
+                                    if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam)
                                         this.MatchPlayViewModel.TeamsCanBeReplaced = true;
                                     else
                                         this.MatchPlayViewModel.TeamsCanBeReplaced = false;
@@ -1609,8 +1609,8 @@ namespace RALVIDOR.Match.Module.Controllers
                                 // This finds the first row that is neither complete nor canceled
                                 // and is scheduled on this field. The result is -1 when none is
                                 // left.
-                                if (entityViewModel.MatchStatus != MatchStatusTypes.Complete &&
-                                    entityViewModel.MatchStatus != MatchStatusTypes.Canceled &&
+                                if (entityViewModel.MatchStatus != MatchStatusTypes.Played &&
+                                    entityViewModel.MatchStatus != MatchStatusTypes.Cancelled &&
                                     entityViewModel.FieldType == this.currentFieldType)
                                 {
                                     nextMatchIndex = index;
@@ -2080,9 +2080,9 @@ namespace RALVIDOR.Match.Module.Controllers
         {
             var matchChangedData = new PLCMatchStatusChangedData();
             //fake that the PLC has sent us a score ready and a commit
-            matchChangedData.MatchStatusChanged |= PLC_MATCH_STATUS_Type.Score;
+            matchChangedData.MatchStatusChanged |= PLC_MATCH_STATUS_Type.ScoreReady;
             matchChangedData.ScoreReady = true;
-            matchChangedData.MatchStatusChanged |= PLC_MATCH_STATUS_Type.Commit;
+            matchChangedData.MatchStatusChanged |= PLC_MATCH_STATUS_Type.RefDone;
             matchChangedData.RefDone = true;
             this.hubClient.PLC_MATCH_STATUS_Changed(matchChangedData);
 
@@ -2209,7 +2209,7 @@ namespace RALVIDOR.Match.Module.Controllers
             this.dataService(this.currentFieldType, this.primaryFieldUri).UpdateMatchAutoStart(this.CurrentMatchId, DateTime.UtcNow);
 
             //Only matches that have teams (e.g. not test) will have cycle times calculated.
-            if (CurrentLevel != TournamentLevel.Undefined)
+            if (CurrentLevel != TournamentLevel.None)
             {
                 //Calculate the cycle time           
                 TimeSpan? lastCycleTime = this.dataService(this.currentFieldType, this.primaryFieldUri).UpdateMatchCycleTime(this.CurrentMatchId, CurrentLevel);
@@ -2218,7 +2218,7 @@ namespace RALVIDOR.Match.Module.Controllers
             }
 
             //Auto to Teleop visual effects
-            this.settingsService.VideoSwitchOption = VideoSwitchOptions.ScoreOverlay;
+            this.settingsService.VideoSwitchOption = VideoSwitchOptions.VideoAndScore;
 
             //Update for an Element State Image Change
             this.MatchPlayViewModel.UpdateButtonStylesAndText(this.MatchState);
@@ -2228,11 +2228,11 @@ namespace RALVIDOR.Match.Module.Controllers
             {
                 //Update the Schedule View
                 this.scheduleViewModel.CurrentSchedule[this.scheduleViewModel.SelectedIndex].MatchStatus =
-                    MatchStatusTypes.Running;
+                    MatchStatusTypes.InProgress;
 
                 //calculate schedule time
                 var lastTimeCompleted = this.scheduleViewModel.CurrentSchedule
-                    .Where(m => m.MatchStatus == MatchStatusTypes.Complete || m.MatchStatus == MatchStatusTypes.Running)
+                    .Where(m => m.MatchStatus == MatchStatusTypes.Played || m.MatchStatus == MatchStatusTypes.InProgress)
                     .OrderByDescending(o => o.MatchNumber)
                     .FirstOrDefault()?.StartTime;
 
@@ -2475,7 +2475,7 @@ namespace RALVIDOR.Match.Module.Controllers
                         // A completed match needs a replay confirmation, and so does a match
                         // scheduled for another field.
                         if (this.scheduleViewModel.SelectedItem.MatchStatus ==
-                            MatchStatusTypes.Canceled)
+                            MatchStatusTypes.Cancelled)
                         {
                             messageBox.ShowMessage("Match Canceled",
                                 "This match has been canceled and does not need to be played.", MessageBoxButton.OK);
@@ -2483,7 +2483,7 @@ namespace RALVIDOR.Match.Module.Controllers
                         }
 
                         if (this.scheduleViewModel.SelectedItem.MatchStatus ==
-                            MatchStatusTypes.Complete)
+                            MatchStatusTypes.Played)
                         {
                             var result = messageBox.ShowWarning("Are you sure you want to replay " + this.MatchPlayViewModel.MatchDescription + "? \r\n\r\nThis cannot be undone, and the match will need to be run to completion.", MessageBoxButton.YesNo);
                             // Only an explicit No aborts. A dialog closed without an answer
@@ -2540,23 +2540,23 @@ namespace RALVIDOR.Match.Module.Controllers
                     //Verify all alliance stations are available
                     var plcData = new PLCEStopStatusChangedData();
                     //Blue Alliance
-                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.BlueStation1EStopValue;
+                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.BlueStation1;
                     this.hubClient.PLC_ESTOP_STATUS_Changed(plcData);
 
-                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.BlueStation2EStopValue;
+                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.BlueStation2;
                     this.hubClient.PLC_ESTOP_STATUS_Changed(plcData);
 
-                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.BlueStation3EStopValue;
+                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.BlueStation3;
                     this.hubClient.PLC_ESTOP_STATUS_Changed(plcData);
 
                     //Red Alliance
-                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.RedStation1EStopValue;
+                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.RedStation1;
                     this.hubClient.PLC_ESTOP_STATUS_Changed(plcData);
 
-                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.RedStation2EStopValue;
+                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.RedStation2;
                     this.hubClient.PLC_ESTOP_STATUS_Changed(plcData);
 
-                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.RedStation3EStopValue;
+                    plcData.EStopStatusChanged |= PLC_ESTOP_STATUS_Type.RedStation3;
                     this.hubClient.PLC_ESTOP_STATUS_Changed(plcData);
 
                     //Allow Prestart with a DS E-Stopped
@@ -2612,36 +2612,36 @@ namespace RALVIDOR.Match.Module.Controllers
                             RALVIDORStaticValues.WLTGame_MatchNumberAndPlayoffInfoToCurrentSublevelTiebreaksMaxMatches(
                                 this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveNumberOfAlliances, MatchPlayViewModel.MatchNumber);
 
-                        if (sublevel.Item1 != PlayoffSublevel.Finals)
+                        if (sublevel.Item1 != PlayoffSublevel.Final)
                         {
                             LevelStatus previousStatus = this.dataService(this.currentFieldType, this.primaryFieldUri).GetPlayoffSublevelStatus(sublevel.Item1);
 
                             // A match in a complete sublevel may be replayed only while the next
                             // sublevel is still Scheduled or InProgress.
-                            if (previousStatus == LevelStatus.Complete)
+                            if (previousStatus == LevelStatus.Completed)
                             {
-                                LevelStatus nextStatus = LevelStatus.Scheduled;
+                                LevelStatus nextStatus = LevelStatus.NotStarted;
 
                                 switch (sublevel.Item1)
                                 {
-                                    case PlayoffSublevel.Qualification:
-                                        nextStatus = this.dataService(this.currentFieldType, this.primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.Quarterfinals);
+                                    case PlayoffSublevel.OctoFinal:
+                                        nextStatus = this.dataService(this.currentFieldType, this.primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.QuarterFinal);
                                         break;
-                                    case PlayoffSublevel.Quarterfinals:
-                                        nextStatus = this.dataService(this.currentFieldType, this.primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.Semifinals);
+                                    case PlayoffSublevel.QuarterFinal:
+                                        nextStatus = this.dataService(this.currentFieldType, this.primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.SemiFinal);
                                         break;
-                                    case PlayoffSublevel.Semifinals:
-                                        nextStatus = this.dataService(this.currentFieldType, this.primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.Finals);
+                                    case PlayoffSublevel.SemiFinal:
+                                        nextStatus = this.dataService(this.currentFieldType, this.primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.Final);
                                         break;
                                 }
 
-                                if (nextStatus != LevelStatus.InProgress && nextStatus != LevelStatus.Scheduled)
+                                if (nextStatus != LevelStatus.InProgress && nextStatus != LevelStatus.NotStarted)
                                 {
                                     messageBox.ShowWarning("This match cannot be played because the next Playoff Sublevel has already begun.", MessageBoxButton.OK);
                                     return;
                                 }
                             }
-                            else if (previousStatus == LevelStatus.Scheduled || previousStatus == LevelStatus.NotScheduled)
+                            else if (previousStatus == LevelStatus.NoCurrentlySelectedEvent || previousStatus == LevelStatus.NotScheduled)
                             {
                                 messageBox.ShowWarning("You cannot Pre-start this Match because it has not been scheduled or there is no Event active.", MessageBoxButton.OK);
                                 return;
@@ -2673,7 +2673,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     if (this.MatchMode == MatchModeType.Test ||
                         (this.MatchMode == MatchModeType.Play && this.CurrentLevel == TournamentLevel.Practice) ||
                         (this.MatchMode == MatchModeType.Play && this.CurrentLevel == TournamentLevel.Playoff &&
-                         this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveAllianceSelectionType == AllianceSelectionType.Byes))
+                         this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam))
                     {
                         this.ShowMatchPlayTeamsDoView(PrepareNetworkType.Initial);
                         return;
@@ -2797,7 +2797,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 Guid? eventId = this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveRALVIDOREventId;
                 if (eventId != null)
                 {
-                    if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveAllianceSelectionType == AllianceSelectionType.Byes)
+                    if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam)
                     {
                         // Alliance numbers start at 1 and the list starts at 0, so alliance 3 is
                         // alliances[2]. Station 2 must hold a team, or .Value throws
@@ -2918,7 +2918,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     Guid? eventId = this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveRALVIDOREventId;
                     if (eventId != null)
                     {
-                        if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveAllianceSelectionType == AllianceSelectionType.Byes)
+                        if (this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveAllianceSelectionType == AllianceSelectionType.FourTeam)
                         {
                             result = true;
                         }
@@ -3030,7 +3030,7 @@ namespace RALVIDOR.Match.Module.Controllers
             logger.LogInformation("OnShowMatchPreview");
 
             // Set audience display to blank
-            this.settingsService.VideoSwitchOption = VideoSwitchOptions.Blank;
+            this.settingsService.VideoSwitchOption = VideoSwitchOptions.Background;
 
             //do not allow matchConfigViewModel buttons to be pressed after
             //OnSetAudienceDisplay() command is executed.
@@ -3068,7 +3068,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 matchTimerService.Stop();
 
                 //Start a timer of auto (falls through)
-                matchTimerService.Initialize(this.autoTime);
+                matchTimerService.Initialize(this.autoTime, null, null, null);
             }
 
             // The field light buttons stay off until EnterWaitingForCommit enables them again.
@@ -3076,7 +3076,7 @@ namespace RALVIDOR.Match.Module.Controllers
             MatchConfigurationViewModel.FieldResetLightsButtonIsEnabled = false;
 
             // We want to see our VideoScannerSwitcher
-            this.settingsService.VideoSwitchOption = VideoSwitchOptions.ScoreOverlay;
+            this.settingsService.VideoSwitchOption = VideoSwitchOptions.VideoAndScore;
 
             // Move onto Waiting for Match Ready
             EnterWaitingForMatchReady();
@@ -3215,7 +3215,7 @@ namespace RALVIDOR.Match.Module.Controllers
 
                 //Commit to database
                 Guid? eventId = this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveRALVIDOREventId;
-                TournamentLevel currentLevel = TournamentLevel.Undefined;
+                TournamentLevel currentLevel = TournamentLevel.None;
                 // Without an active event the commit throws. The finally block still re-enables
                 // the buttons, and the state stays WaitingForCommit, so the commit can be tried
                 // again.
@@ -3253,7 +3253,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     // The local schedule row is updated at once, without waiting for a schedule
                     // reload.
                     this.scheduleViewModel.CurrentSchedule[this.scheduleViewModel.SelectedIndex].MatchStatus =
-                        MatchStatusTypes.Complete;
+                        MatchStatusTypes.Played;
                     this.scheduleViewModel.CurrentSchedule[this.scheduleViewModel.SelectedIndex].FinalScoreBlue =
                         MatchPlayViewModel.BlueTotalScore;
                     this.scheduleViewModel.CurrentSchedule[this.scheduleViewModel.SelectedIndex].FinalScoreRed =
@@ -3341,7 +3341,7 @@ namespace RALVIDOR.Match.Module.Controllers
             if (!skipPostToAudienceParam)
             {
                 // Tell Audience to Show Score
-                this.settingsService.VideoSwitchOption = VideoSwitchOptions.PostMatchResults;
+                this.settingsService.VideoSwitchOption = VideoSwitchOptions.MatchResult;
 
                 AudienceShowMatchResult showFinalScoreObject = new AudienceShowMatchResult();
                 showFinalScoreObject.MatchNumber = this.MatchPlayViewModel.MatchNumber;
@@ -3374,8 +3374,8 @@ namespace RALVIDOR.Match.Module.Controllers
                 while (nextMatchIndex < this.scheduleViewModel.CurrentSchedule.Count() - 1)
                 {
                     nextMatchIndex++;
-                    if (this.scheduleViewModel.CurrentSchedule[nextMatchIndex].MatchStatus != MatchStatusTypes.Complete
-                        && this.scheduleViewModel.CurrentSchedule[nextMatchIndex].MatchStatus != MatchStatusTypes.Canceled
+                    if (this.scheduleViewModel.CurrentSchedule[nextMatchIndex].MatchStatus != MatchStatusTypes.Played
+                        && this.scheduleViewModel.CurrentSchedule[nextMatchIndex].MatchStatus != MatchStatusTypes.Cancelled
                         && this.scheduleViewModel.CurrentSchedule[nextMatchIndex].FieldType == this.currentFieldType
                         )
                     {
@@ -3479,7 +3479,7 @@ namespace RALVIDOR.Match.Module.Controllers
 
         public void TimeoutStartOrCancelImp(bool skipPostToAudienceParam)
         {
-            VideoSwitchOptions optionCached = VideoSwitchOptions.FTA;
+            VideoSwitchOptions optionCached = VideoSwitchOptions.VideoOnly;
 
             //We are either starting or cancelling a timeout
             switch (this.MatchState)
@@ -3487,44 +3487,44 @@ namespace RALVIDOR.Match.Module.Controllers
                 case MatchStateType.WaitingForPrestart:
                     startPlcTimeout();
                     EnterWaitingForPrestartTO();
-                    optionCached = VideoSwitchOptions.RALVIDORTimeout;
+                    optionCached = VideoSwitchOptions.Timeout;
                     break;
                 case MatchStateType.Prestarting:
                     startPlcTimeout();
                     EnterPrestartingTO();
-                    optionCached = VideoSwitchOptions.RALVIDORTimeout;
+                    optionCached = VideoSwitchOptions.Timeout;
                     break;
                 case MatchStateType.WaitingForSetAudience:
                     startPlcTimeout();
                     EnterWaitingForSetAudienceTO();
-                    optionCached = VideoSwitchOptions.RALVIDORTimeout;
+                    optionCached = VideoSwitchOptions.Timeout;
                     break;
                 case MatchStateType.WaitingForMatchPreview:
                     startPlcTimeout();
                     EnterWaitingForMatchPreviewTO();
-                    optionCached = VideoSwitchOptions.RALVIDORTimeout;
+                    optionCached = VideoSwitchOptions.Timeout;
                     break;
                 case MatchStateType.WaitingForPrestartTO:
                     stopPlcTimeout();
                     EnterWaitingForPrestart();
-                    optionCached = VideoSwitchOptions.FTA;
+                    optionCached = VideoSwitchOptions.VideoOnly;
                     break;
                 case MatchStateType.PrestartingTO:
                     stopPlcTimeout();
                     EnterPrestarting();
-                    optionCached = VideoSwitchOptions.FTA;
+                    optionCached = VideoSwitchOptions.VideoOnly;
                     break;
                 case MatchStateType.WaitingForMatchPreviewTO:
                     stopPlcTimeout();
                     EnterWaitingForMatchPreview();
-                    optionCached = VideoSwitchOptions.FTA;
+                    optionCached = VideoSwitchOptions.VideoOnly;
                     break;
                 case MatchStateType.WaitingForSetAudienceTO:
                     stopPlcTimeout();
                     EnterWaitingForSetAudience();
                     // Leaving the set-audience timeout blanks the display instead of showing the
                     // FTA view.
-                    optionCached = VideoSwitchOptions.Blank;
+                    optionCached = VideoSwitchOptions.Background;
                     break;
             }
 
@@ -4165,7 +4165,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     }
                     else
                     {
-                        matchStatusInfo = new MatchStatusInfo(value, TournamentLevel.Undefined, 0, 0);
+                        matchStatusInfo = new MatchStatusInfo(value, TournamentLevel.None, 0, 0);
                     }
                     // The FTA, field monitor and infrastructure hubs are told about the new state
                     // before the field is written. While these three calls run, MatchState still

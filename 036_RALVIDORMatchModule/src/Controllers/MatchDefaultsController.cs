@@ -1,8 +1,5 @@
-using RALVIDOR.Infrastructure.Controllers;
 using RALVIDOR.Match.Module.Views;
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Data.DataSets;
-using RALVIDOR.Contract.Data.TableAdapters;
 
 namespace RALVIDOR.Match.Module.Controllers
 {

@@ -1,4 +1,3 @@
-using RALVIDOR.Infrastructure.Controllers;
 using RALVIDOR.Infrastructure.Views;
 using RALVIDOR.Match.Module.Events;
 using Microsoft.Practices.Composite.Logging;
@@ -10,10 +9,8 @@ using RALVIDOR.Match.Module.Views;
 using RALVIDOR.Infrastructure.Services;
 using RALVIDOR.Infrastructure.Models;
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Data.DataSets;
 using RALVIDOR.Infrastructure.Exceptions;
 using RALVIDOR.Contract.Service;
-using RALVIDOR.Match.Module.DriverStations;
 
 namespace RALVIDOR.Match.Module.Controllers
 {

@@ -1,5 +1,4 @@
 using System;
-using RALVIDOR.Infrastructure.Controllers;
 using RALVIDOR.Match.Module.Views;
 using Microsoft.Practices.Composite.Logging;
 using RALVIDOR.Contract.Service;

@@ -11,7 +11,6 @@ using Microsoft.Practices.Composite.Logging;
 using RALVIDOR.Infrastructure;
 using Microsoft.Win32;
 using System.Windows;
-using RALVIDOR.Infrastructure.Controllers;
 using RALVIDOR.Infrastructure.Services;
 using System.Collections;
 using RALVIDOR.Infrastructure.Models;
@@ -589,7 +588,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     {
                         _firstUploadService.UploadMatches(_model.CurrentEvent, (from a in _model.CurrentSchedule where a.Match != null orderby a.Match.MatchNumber select a).ToList(), _model.EliminationSchedule.ToList());
                     }
-                    if (_model.CurrentEvent.ActiveTournamentLevel == (int)TournamentLevel.Elimination)
+                    if (_model.CurrentEvent.ActiveTournamentLevel == (int)TournamentLevel.Playoff)
                     {
                         _firstUploadService.UploadMatches(_model.CurrentEvent, (from a in _model.QualificationSchedule where a.Match != null orderby a.Match.MatchNumber select a).ToList(), _model.CurrentSchedule.ToList());
                     }
@@ -601,7 +600,7 @@ namespace RALVIDOR.Match.Module.Controllers
                     {
                         _firstUploadService.ExportMatches(_model.CurrentEvent, (from a in _model.CurrentSchedule where a.Match != null orderby a.Match.MatchNumber select a).ToList(), _model.EliminationSchedule.ToList());
                     }
-                    if (_model.CurrentEvent.ActiveTournamentLevel == (int)TournamentLevel.Elimination)
+                    if (_model.CurrentEvent.ActiveTournamentLevel == (int)TournamentLevel.Playoff)
                     {
                         _firstUploadService.ExportMatches(_model.CurrentEvent, (from a in _model.QualificationSchedule where a.Match != null orderby a.Match.MatchNumber select a).ToList(), _model.CurrentSchedule.ToList());
                     }
@@ -1186,7 +1185,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 {
                     result.RankCollection = _dataService.GetRanks(_model.CurrentEvent.EventId);
                 }
-                if (_model.CurrentEvent.ActiveTournamentLevel == (int)TournamentLevel.Elimination)
+                if (_model.CurrentEvent.ActiveTournamentLevel == (int)TournamentLevel.Playoff)
                 {
                     result.QualificationSchedule = _dataService.GetSchedule(_model.CurrentEvent.EventId, (int)TournamentLevel.Qualification);
                 }
@@ -1648,7 +1647,7 @@ namespace RALVIDOR.Match.Module.Controllers
             {
                 // Switch 6 rebuilds and republishes the bracket, but only during eliminations.
                 case 6:
-                    if (_model.CurrentEvent.ActiveTournamentLevel == (int)TournamentLevel.Elimination)
+                    if (_model.CurrentEvent.ActiveTournamentLevel == (int)TournamentLevel.Playoff)
                     {
                         FillBracket(_model.Bracket, _model.CurrentSchedule);
                         _publishService.BracketUpdated(_model.CurrentEvent.EventId, _model.Bracket);

@@ -6,7 +6,6 @@ using Microsoft.Practices.Composite.Logging;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Extensions;
 using RALVIDOR.Contract.Service;
-using RALVIDOR.Infrastructure.Controllers;
 using RALVIDOR.Infrastructure.Models;
 using RALVIDOR.Infrastructure.Services;
 using RALVIDOR.Infrastructure.Events;

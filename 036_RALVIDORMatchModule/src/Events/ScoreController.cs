@@ -45,21 +45,21 @@ namespace RALVIDOR.Match.Module.Events
         {
             // Controllers 1-3 and 4-6 map in order to stations One, Two and Three, so 5 gives Two.
             // Numbers outside 1 to 6 return One.
-            StationType station = StationType.One;
+            StationType station = StationType.Station1;
 
             switch (controllerNumber)
             {
                 case 1:
                 case 4:
-                    station = StationType.One;
+                    station = StationType.Station1;
                     break;
                 case 2:
                 case 5:
-                    station = StationType.Two;
+                    station = StationType.Station2;
                     break;
                 case 3:
                 case 6:
-                    station = StationType.Three;
+                    station = StationType.Station3;
                     break;
             }
 
@@ -80,27 +80,27 @@ namespace RALVIDOR.Match.Module.Events
             {
                 case 1:
                     alliance = AllianceType.Red;
-                    station = StationType.One;
+                    station = StationType.Station1;
                     break;
                 case 2:
                     alliance = AllianceType.Red;
-                    station = StationType.Two;
+                    station = StationType.Station2;
                     break;
                 case 3:
                     alliance = AllianceType.Red;
-                    station = StationType.Three;
+                    station = StationType.Station3;
                     break;
                 case 4:
                     alliance = AllianceType.Blue;
-                    station = StationType.One;
+                    station = StationType.Station1;
                     break;
                 case 5:
                     alliance = AllianceType.Blue;
-                    station = StationType.Two;
+                    station = StationType.Station2;
                     break;
                 case 6:
                     alliance = AllianceType.Blue;
-                    station = StationType.Three;
+                    station = StationType.Station3;
                     break;
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Practices.Composite.Presentation.Events;
 using RALVIDOR.Match.Module.Services;
 using RALVIDOR.Contract;
 

@@ -1,13 +1,10 @@
-using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Unity;
 using RALVIDOR.Infrastructure.Services;
 using Microsoft.Practices.Composite.Logging;
-using Microsoft.Practices.Composite.Presentation.Regions;
 using System.Threading;
 using RALVIDOR.Match.Module.Views;
 using RALVIDOR.Infrastructure.Models;
 using RALVIDOR.Contract;
-using RALVIDOR.Match.Module.Presentation;
 using System.Timers;
 using Microsoft.Practices.Composite.Events;
 using RALVIDOR.Contract.Service;

@@ -7,7 +7,7 @@ namespace RALVIDOR.Match.Module.Services
     /// <summary>
     /// Counts down whole seconds using a 250 ms timer, so four ticks make one second.
     /// </summary>
-    public class ElapseTimerService : RALVIDOR.Contract.IElapseTimerService
+    public class ElapseTimerService : IElapseTimerService
     {
         private int _timeLeft;
         #region Private Data

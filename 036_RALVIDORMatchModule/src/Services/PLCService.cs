@@ -575,13 +575,13 @@ namespace RALVIDOR.Match.Module.Services
                     if (!SetBool(this._cfGreenLightFast, false))
                         result = false;
                     break;
-                case MatchActiveLightState.On:
+                case MatchActiveLightState.Steady:
                     if (!SetBool(this._cfGreenLight, true))
                         result = false;
                     if (!SetBool(this._cfGreenLightFast, false))
                         result = false;
                     break;
-                case MatchActiveLightState.Flashing:
+                case MatchActiveLightState.Flash:
                     if (!SetBool(this._cfGreenLight, false))
                         result = false;
                     if (!SetBool(this._cfGreenLightFast, true))
@@ -609,13 +609,13 @@ namespace RALVIDOR.Match.Module.Services
                     if (!SetBool(this._cfRedLightFast, false))
                         result = false;
                     break;
-                case ArenaLightState.On:
+                case ArenaLightState.Steady:
                     if (!SetBool(this._cfRedLight, true))
                         result = false;
                     if (!SetBool(this._cfRedLightFast, false))
                         result = false;
                     break;
-                case ArenaLightState.Flashing:
+                case ArenaLightState.Flash:
                     if (!SetBool(this._cfRedLight, false))
                         result = false;
                     if (!SetBool(this._cfRedLightFast, true))
@@ -642,13 +642,13 @@ namespace RALVIDOR.Match.Module.Services
                     if (!SetBool(this._cfBlueLightFast, false))
                         result = false;
                     break;
-                case ArenaLightState.On:
+                case ArenaLightState.Steady:
                     if (!SetBool(this._cfBlueLight, true))
                         result = false;
                     if (!SetBool(this._cfBlueLightFast, false))
                         result = false;
                     break;
-                case ArenaLightState.Flashing:
+                case ArenaLightState.Flash:
                     if (!SetBool(this._cfBlueLight, false))
                         result = false;
                     if (!SetBool(this._cfBlueLightFast, true))
@@ -975,14 +975,14 @@ namespace RALVIDOR.Match.Module.Services
                 _plcController.ReadTag(_redTeamPenalty);
 
                 //Set the IO states
-                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.AS, IsOk = (bool)_asIOIsOk.Value });
-                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.Aux, IsOk = (bool)_auxIOIsOk.Value });
-                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.Blue, IsOk = (bool)_blueIOIsOk.Value });
-                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.Red, IsOk = (bool)_redIOIsOk.Value });
+                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_AS, IsOk = (bool)_asIOIsOk.Value });
+                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_AUX, IsOk = (bool)_auxIOIsOk.Value });
+                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_BLUE, IsOk = (bool)_blueIOIsOk.Value });
+                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_RED, IsOk = (bool)_redIOIsOk.Value });
 
-                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.RedScoring, IsOk = (bool)_redScoringIOIsOk.Value });
-                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.BlueScoring, IsOk = (bool)_blueScoringIOIsOk.Value });
-                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.AuxScoring, IsOk = (bool)_auxScoringIOIsOk.Value });
+                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.SCORE_IO_TYPE_RED, IsOk = (bool)_redScoringIOIsOk.Value });
+                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.SCORE_IO_TYPE_BLUE, IsOk = (bool)_blueScoringIOIsOk.Value });
+                _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.SCORE_IO_TYPE_AUX, IsOk = (bool)_auxScoringIOIsOk.Value });
 
             }
             catch(Exception eX)
@@ -1014,7 +1014,7 @@ namespace RALVIDOR.Match.Module.Services
             int priorValue = (currentEvent.PreValue != null) ? (int)currentEvent.PreValue : 0;
             // The event carries the absolute count from the PLC, not the change since the previous
             // value.
-            _eventAggregator.GetEvent<PLCScoreStatusChanged>().Publish(new RALVIDOR.Contract.PLCScoreStatus() { IOType = RALVIDOR.Contract.PLCScoreType.RedPenalty, NumericValue = currentValue });
+            _eventAggregator.GetEvent<PLCScoreStatusChanged>().Publish(new RALVIDOR.Contract.PLCScoreStatus() { IOType = PLCScoreStatus.IO_TYPE_RED_TEAM_PENALTY, NumericValue = currentValue });
         }
 
         void _blueTeamPenalty_Changed(object sender, EventArgs e)
@@ -1027,7 +1027,7 @@ namespace RALVIDOR.Match.Module.Services
             _logger.Log("Blue Team Penalty TAG value: " + currentValue.ToString(), Microsoft.Practices.Composite.Logging.Category.Info, Microsoft.Practices.Composite.Logging.Priority.Low);
             int priorValue = (currentEvent.PreValue != null) ? (int)currentEvent.PreValue : 0;
             // The published penalty count is the absolute value read from the PLC.
-            _eventAggregator.GetEvent<PLCScoreStatusChanged>().Publish(new RALVIDOR.Contract.PLCScoreStatus() { IOType = RALVIDOR.Contract.PLCScoreType.BluePenalty, NumericValue = currentValue });
+            _eventAggregator.GetEvent<PLCScoreStatusChanged>().Publish(new RALVIDOR.Contract.PLCScoreStatus() { IOType = PLCScoreStatus.IO_TYPE_BLUE_TEAM_PENALTY, NumericValue = currentValue });
         }
 
         void _redTeamGoal_Changed(object sender, EventArgs e)
@@ -1040,7 +1040,7 @@ namespace RALVIDOR.Match.Module.Services
             _logger.Log("Red Team Goal TAG value: " + currentValue.ToString(), Microsoft.Practices.Composite.Logging.Category.Info, Microsoft.Practices.Composite.Logging.Priority.Low);
             int priorValue = (currentEvent.PreValue != null) ? (int)currentEvent.PreValue : 0;
             // The published goal count is the absolute value read from the PLC.
-            _eventAggregator.GetEvent<PLCScoreStatusChanged>().Publish(new RALVIDOR.Contract.PLCScoreStatus() { IOType = RALVIDOR.Contract.PLCScoreType.RedGoal, NumericValue =  currentValue });
+            _eventAggregator.GetEvent<PLCScoreStatusChanged>().Publish(new RALVIDOR.Contract.PLCScoreStatus() { IOType = PLCScoreStatus.IO_TYPE_RED_TEAM_GOAL, NumericValue =  currentValue });
         }
 
         void _blueTeamGoal_Changed(object sender, EventArgs e)
@@ -1053,7 +1053,7 @@ namespace RALVIDOR.Match.Module.Services
             _logger.Log("Blue Team Goal TAG value: " + currentValue.ToString(), Microsoft.Practices.Composite.Logging.Category.Info, Microsoft.Practices.Composite.Logging.Priority.Low);
             int priorValue = (currentEvent.PreValue != null) ? (int)currentEvent.PreValue : 0;
             // The published goal count is the absolute value read from the PLC.
-            _eventAggregator.GetEvent<PLCScoreStatusChanged>().Publish(new RALVIDOR.Contract.PLCScoreStatus() { IOType = RALVIDOR.Contract.PLCScoreType.BlueGoal, NumericValue = currentValue });
+            _eventAggregator.GetEvent<PLCScoreStatusChanged>().Publish(new RALVIDOR.Contract.PLCScoreStatus() { IOType = PLCScoreStatus.IO_TYPE_BLUE_TEAM_GOAL, NumericValue = currentValue });
         }
         /// <summary>
         /// Callback to watch the PLC's Heartbeat
@@ -1071,7 +1071,7 @@ namespace RALVIDOR.Match.Module.Services
             bool priorValue = (currentEvent.PreValue != null) ? (bool)currentEvent.PreValue : false;
             // The raw heartbeat bit is published as IsOk, so each low phase of the beat reaches
             // subscribers as not ok.
-            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.Heartbeat, IsOk = currentValue });
+            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_HEARTBEAT, IsOk = currentValue });
         }
        /// <summary>
        /// Callback to watch the Aux PLC IO
@@ -1094,7 +1094,7 @@ namespace RALVIDOR.Match.Module.Services
             bool priorValue = (currentEvent.PreValue != null) ? (bool)currentEvent.PreValue : false;
             // Subscribers get both transitions, low and high, with the same event type used by the
             // initial publish.
-            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.Aux, IsOk = currentValue });
+            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_AUX, IsOk = currentValue });
         }
         /// <summary>
         /// Callback for watching the AS IO
@@ -1115,7 +1115,7 @@ namespace RALVIDOR.Match.Module.Services
                 _logger.Log("AS IO went low", Microsoft.Practices.Composite.Logging.Category.Warn, Microsoft.Practices.Composite.Logging.Priority.High);
             }
             bool priorValue = (currentEvent.PreValue != null) ? (bool)currentEvent.PreValue : false;
-            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.AS, IsOk = currentValue });
+            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_AS, IsOk = currentValue });
         }
         /// <summary>
         /// Callback to watch the Red PLC IO
@@ -1136,7 +1136,7 @@ namespace RALVIDOR.Match.Module.Services
                 _logger.Log("Red IO went low", Microsoft.Practices.Composite.Logging.Category.Warn, Microsoft.Practices.Composite.Logging.Priority.High);
             }
             bool priorValue = (currentEvent.PreValue != null) ? (bool)currentEvent.PreValue : false;
-            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.Red, IsOk = currentValue });
+            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_RED, IsOk = currentValue });
         }
         /// <summary>
         /// Callback to watch the Blue PLC IO
@@ -1157,7 +1157,7 @@ namespace RALVIDOR.Match.Module.Services
                 _logger.Log("Blue IO went low", Microsoft.Practices.Composite.Logging.Category.Warn, Microsoft.Practices.Composite.Logging.Priority.High);
             }
             bool priorValue = (currentEvent.PreValue != null) ? (bool)currentEvent.PreValue : false;
-            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.Blue, IsOk = currentValue });
+            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.IO_TYPE_BLUE, IsOk = currentValue });
         }
 
         void _auxScoringIOIsOk_Changed(object sender, EventArgs e)
@@ -1174,7 +1174,7 @@ namespace RALVIDOR.Match.Module.Services
                 _logger.Log("Aux Scoring IO went low", Microsoft.Practices.Composite.Logging.Category.Warn, Microsoft.Practices.Composite.Logging.Priority.High);
             }
             bool priorValue = (currentEvent.PreValue != null) ? (bool)currentEvent.PreValue : false;
-            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.AuxScoring, IsOk = currentValue });
+            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.SCORE_IO_TYPE_AUX, IsOk = currentValue });
         }
 
         void _blueScoringIOIsOk_Changed(object sender, EventArgs e)
@@ -1189,7 +1189,7 @@ namespace RALVIDOR.Match.Module.Services
                 _logger.Log("Blue Scoring IO went low", Microsoft.Practices.Composite.Logging.Category.Warn, Microsoft.Practices.Composite.Logging.Priority.High);
             }
             bool priorValue = (currentEvent.PreValue != null) ? (bool)currentEvent.PreValue : false;
-            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.BlueScoring, IsOk = currentValue });
+            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.SCORE_IO_TYPE_BLUE, IsOk = currentValue });
         }
 
         void _redScoringIOIsOk_Changed(object sender, EventArgs e)
@@ -1204,7 +1204,7 @@ namespace RALVIDOR.Match.Module.Services
                 _logger.Log("Red Scoring IO went low", Microsoft.Practices.Composite.Logging.Category.Warn, Microsoft.Practices.Composite.Logging.Priority.High);
             }
             bool priorValue = (currentEvent.PreValue != null) ? (bool)currentEvent.PreValue : false;
-            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOType.RedScoring, IsOk = currentValue });
+            _eventAggregator.GetEvent<PLCIOStatusChanged>().Publish(new RALVIDOR.Contract.PLCIOStatus() { IOType = PLCIOStatus.SCORE_IO_TYPE_RED, IsOk = currentValue });
         }
 
         /// <summary>

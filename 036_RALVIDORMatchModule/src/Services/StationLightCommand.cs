@@ -90,7 +90,7 @@ namespace RALVIDOR.Match.Module.Services
             switch (TeamLight)
             {
                 // Set the PLC's as to what the station lights should be on
-                case TeamLightState.SteadyOn:
+                case TeamLightState.Steady:
                     if (!_plcInterface.StationLight(Alliance, Station, true))
                     {
                         toReturn = false;
@@ -107,7 +107,7 @@ namespace RALVIDOR.Match.Module.Services
                         _errorMessage = _plcInterface.ErrorMessage;
                     }
                     break;
-                case TeamLightState.SlowFlash:
+                case TeamLightState.Slow:
                     if (!_plcInterface.StationLightSlow(Alliance, Station, true))
                     {
                         toReturn = false;
@@ -124,7 +124,7 @@ namespace RALVIDOR.Match.Module.Services
                         _errorMessage = _plcInterface.ErrorMessage;
                     }
                     break;
-                case TeamLightState.FastFlash:
+                case TeamLightState.Fast:
                     if (!_plcInterface.StationLightFast(Alliance, Station, true))
                     {
                         toReturn = false;

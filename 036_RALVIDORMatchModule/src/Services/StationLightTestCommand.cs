@@ -10,17 +10,17 @@ namespace RALVIDOR.Match.Module.Services
         public override bool Execute()
         {
             bool Success = true;
-            if (!this._plcInterface.StationLight(Contract.AllianceType.Red, Contract.StationType.Station1, true))
+            if (!this._plcInterface.StationLight(AllianceType.Red, StationType.Station1, true))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLight(Contract.AllianceType.Red, Contract.StationType.Station2, true))
+            if (!this._plcInterface.StationLight(AllianceType.Red, StationType.Station2, true))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLight(Contract.AllianceType.Red, Contract.StationType.Station3, true))
+            if (!this._plcInterface.StationLight(AllianceType.Red, StationType.Station3, true))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
@@ -28,108 +28,108 @@ namespace RALVIDOR.Match.Module.Services
 
             // Slow and fast modes are switched off after the steady light is set, so the test
             // leaves the stations lit steadily rather than flashing.
-            if (!this._plcInterface.StationLightSlow(Contract.AllianceType.Red, Contract.StationType.Station1, false))
+            if (!this._plcInterface.StationLightSlow(AllianceType.Red, StationType.Station1, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightSlow(Contract.AllianceType.Red, Contract.StationType.Station2, false))
+            if (!this._plcInterface.StationLightSlow(AllianceType.Red, StationType.Station2, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightSlow(Contract.AllianceType.Red, Contract.StationType.Station3, false))
+            if (!this._plcInterface.StationLightSlow(AllianceType.Red, StationType.Station3, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightFast(Contract.AllianceType.Red, Contract.StationType.Station1, false))
+            if (!this._plcInterface.StationLightFast(AllianceType.Red, StationType.Station1, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightFast(Contract.AllianceType.Red, Contract.StationType.Station2, false))
+            if (!this._plcInterface.StationLightFast(AllianceType.Red, StationType.Station2, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightFast(Contract.AllianceType.Red, Contract.StationType.Station3, false))
-            {
-                Success = false;
-                this._errorMessage = this._plcInterface.ErrorMessage;
-            }
-
-            if (!this._plcInterface.StationLight(Contract.AllianceType.Blue, Contract.StationType.Station1, true))
-            {
-                Success = false;
-                this._errorMessage = this._plcInterface.ErrorMessage;
-            }
-            if (!this._plcInterface.StationLight(Contract.AllianceType.Blue, Contract.StationType.Station2, true))
-            {
-                Success = false;
-                this._errorMessage = this._plcInterface.ErrorMessage;
-            }
-            if (!this._plcInterface.StationLight(Contract.AllianceType.Blue, Contract.StationType.Station3, true))
+            if (!this._plcInterface.StationLightFast(AllianceType.Red, StationType.Station3, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
 
-            if (!this._plcInterface.StationLightSlow(Contract.AllianceType.Blue, Contract.StationType.Station1, false))
+            if (!this._plcInterface.StationLight(AllianceType.Blue, StationType.Station1, true))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightSlow(Contract.AllianceType.Blue, Contract.StationType.Station2, false))
+            if (!this._plcInterface.StationLight(AllianceType.Blue, StationType.Station2, true))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightSlow(Contract.AllianceType.Blue, Contract.StationType.Station3, false))
+            if (!this._plcInterface.StationLight(AllianceType.Blue, StationType.Station3, true))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightFast(Contract.AllianceType.Blue, Contract.StationType.Station1, false))
+
+            if (!this._plcInterface.StationLightSlow(AllianceType.Blue, StationType.Station1, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightFast(Contract.AllianceType.Blue, Contract.StationType.Station2, false))
+            if (!this._plcInterface.StationLightSlow(AllianceType.Blue, StationType.Station2, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.StationLightFast(Contract.AllianceType.Blue, Contract.StationType.Station3, false))
+            if (!this._plcInterface.StationLightSlow(AllianceType.Blue, StationType.Station3, false))
+            {
+                Success = false;
+                this._errorMessage = this._plcInterface.ErrorMessage;
+            }
+            if (!this._plcInterface.StationLightFast(AllianceType.Blue, StationType.Station1, false))
+            {
+                Success = false;
+                this._errorMessage = this._plcInterface.ErrorMessage;
+            }
+            if (!this._plcInterface.StationLightFast(AllianceType.Blue, StationType.Station2, false))
+            {
+                Success = false;
+                this._errorMessage = this._plcInterface.ErrorMessage;
+            }
+            if (!this._plcInterface.StationLightFast(AllianceType.Blue, StationType.Station3, false))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
             // The center-field and score lights are set once for the whole field, not per station.
-            if (!this._plcInterface.CenterFieldRedLight(Contract.ArenaLightState.On))
+            if (!this._plcInterface.CenterFieldRedLight(Contract.ArenaLightState.Steady))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
-            if (!this._plcInterface.CenterFieldBlueLight(Contract.ArenaLightState.On))
-            {
-                Success = false;
-                this._errorMessage = this._plcInterface.ErrorMessage;
-            }
-
-            if (!this._plcInterface.CenterFieldGreenLight(Contract.MatchActiveLightState.On))
+            if (!this._plcInterface.CenterFieldBlueLight(Contract.ArenaLightState.Steady))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
 
-            if (!this._plcInterface.ScoreLight(Contract.AllianceType.Red, true))
+            if (!this._plcInterface.CenterFieldGreenLight(Contract.MatchActiveLightState.Steady))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;
             }
 
-            if (!this._plcInterface.ScoreLight(Contract.AllianceType.Blue, true))
+            if (!this._plcInterface.ScoreLight(AllianceType.Red, true))
+            {
+                Success = false;
+                this._errorMessage = this._plcInterface.ErrorMessage;
+            }
+
+            if (!this._plcInterface.ScoreLight(AllianceType.Blue, true))
             {
                 Success = false;
                 this._errorMessage = this._plcInterface.ErrorMessage;

@@ -24,7 +24,7 @@ namespace RALVIDOR.Match.Module.Validators
             // text, such as "254". A padded form like "0254" would not match.
             RuleFor(dm => dm.BlueStation1TeamNumber)
                 .Must((vm, teamNumber) => vm.ValidBlueSelections.Contains(teamNumber.Value.ToString())).When(vm => vm.BlueStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyValue} is not a valid team number")
-                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Match, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
+                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Play, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
                 .NotEqual(vm => vm.BlueStation2TeamNumber).When(vm => vm.BlueStation1TeamNumber.HasValue && vm.BlueStation2TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation2TeamNumber")
                 .NotEqual(vm => vm.BlueStation3TeamNumber).When(vm => vm.BlueStation1TeamNumber.HasValue && vm.BlueStation3TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation3TeamNumber")
                 .NotEqual(vm => vm.RedStation1TeamNumber).When(vm => vm.BlueStation1TeamNumber.HasValue && vm.RedStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as RedStation1TeamNumber")
@@ -37,7 +37,7 @@ namespace RALVIDOR.Match.Module.Validators
             // two empty stations are never reported as equal.
             RuleFor(dm => dm.BlueStation2TeamNumber)
                 .Must((vm, teamNumber) => vm.ValidBlueSelections.Contains(teamNumber.Value.ToString())).When(vm => vm.BlueStation2TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyValue} is not a valid team number")
-                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Match, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
+                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Play, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
                 .NotEqual(vm => vm.BlueStation1TeamNumber).When(vm => vm.BlueStation2TeamNumber.HasValue && vm.BlueStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation1TeamNumber")
                 .NotEqual(vm => vm.BlueStation3TeamNumber).When(vm => vm.BlueStation2TeamNumber.HasValue && vm.BlueStation3TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation3TeamNumber")
                 .NotEqual(vm => vm.RedStation1TeamNumber).When(vm => vm.BlueStation2TeamNumber.HasValue && vm.RedStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as RedStation1TeamNumber")
@@ -49,7 +49,7 @@ namespace RALVIDOR.Match.Module.Validators
             // in this chain.
             RuleFor(dm => dm.BlueStation3TeamNumber)
                 .Must((vm, teamNumber) => vm.ValidBlueSelections.Contains(teamNumber.Value.ToString())).When(vm => vm.BlueStation3TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyValue} is not a valid team number")
-                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Match, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
+                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Play, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
                 .NotEqual(vm => vm.BlueStation1TeamNumber).When(vm => vm.BlueStation3TeamNumber.HasValue && vm.BlueStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation1TeamNumber")
                 .NotEqual(vm => vm.BlueStation2TeamNumber).When(vm => vm.BlueStation3TeamNumber.HasValue && vm.BlueStation2TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation2TeamNumber")
                 .NotEqual(vm => vm.RedStation1TeamNumber).When(vm => vm.BlueStation3TeamNumber.HasValue && vm.RedStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as RedStation1TeamNumber")
@@ -62,7 +62,7 @@ namespace RALVIDOR.Match.Module.Validators
             // on both sides.
             RuleFor(dm => dm.RedStation1TeamNumber)
                 .Must((vm, teamNumber) => vm.ValidRedSelections.Contains(teamNumber.Value.ToString())).When(vm => vm.RedStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyValue} is not a valid team number")
-                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Match, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
+                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Play, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
                 .NotEqual(vm => vm.BlueStation1TeamNumber).When(vm => vm.RedStation1TeamNumber.HasValue && vm.BlueStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation1TeamNumber")
                 .NotEqual(vm => vm.BlueStation2TeamNumber).When(vm => vm.RedStation1TeamNumber.HasValue && vm.BlueStation2TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation2TeamNumber")
                 .NotEqual(vm => vm.BlueStation3TeamNumber).When(vm => vm.RedStation1TeamNumber.HasValue && vm.BlueStation3TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation3TeamNumber")
@@ -74,7 +74,7 @@ namespace RALVIDOR.Match.Module.Validators
             // the same value as RedStation1TeamNumber".
             RuleFor(dm => dm.RedStation2TeamNumber)
                 .Must((vm, teamNumber) => vm.ValidRedSelections.Contains(teamNumber.Value.ToString())).When(vm => vm.RedStation2TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyValue} is not a valid team number")
-                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Match, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
+                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Play, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
                 .NotEqual(vm => vm.BlueStation1TeamNumber).When(vm => vm.RedStation2TeamNumber.HasValue && vm.BlueStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation1TeamNumber")
                 .NotEqual(vm => vm.BlueStation2TeamNumber).When(vm => vm.RedStation2TeamNumber.HasValue && vm.BlueStation2TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation2TeamNumber")
                 .NotEqual(vm => vm.BlueStation3TeamNumber).When(vm => vm.RedStation2TeamNumber.HasValue && vm.BlueStation3TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation3TeamNumber")
@@ -86,7 +86,7 @@ namespace RALVIDOR.Match.Module.Validators
             // both the eligibility message and the duplicate message.
             RuleFor(dm => dm.RedStation3TeamNumber)
                 .Must((vm, teamNumber) => vm.ValidRedSelections.Contains(teamNumber.Value.ToString())).When(vm => vm.RedStation3TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyValue} is not a valid team number")
-                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Match, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
+                .Must(teamNumber => teamNumber.HasValue).When(vm => vm.MatchController.CurrentLevel == Common.Base.Enums.TournamentLevel.Playoff && vm.MatchController.MatchMode == Base.Enums.MatchModeType.Play, ApplyConditionTo.CurrentValidator).WithMessage("Must have team number for playoff match")
                 .NotEqual(vm => vm.BlueStation1TeamNumber).When(vm => vm.RedStation3TeamNumber.HasValue && vm.BlueStation1TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation1TeamNumber")
                 .NotEqual(vm => vm.BlueStation2TeamNumber).When(vm => vm.RedStation3TeamNumber.HasValue && vm.BlueStation2TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation2TeamNumber")
                 .NotEqual(vm => vm.BlueStation3TeamNumber).When(vm => vm.RedStation3TeamNumber.HasValue && vm.BlueStation3TeamNumber.HasValue, ApplyConditionTo.CurrentValidator).WithMessage("{PropertyName} has the same value as BlueStation3TeamNumber")

@@ -508,13 +508,13 @@ namespace RALVIDOR.Match.Module.ViewModels
                 // status.
                 switch (CurrentConnectionStatus)
                 {
-                    case DSConnectionStatusType.IsRunning:
+                    case DSConnectionStatusType.Connected:
                         image = "pack://application:,,,/RALVIDOR.Match.Module;component/Images/GreenCircle.png";
                     break;
-                    case DSConnectionStatusType.ConnectedNotRunning:
+                    case DSConnectionStatusType.ConnectedDSNotRunning:
                         image = "pack://application:,,,/RALVIDOR.Match.Module;component/Images/GreenCircleX.png";
                     break;
-                    case DSConnectionStatusType.ConnectedWaitingPreStart:
+                    case DSConnectionStatusType.ConnectedWaiting:
                         image = "pack://application:,,,/RALVIDOR.Match.Module;component/Images/YellowCircleW.png";
                     break;
                     case DSConnectionStatusType.ConnectedWrongStation:
@@ -541,13 +541,13 @@ namespace RALVIDOR.Match.Module.ViewModels
 
                 switch (CurrentConnectionStatus)
                 {
-                    case DSConnectionStatusType.IsRunning:
+                    case DSConnectionStatusType.Connected:
                         tooltip = "PC Connected, DS running";
                         break;
-                    case DSConnectionStatusType.ConnectedNotRunning:
+                    case DSConnectionStatusType.ConnectedDSNotRunning:
                         tooltip = "PC Connected, DS not running";
                         break;
-                    case DSConnectionStatusType.ConnectedWaitingPreStart:
+                    case DSConnectionStatusType.ConnectedWaiting:
                         tooltip = "PC Connected, DS running waiting for prestart";
                         break;
                     case DSConnectionStatusType.ConnectedWrongStation:
@@ -576,17 +576,17 @@ namespace RALVIDOR.Match.Module.ViewModels
                 {
                     switch (StationStatus)
                     {
-                        case DSStationStatus.WrongStation:
+                        case DSStationStatus.Bad:
                             result = DSConnectionStatusType.ConnectedWrongStation;
                             break;
-                        case DSStationStatus.Ok:
-                            result = DSConnectionStatusType.IsRunning;
+                        case DSStationStatus.Good:
+                            result = DSConnectionStatusType.Connected;
                             break;
-                        case DSStationStatus.WaitingForPrestart:
-                            result = DSConnectionStatusType.ConnectedWaitingPreStart;
+                        case DSStationStatus.Waiting:
+                            result = DSConnectionStatusType.ConnectedWaiting;
                             break;
-                        case DSStationStatus.DsNotRunning:
-                            result = DSConnectionStatusType.ConnectedNotRunning;
+                        case DSStationStatus.Unknown:
+                            result = DSConnectionStatusType.ConnectedDSNotRunning;
                             break;
                     }
                 }

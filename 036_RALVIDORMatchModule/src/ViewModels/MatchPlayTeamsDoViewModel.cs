@@ -479,7 +479,7 @@ namespace RALVIDOR.Match.Module.ViewModels
     /// </summary>
     private SuggestionMode UpdateSuggestions(int? teamNumberParam, out bool focusParam)
     {
-      if (MatchController.MatchMode == MatchModeType.Manual)
+      if (MatchController.MatchMode == MatchModeType.Test)
       {
         if (teamNumberParam == null)
         {
@@ -546,19 +546,19 @@ namespace RALVIDOR.Match.Module.ViewModels
     {
       switch (MatchController.TestRobotsGroup)
       {
-        case TestRobotsGroupType.North:
+        case TestRobotsGroupType.TestRobotsGroup11_16:
           testTeamParam += 10;
           break;
-        case TestRobotsGroupType.NorthMiddle:
+        case TestRobotsGroupType.TestRobotsGroup21_26:
           testTeamParam += 20;
           break;
-        case TestRobotsGroupType.South:
+        case TestRobotsGroupType.TestRobotsGroup31_36:
           testTeamParam += 30;
           break;
-        case TestRobotsGroupType.SouthMiddle:
+        case TestRobotsGroupType.TestRobotsGroup41_46:
           testTeamParam += 40;
           break;
-        case TestRobotsGroupType.Full:
+        case TestRobotsGroupType.TestRobotsGroup51_56:
           testTeamParam += 50;
           break;
         default:

@@ -194,15 +194,15 @@ namespace RALVIDOR.Match.Module.ViewModels
 
         public bool RedAllianceHasCard
         {
-            get { return RedStation1.Card != CardStatusType.none ||
-                    RedStation2.Card != CardStatusType.none ||
-                    RedStation3.Card != CardStatusType.none; }
+            get { return RedStation1.Card != CardStatusType.None ||
+                    RedStation2.Card != CardStatusType.None ||
+                    RedStation3.Card != CardStatusType.None; }
         }
         public bool BlueAllianceHasCard
         {
-            get { return BlueStation1.Card != CardStatusType.none ||
-                 BlueStation2.Card != CardStatusType.none ||
-                 BlueStation3.Card != CardStatusType.none; }
+            get { return BlueStation1.Card != CardStatusType.None ||
+                 BlueStation2.Card != CardStatusType.None ||
+                 BlueStation3.Card != CardStatusType.None; }
         }
 
         private bool refDone;
@@ -331,17 +331,17 @@ namespace RALVIDOR.Match.Module.ViewModels
             // is passed to the controller through this handler.
             this.PropertyChanged += controller.matchPlayViewModel_PropertyChanged;
 
-            BlueStation1 = new StationViewModel(AllianceType.blue, StationType.A, controller, logger);
+            BlueStation1 = new StationViewModel(AllianceType.Blue, StationType.Station1, controller, logger);
             BlueStation1.PropertyChanged += Station_PropertyChanged;
-            BlueStation2 = new StationViewModel(AllianceType.blue, StationType.B, controller, logger);
+            BlueStation2 = new StationViewModel(AllianceType.Blue, StationType.Station2, controller, logger);
             BlueStation2.PropertyChanged += Station_PropertyChanged;
-            BlueStation3 = new StationViewModel(AllianceType.blue, StationType.C, controller, logger);
+            BlueStation3 = new StationViewModel(AllianceType.Blue, StationType.Station3, controller, logger);
             BlueStation3.PropertyChanged += Station_PropertyChanged;
-            RedStation1 = new StationViewModel(AllianceType.red, StationType.A, controller, logger);
+            RedStation1 = new StationViewModel(AllianceType.Red, StationType.Station1, controller, logger);
             RedStation1.PropertyChanged += Station_PropertyChanged;
-            RedStation2 = new StationViewModel(AllianceType.red, StationType.B, controller, logger);
+            RedStation2 = new StationViewModel(AllianceType.Red, StationType.Station2, controller, logger);
             RedStation2.PropertyChanged += Station_PropertyChanged;
-            RedStation3 = new StationViewModel(AllianceType.red, StationType.C, controller, logger);
+            RedStation3 = new StationViewModel(AllianceType.Red, StationType.Station3, controller, logger);
             RedStation3.PropertyChanged += Station_PropertyChanged;
 
             // EventCommand is the only command owned here; all the others are taken from the
@@ -397,10 +397,10 @@ namespace RALVIDOR.Match.Module.ViewModels
                 case "IsReady":
                     switch (station.Alliance)
                     {
-                        case AllianceType.red:
+                        case AllianceType.Red:
                             RaisePropertyChanged("RedAllianceReady");
                             break;
-                        case AllianceType.blue:
+                        case AllianceType.Blue:
                             RaisePropertyChanged("BlueAllianceReady");
                             break;
                     }
@@ -545,7 +545,7 @@ namespace RALVIDOR.Match.Module.ViewModels
             // bypass, so this order leaves both false.
             stationParam.IsBypassed = false;
             stationParam.IsDisqualified = false;
-            stationParam.Card = CardStatusType.none;
+            stationParam.Card = CardStatusType.None;
             stationParam.IsEStopPressed = false;
         }
         #endregion
@@ -636,7 +636,7 @@ namespace RALVIDOR.Match.Module.ViewModels
                     // counts as ready even with the e-stop pressed; otherwise a pressed e-stop
                     // always makes it not ready, and only then do link and Normal station status
                     // decide.
-                    if (LinkActive && StationStatus == DSStationStatus.Normal)
+                    if (LinkActive && StationStatus == DSStationStatus.Good)
                     {
                         return true;
                     }
@@ -720,30 +720,30 @@ namespace RALVIDOR.Match.Module.ViewModels
 
                     switch (Alliance)
                     {
-                        case AllianceType.red:
+                        case AllianceType.Red:
                             switch (Station)
                             {
-                                case StationType.A:
+                                case StationType.Station1:
                                     teamNum = 4;
                                     break;
-                                case StationType.B:
+                                case StationType.Station2:
                                     teamNum = 5;
                                     break;
-                                case StationType.C:
+                                case StationType.Station3:
                                     teamNum = 6;
                                     break;
                             }
                             break;
-                        case AllianceType.blue:
+                        case AllianceType.Blue:
                             switch (Station)
                             {
-                                case StationType.A:
+                                case StationType.Station1:
                                     teamNum = 1;
                                     break;
-                                case StationType.B:
+                                case StationType.Station2:
                                     teamNum = 2;
                                     break;
-                                case StationType.C:
+                                case StationType.Station3:
                                     teamNum = 3;
                                     break;
                             }
@@ -755,19 +755,19 @@ namespace RALVIDOR.Match.Module.ViewModels
                     // again.
                     switch (controller.TestRobotsGroup)
                     {
-                        case TestRobotsGroupType.group1:
+                        case TestRobotsGroupType.TestRobotsGroup11_16:
                             teamNum += 10;
                             break;
-                        case TestRobotsGroupType.group2:
+                        case TestRobotsGroupType.TestRobotsGroup21_26:
                             teamNum += 20;
                             break;
-                        case TestRobotsGroupType.group3:
+                        case TestRobotsGroupType.TestRobotsGroup31_36:
                             teamNum += 30;
                             break;
-                        case TestRobotsGroupType.group4:
+                        case TestRobotsGroupType.TestRobotsGroup41_46:
                             teamNum += 40;
                             break;
-                        case TestRobotsGroupType.group5:
+                        case TestRobotsGroupType.TestRobotsGroup51_56:
                             teamNum += 50;
                             break;
                         default:

@@ -33,8 +33,8 @@ namespace RALVIDOR.Match.Module.ViewModels
             // The order is fixed as Blue 1-3, then Red 1-3. Code that indexes this collection by
             // position relies on that order.
             this.StationStatus = new ObservableCollection<IFieldMonitorDataViewModel>() {
-                new FieldMonitorDataViewModel(){ Alliance = AllianceType.Blue, Station = StationType.One}, new FieldMonitorDataViewModel() { Alliance = AllianceType.Blue, Station = StationType.Two }, new FieldMonitorDataViewModel() { Alliance = AllianceType.Blue, Station = StationType.Three },
-                new FieldMonitorDataViewModel(){ Alliance = AllianceType.Red, Station = StationType.One}, new FieldMonitorDataViewModel() { Alliance = AllianceType.Red, Station = StationType.Two }, new FieldMonitorDataViewModel() { Alliance = AllianceType.Red, Station = StationType.Three }
+                new FieldMonitorDataViewModel(){ Alliance = AllianceType.Blue, Station = StationType.Station1}, new FieldMonitorDataViewModel() { Alliance = AllianceType.Blue, Station = StationType.Station2 }, new FieldMonitorDataViewModel() { Alliance = AllianceType.Blue, Station = StationType.Station3 },
+                new FieldMonitorDataViewModel(){ Alliance = AllianceType.Red, Station = StationType.Station1}, new FieldMonitorDataViewModel() { Alliance = AllianceType.Red, Station = StationType.Station2 }, new FieldMonitorDataViewModel() { Alliance = AllianceType.Red, Station = StationType.Station3 }
 
             };
         }

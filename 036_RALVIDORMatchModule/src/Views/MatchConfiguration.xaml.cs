@@ -11,7 +11,7 @@ namespace RALVIDOR.Match.Module.Views
     public partial class MatchConfiguration : UserControl
     {
         /// <summary>
-        /// No view model is injected here, so DataContext comes from the parent or region.
+        /// No view model is injected here; the view model locator sets the DataContext.
         /// </summary>
         public MatchConfiguration()
         {

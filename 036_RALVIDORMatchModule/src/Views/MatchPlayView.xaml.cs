@@ -8,10 +8,8 @@ using RALVIDOR.Match.Module.Controllers;
 using RALVIDOR.Match.Module.Events;
 using RALVIDOR.Contract;
 using Microsoft.Practices.Composite.Wpf.Commands;
-using RALVIDOR.Match.Module.Commands;
 using System.Xml.Serialization;
 using System.Windows.Interop;
-using RALVIDOR.Match.Module.Resources;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 namespace RALVIDOR.Match.Module.Views

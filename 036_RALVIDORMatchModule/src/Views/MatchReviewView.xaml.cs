@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Reflection;
 using RALVIDOR.Match.Module.Controllers;
 using RALVIDOR.Infrastructure.Models;
-using RALVIDOR.Infrastructure.Core;
 using RALVIDOR.Contract;
 using System;
 

@@ -7,12 +7,8 @@ using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Unity;
 
 using RALVIDOR.Contract;
-using RALVIDOR.Configuration;
 using RALVIDOR.Infrastructure;
 using RALVIDOR.Infrastructure.Models;
-using RALVIDOR.Infrastructure.Log;
-using RALVIDOR.Infrastructure.WPF;
-using RALVIDOR.Infrastructure.PollResponseState;
 using RALVIDOR.Match.Module.Controllers;
 
 #endregion

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using RALVIDOR.Match.Module.Controllers;
 using RALVIDOR.Infrastructure.Models;
-using RALVIDOR.Infrastructure.Repositories;
 using RALVIDOR.Contract;
 
 

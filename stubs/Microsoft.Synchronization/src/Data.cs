@@ -146,6 +146,12 @@ namespace Microsoft.Synchronization.Data.SqlServer
 
     public static class SqlSyncDescriptionBuilder
     {
+        /// <summary>Describes a table with all its columns (none listed here: the real builder reads them from the database).</summary>
+        public static DbSyncTableDescription GetDescriptionForTable(string tableName, SqlConnection connection)
+        {
+            return new DbSyncTableDescription(tableName);
+        }
+
         /// <summary>Describes a table with the given columns (the real builder also reads their types from the database).</summary>
         public static DbSyncTableDescription GetDescriptionForTable(string tableName, Collection<string> columns, SqlConnection connection)
         {

@@ -1,4 +1,3 @@
-using RALVIDOR.Base.Dispatchers;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.GameSpecific.S2022;

@@ -1,5 +1,4 @@
 using BaseWeb.Common.Utilities;
-using RALVIDOR.Base.Dispatchers;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract.Interfaces.ViewItems;
 using RALVIDOR.Contract.Interfaces;

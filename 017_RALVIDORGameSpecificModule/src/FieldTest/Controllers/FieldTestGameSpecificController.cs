@@ -7,6 +7,7 @@ using System.Windows.Media;
 using Autofac;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Base;
+using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.GameSpecific.Module.FieldTest.ViewModels;
 using RALVIDOR.GameSpecific.Module.FieldTest.Views;

@@ -33,7 +33,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 		protected IRegionManager regionManager;
 		protected ILogger logger;
 
-		protected FieldTypes currentFieldType = FieldTypes.None;
+		protected FieldTypes currentFieldType;
 
 		protected IGameScoreCalculator gameScoreCalculator;
 		protected IInfrastructureHubClient hubClient;
@@ -94,7 +94,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 		}
 
 
-		public void CheckCargoBonusCompleteness(AllianceType allianceParam, IAllianceScoreCalculator calcParam, IAllianceScoringViewModel scoringParam, bool inMatchReview)
+		public void CheckCargoBonusCompleteness(AllianceType allianceParam, IAllianceScoreCalculator calcParam, IAllianceScoringViewModel scoringParam, bool inMatchReview = false)
 		{
 			ScoringElementChangedData scoreChangeData = new ScoringElementChangedData();
 			scoreChangeData.ScoringElementChanged |= ScoringElementChangeType.Cargo_Bonus_Achieved;
@@ -128,7 +128,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 
 		}
 
-		public void CheckAutoCargoCompleteness(AllianceType allianceParam, IAllianceScoreCalculator calcParam, IAllianceScoringViewModel scoringParam, bool inMatchReview)
+		public void CheckAutoCargoCompleteness(AllianceType allianceParam, IAllianceScoreCalculator calcParam, IAllianceScoringViewModel scoringParam, bool inMatchReview = false)
 		{
 			ScoringElementChangedData scoreChangeData = new ScoringElementChangedData();
 			scoreChangeData.ScoringElementChanged |= ScoringElementChangeType.Auto_Cargo_Achieved;

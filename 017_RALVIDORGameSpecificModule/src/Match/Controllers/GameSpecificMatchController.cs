@@ -138,7 +138,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         {
             string winningReason = String.Empty;
             S2022.Enums.PlayoffTiebreakType specificPlayoffWinner_unused = S2022.Enums.PlayoffTiebreakType.AllIdenticalInAllCategories;
-            // This flag is set for Round1 matches that fall below the first overtime match, or
+            // This flag is set for quarterfinal matches that fall below the first overtime match, or
             // when no overtime range exists (lower bound 0). It is also set whenever eight
             // alliances are active.
             bool bTiebreak_Inclusion_EvenNumArg = false;// even number of alliances
@@ -147,8 +147,8 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
             var rangeOfMatchesWithOvertime = Common.Base.RALVIDORStaticValues.WLTGame_GetInclusiveMatchRangeForOvertimeMatches(currentNumberOfAlliances);
             var playoffSublevelInfo = Common.Base.RALVIDORStaticValues.WLTGame_MatchNumberAndPlayoffInfoToCurrentSublevelTiebreaksMaxMatches(currentNumberOfAlliances, matchNumberParam);
             // The nested if has no braces, so only the inner lower-limit check is governed by the
-            // Round1 test.
-            if (playoffSublevelInfo.Item1 == PlayoffSublevel.Round1)// qfinal sublevel
+            // quarterfinal test.
+            if (playoffSublevelInfo.Item1 == PlayoffSublevel.QuarterFinal)// qfinal sublevel
                 if ((matchNumberParam < rangeOfMatchesWithOvertime.Item1) || rangeOfMatchesWithOvertime.Item1 == 0)// lower limit check
                     bTiebreak_Inclusion_EvenNumArg = true;
             if (systemService(currentFieldType, primaryFieldUri).CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EightAlliance)
@@ -208,9 +208,9 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 
             // && binds tighter than ||. The editable branch runs when the mode is Qualification
             // and the level is Practice, or when the mode is Field in any case.
-            if (this.MatchController.MatchMode == MatchModeType.Qualification &&
+            if (this.MatchController.MatchMode == MatchModeType.Play &&
                  systemService(currentFieldType, primaryFieldUri).CurrentlyActiveTournamentLevel == Common.Base.Enums.TournamentLevel.Practice ||
-                this.MatchController.MatchMode == MatchModeType.Field)
+                this.MatchController.MatchMode == MatchModeType.Test)
             {
                 // This property is used without a null check, so PrepareViews must have run first.
                 this.GameSpecificDetailsViewModel.GameSpecificDetailsAreEditable = true;
@@ -373,7 +373,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         public System.Threading.Tasks.Task OnCommit()
         {
             System.Threading.Tasks.Task task = null;
-            if (MatchController.MatchMode == MatchModeType.Qualification)
+            if (MatchController.MatchMode == MatchModeType.Play)
             {
                 // The tournament level and match number are read on the calling thread before the
                 // task starts, so the background work uses the values as they were at commit.
@@ -391,21 +391,21 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                         case TournamentLevel.Playoff:
 
                             // The match number and the number of active alliances determine which
-                            // playoff sublevel's rankings are updated. A sublevel outside Round0
-                            // to Round3 updates nothing.
+                            // playoff sublevel's rankings are updated. A sublevel outside OctoFinal
+                            // to Final updates nothing.
                             switch(RALVIDOR.Common.Base.RALVIDORStaticValues.WLTGame_MatchNumberAndPlayoffInfoToCurrentSublevelTiebreaksMaxMatches(this.systemService(this.currentFieldType, this.primaryFieldUri).CurrentlyActiveNumberOfAlliances, matchNumber).Item1)
                             {
-                                case PlayoffSublevel.Round0:
-                                    this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).UpdatePlayoffRankings(PlayoffSublevel.Round0, this.MatchController.CurrentScheduleId);
+                                case PlayoffSublevel.OctoFinal:
+                                    this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).UpdatePlayoffRankings(PlayoffSublevel.OctoFinal, this.MatchController.CurrentScheduleId);
                                     break;
-                                case PlayoffSublevel.Round1:
-                                    this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).UpdatePlayoffRankings(PlayoffSublevel.Round1, this.MatchController.CurrentScheduleId);
+                                case PlayoffSublevel.QuarterFinal:
+                                    this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).UpdatePlayoffRankings(PlayoffSublevel.QuarterFinal, this.MatchController.CurrentScheduleId);
                                     break;
-                                case PlayoffSublevel.Round2:
-                                    this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).UpdatePlayoffRankings(PlayoffSublevel.Round2, this.MatchController.CurrentScheduleId);
+                                case PlayoffSublevel.SemiFinal:
+                                    this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).UpdatePlayoffRankings(PlayoffSublevel.SemiFinal, this.MatchController.CurrentScheduleId);
                                     break;
-                                case PlayoffSublevel.Round3:
-                                    this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).UpdatePlayoffRankings(PlayoffSublevel.Round3, this.MatchController.CurrentScheduleId);
+                                case PlayoffSublevel.Final:
+                                    this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).UpdatePlayoffRankings(PlayoffSublevel.Final, this.MatchController.CurrentScheduleId);
                                     break;
                             }
                             // Playoff commits notify the hub that the schedule changed, because
@@ -470,7 +470,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         }
         /// <summary>
         /// Worker result codes: 1 means qualification rankings succeeded, 5 means there is no
-        /// active event. The playoff worker adds 6, 2, 3 and 4 for Round0 to Round3.
+        /// active event. The playoff worker adds 6, 2, 3 and 4 for OctoFinal to Final.
         /// </summary>
         private void recalcQualRanksWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -496,15 +496,15 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
             if (eventId != null)
             {
                 this.dataServiceGameSpecific(this.currentFieldType, this.primaryFieldUri).RecalcAllPlayoffRankings(workerArgs.Item1);
-                // If the sublevel is none of Round0 to Round3, the recalculation still runs but
+                // If the sublevel is none of OctoFinal to Final, the recalculation still runs but
                 // the result stays 1. The completion message then names Qualification.
-                if (workerArgs.Item1 == PlayoffSublevel.Round0) 
+                if (workerArgs.Item1 == PlayoffSublevel.OctoFinal) 
                     result = 6;
-                else if (workerArgs.Item1 == PlayoffSublevel.Round1)
+                else if (workerArgs.Item1 == PlayoffSublevel.QuarterFinal)
                     result = 2;
-                else if (workerArgs.Item1 == PlayoffSublevel.Round2)
+                else if (workerArgs.Item1 == PlayoffSublevel.SemiFinal)
                     result = 3;
-                else if (workerArgs.Item1 == PlayoffSublevel.Round3)
+                else if (workerArgs.Item1 == PlayoffSublevel.Final)
                     result = 4;
             }
             else
@@ -712,7 +712,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         /// </summary>
         private void SystemConfigValueChangedEvent(SystemConfigKey param)
         {
-            if (param == SystemConfigKey.CurrentFieldType)
+            if (param == SystemConfigKey.FieldType)
             {
                 this.currentFieldType = this.settingsService.FieldType;
             }
@@ -724,19 +724,19 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         /// </summary>
         private void PLCMatchStatusChanged(Contract.PLCMatchStatusChangedData param)
         {
-            if ((param.MatchStatusChanged & Contract.PLCMatchStatusChangeType.BlueFouls) > 0 && this.BlueAllianceScoringViewModel != null)
+            if ((param.MatchStatusChanged & PLC_MATCH_STATUS_Type.BlueFouls) > 0 && this.BlueAllianceScoringViewModel != null)
             {
                 this.BlueAllianceScoringViewModel.FoulCount = param.BlueFouls;
             }
-            if ((param.MatchStatusChanged & Contract.PLCMatchStatusChangeType.BlueFoulsTech) > 0 && this.BlueAllianceScoringViewModel != null)
+            if ((param.MatchStatusChanged & PLC_MATCH_STATUS_Type.BlueFoulsTech) > 0 && this.BlueAllianceScoringViewModel != null)
             {
                 this.BlueAllianceScoringViewModel.TechFoulCount = param.BlueFoulsTech;
             }
-            if ((param.MatchStatusChanged & Contract.PLCMatchStatusChangeType.RedFouls) > 0 && this.RedAllianceScoringViewModel != null)
+            if ((param.MatchStatusChanged & PLC_MATCH_STATUS_Type.RedFouls) > 0 && this.RedAllianceScoringViewModel != null)
             {
                 this.RedAllianceScoringViewModel.FoulCount = param.RedFouls;
             }
-            if ((param.MatchStatusChanged & Contract.PLCMatchStatusChangeType.RedFoulsTech) > 0 && this.RedAllianceScoringViewModel != null)
+            if ((param.MatchStatusChanged & PLC_MATCH_STATUS_Type.RedFoulsTech) > 0 && this.RedAllianceScoringViewModel != null)
             {
                 this.RedAllianceScoringViewModel.TechFoulCount = param.RedFoulsTech;
             }
@@ -753,7 +753,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                 return;
             }
             // only worry about the following if it is Auto or Teleop (not Preset, end or postresult)
-            if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous || this.MatchController.MatchState == MatchStateType.Teleop)
+            if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto || this.MatchController.MatchState == MatchStateType.MatchTeleop)
             {
                 // The sensor colour is the opposite of the alliance credited, so a Blue reading
                 // adds to Red's counts.
@@ -826,7 +826,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                 case S2022.Enums.HubExitType.FarExit:
                 case S2022.Enums.HubExitType.BlueExit:
                 case S2022.Enums.HubExitType.RedExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if(dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue) //its for RED alliance
                         {
@@ -836,7 +836,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.BlueAllianceScoringViewModel.GoalScoring_Auto.Cargo_Upper++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue) //its for RED alliance
                         {
@@ -856,7 +856,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                 case S2022.Enums.HubExitType.LowerHub_FarExit:
                 case S2022.Enums.HubExitType.LowerHub_BlueExit:
                 case S2022.Enums.HubExitType.LowerHub_RedExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue) //its for RED alliance
                         {
@@ -867,7 +867,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.BlueAllianceScoringViewModel.GoalScoring_Auto.Cargo_Lower++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue) //its for RED alliance
                         {
@@ -885,7 +885,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
             switch (dataParam.ExitType)
             {
                 case S2022.Enums.HubExitType.NearExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -896,7 +896,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.gameSpecificDetailsViewModel.UpperHubStatusInfo.NearExitStatus.ManualBlueCargo_Auto++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -909,7 +909,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     }
                     break;
                 case S2022.Enums.HubExitType.FarExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -920,7 +920,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.gameSpecificDetailsViewModel.UpperHubStatusInfo.FarExitStatus.ManualBlueCargo_Auto++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -933,7 +933,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     }
                     break;
                 case S2022.Enums.HubExitType.BlueExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -944,7 +944,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.gameSpecificDetailsViewModel.UpperHubStatusInfo.BlueExitStatus.ManualBlueCargo_Auto++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -957,7 +957,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     }
                     break;
                 case S2022.Enums.HubExitType.RedExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if(dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -967,7 +967,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                         {
                             this.gameSpecificDetailsViewModel.UpperHubStatusInfo.RedExitStatus.ManualBlueCargo_Auto++;
                         }
-                    } else if(this.MatchController.MatchState == MatchStateType.Teleop)
+                    } else if(this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -980,7 +980,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     }
                     break;
                 case S2022.Enums.HubExitType.LowerHub_NearExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -991,7 +991,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.gameSpecificDetailsViewModel.LowerHubStatusInfo.NearExitStatus.ManualBlueCargo_Auto++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -1004,7 +1004,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     }
                     break;
                 case S2022.Enums.HubExitType.LowerHub_FarExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -1015,7 +1015,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.gameSpecificDetailsViewModel.LowerHubStatusInfo.FarExitStatus.ManualBlueCargo_Auto++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -1028,7 +1028,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     }
                     break;
                 case S2022.Enums.HubExitType.LowerHub_BlueExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -1039,7 +1039,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.gameSpecificDetailsViewModel.LowerHubStatusInfo.BlueExitStatus.ManualBlueCargo_Auto++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -1052,7 +1052,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     }
                     break;
                 case S2022.Enums.HubExitType.LowerHub_RedExit:
-                    if (this.MatchController.MatchState == MatchStateType.StartMatch || this.MatchController.MatchState == MatchStateType.Autonomous)
+                    if (this.MatchController.MatchState == MatchStateType.GameSpecificData || this.MatchController.MatchState == MatchStateType.MatchAuto)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -1063,7 +1063,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                             this.gameSpecificDetailsViewModel.LowerHubStatusInfo.RedExitStatus.ManualBlueCargo_Auto++;
                         }
                     }
-                    else if (this.MatchController.MatchState == MatchStateType.Teleop)
+                    else if (this.MatchController.MatchState == MatchStateType.MatchTeleop)
                     {
                         if (dataParam.ColorType == S2022.Enums.ColorSensorColorType.Blue)//its for RED alliance
                         {
@@ -1185,16 +1185,11 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         /// </summary>
         private bool DoProcessScoringElementChanged(MatchStateType state)
         {
-            if (state == MatchStateType.Preset ||
-                state == MatchStateType.StartMatch ||
-                state == MatchStateType.Autonomous ||
-                state == MatchStateType.Teleop_MatchTimePaused ||
-                state == MatchStateType.Teleop ||
-                state == MatchStateType.Teleop_Last30 ||
-                state == MatchStateType.Teleop_Last10 ||
-                state == MatchStateType.Endgame_UnknownClimb ||
-                state == MatchStateType.Endgame_HighBar ||
-                state == MatchStateType.Endgame_Traversal)
+            if (state == MatchStateType.WaitingForMatchStart ||
+                state == MatchStateType.GameSpecificData ||
+                state == MatchStateType.MatchAuto ||
+                state == MatchStateType.MatchTransition ||
+                state == MatchStateType.MatchTeleop)
             {
                 return true;
             }
@@ -1221,14 +1216,14 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         /// </summary>
         private void OffSeasonCheckCargoBonusCompleteness(AllianceType allianceParam, IAllianceScoreCalculator calcParam, IAllianceScoringViewModel scoringParam)
         {
-            if (MatchController.MatchState == MatchStateType.Teleop || MatchController.MatchState == MatchStateType.Teleop_Last30)
+            if (MatchController.MatchState == MatchStateType.MatchTeleop)
             {  //during matchplay as opposed to other states like presets and match previews, etc
                 this.CheckCargoBonusCompleteness(allianceParam, calcParam, scoringParam);
             }
         }
         private void OffSeasonCheckAutoCargoCompleteness(AllianceType allianceParam, IAllianceScoreCalculator calcParam, IAllianceScoringViewModel scoringParam)
         {
-            if (MatchController.MatchState == MatchStateType.Teleop || MatchController.MatchState == MatchStateType.Teleop_Last30)
+            if (MatchController.MatchState == MatchStateType.MatchTeleop)
             {//during matchplay as opposed to other states like presets and match previews, etc
                 this.CheckAutoCargoCompleteness(allianceParam, calcParam, scoringParam);
             }

@@ -292,19 +292,19 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                 if (playoffMatchSummary.Item1 != PlayoffSublevel.PlayoffOutOfTournament)
                 {
                     var status = dataService(currentFieldType, primaryFieldUri).GetPlayoffSublevelStatus(playoffMatchSummary.Item1);
-                    // If the match's own sublevel is still Open, the match becomes read-only only
-                    // when the sublevel after it is in a state other than OpenForReview or
+                    // If the match's own sublevel is still InProgress, the match becomes read-only only
+                    // when the sublevel after it is in a state other than Completed or
                     // Waiting. For a Final match, the state checked is that of
                     // PlayoffOutOfTournament.
-                    if (status == LevelStatus.Open)  //future sublevel
+                    if (status == LevelStatus.InProgress)  //future sublevel
                     {
-                        LevelStatus statusOfActiveSublevel = LevelStatus.Waiting;
+                        LevelStatus statusOfActiveSublevel = LevelStatus.NotScheduled;
                         switch (playoffMatchSummary.Item1)
                         {
-                            case PlayoffSublevel.Round8:
-                                statusOfActiveSublevel = dataService(currentFieldType, primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.Semifinal);
+                            case PlayoffSublevel.QuarterFinal:
+                                statusOfActiveSublevel = dataService(currentFieldType, primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.SemiFinal);
                                 break;
-                            case PlayoffSublevel.Semifinal:
+                            case PlayoffSublevel.SemiFinal:
                                 statusOfActiveSublevel = dataService(currentFieldType, primaryFieldUri).GetPlayoffSublevelStatus(PlayoffSublevel.Final);
                                 break;
                             case PlayoffSublevel.Final:
@@ -312,13 +312,13 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                                 break;
                         }
 
-                        if (statusOfActiveSublevel != LevelStatus.OpenForReview && statusOfActiveSublevel != LevelStatus.Waiting)  // round not over yet
+                        if (statusOfActiveSublevel != LevelStatus.Completed && statusOfActiveSublevel != LevelStatus.NotScheduled)  // round not over yet
                         {
                             gameScoringReviewViewModel.IsReadOnly = true;
                             readOnlyMode = true;
                         }
                     }
-                    else if (status == LevelStatus.Waiting || status == LevelStatus.Upcoming)
+                    else if (status == LevelStatus.NotScheduled || status == LevelStatus.NotStarted)
                     {
                         gameScoringReviewViewModel.IsReadOnly = true;
                         readOnlyMode = true;
@@ -584,15 +584,15 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     var newReviewMatchSummary = RALVIDORStaticValues.WLTGame_MatchNumberAndPlayoffInfoToCurrentSublevelTiebreaksMaxMatches(systemService(currentFieldType, primaryFieldUri).CurrentlyActiveNumberOfAlliances, matchNumber);
 
                     // This maps the computed sublevel one-to-one onto itself. Any value outside
-                    // the four listed cases falls back to Round8.
-                    PlayoffSublevel reviewSublevel = PlayoffSublevel.Round8;
+                    // the four listed cases falls back to QuarterFinal.
+                    PlayoffSublevel reviewSublevel = PlayoffSublevel.QuarterFinal;
                     switch (newReviewMatchSummary.Item1)
                     {
-                        case PlayoffSublevel.Round8:
-                            reviewSublevel = PlayoffSublevel.Round8;
+                        case PlayoffSublevel.QuarterFinal:
+                            reviewSublevel = PlayoffSublevel.QuarterFinal;
                             break;
-                        case PlayoffSublevel.Semifinal:
-                            reviewSublevel = PlayoffSublevel.Semifinal;
+                        case PlayoffSublevel.SemiFinal:
+                            reviewSublevel = PlayoffSublevel.SemiFinal;
                             break;
                         case PlayoffSublevel.Final:
                             reviewSublevel = PlayoffSublevel.Final;
@@ -676,7 +676,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
         {
             switch (param)
             {
-                case SystemConfigKey.FieldToUse:
+                case SystemConfigKey.FieldType:
                     currentFieldType = settingsService.FieldType;
                     break;
             }

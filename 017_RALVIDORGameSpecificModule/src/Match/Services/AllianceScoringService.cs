@@ -1,5 +1,4 @@
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Contract.Base.Enums;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.GameSpecific.S2022;
 using RALVIDOR.GameSpecific.S2022.Enums;

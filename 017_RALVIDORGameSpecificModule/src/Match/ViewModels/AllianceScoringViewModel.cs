@@ -515,17 +515,17 @@ public class AllianceScoringViewModel : BindableBase, IAllianceScoringViewModel,
         GoalScoring_Teleop.PropertyChanged += GoalScoring_PropertyChanged;
 
         // Alliance still holds its field default of Blue while the constructor runs, so this
-        // always picks StationType.One here. Setting Alliance later does not reassign the robot
+        // always picks StationType.Station1 here. Setting Alliance later does not reassign the robot
         // stations.
-        RobotScoring1 = new RobotScoringViewModel(this, Alliance == AllianceType.Blue ? StationType.One : StationType.Three);
+        RobotScoring1 = new RobotScoringViewModel(this, Alliance == AllianceType.Blue ? StationType.Station1 : StationType.Station3);
         RobotScoring1.PropertyChanged += RobotScoring_PropertyChanged;
 
-        RobotScoring2 = new RobotScoringViewModel(this, StationType.Two);
+        RobotScoring2 = new RobotScoringViewModel(this, StationType.Station2);
         RobotScoring2.PropertyChanged += RobotScoring_PropertyChanged;
 
         // As with RobotScoring1, Alliance is still Blue at this point, so this always picks
-        // StationType.Three.
-        RobotScoring3 = new RobotScoringViewModel(this, Alliance == AllianceType.Blue ? StationType.Three : StationType.One);
+        // StationType.Station3.
+        RobotScoring3 = new RobotScoringViewModel(this, Alliance == AllianceType.Blue ? StationType.Station3 : StationType.Station1);
         RobotScoring3.PropertyChanged += RobotScoring_PropertyChanged;
 
         HubCargoCounts = new HubCargoCounts();
@@ -551,17 +551,17 @@ public class AllianceScoringViewModel : BindableBase, IAllianceScoringViewModel,
         GoalScoring_Teleop.PropertyChanged += GoalScoring_PropertyChanged;
 
         // Alliance still holds its field default of Blue while the constructor runs, so this
-        // always picks StationType.One here. Setting Alliance later does not reassign the robot
+        // always picks StationType.Station1 here. Setting Alliance later does not reassign the robot
         // stations.
-        RobotScoring1 = new RobotScoringViewModel(this, Alliance == AllianceType.Blue ? StationType.One : StationType.Three);
+        RobotScoring1 = new RobotScoringViewModel(this, Alliance == AllianceType.Blue ? StationType.Station1 : StationType.Station3);
         RobotScoring1.PropertyChanged += RobotScoring_PropertyChanged;
 
-        RobotScoring2 = new RobotScoringViewModel(this, StationType.Two);
+        RobotScoring2 = new RobotScoringViewModel(this, StationType.Station2);
         RobotScoring2.PropertyChanged += RobotScoring_PropertyChanged;
 
         // As with RobotScoring1, Alliance is still Blue at this point, so this always picks
-        // StationType.Three.
-        RobotScoring3 = new RobotScoringViewModel(this, Alliance == AllianceType.Blue ? StationType.Three : StationType.One);
+        // StationType.Station3.
+        RobotScoring3 = new RobotScoringViewModel(this, Alliance == AllianceType.Blue ? StationType.Station3 : StationType.Station1);
         RobotScoring3.PropertyChanged += RobotScoring_PropertyChanged;
 
         HubCargoCounts = new HubCargoCounts();

@@ -30,7 +30,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                 // Outside Finals each station reports its own change. In Finals this setter stays
                 // silent, so a change pushed down from station 2 triggers only the update that
                 // station 2 runs itself.
-                if (SetProperty(ref cardBlue1, value) && TourneyLevel != TournamentLevel.Finals)
+                if (SetProperty(ref cardBlue1, value) && TourneyLevel != TournamentLevel.Playoff)
                 {
                     UpdateCardDqChanges();
                 }
@@ -41,7 +41,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             get => isDisqualifiedBlue1;
             set
             {
-                if (SetProperty(ref isDisqualifiedBlue1, value) && TourneyLevel != TournamentLevel.Finals)
+                if (SetProperty(ref isDisqualifiedBlue1, value) && TourneyLevel != TournamentLevel.Playoff)
                 {
                     UpdateCardDqChanges();
                 }
@@ -58,7 +58,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                     // In Finals the whole alliance gets the same card. Stations 1 and 3 are set
                     // through their properties so bindings are notified, and their setters skip
                     // the update in Finals.
-                    if (TourneyLevel == TournamentLevel.Finals)
+                    if (TourneyLevel == TournamentLevel.Playoff)
                     {
                         CardBlue1 = value;
                         CardBlue3 = value;
@@ -80,7 +80,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                 {
                     // In Finals a disqualification applies to the whole alliance, so station 2's
                     // value overwrites stations 1 and 3.
-                    if (TourneyLevel == TournamentLevel.Finals)
+                    if (TourneyLevel == TournamentLevel.Playoff)
                     {
                         IsDisqualifiedBlue1 = value;
                         IsDisqualifiedBlue3 = value;
@@ -95,7 +95,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             get => cardBlue3;
             set
             {
-                if (SetProperty(ref cardBlue3, value) && TourneyLevel != TournamentLevel.Finals)
+                if (SetProperty(ref cardBlue3, value) && TourneyLevel != TournamentLevel.Playoff)
                 {
                     UpdateCardDqChanges();
                 }
@@ -106,7 +106,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             get => isDisqualifiedBlue3;
             set
             {
-                if (SetProperty(ref isDisqualifiedBlue3, value) && TourneyLevel != TournamentLevel.Finals)
+                if (SetProperty(ref isDisqualifiedBlue3, value) && TourneyLevel != TournamentLevel.Playoff)
                 {
                     UpdateCardDqChanges();
                 }
@@ -117,7 +117,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             get => cardRed1;
             set
             {
-                if (SetProperty(ref cardRed1, value) && TourneyLevel != TournamentLevel.Finals)
+                if (SetProperty(ref cardRed1, value) && TourneyLevel != TournamentLevel.Playoff)
                 {
                     UpdateCardDqChanges();
                 }
@@ -128,7 +128,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             get => isDisqualifiedRed1;
             set
             {
-                if (SetProperty(ref isDisqualifiedRed1, value) && TourneyLevel != TournamentLevel.Finals)
+                if (SetProperty(ref isDisqualifiedRed1, value) && TourneyLevel != TournamentLevel.Playoff)
                 {
                     UpdateCardDqChanges();
                 }
@@ -145,7 +145,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                 {
                     // This follows the same Finals rule as blue station 2: red 1 and red 3 follow
                     // red 2, and only this setter runs the update.
-                    if (TourneyLevel == TournamentLevel.Finals)
+                    if (TourneyLevel == TournamentLevel.Playoff)
                     {
                         CardRed1 = value;
                         CardRed3 = value;
@@ -163,7 +163,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                 // Sync with 1, 3 in playoffs / finals
                 if (SetProperty(ref isDisqualifiedRed2, value))
                 {
-                    if (TourneyLevel == TournamentLevel.Finals)
+                    if (TourneyLevel == TournamentLevel.Playoff)
                     {
                         IsDisqualifiedRed1 = value;
                         IsDisqualifiedRed3 = value;
@@ -178,7 +178,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             get => cardRed3;
             set
             {
-                if (SetProperty(ref cardRed3, value) && TourneyLevel != TournamentLevel.Finals)
+                if (SetProperty(ref cardRed3, value) && TourneyLevel != TournamentLevel.Playoff)
                 {
                     UpdateCardDqChanges();
                 }
@@ -190,7 +190,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             get => isDisqualifiedRed3;
             set
             {
-                if (SetProperty(ref isDisqualifiedRed3, value) && TourneyLevel != TournamentLevel.Finals)
+                if (SetProperty(ref isDisqualifiedRed3, value) && TourneyLevel != TournamentLevel.Playoff)
                 {
                     UpdateCardDqChanges();
                 }

@@ -1,11 +1,8 @@
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract;
-using RALVIDOR.Common.Contract.BaseClasses;
 using RALVIDOR.Contract.Interfaces;
-using RALVIDOR.DataService.ServiceManagement;
 using RALVIDOR.GameSpecific.Module.Match.Interfaces;
 using RALVIDOR.GameSpecific.S2022.Enums;
-using RALVIDOR.Infrastructure.Common.BusEvents;
 using Microsoft.Extensions.Logging;
 using Prism.Commands;
 using Prism.Events;

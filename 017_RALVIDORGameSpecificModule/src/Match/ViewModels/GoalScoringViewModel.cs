@@ -2,7 +2,6 @@ using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract;
 using RALVIDOR.GameSpecific.Module.Match.Interfaces;
 using RALVIDOR.GameSpecific.S2022.Enums;
-using RALVIDOR.Infrastructure.Common.BusEvents;
 using Prism.Commands;
 using Prism.Mvvm;
 using System.Windows.Input;

@@ -122,13 +122,13 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                     case AllianceType.Red:
                         switch (param.Item2)
                         {
-                            case StationType.One:
+                            case StationType.Station1:
                                 team = rec.TeamNumberRed1;
                                 break;
-                            case StationType.Two:
+                            case StationType.Station2:
                                 team = rec.TeamNumberRed2;
                                 break;
-                            case StationType.Three:
+                            case StationType.Station3:
                                 team = rec.TeamNumberRed3;
                                 break;
                         }
@@ -137,13 +137,13 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                     case AllianceType.Blue:
                         switch (param.Item2)
                         {
-                            case StationType.One:
+                            case StationType.Station1:
                                 team = rec.TeamNumberBlue1;
                                 break;
-                            case StationType.Two:
+                            case StationType.Station2:
                                 team = rec.TeamNumberBlue2;
                                 break;
-                            case StationType.Three:
+                            case StationType.Station3:
                                 team = rec.TeamNumberBlue3;
                                 break;
                         }

@@ -19,6 +19,9 @@ namespace RALVIDOR.GameSpecific.Module.Match.Views
             // loads resolve against this view model straight away.
             DataContext = vm;
             InitializeComponent();
+            Loaded += (s, e) => vm.LoadedCommand.Execute(null);
         }
+
+        private void OnUpDownLostFocus(object sender, RoutedEventArgs e) => ((AllianceScoringViewModel)DataContext).UpDownLostFocusCommand.Execute(null);
     }
 }

@@ -15,5 +15,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Views
             this.DataContext = vm;
             InitializeComponent();
         }
+
+        private void OnLoaded(object sender, System.Windows.RoutedEventArgs e) => ((AllianceSpecificDetailsViewModel)DataContext).LoadedCommand.Execute(null);
     }
 }

@@ -1,5 +1,4 @@
 using RALVIDOR.GameSpecific.Module.Match.ViewModels;
-using RALVIDOR.Infrastructure.Common.BusEvents;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -13,6 +12,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Views
             // see the view model at once.
             this.DataContext = vm;
             InitializeComponent();
+            Loaded += (s, e) => vm.LoadedCommand.Execute(null);
         }
 
         private void AllianceScoringReview_RequestBringIntoView(object sender, RequestBringIntoViewEventArgs e)

@@ -40,7 +40,7 @@ namespace Prism.Regions
             if (viewName != null && GetView(viewName) != null)
                 throw new InvalidOperationException("Region " + Name + " already holds a view named " + viewName + ".");
             IRegionManager manager = createRegionManagerScope ? RegionManager?.CreateRegionManager() ?? new RegionManager(true) : RegionManager;
-            if (createRegionManagerScope && view is DependencyObject d) Regions.RegionManager.SetRegionManager(d, manager);
+            if (view is DependencyObject d && manager != null) Regions.RegionManager.SetRegionManager(d, manager); // as Prism: regions inside the view find their manager before it is shown
             if (viewName != null) names[view] = viewName;
             views.Add(view);
             if (!singleActive || activeViews.Count == 0) Activate(view);

@@ -1,0 +1,12 @@
+using RALVIDOR.Common.Contract;
+
+namespace RALVIDOR.GameSpecific.S2019
+{
+    /// <summary>
+    /// Adds the team's avatar image to the base audience team entry.
+    /// </summary>
+    public class AudienceTeamAvatars : AudienceMatchTeam
+    {
+        public string Avatar { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for Microsoft.Practices.Unity: the container interface (named by 035 IUnityContainerConfigurator) and
+// the attribute that marks a property for injection (036 SCCService). No container is rebuilt.
+using System;
+
+namespace Microsoft.Practices.Unity
+{
+    public interface IUnityContainer
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Parameter)]
+    public sealed class DependencyAttribute : Attribute
+    {
+    }
+}
