@@ -337,7 +337,7 @@ namespace RALVIDOR.DataRepository
                     scheduleDetailQuery = scheduleDetailQuery.Where(y => y.Stations.Any(z => z.EventParticipant.AllianceNumber == allianceNumber));
                 }
 
-                var scheduleDetailQueryGrouped = scheduleDetailQuery.GroupBy(x => x.RALVIDORScheduleDetailId);
+                var scheduleDetailQueryGrouped = scheduleDetailQuery.AsEnumerable().GroupBy(x => x.RALVIDORScheduleDetailId);
 
                 foreach (var group in scheduleDetailQueryGrouped)
                 {

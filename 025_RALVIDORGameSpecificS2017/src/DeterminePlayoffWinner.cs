@@ -1,4 +1,4 @@
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.GameSpecific.S2017
 {

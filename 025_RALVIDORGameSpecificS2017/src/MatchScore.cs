@@ -1,4 +1,4 @@
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,8 +20,8 @@ namespace RALVIDOR.GameSpecific.S2017
         /// </summary>
         public static string MatchScoreDifferences(MatchScore current, MatchScore previous)
         {
-            string blueDifferences = AllianceScoreDifferences(current.BlueAllianceScore, previous.BlueAllianceScore, RALVIDOR.Base.Enums.AllianceType.Blue);
-            string redDifferences = AllianceScoreDifferences(current.RedAllianceScore, previous.RedAllianceScore, RALVIDOR.Base.Enums.AllianceType.Red);
+            string blueDifferences = AllianceScoreDifferences(current.BlueAllianceScore, previous.BlueAllianceScore, AllianceType.Blue);
+            string redDifferences = AllianceScoreDifferences(current.RedAllianceScore, previous.RedAllianceScore, AllianceType.Red);
             return blueDifferences + redDifferences;
         }
         /// <summary>

@@ -1,6 +1,5 @@
 using RALVIDOR.Base;
-using RALVIDOR.Base.Enums;
-using RALVIDOR.Contract.ViewData;
+using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.GameSpecific.S2017
 {

@@ -1,4 +1,4 @@
-using RALVIDOR.Contract;
+using RALVIDOR.Common.Contract;
 
 namespace RALVIDOR.GameSpecific.S2018
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Microsoft.AspNet.SignalR.Client;
+using Microsoft.AspNetCore.SignalR.Client;
 using RALVIDOR.Common.Contract.Services;
 using RALVIDOR.GameSpecific.S2018.Interfaces;
 using Microsoft.Extensions.Logging;
@@ -14,14 +14,14 @@ namespace RALVIDOR.GameSpecific.S2018
 	public class GameSpecificHubClient : HubClient, IGameSpecificHubClient
 	{
 		public GameSpecificHubClient(Uri clientUriParam, ILogger<GameSpecificHubClient> loggerParam, ILoggerFactory loggerFactoryParam)
-			: base(loggerParam, loggerFactoryParam)
+			: base(loggerParam)
 		{
 			// Connects synchronously while constructing. Any failure is only logged, so
 			// construction succeeds even when the hub cannot be reached.
 			try
 			{
 				EndPoint = clientUriParam;
-				ConnectAsync().Wait();
+				Initialize();
 			}
             catch (Exception ex)
 			{
@@ -41,72 +41,72 @@ namespace RALVIDOR.GameSpecific.S2018
 
 		public async Task PLC_IO_STATUS_GAMESPECIFIC_Changed(PLCIOStatusChangedData_GameSpecific statusChangedParam)
         {
-            await Hub.Invoke("PLC_IO_STATUS_GAMESPECIFIC_Changed", statusChangedParam);
+            await Hub.InvokeAsync("PLC_IO_STATUS_GAMESPECIFIC_Changed", statusChangedParam);
         }
 
 		public async Task PLC_IO_STATUS_GAMESPECIFIC_RequestUpdate()
 		{
-			await Hub.Invoke("PLC_IO_STATUS_GAMESPECIFIC_RequestUpdate");
+			await Hub.InvokeAsync("PLC_IO_STATUS_GAMESPECIFIC_RequestUpdate");
         }
 
         public async Task FieldTestElements_Changed(FieldTestElementChangedData fieldStatusChangedParam)
         {
-            await Hub.Invoke("FieldTestElements_Changed", fieldStatusChangedParam);
+            await Hub.InvokeAsync("FieldTestElements_Changed", fieldStatusChangedParam);
         }
 
         public async Task FieldTestElements_RequestUpdate()
         {
-            await Hub.Invoke("FieldTestElements_RequestUpdate");
+            await Hub.InvokeAsync("FieldTestElements_RequestUpdate");
         }
 
         public async Task ScaleSwitchElements_Changed(ScaleSwitchElementChanged_GameSpecific param)
         {
-            await Hub.Invoke("ScaleSwitchElements_Changed", param);
+            await Hub.InvokeAsync("ScaleSwitchElements_Changed", param);
         }
 
         public async Task ScaleSwitchElements_RequestUpdate()
         {
-            await Hub.Invoke("ScaleSwitchElements_RequestUpdate");
+            await Hub.InvokeAsync("ScaleSwitchElements_RequestUpdate");
         }
 
         public async Task BlueScoringElementsChanged(ScoringElementChangedData changedParam)
         {
-            await Hub.Invoke("BlueScoringElementsChanged", changedParam);
+            await Hub.InvokeAsync("BlueScoringElementsChanged", changedParam);
         }
 
         public async Task BlueScoringElementsRequestUpdate()
         {
-            await Hub.Invoke("BlueScoringElementsRequestUpdate");
+            await Hub.InvokeAsync("BlueScoringElementsRequestUpdate");
         }
 
         public async Task RedScoringElementsChanged(ScoringElementChangedData changedParam)
         {
-            await Hub.Invoke("RedScoringElementsChanged", changedParam);
+            await Hub.InvokeAsync("RedScoringElementsChanged", changedParam);
         }
 
         public async Task RedScoringElementsRequestUpdate()
         {
-            await Hub.Invoke("RedScoringElementsRequestUpdate");
+            await Hub.InvokeAsync("RedScoringElementsRequestUpdate");
         }
 
         public async Task BlueScoreChanged(ScoreChangedData dataParam)
         {
-            await Hub.Invoke("BlueScoreChanged", dataParam);
+            await Hub.InvokeAsync("BlueScoreChanged", dataParam);
         }
 
         public async Task BlueScoreReviewChanged(ScoreChangedData dataParam)
         {
-            await Hub.Invoke("BlueScoreReviewChanged", dataParam);
+            await Hub.InvokeAsync("BlueScoreReviewChanged", dataParam);
         }
 
         public async Task RedScoreChanged(ScoreChangedData dataParam)
         {
-            await Hub.Invoke("RedScoreChanged", dataParam);
+            await Hub.InvokeAsync("RedScoreChanged", dataParam);
         }
 
         public async Task RedScoreReviewChanged(ScoreChangedData dataParam)
         {
-            await Hub.Invoke("RedScoreReviewChanged", dataParam);
+            await Hub.InvokeAsync("RedScoreReviewChanged", dataParam);
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace RALVIDOR.GameSpecific.S2018
         /// </summary>
         public async Task PowerupPlayed(PowerupPlayed dataParam)
         {
-            await Hub.Invoke("PowerupPlayed", dataParam);
+            await Hub.InvokeAsync("PowerupPlayed", dataParam);
         }
 
         #endregion

@@ -1,5 +1,5 @@
 using RALVIDOR.Base;
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.GameSpecific.S2018.Enums;
 using Newtonsoft.Json;
 using System.Runtime.Serialization;

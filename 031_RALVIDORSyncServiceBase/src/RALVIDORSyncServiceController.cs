@@ -15,7 +15,6 @@ using Newtonsoft.Json;
 using RALVIDOR.SyncService.Base.Interfaces;
 using RALVIDOR.SyncService.Base.Enums;
 using RALVIDOR.SyncService.Base.QueueMessages;
-using RALVIDOR.Base.Enums;
 
 
 namespace RALVIDOR.SyncService.Base
@@ -248,7 +247,7 @@ namespace RALVIDOR.SyncService.Base
                     syncStorage.UploadDestinationKnowledgeFromStream(jobId, memoryStream);
                 }
 
-                var syncServiceInfo = new SyncServiceInfo() { SyncServiceInfoType = RALVIDOR.Base.Enums.SyncServiceInfoTypes.PrepareBatches, JobId = jobId, };
+                var syncServiceInfo = new SyncServiceInfo() { SyncServiceInfoType = RALVIDOR.Common.Base.Enums.SyncServiceInfoTypes.Download, JobId = jobId, };
 
                 syncQueue.AddMessage(JsonConvert.SerializeObject(syncServiceInfo));
                 syncStorage.SetStatus(jobId, SyncJobStatus.InQueue);
@@ -297,7 +296,7 @@ namespace RALVIDOR.SyncService.Base
                     }
 
                     syncStorage.SetJobType(jobId, SyncJobType.Upload);
-                    var syncServiceInfo = new SyncServiceInfo() { SyncServiceInfoType = RALVIDOR.Base.Enums.SyncServiceInfoTypes.ApplyChanges, JobId = jobId, };
+                    var syncServiceInfo = new SyncServiceInfo() { SyncServiceInfoType = RALVIDOR.Common.Base.Enums.SyncServiceInfoTypes.Upload, JobId = jobId, };
                     syncQueue.AddMessage(JsonConvert.SerializeObject(syncServiceInfo));
                     syncStorage.SetStatus(jobId, SyncJobStatus.InQueue);
                     logger.LogInformation("Web role put upload job {0} in queue for worker", jobId);

@@ -101,6 +101,7 @@ namespace RALVIDOR.Services.Tests
             b.RegisterType<EventBaseLocalDataService>().Keyed<IEventBaseDataService>(FieldTypes.Primary);
             b.RegisterType<MatchLocalDataService>().Keyed<IMatchDataService>(FieldTypes.Primary);
             b.RegisterType<RankingsLocalDataService>().Keyed<IRankingsDataService>(FieldTypes.Primary);
+            b.RegisterType<RankingsRemoteDataService>().Keyed<IRankingsDataService>(FieldTypes.Secondary);
             Factory<ISystemBaseDataService>(b, false, true);
             Factory<IEventBaseDataService>(b, true, false);
             Factory<IMatchDataService>(b, true, false);
@@ -119,9 +120,10 @@ namespace RALVIDOR.Services.Tests
         /// </summary>
         private static void Factory<T>(ContainerBuilder b, bool keyed, bool withoutRequest) where T : class
         {
-            Func<IComponentContext, FieldTypes, T> make = (cc, t) => keyed ? cc.ResolveKeyed<T>(t) : cc.Resolve<T>();
-            if (withoutRequest) b.Register<Func<FieldTypes, Uri, T>>(c => { var cc = c.Resolve<IComponentContext>(); return (t, u) => make(cc, t); });
-            b.Register<Func<FieldTypes, Uri, HttpRequest, T>>(c => { var cc = c.Resolve<IComponentContext>(); return (t, u, r) => make(cc, t); });
+            // Other fields' services are the remote ones, made for the primary field's address.
+            Func<IComponentContext, FieldTypes, Uri, T> make = (cc, t, u) => !keyed ? cc.Resolve<T>() : t == FieldTypes.Primary ? cc.ResolveKeyed<T>(t) : cc.ResolveKeyed<T>(t, new TypedParameter(typeof(Uri), u));
+            if (withoutRequest) b.Register<Func<FieldTypes, Uri, T>>(c => { var cc = c.Resolve<IComponentContext>(); return (t, u) => make(cc, t, u); });
+            b.Register<Func<FieldTypes, Uri, HttpRequest, T>>(c => { var cc = c.Resolve<IComponentContext>(); return (t, u, r) => make(cc, t, u); });
         }
 
         public T Get<T>() => container.Resolve<T>();

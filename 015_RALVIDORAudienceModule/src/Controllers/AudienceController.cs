@@ -138,7 +138,6 @@ namespace RALVIDOR.Audience.Module.Controllers
                 try
                 {
                     action();
-                    ShellViewModel.RestAPIErrorVisibility = Visibility.Hidden;
                 }
                 catch (Exception ex)
                 {
@@ -331,6 +330,7 @@ namespace RALVIDOR.Audience.Module.Controllers
                     ShowBracket(eventName);
                     break;
                 case VideoSwitchOptions.Timeout:
+                    MatchTimerChanged(matchTime);
                     Show<Title>(Regions.MainRegionAll, timeoutHeader);
                     break;
                 case VideoSwitchOptions.Award:

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.GameSpecific.S2017.Interfaces
 {

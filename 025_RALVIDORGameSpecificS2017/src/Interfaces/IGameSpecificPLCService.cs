@@ -1,5 +1,5 @@
 using System.ServiceModel;
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.GameSpecific.S2017.Enums;
 
 namespace RALVIDOR.GameSpecific.S2017.Interfaces

@@ -1,6 +1,6 @@
 using System;
 
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 
 
 namespace RALVIDOR.SyncService.Base.QueueMessages

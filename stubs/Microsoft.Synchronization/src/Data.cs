@@ -1,6 +1,7 @@
 // Stand-in for Sync Framework's Microsoft.Synchronization.Data and .Data.SqlServer (scope provisioning of a
-// SQL Server database): descriptions are kept as plain objects; the members that read or change the
-// database's sync objects need the Sync Framework engine and throw NotSupportedException.
+// SQL Server database, and the SqlSyncProvider that the 031 sync service drives): descriptions are kept as
+// plain objects; the members that read or change the database's sync objects, or build and apply change
+// batches, need the Sync Framework engine and throw NotSupportedException.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -102,6 +103,10 @@ namespace Microsoft.Synchronization.Data.SqlServer
             this.type = type;
         }
 
+        public SqlSyncScopeProvisioning(SqlConnection connection) : this(connection, SqlSyncScopeProvisioningType.Scope)
+        {
+        }
+
         public string ObjectPrefix { get; set; }
 
         public DbSyncScopeDescription ScopeDescription { get; private set; }
@@ -109,6 +114,8 @@ namespace Microsoft.Synchronization.Data.SqlServer
         public SqlSyncTableProvisioningCollection Tables { get; } = new SqlSyncTableProvisioningCollection();
 
         public bool TemplateExists(string templateName) => throw SyncEngine.Missing("SqlSyncScopeProvisioning.TemplateExists");
+
+        public bool ScopeExists(string scopeName) => throw SyncEngine.Missing("SqlSyncScopeProvisioning.ScopeExists");
 
         public void PopulateFromScopeDescription(DbSyncScopeDescription scopeDescription)
         {
@@ -162,10 +169,15 @@ namespace Microsoft.Synchronization.Data.SqlServer
             }
             return description;
         }
+
+        /// <summary>Reads the description of a provisioned scope from the database's sync tables.</summary>
+        public static DbSyncScopeDescription GetDescriptionForScope(string scopeName, SqlConnection connection)
+            => throw SyncEngine.Missing("SqlSyncDescriptionBuilder.GetDescriptionForScope");
     }
 
-    /// <summary>The provider that syncs one scope of a SQL Server database.</summary>
-    public class SqlSyncProvider
+    /// <summary>The provider that syncs one scope of a SQL Server database; building and applying change
+    /// batches is the engine's work.</summary>
+    public class SqlSyncProvider : IDisposable
     {
         public SqlSyncProvider(string scopeName, SqlConnection connection)
         {
@@ -176,5 +188,40 @@ namespace Microsoft.Synchronization.Data.SqlServer
         public string ScopeName { get; }
 
         public SqlConnection Connection { get; }
+
+        public event EventHandler<DbConnectionFailureEventArgs> DbConnectionFailure;
+        public event EventHandler<DbApplyChangeFailedEventArgs> ApplyChangeFailed;
+        public event EventHandler<DbApplyingChangesEventArgs> ApplyingChanges;
+        public event EventHandler<ApplyMetadataFailedEventArgs> ApplyMetadataFailed;
+        public event EventHandler<DbBatchAppliedEventArgs> BatchApplied;
+        public event EventHandler<DbBatchSpooledEventArgs> BatchSpooled;
+        public event EventHandler<DbChangesAppliedEventArgs> ChangesApplied;
+        public event EventHandler<DbChangesSelectedEventArgs> ChangesSelected;
+        public event EventHandler<DbSelectingChangesEventArgs> SelectingChanges;
+        public event EventHandler<DbOutdatedEventArgs> SyncPeerOutdated;
+        public event EventHandler<DbSyncProgressEventArgs> SyncProgress;
+
+        public SyncCallbacks DestinationCallbacks { get; } = new SyncCallbacks();
+
+        public string BatchingDirectory { get; set; }
+
+        public SyncIdFormatGroup IdFormats => throw SyncEngine.Missing("SqlSyncProvider.IdFormats");
+
+        public void BeginSession(SyncProviderPosition position, SyncSessionContext syncSessionContext)
+            => throw SyncEngine.Missing("SqlSyncProvider.BeginSession");
+
+        public void GetSyncBatchParameters(out uint batchSize, out SyncKnowledge knowledge)
+            => throw SyncEngine.Missing("SqlSyncProvider.GetSyncBatchParameters");
+
+        public ChangeBatch GetChangeBatch(uint batchSize, SyncKnowledge destinationKnowledge, out object changeDataRetriever)
+            => throw SyncEngine.Missing("SqlSyncProvider.GetChangeBatch");
+
+        public void ProcessChangeBatch(ConflictResolutionPolicy resolutionPolicy, ChangeBatch sourceChanges, object changeDataRetriever, SyncCallbacks syncCallbacks, SyncSessionStatistics sessionStatistics)
+            => throw SyncEngine.Missing("SqlSyncProvider.ProcessChangeBatch");
+
+        /// <summary>The connection belongs to the caller, so there is nothing to release.</summary>
+        public void Dispose()
+        {
+        }
     }
 }

@@ -1,7 +1,6 @@
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.GameSpecific.Module.Match.Interfaces;
 using RALVIDOR.GameSpecific.S2019.Enums;
-using RALVIDOR.GameSpecific.S2019.Models;
 using Prism.Commands;
 using Prism.Mvvm;
 using System.Windows.Input;
