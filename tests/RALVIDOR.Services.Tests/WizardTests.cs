@@ -1,12 +1,21 @@
+using Autofac;
+using Microsoft.Extensions.Logging.Abstractions;
+using Prism.Regions;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract;
+using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataModel.TablesV1;
+using RALVIDOR.EventWizard.Module.Controllers;
+using RALVIDOR.EventWizard.Module.Interfaces;
 using RALVIDOR.EventWizard.Module.Services;
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace RALVIDOR.Services.Tests
@@ -42,6 +51,86 @@ namespace RALVIDOR.Services.Tests
             var maker = new MatchMakerService();
             Assert.Throws<RALVIDORException>(() => maker.RunMatchMaker(MatchMakerTypes.MatchMaker_14, teams.Take(5).ToList(), 3, null, false));
             Assert.Throws<RALVIDORException>(() => maker.RunMatchMaker(MatchMakerTypes.MatchMaker_14, teams, 0, null, false));
+        }
+
+        /// <summary>
+        /// Runs the posted completions of the wizard's background workers on the test thread, as
+        /// the window's dispatcher would; each one's exception is kept.
+        /// </summary>
+        private class Dispatcher : SynchronizationContext
+        {
+            private readonly BlockingCollection<Action> posted = new BlockingCollection<Action>();
+            public readonly List<Exception> Errors = new List<Exception>();
+
+            public override void Post(SendOrPostCallback d, object state) => posted.Add(() => d(state));
+
+            public void RunNext()
+            {
+                Assert.True(posted.TryTake(out Action next, TimeSpan.FromMinutes(2)));
+                try { next(); } catch (Exception ex) { Errors.Add(ex); }
+            }
+        }
+
+        [Fact]
+        public void WizardStepsMakeAndActivateAQualificationSchedule()
+        {
+            int[] numbers = Enumerable.Range(1301, 10).ToArray();
+            using (var env = new Env("WZ1").Event(PlayoffSizeTypes.EightAlliance, TournamentType.Regional, numbers))
+            {
+                var data = env.Get<IEventWizardDataService>();
+                // The message box service names WPF types in its members, which Mono cannot load,
+                // so none is given: the steps below are those that use it only on failure.
+                var controller = new EventWizardController(env.Get<ISystemBaseDataService>(), data, env.Get<ISettingsWithNotifyDataService>(),
+                    (IEventWizardStepController)Stub.Create(typeof(IEventWizardStepController)), env.Get<IEventWizardGameGenericController>(), env.Get<IMatchMakerService>(),
+                    (IBackupService)Stub.Create(typeof(IBackupService)), env.Get<IInfrastructureHubClient>(), null, (IPromptBoxService)Stub.Create(typeof(IPromptBoxService)),
+                    new RegionManager(), env.Get<Func<FieldTypes, Uri, IRankingsDataService>>(), (t, u) => env.Primary<IMatchDataService>(),
+                    NullLogger<EventWizardController>.Instance, env.Get<ILifetimeScope>());
+                Assert.Equal(env.EventId, controller.CurrentlyActiveRALVIDOREventId());
+                Assert.Equal(10, data.GetEventTeamsCount());
+
+                // Schedule step: 5 matches a team need 9 matches of six; one day with a 30 minute break after match 4.
+                Guid parameters = data.GetOrMakeRALVIDORScheduleParameterId(TournamentLevel.Qualification);
+                data.UpdateScheduleParameters(parameters, 6, 5);
+                Assert.Equal(9, controller.CalculateTotalNumberOfMatchesRequired(10, 5, TournamentLevel.Qualification));
+                data.AddScheduleDay(parameters);
+                Guid day = data.GetScheduleDays(parameters).Single().RALVIDORScheduleParameterDayId;
+                var start = new DateTime(2022, 3, 5, 9, 0, 0);
+                data.UpdateScheduleDay(day, 9, start);
+                data.AddScheduleDayBreak(day);
+                data.UpdateBreakDetails(day, 0, "Lunch", 4, 30, true);
+                Assert.True(controller.VerifyReadyForGenerateSchedule(env.EventId, parameters, TournamentLevel.Qualification));
+
+                // OnGenerateMatchSchedule shows the busy box and hands this work to a background worker.
+                env.Get<IEventWizardGameGenericController>().generateMatchScheduleWorker_DoWork(null, new DoWorkEventArgs(Tuple.Create(parameters, TournamentLevel.Qualification)));
+                List<ScheduleDetail> details = data.ScheduleDetail(TournamentLevel.Qualification).OrderBy(d => d.MatchNumber).ToList();
+                Assert.Equal(Enumerable.Range(1, 9), details.Select(d => d.MatchNumber));
+                Assert.Equal(new[] { 0, 6, 12, 18, 54, 60 }, details.Take(6).Select(d => (int)(d.StartTime.Value - start).TotalMinutes));
+                Assert.All(data.ScheduleStation(TournamentLevel.Qualification), s => Assert.Null(s.RALVIDORTeamId));
+
+                // Match maker step, in the background; its completion is posted to the "window".
+                var dispatcher = new Dispatcher();
+                SynchronizationContext.SetSynchronizationContext(dispatcher);
+                try
+                {
+                    controller.RunMatchMakerFillInSchedule(data.GetAllTeamsFromEventAsTeamType(true), 5, Guid.Empty, env.EventId, TournamentLevel.Qualification, new List<int> { 5 }, false);
+                    dispatcher.RunNext();
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(null);
+                }
+                List<ScheduleStation> stations = data.ScheduleStation(TournamentLevel.Qualification);
+                Assert.Equal(54, stations.Count);
+                Assert.All(env.Teams.Values, t => Assert.Equal(5, stations.Count(s => s.RALVIDORTeamId == t && !s.IsSurrogate)));
+                Assert.All(stations.GroupBy(s => s.RALVIDORScheduleDetailId), m => Assert.Equal(6, m.Select(s => s.RALVIDORTeamId).Distinct().Count()));
+
+                // Schedule activation step.
+                Assert.Equal(string.Empty, data.GetCurrentlyPubliclyVisibleSchedulesAsString());
+                data.ChangeSchedulePublicVis(TournamentLevel.Qualification, true);
+                Assert.Equal("Qualification", data.GetCurrentlyPubliclyVisibleSchedulesAsString());
+                Assert.True(data.TournamentLevelHasPlayableSchedule(TournamentLevel.Qualification));
+                Assert.Empty(dispatcher.Errors);
+            }
         }
     }
 }
