@@ -83,7 +83,7 @@ namespace RALVIDOR.Services.Tests
                 var controller = new EventWizardController(env.Get<ISystemBaseDataService>(), data, env.Get<ISettingsWithNotifyDataService>(),
                     (IEventWizardStepController)Stub.Create(typeof(IEventWizardStepController)), env.Get<IEventWizardGameGenericController>(), env.Get<IMatchMakerService>(),
                     (IBackupService)Stub.Create(typeof(IBackupService)), env.Get<IInfrastructureHubClient>(), null, (IPromptBoxService)Stub.Create(typeof(IPromptBoxService)),
-                    new RegionManager(), env.Get<Func<FieldTypes, Uri, IRankingsDataService>>(), (t, u) => env.Primary<IMatchDataService>(),
+                    (IRegionManager)Stub.Create(typeof(IRegionManager)), env.Get<Func<FieldTypes, Uri, IRankingsDataService>>(), (t, u) => env.Primary<IMatchDataService>(),
                     NullLogger<EventWizardController>.Instance, env.Get<ILifetimeScope>());
                 Assert.Equal(env.EventId, controller.CurrentlyActiveRALVIDOREventId());
                 Assert.Equal(10, data.GetEventTeamsCount());

@@ -107,10 +107,16 @@ namespace RALVIDOR.Web.Tests
                 wizard.InsertNewSchedule(details, stations);
                 Schedule = details.Select(d => d.RALVIDORScheduleDetailId).ToArray();
             }
-            match1 = new Lazy<Guid>(() => Play(Schedule[0], 60, 40));
+            match1 = new Lazy<Guid>(() =>
+            {
+                Guid matchId = Play(Schedule[0], 60, 40);
+                // After the commit the match screens feed the 2022 ranking data through the game-specific match route.
+                Send<object>(HttpMethod.Put, "gamespecific/api/v1.0/match_gs/put/UpdateQualificationRankings/" + Schedule[0]);
+                return matchId;
+            });
         }
 
-        /// <summary>Match 1 (1001-1003 red 60, 1004-1006 blue 40), played through the match API.</summary>
+        /// <summary>Match 1 (1001-1003 red 60, 1004-1006 blue 40), played through the match API, its ranking data updated.</summary>
         public Guid Match1 => match1.Value;
 
         /// <summary>
@@ -150,7 +156,7 @@ namespace RALVIDOR.Web.Tests
         public HttpResponseMessage Request(HttpMethod method, string url, object body = null, bool fta = false, params KeyValuePair<string, string>[] headers)
         {
             var request = new HttpRequestMessage(method, url);
-            if (body != null) request.Content = new StringContent(JsonConvert.SerializeObject(body, Json), Encoding.UTF8, "application/json");
+            if (body != null) request.Content = new StringContent(body as string ?? JsonConvert.SerializeObject(body, Json), Encoding.UTF8, "application/json");
             if (fta) request.Headers.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(FtaUser + ":" + FtaToken)));
             foreach (var header in headers) request.Headers.Add(header.Key, header.Value);
             return client.SendAsync(request).Result;

@@ -24,17 +24,14 @@ namespace RALVIDOR.GameSpecific.Module.Converters
             var type = (BayPreMatchType)value;
             switch (type)
             {
-                case BayPreMatchType.NotSet:
-                    filename = "None.png";
-                    break;
-                case BayPreMatchType.None:
+                case BayPreMatchType.Unknown:
                     filename = "None.png";
                     break;
                 // Pre-match panels use a separate image from the scoring view's Panel.png.
                 case BayPreMatchType.Panel:
                     filename = "Panel_Null.png";
                     break;
-                case BayPreMatchType.Hatch:
+                case BayPreMatchType.Cargo:
                     filename = "Cargo.png";
                     break;
                 default:

@@ -32,10 +32,10 @@ namespace RALVIDOR.GameSpecific.Module.Converters
                     break;
                 // Both pieces in one bay are shown as a single combined image, not two layered
                 // ones.
-                case BayScoringType.PanelAndHatch:
+                case BayScoringType.PanelAndCargo:
                     filename = "PanelAndCargo.png";
                     break;
-                case BayScoringType.Hatch:
+                case BayScoringType.Cargo:
                     filename = "Cargo.png";
                     break;
                 // Unlisted values show the empty bay rather than failing.

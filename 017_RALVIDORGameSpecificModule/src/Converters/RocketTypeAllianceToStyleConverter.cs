@@ -27,7 +27,7 @@ namespace RALVIDOR.GameSpecific.Module.Converters
             Style style = null;
             switch (rocketType)
             {
-                case RocketType.Near:
+                case RocketType.RocketScoringSide:
                     switch (allianceType)
                     {
                         case AllianceType.Red:
@@ -38,7 +38,7 @@ namespace RALVIDOR.GameSpecific.Module.Converters
                             break;
                     }
                     break;
-                case RocketType.Far:
+                case RocketType.RocketFarSide:
                     switch (allianceType)
                     {
                         case AllianceType.Red:

@@ -21,8 +21,8 @@ namespace RALVIDOR.GameSpecific.Module.Converters
             Style rocketStyle = null;
             switch (converter)
             {
-                case S20.RocketType.Near: rocketStyle = NearStyle; break;
-                case S20.RocketType.Far:  rocketStyle = FarStyle; break;
+                case S20.RocketType.RocketScoringSide: rocketStyle = NearStyle; break;
+                case S20.RocketType.RocketFarSide:  rocketStyle = FarStyle; break;
             }
             return rocketStyle;
         }

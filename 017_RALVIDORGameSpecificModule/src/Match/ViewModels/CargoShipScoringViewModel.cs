@@ -28,18 +28,18 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         /// <summary>
         /// Falls back to Unknown when no parent is attached, as with the designer constructor.
         /// </summary>
-        public AllianceType Alliance => ParentViewModel?.Alliance ?? Common.Base.Enums.AllianceType.Unknown;
-        private BayPreMatchType bay1PreMatch = BayPreMatchType.None;
-        private BayPreMatchType bay2PreMatch = BayPreMatchType.None;
-        private BayPreMatchType bay3PreMatch = BayPreMatchType.None;
+        public AllianceType Alliance => ParentViewModel?.Alliance ?? Common.Base.Enums.AllianceType.None;
+        private BayPreMatchType bay1PreMatch = BayPreMatchType.Unknown;
+        private BayPreMatchType bay2PreMatch = BayPreMatchType.Unknown;
+        private BayPreMatchType bay3PreMatch = BayPreMatchType.Unknown;
 
         /// <summary>
         /// There are no pre-match fields for bays 4 and 5, so the front bays always use the plain
         /// scoring cycle.
         /// </summary>
-        private BayPreMatchType bay6PreMatch = BayPreMatchType.None;
-        private BayPreMatchType bay7PreMatch = BayPreMatchType.None;
-        private BayPreMatchType bay8PreMatch = BayPreMatchType.None;
+        private BayPreMatchType bay6PreMatch = BayPreMatchType.Unknown;
+        private BayPreMatchType bay7PreMatch = BayPreMatchType.Unknown;
+        private BayPreMatchType bay8PreMatch = BayPreMatchType.Unknown;
 
         public CargoShipScoringViewModel() // so we can test it in XAML
         {
@@ -63,39 +63,39 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         {   //cargobay left and right are default to none
             switch (param)
             {
-                case CargoBayType.BayLeft1:
+                case CargoBayType.Bay1:
                     Bay1PreMatch = NextPreMatchSelection(Bay1PreMatch);
                     break;
-                case CargoBayType.BayLeft2:
+                case CargoBayType.Bay2:
                     Bay2PreMatch = NextPreMatchSelection(Bay2PreMatch);
                     break;
-                case CargoBayType.BayLeft3:
+                case CargoBayType.Bay3:
                     Bay3PreMatch = NextPreMatchSelection(Bay3PreMatch);
                     break;
 
-                case CargoBayType.BayRight1:
+                case CargoBayType.Bay6:
                     Bay6PreMatch = NextPreMatchSelection(Bay6PreMatch);
                     break;
-                case CargoBayType.BayRight2:
+                case CargoBayType.Bay7:
                     Bay7PreMatch = NextPreMatchSelection(Bay7PreMatch);
                     break;
-                case CargoBayType.BayRight3:
+                case CargoBayType.Bay8:
                     Bay8PreMatch = NextPreMatchSelection(Bay8PreMatch);
                     break;
             }
         }
         /// <summary>
-        /// Cycle is None -&gt; LevelOne -&gt; LevelTwo -&gt; LevelOne. Once set, a bay alternates
-        /// between the two levels and only Reset brings it back to None.
+        /// Cycle is Unknown -&gt; Panel -&gt; Cargo -&gt; Panel. Once set, a bay alternates
+        /// between the two pieces and only Reset brings it back to Unknown.
         /// </summary>
         private static BayPreMatchType NextPreMatchSelection(BayPreMatchType param)
         {
-            BayPreMatchType retVal = BayPreMatchType.None;
+            BayPreMatchType retVal = BayPreMatchType.Unknown;
             switch (param)
             {
-                case BayPreMatchType.None: retVal = BayPreMatchType.LevelOne; break;
-                case BayPreMatchType.LevelOne: retVal = BayPreMatchType.LevelTwo; break;
-                case BayPreMatchType.LevelTwo: retVal = BayPreMatchType.LevelOne; break;
+                case BayPreMatchType.Unknown: retVal = BayPreMatchType.Panel; break;
+                case BayPreMatchType.Panel: retVal = BayPreMatchType.Cargo; break;
+                case BayPreMatchType.Cargo: retVal = BayPreMatchType.Panel; break;
             }
             return retVal;
         }
@@ -110,15 +110,15 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
 
         public ICommand MatchBayCommand => matchBayCommand;
         /// <summary>
-        /// Only a LevelOne pre-match switches a bay to the pre-select cycle. None and LevelTwo both
+        /// Only a Panel pre-match switches a bay to the pre-select cycle. Unknown and Cargo both
         /// use the plain cycle.
         /// </summary>
         private void OnMatchBayCommand(CargoBayType? param)
         {   //cargobays are default to none
             switch (param)
             {
-                case CargoBayType.BayLeft1:
-                    if (Bay1PreMatch == BayPreMatchType.LevelOne)
+                case CargoBayType.Bay1:
+                    if (Bay1PreMatch == BayPreMatchType.Panel)
                     {
                         Bay1 = NextMatchSelectionPreSelectPanel(Bay1);
                     }
@@ -127,8 +127,8 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                         Bay1 = NextMatchSelection(Bay1);
                     }
                     break;
-                case CargoBayType.BayLeft2:
-                    if (Bay2PreMatch == BayPreMatchType.LevelOne)
+                case CargoBayType.Bay2:
+                    if (Bay2PreMatch == BayPreMatchType.Panel)
                     {
                         Bay2 = NextMatchSelectionPreSelectPanel(Bay2);
                     }
@@ -137,8 +137,8 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                         Bay2 = NextMatchSelection(Bay2);
                     }
                     break;
-                case CargoBayType.BayLeft3:
-                    if (Bay3PreMatch == BayPreMatchType.LevelOne)
+                case CargoBayType.Bay3:
+                    if (Bay3PreMatch == BayPreMatchType.Panel)
                     {
                         Bay3 = NextMatchSelectionPreSelectPanel(Bay3);
                     }
@@ -148,14 +148,14 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                     }
                     break;
                 // Front bays have no pre-match setting and always use the plain cycle.
-                case CargoBayType.BayFront1:
+                case CargoBayType.Bay4:
                     Bay4 = NextMatchSelection(Bay4);
                     break;
-                case CargoBayType.BayFront2:
+                case CargoBayType.Bay5:
                     Bay5 = NextMatchSelection(Bay5);
                     break;
-                case CargoBayType.BayRight1:
-                    if (Bay6PreMatch == BayPreMatchType.LevelOne)
+                case CargoBayType.Bay6:
+                    if (Bay6PreMatch == BayPreMatchType.Panel)
                     {
                         Bay6 = NextMatchSelectionPreSelectPanel(Bay6);
                     }
@@ -164,8 +164,8 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                         Bay6 = NextMatchSelection(Bay6);
                     }
                     break;
-                case CargoBayType.BayRight2:
-                    if (Bay7PreMatch == BayPreMatchType.LevelOne)
+                case CargoBayType.Bay7:
+                    if (Bay7PreMatch == BayPreMatchType.Panel)
                     {
                         Bay7 = NextMatchSelectionPreSelectPanel(Bay7);
                     }
@@ -174,8 +174,8 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                         Bay7 = NextMatchSelection(Bay7);
                     }
                     break;
-                case CargoBayType.BayRight3:
-                    if (Bay8PreMatch == BayPreMatchType.LevelOne)
+                case CargoBayType.Bay8:
+                    if (Bay8PreMatch == BayPreMatchType.Panel)
                     {
                         Bay8 = NextMatchSelectionPreSelectPanel(Bay8);
                     }
@@ -187,33 +187,33 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             }
         }
         /// <summary>
-        /// Pre-select cycle: ScoredLevel1 &lt;-&gt; ScoredLevel2. It never yields NotScored. A bay
-        /// that is NotScored or ScoredLevel3 moves to ScoredLevel1 on the first press.
+        /// Pre-select cycle: Panel &lt;-&gt; PanelAndCargo. It never yields None. A bay
+        /// that is None or Cargo moves to Panel on the first press.
         /// </summary>
         private static BayScoringType NextMatchSelectionPreSelectPanel(BayScoringType param)
         {
-            BayScoringType retVal = BayScoringType.ScoredLevel1;
+            BayScoringType retVal = BayScoringType.Panel;
             switch (param)
             {
-                case BayScoringType.ScoredLevel1: retVal = BayScoringType.ScoredLevel2; break;
-                case BayScoringType.ScoredLevel2: retVal = BayScoringType.ScoredLevel1; break;
+                case BayScoringType.Panel: retVal = BayScoringType.PanelAndCargo; break;
+                case BayScoringType.PanelAndCargo: retVal = BayScoringType.Panel; break;
             }
             return retVal;
         }
 
         /// <summary>
-        /// Cycle is NotScored -&gt; ScoredLevel1 -&gt; ScoredLevel2 -&gt; NotScored. ScoredLevel3
+        /// Cycle is None -&gt; Panel -&gt; PanelAndCargo -&gt; None. Cargo
         /// is never produced here and is cleared on the next press.
         /// </summary>
         private static BayScoringType NextMatchSelection(BayScoringType param)
         {
-            BayScoringType retVal = BayScoringType.NotScored;
+            BayScoringType retVal = BayScoringType.None;
             switch (param)
             {
-                case BayScoringType.NotScored: retVal = BayScoringType.ScoredLevel1; break;
-                case BayScoringType.ScoredLevel1: retVal = BayScoringType.ScoredLevel2; break;
-                case BayScoringType.ScoredLevel2: retVal = BayScoringType.NotScored; break;
-                case BayScoringType.ScoredLevel3: retVal = BayScoringType.NotScored; break;
+                case BayScoringType.None: retVal = BayScoringType.Panel; break;
+                case BayScoringType.Panel: retVal = BayScoringType.PanelAndCargo; break;
+                case BayScoringType.PanelAndCargo: retVal = BayScoringType.None; break;
+                case BayScoringType.Cargo: retVal = BayScoringType.None; break;
             }
             return retVal;
         }
@@ -227,27 +227,27 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         public BayScoringType Bay8 { get { return bay8; } set { SetProperty(ref bay8, value); } }
 
         /// <summary>
-        /// Restores the constructor defaults: every pre-match setting goes to None and every bay
-        /// goes to NotScored. The pre-match values do not change existing scores; they only affect
+        /// Restores the constructor defaults: every pre-match setting goes to Unknown and every bay
+        /// goes to None. The pre-match values do not change existing scores; they only affect
         /// later presses.
         /// </summary>
         public void Reset()
         {
-            Bay1PreMatch = BayPreMatchType.None;
-            Bay2PreMatch = BayPreMatchType.None;
-            Bay3PreMatch = BayPreMatchType.None;
-            Bay6PreMatch = BayPreMatchType.None;
-            Bay7PreMatch = BayPreMatchType.None;
-            Bay8PreMatch = BayPreMatchType.None;
+            Bay1PreMatch = BayPreMatchType.Unknown;
+            Bay2PreMatch = BayPreMatchType.Unknown;
+            Bay3PreMatch = BayPreMatchType.Unknown;
+            Bay6PreMatch = BayPreMatchType.Unknown;
+            Bay7PreMatch = BayPreMatchType.Unknown;
+            Bay8PreMatch = BayPreMatchType.Unknown;
 
-            Bay1 = BayScoringType.NotScored;
-            Bay2 = BayScoringType.NotScored;
-            Bay3 = BayScoringType.NotScored;
-            Bay4 = BayScoringType.NotScored;
-            Bay5 = BayScoringType.NotScored;
-            Bay6 = BayScoringType.NotScored;
-            Bay7 = BayScoringType.NotScored;
-            Bay8 = BayScoringType.NotScored;
+            Bay1 = BayScoringType.None;
+            Bay2 = BayScoringType.None;
+            Bay3 = BayScoringType.None;
+            Bay4 = BayScoringType.None;
+            Bay5 = BayScoringType.None;
+            Bay6 = BayScoringType.None;
+            Bay7 = BayScoringType.None;
+            Bay8 = BayScoringType.None;
         }
     }
 }

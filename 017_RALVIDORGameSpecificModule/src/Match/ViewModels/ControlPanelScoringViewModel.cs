@@ -22,7 +22,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         /// Falls back to NA while no parent is attached, as when the parameterless constructor was
         /// used and ParentViewModel has not been set yet.
         /// </summary>
-        public AllianceType Alliance => ParentViewModel?.Alliance ?? AllianceType.NA;
+        public AllianceType Alliance => ParentViewModel?.Alliance ?? AllianceType.None;
         #endregion Public interface implementation
 
         #region Constructors

@@ -25,7 +25,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         /// <summary>
         /// Falls back to Unknown when no parent is attached, as with the designer constructor.
         /// </summary>
-        public AllianceType Alliance => ParentViewModel?.Alliance ?? Common.Base.Enums.AllianceType.Unknown;
+        public AllianceType Alliance => ParentViewModel?.Alliance ?? Common.Base.Enums.AllianceType.None;
         public RocketType Rocket { get; }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         /// </summary>
         public RocketScoringViewModel() //so we can test in xaml designer 
         {
-            Rocket = RocketType.Near;
+            Rocket = RocketType.RocketScoringSide;
             rocketBayCommand = new DelegateCommand<RocketBayType?>(OnRocketBayCommand);
         }
 
@@ -74,20 +74,20 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         }
 
         /// <summary>
-        /// Cycle is NotScored -&gt; ScoredLevel1 -&gt; ScoredLevel2 -&gt; NotScored. A bay needs
+        /// Cycle is None -&gt; Panel -&gt; PanelAndCargo -&gt; None. A bay needs
         /// three presses to return to where it started.
         /// </summary>
         private static BayScoringType NextScoringSelection(BayScoringType param)
         {
-            BayScoringType retVal = BayScoringType.NotScored;
+            BayScoringType retVal = BayScoringType.None;
             switch (param)
             {
-                case BayScoringType.NotScored: retVal = BayScoringType.ScoredLevel1; break;
-                case BayScoringType.ScoredLevel1: retVal = BayScoringType.ScoredLevel2; break;
-                case BayScoringType.ScoredLevel2: retVal = BayScoringType.NotScored; break;
-                // ScoredLevel3 is never produced by this cycle. If it is set from outside, the
+                case BayScoringType.None: retVal = BayScoringType.Panel; break;
+                case BayScoringType.Panel: retVal = BayScoringType.PanelAndCargo; break;
+                case BayScoringType.PanelAndCargo: retVal = BayScoringType.None; break;
+                // Cargo is never produced by this cycle. If it is set from outside, the
                 // next press clears it.
-                case BayScoringType.ScoredLevel3: retVal = BayScoringType.NotScored; break;
+                case BayScoringType.Cargo: retVal = BayScoringType.None; break;
             }
             return retVal;
         }
@@ -102,17 +102,17 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
 
         public bool Complete { get { return complete; } set { SetProperty(ref complete, value); } }
         /// <summary>
-        /// Returns every bay to NotScored and clears Complete. Each setter raises its own change
+        /// Returns every bay to None and clears Complete. Each setter raises its own change
         /// notification only if the value differs.
         /// </summary>
         public void Reset()
         {
-            TopLeft = BayScoringType.NotScored;
-            TopRight = BayScoringType.NotScored;
-            MidLeft = BayScoringType.NotScored;
-            MidRight = BayScoringType.NotScored;
-            LowLeft = BayScoringType.NotScored;
-            LowRight = BayScoringType.NotScored;
+            TopLeft = BayScoringType.None;
+            TopRight = BayScoringType.None;
+            MidLeft = BayScoringType.None;
+            MidRight = BayScoringType.None;
+            LowLeft = BayScoringType.None;
+            LowRight = BayScoringType.None;
             Complete = false;
         }
 

@@ -1,0 +1,174 @@
+using Newtonsoft.Json.Linq;
+using RALVIDOR.Common.Base.Enums;
+using RALVIDOR.Contract;
+using RALVIDOR.DataModel.TablesV1;
+using RALVIDOR.DataRepository.ViewItems;
+using RALVIDOR.GameSpecific.S2022;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using Xunit;
+using RALVIDORLog = RALVIDOR.Contract.RALVIDORLog;
+
+namespace RALVIDOR.Web.Tests
+{
+    /// <summary>Each REST API family and page family of the Field Server Web, as its clients call them.</summary>
+    [Collection("site")]
+    public class WebTests
+    {
+        private readonly Site site;
+
+        public WebTests(Site siteParam) { site = siteParam; }
+
+        [Fact]
+        public void SystemBaseAndSettingsAnswerForTheActiveEvent()
+        {
+            const string sb = "api/v1.0/systembase/get/";
+            Assert.Equal(site.EventId, site.Get<Guid?>(sb + "get_CurrentlyActiveRALVIDOREventId"));
+            Assert.Equal(Site.Code, site.Get<string>(sb + "get_CurrentlyActiveEventCode"));
+            Assert.Equal("Event " + Site.Code, site.Get<string>(sb + "get_CurrentlyActiveEventName"));
+            Assert.Equal(TournamentType.Regional, site.Get<TournamentType>(sb + "get_CurrentlyActiveTournamentType"));
+            Assert.Equal(PlayoffSizeTypes.EightAlliance, site.Get<PlayoffSizeTypes>(sb + "get_CurrentlyActiveNumberOfAlliances"));
+            Assert.Equal(site.Teams[1004], site.Get<Guid>(sb + "GetRALVIDORTeamId/1004"));
+            Assert.Equal(1004, site.Get<int?>(sb + "GetTeamNumber/" + site.Teams[1004]));
+
+            Assert.Equal(FieldTypes.Primary, site.Get<FieldTypes>("api/v1.0/settings/get/get_FieldType"));
+            Assert.Equal((ushort)15, site.Get<ushort>("api/v1.0/settings/get/get_AutoTime"));
+            Assert.Equal((ushort)135, site.Get<ushort>("api/v1.0/settings/get/get_TeleopTime"));
+        }
+
+        [Fact]
+        public void MatchIsInsertedAndUpdatedThroughTheMatchApi()
+        {
+            Guid matchId = site.Match1;
+
+            MatchModuleMatchViewItem result = site.Get<MatchModuleMatchViewItem[]>("api/v1.0/match/get/GetCurrentResults").Single(m => m.MatchId == matchId);
+            Assert.Equal(new[] { 60, 40 }, new[] { result.RedScore, result.BlueScore });
+            Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005, 1006 }, new[] { result.TeamNumberRed1, result.TeamNumberRed2, result.TeamNumberRed3, result.TeamNumberBlue1, result.TeamNumberBlue2, result.TeamNumberBlue3 });
+            Assert.NotNull(result.ScoreDetails);
+            MatchModuleScheduleViewItem[] schedule = site.Get<MatchModuleScheduleViewItem[]>("api/v1.0/match/get/GetCurrentSchedule");
+            Assert.Equal(new int?[] { 60, 40 }, schedule.Where(s => s.ScheduleDetailId == site.Schedule[0]).Select(s => new[] { s.FinalScoreRed, s.FinalScoreBlue }).Single());
+            Assert.Equal(1, site.Get<int>("api/v1.0/match/get/CountOfMatchesPlayed/Qualification"));
+        }
+
+        [Fact]
+        public void RankingsAreRecalculatedThroughTheRankingsApi()
+        {
+            Guid unused = site.Match1;
+            site.Send<object>(HttpMethod.Put, "api/v1.0/rankings/put/UpdateQualificationRanks");
+
+            List<TeamRanking> ranks = site.Get<List<TeamRanking>>("api/v1.0/rankings/get/GetTeamRankings").OrderBy(r => r.Ranking).ToList();
+            Assert.Equal(Enumerable.Range(1, 6), ranks.Select(r => r.Ranking));
+            int Number(TeamRanking r) => site.Teams.Single(t => t.Value == r.RALVIDORTeamId).Key;
+            Assert.Equal(new[] { 1001, 1002, 1003 }, ranks.Take(3).Select(Number).OrderBy(n => n));
+            Assert.All(ranks.Take(3), r => Assert.Equal(new[] { 1, 0, 1 }, new[] { r.Wins, r.Losses, r.MatchesPlayed }));
+            Assert.All(ranks.Skip(3), r => Assert.Equal(new[] { 0, 1 }, new[] { r.Wins, r.Losses }));
+            Assert.Equal(6, site.Get<Guid[]>("api/v1.0/rankings/get/GetRALVIDORTeamIdsWithRankingRecord").Length);
+        }
+
+        [Fact]
+        public void AudienceDataNamesTheTeamsOfAScheduledMatch()
+        {
+            AudienceBaseData data = site.Get<AudienceBaseData>("api/v1.0/audience/get/GetBase/Qualification/2");
+            Assert.True(data.WinsLossesAreRelevant);
+            Assert.Equal(new[] { 1001, 1004, 1005 }, data.RegularTeams.Where(t => t.Alliance == AllianceType.Red).OrderBy(t => t.Station).Select(t => t.TeamNumber));
+            Assert.Equal(new[] { 1002, 1003, 1006 }, data.RegularTeams.Where(t => t.Alliance == AllianceType.Blue).OrderBy(t => t.Station).Select(t => t.TeamNumber));
+            Assert.False(string.IsNullOrEmpty(site.Get<string>("api/v1.0/audience/get/GetRALVIDORVersion")));
+            Assert.NotNull(site.Get<JObject>("api/v1.0/audience/get/GetMatchStatusInfo"));
+        }
+
+        [Fact]
+        public void FieldMonitorGivesTheResultsAndTheLogsTheDriverStationServiceWrote()
+        {
+            Guid matchId = site.Match1;
+            FieldServerWebMatchViewItem result = site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResults/Qualification").Single(m => m.RALVIDORMatchId == matchId);
+            Assert.Equal(new int?[] { 1, 1001, 1006 }, new int?[] { result.MatchNumber, result.TeamNumberRed1, result.TeamNumberBlue3 });
+            Assert.Contains(site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResultsByTeamNumber/1005"), m => m.RALVIDORMatchId == matchId);
+
+            var logs = new[] { new RALVIDORLog { TimeStamp = DateTime.UtcNow, MatchTime = 12, IsEnabled = true, IsAuto = true, Battery = 12.5m, LostPackets = 3 }, new RALVIDORLog { TimeStamp = DateTime.UtcNow.AddSeconds(1), MatchTime = 11, IsEnabled = true, Battery = 12.25m } };
+            site.Send<object>(HttpMethod.Put, $"api/v1.0/driverstationservice/put/UpdateMatchStationLogs/{matchId}", new[] { new MatchStationLogData { Alliance = AllianceType.Blue, Station = StationType.Station2, RALVIDORLogData = logs } });
+
+            var shown = site.Get<FieldServerWebMatchShowLogViewItem[]>($"api/v1.0/fieldmonitor/get/GetLog/{matchId}/Blue/Station2");
+            Assert.Equal(new[] { 12, 11 }, shown.Select(l => l.MatchTime));
+            Assert.Equal(new[] { 12.5m, 12.25m }, shown.Select(l => l.Battery));
+            Assert.True(shown[0].Auto && shown[0].Enabled && !shown[1].Auto);
+            Assert.Empty(site.Get<FieldServerWebMatchShowLogViewItem[]>($"api/v1.0/fieldmonitor/get/GetLog/{matchId}/Red/Station2"));
+        }
+
+        [Fact]
+        public void WpaKioskDownloadsTheKeysOnlyWithTheEventPin()
+        {
+            WPAKioskResult result = site.Get<WPAKioskResult>("api/v1.0/WPAKiosk/download/" + Site.Pin.ToLower());
+            Assert.True(result.Success, result.ErrorMessage);
+            Assert.Equal("Event " + Site.Code, result.EventName);
+            Assert.Equal(site.Teams.Keys.OrderBy(n => n), result.TeamKeys.Select(k => k.TeamNumber).OrderBy(n => n));
+            Assert.All(result.TeamKeys, k => Assert.False(string.IsNullOrEmpty(k.WPAKey)));
+
+            WPAKioskResult refused = site.Get<WPAKioskResult>("api/v1.0/WPAKiosk/download/0000");
+            Assert.False(refused.Success);
+            Assert.Null(refused.TeamKeys);
+            Assert.StartsWith("Incorrect Event PIN", refused.ErrorMessage);
+        }
+
+        [Fact]
+        public void FtaAppNotesNeedTheApisBasicAuthentication()
+        {
+            string notes = $"api/v1.0/FTA/{Site.Year}/{Site.Code}/eventNotes";
+            HttpResponseMessage refused = site.Request(HttpMethod.Post, notes, "{\"noteText\":\"no auth\"}");
+            Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
+            Assert.Contains("Basic", refused.Headers.WwwAuthenticate.ToString());
+
+            HttpResponseMessage created = site.Request(HttpMethod.Post, notes, "{\"noteText\":\"Field 1 radio swapped\"}", true, new KeyValuePair<string, string>("RALVIDOR-DeviceIdentification", "tablet-1"));
+            Assert.Equal(HttpStatusCode.OK, created.StatusCode);
+            Guid noteId = (Guid)JObject.Parse(created.Content.ReadAsStringAsync().Result)["noteId"];
+
+            HttpResponseMessage read = site.Request(HttpMethod.Get, notes, null, true);
+            Assert.Equal(HttpStatusCode.OK, read.StatusCode);
+            JToken note = JObject.Parse(read.Content.ReadAsStringAsync().Result)["EventNotes"].Single(n => (Guid)n["noteId"] == noteId);
+            Assert.Equal("Field 1 radio swapped", (string)note["note"]);
+        }
+
+        [Fact]
+        public void FtaAppApiAnswersNotFoundForAnEventThatIsNotActive()
+        {
+            HttpResponseMessage response = site.Request(HttpMethod.Get, $"api/v1.0/FTA/{Site.Year}/NOPE/eventNotes", null, true);
+            Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
+            Assert.Contains("Invalid Event Requested", response.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void GameSpecificRoutesGiveThe2022ScoresOfAPlayedMatch()
+        {
+            Guid matchId = site.Match1;
+            site.Send<object>(HttpMethod.Put, "gamespecific/api/v1.0/match_gs/put/RecalcAllQualificationRankings");
+            List<AudienceGameSpecific> scores = site.Get<List<AudienceGameSpecific>>("gamespecific/api/v1.0/audience_gs/get/GetGameSpecific/Qualification/1");
+            Assert.Equal(new[] { AllianceType.Red, AllianceType.Blue }, scores.Select(s => s.Alliance));
+            Assert.Equal(new int?[] { 60, 40 }, scores.Select(s => s.TotalPoints));
+            Assert.Equal(new[] { true, false }, scores.Select(s => s.Won));
+            Assert.NotNull(site.Get<JArray>("gamespecific/api/v1.0/audience_gs/get/GetAvatars/Qualification/1"));
+            Assert.Contains("60", site.Page("FieldMonitor/Matches/Score?matchId=" + matchId));
+        }
+
+        [Fact]
+        public void HomeFieldMonitorPitAndReportsPagesRender()
+        {
+            Assert.Contains("Field Server", site.Page("/"));
+            Guid matchId = site.Match1;
+            string matches = site.Page("FieldMonitor/MatchesByLevel?levelParam=Qualification");
+            Assert.Contains("Qualification 1", matches);
+            Assert.Contains("matchId=" + matchId, matches);
+            site.Page("FieldMonitor");
+
+            HttpResponseMessage pit = site.Request(HttpMethod.Get, "Pit");
+            Assert.Equal(HttpStatusCode.Redirect, pit.StatusCode);
+            Assert.Equal("/Pit/Qual", pit.Headers.Location.OriginalString);
+            Assert.Contains("Pit Display", site.Page("Pit/Qual"));
+
+            string reports = site.Page("Reports");
+            Assert.Contains("/Reports/ScheduleReportQualification", reports);
+            site.Page("Reports/ScheduleReportQualification");
+        }
+    }
+}
