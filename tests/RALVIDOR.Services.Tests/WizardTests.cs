@@ -78,8 +78,9 @@ namespace RALVIDOR.Services.Tests
             using (var env = new Env("WZ1").Event(PlayoffSizeTypes.EightAlliance, TournamentType.Regional, numbers))
             {
                 var data = env.Get<IEventWizardDataService>();
-                // The message box service names WPF types in its members, which Mono cannot load,
-                // so none is given: the steps below are those that use it only on failure.
+                // Mono has no WPF: the message box service's members name WPF types, so none is given,
+                // and the controller's members that name WPF types (message boxes, step views) can't
+                // be compiled here; the steps below use the others and the work those hand on.
                 var controller = new EventWizardController(env.Get<ISystemBaseDataService>(), data, env.Get<ISettingsWithNotifyDataService>(),
                     (IEventWizardStepController)Stub.Create(typeof(IEventWizardStepController)), env.Get<IEventWizardGameGenericController>(), env.Get<IMatchMakerService>(),
                     (IBackupService)Stub.Create(typeof(IBackupService)), env.Get<IInfrastructureHubClient>(), null, (IPromptBoxService)Stub.Create(typeof(IPromptBoxService)),
@@ -98,7 +99,7 @@ namespace RALVIDOR.Services.Tests
                 data.UpdateScheduleDay(day, 9, start);
                 data.AddScheduleDayBreak(day);
                 data.UpdateBreakDetails(day, 0, "Lunch", 4, 30, true);
-                Assert.True(controller.VerifyReadyForGenerateSchedule(env.EventId, parameters, TournamentLevel.Qualification));
+                Assert.Equal(9, data.GetScheduleDays(parameters).Single().HowManyMatches);
 
                 // OnGenerateMatchSchedule shows the busy box and hands this work to a background worker.
                 env.Get<IEventWizardGameGenericController>().generateMatchScheduleWorker_DoWork(null, new DoWorkEventArgs(Tuple.Create(parameters, TournamentLevel.Qualification)));
@@ -129,7 +130,8 @@ namespace RALVIDOR.Services.Tests
                 data.ChangeSchedulePublicVis(TournamentLevel.Qualification, true);
                 Assert.Equal("Qualification", data.GetCurrentlyPubliclyVisibleSchedulesAsString());
                 Assert.True(data.TournamentLevelHasPlayableSchedule(TournamentLevel.Qualification));
-                Assert.Empty(dispatcher.Errors);
+                // The completion then shows the new schedule in the MatchMaker step view (WPF).
+                Assert.All(dispatcher.Errors, e => Assert.Contains("PresentationFramework", e.Message));
             }
         }
     }

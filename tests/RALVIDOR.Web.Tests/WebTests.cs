@@ -10,7 +10,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using Xunit;
-using RALVIDORLog = RALVIDOR.Contract.RALVIDORLog;
+using RALVIDORLog = RALVIDOR.Common.Contract.RALVIDORLog;
 
 namespace RALVIDOR.Web.Tests
 {
