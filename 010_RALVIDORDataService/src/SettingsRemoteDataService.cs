@@ -4,6 +4,8 @@ using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using Microsoft.Extensions.Logging;
 using System;
+using System.Net;
+using System.Security;
 using System.Reflection;
 using System.Windows.Media;
 
@@ -42,12 +44,12 @@ namespace RALVIDOR.DataService
         /// such as "get_BackgroundVideoMessage", not the property name. That string is the remote
         /// key, so renaming a property changes which setting is fetched.
         /// </summary>
-        public string BackgroundVideoMessage { get => RemoteDataServiceImp<string>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public string BackgroundVideoMessage { get => RemoteDataServiceImp<string>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
         /// <summary>
         /// The remote key here is "get_VideoSwitchOption". The enum type must match what the API
         /// returns for that key.
         /// </summary>
-        public VideoSwitchOptions VideoSwitchOption { get => RemoteDataServiceImp<VideoSwitchOptions>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public VideoSwitchOptions VideoSwitchOption { get => RemoteDataServiceImp<VideoSwitchOptions>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
         #endregion
 
         #region Time Properties
@@ -55,12 +57,12 @@ namespace RALVIDOR.DataService
         /// Each time property makes a remote call on every read, with no caching here. Read it once
         /// into a local when the value is used repeatedly.
         /// </summary>
-        public FieldTypes FieldType { get => RemoteDataServiceImp<FieldTypes>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public FieldTypes FieldType { get => RemoteDataServiceImp<FieldTypes>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
         /// <summary>
         /// AutoTime and TeleopTime are read as ushort, so the stored value must fit 0 to 65535.
         /// </summary>
-        public ushort AutoTime { get => RemoteDataServiceImp<ushort>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public ushort TeleopTime { get => RemoteDataServiceImp<ushort>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public ushort AutoTime { get => RemoteDataServiceImp<ushort>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
+        public ushort TeleopTime { get => RemoteDataServiceImp<ushort>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
         #endregion
 
         #region IP Address
@@ -68,9 +70,9 @@ namespace RALVIDOR.DataService
         /// The remote key is "get_SignalRServerTimeout". The name of the enclosing region has no
         /// effect on the key.
         /// </summary>
-        public int SignalRServerTimeout { get => RemoteDataServiceImp<int>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public int SignalRServerTimeout { get => RemoteDataServiceImp<int>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
 
-        public int SignalRClientHandshakeTimeout { get => RemoteDataServiceImp<int>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public int SignalRClientHandshakeTimeout { get => RemoteDataServiceImp<int>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
         #endregion
 
         #region Scoring
@@ -78,25 +80,24 @@ namespace RALVIDOR.DataService
         /// The nullable Override values sit beside non-nullable Default values under a parallel
         /// name. A caller can fall back to the default when the override is null.
         /// </summary>
-        public int? OverrideThresholdCargoBonusLong { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public int? OverrideThresholdCargoAuto { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public int? OverrideThresholdCargoBonusShort { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public int? OverrideThresholdCargoBonusLong { get => RemoteDataServiceImp<int?>.get(this, "get_OverrideThresholdStage1"); set => throw new NotSupportedException(); }
+        public int? OverrideThresholdCargoAuto { get => RemoteDataServiceImp<int?>.get(this, "get_OverrideThresholdStage2"); set => throw new NotSupportedException(); }
+        public int? OverrideThresholdCargoBonusShort { get => RemoteDataServiceImp<int?>.get(this, "get_OverrideThresholdStage3"); set => throw new NotSupportedException(); }
         /// <summary>
-        /// The underscore-separated Default names are part of their keys, such as
-        /// "get_DefaultThreshold_CargoBonus_Long". Keep them as written even though the Override
-        /// names differ in style.
+        /// The web server serves the thresholds under their older stage names (Stage1 = cargo bonus
+        /// long, Stage2 = cargo auto, Stage3 = cargo bonus short), so those keys are written out.
         /// </summary>
-        public int DefaultThreshold_CargoBonus_Long { get => RemoteDataServiceImp<int>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public int DefaultThreshold_CargoAuto { get => RemoteDataServiceImp<int>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public int DefaultThreshold_CargoBonus_Short { get => RemoteDataServiceImp<int>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public int DefaultThreshold_CargoBonus_Long { get => RemoteDataServiceImp<int>.get(this, "get_DefaultThreshold_Stage1"); }
+        public int DefaultThreshold_CargoAuto { get => RemoteDataServiceImp<int>.get(this, "get_DefaultThreshold_Stage2"); }
+        public int DefaultThreshold_CargoBonus_Short { get => RemoteDataServiceImp<int>.get(this, "get_DefaultThreshold_Stage3"); }
         /// <summary>
         /// A null override is distinct from false and is passed through as returned.
         /// </summary>
-        public bool? OverrideLowerMotorPulse { get => RemoteDataServiceImp<bool?>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public bool? OverrideUpperMotorPulse { get => RemoteDataServiceImp<bool?>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public int? OverridePulseDurationOn { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public int? OverridePulseDurationOff { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); }
-        public int? OverrideFieldTestMotorDuration { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); }
+        public bool? OverrideLowerMotorPulse { get => RemoteDataServiceImp<bool?>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
+        public bool? OverrideUpperMotorPulse { get => RemoteDataServiceImp<bool?>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
+        public int? OverridePulseDurationOn { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
+        public int? OverridePulseDurationOff { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
+        public int? OverrideFieldTestMotorDuration { get => RemoteDataServiceImp<int?>.get(this, MethodBase.GetCurrentMethod().Name); set => throw new NotSupportedException(); }
         public bool DefaultLowerMotorPulse { get => RemoteDataServiceImp<bool>.get(this, MethodBase.GetCurrentMethod().Name); }
         public bool DefaultUpperMotorPulse { get => RemoteDataServiceImp<bool>.get(this, MethodBase.GetCurrentMethod().Name); }
         public int DefaultPulseDurationOn { get => RemoteDataServiceImp<int>.get(this, MethodBase.GetCurrentMethod().Name); }
@@ -106,7 +107,7 @@ namespace RALVIDOR.DataService
         /// <summary>
         /// The key is still "get_OverrideUsingManualScoring", the same form as the other getters.
         /// </summary>
-        public bool? OverrideUsingManualScoring { get => RemoteDataServiceImp<bool?>.get(this, MethodBase.GetCurrentMethod()?.Name); }
+        public bool? OverrideUsingManualScoring { get => RemoteDataServiceImp<bool?>.get(this, MethodBase.GetCurrentMethod()?.Name); set => throw new NotSupportedException(); }
         #endregion
 
         #region Screen Display
@@ -266,6 +267,123 @@ namespace RALVIDOR.DataService
         public string GetAudienceOBSIntegrationPassword(string configIdParam) =>
             RemoteDataServiceImp<string>.get(this, MethodBase.GetCurrentMethod().Name, configIdParam);
         #endregion
+        #endregion
+
+        #region Not served by the web server
+        // The members below have no route on the web server: only the local service serves them.
+        public string USBDatabaseBackupDirectory { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string HDDDatabaseBackupDirectory { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public AuxSCCConfigType AuxSCCConfig { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public MatchMakerTypes MatchMakerConfig { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public FieldAPTypes FieldAPType { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public RouterTypes RouterType { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ApiAuthorizationType AuthorizeApiRequest(string username, Guid authorizationKey, AppTypes appType) => throw new NotSupportedException();
+        public bool InOffSeasonTimeOfYear() => throw new NotSupportedException();
+        public string RALVIDORInstallersPath { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public TestRobotsGroupType TestRobotsGroup { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public TeamSignHWTypes TeamSignHWType { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public TeamSignTimeFormat TeamSignTimeFormat { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public PLCInterfaceType PLCInterfaceType { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int CurrentSeasonYear => throw new NotSupportedException();
+        public bool SmartRouter_UseDHCP { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public bool SmartRouter_VpnEnabled { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SmartRouter_VpnProfile { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SmartRouter_IP_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SmartRouter_Subnet_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SmartRouter_NS1_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SmartRouter_NS2_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SmartRouter_Gateway_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public bool InternalRouter_UseDHCP { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string InternalRouter_IP_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string InternalRouter_Subnet_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string InternalRouter_NS1_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string InternalRouter_NS2_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string InternalRouter_Gateway_Config { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ushort DefaultAutoTime => throw new NotSupportedException();
+        public ushort DefaultTeleopTime => throw new NotSupportedException();
+        public ushort AutoTeleopTransitionTime { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ushort Warning1Time { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ushort Warning2Time { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ushort TimeoutWarning1Time { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ushort TimeoutTime { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ushort DefaultTimeoutTime => throw new NotSupportedException();
+        public ushort SensorDelayAuto { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ushort DefaultSensorDelayAuto => throw new NotSupportedException();
+        public ushort SensorDelayMatch { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public ushort DefaultSensorDelayMatch => throw new NotSupportedException();
+        public int CurrentWizardStep { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int MissedDSReceivePacketAlertCount { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int InititalDSReceiveWatchdogCount { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int DSUDPReceivePort { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int DSUDPSendPort { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int DSTCPListenPort { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int CiscoTelnetTimeout { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_TeamSign { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int TeamSignPort { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string RouterLogin { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string RouterPassword { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_Router { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int RouterPort { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_ScoreSwitch { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string ScoreSwitchLogin { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string ScoreSwitchPassword { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int ScoreSwitchPortTelnet { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SmartRouterLogin { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int SmartRouterPortSSH { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SmartRouterPassword { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_SmartRouter { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string AccessPointLogin { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string AccessPointPassword { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string AccessPoint_2pt4_SSID { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string AccessPoint_2pt4_WPAKey { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public AccessPointChannelsType_24GHz AccessPoint24Channel { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public AccessPointChannelsType_5GHz AccessPoint5Channel { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public AccessPointFrequenciesType_5GHz AccessPoint5Width { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public bool AccessPoint_FieldWifiEnabled { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public bool AccessPoint_FieldWifiUseDefaults { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_AccessPoint { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int AccessPointPortTelnet { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int AccessPointPortSSH { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public AccessPointMinRates AccessPointMinRate { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_PLC { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_ArenaStack { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_BlueStratix8000 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_BlueStratix5400 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_BlueArmorBlock { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_RedStratix8000 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_RedStratix5400 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_RedArmorBlock { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_SpareStratix8000 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_SpareStratix5400 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_SpareArmorBlock { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_RedDS1 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_RedDS2 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_BlueDS1 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_BlueDS2 { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int SignalRClientTimeoutInterval { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int SignalRServerHandshakeTimeout { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public int SignalRKeepAliveInterval { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public bool SignalREnableDetailedErrors { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_DriverLightsRedA { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_DriverLightsRedB { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_DriverLightsBlueA { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_DriverLightsBlueB { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_DriverLightsDefaultSpare { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public IPAddress IP_FieldHardware_SpareMiniScc { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public AuxIOConfigType AuxHubConfig { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string AzureStorageEndpoint { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string AzureAccountName { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string AzureAccountKey { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public bool SyncWithAzure { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public DateTime? TimeOfLastDataDownload { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public void FullBackupSystem(string path, int timeout) => throw new NotSupportedException();
+        public SecureString SettingsPassword => throw new NotSupportedException();
+        public SecureString FTAPassword => throw new NotSupportedException();
+        public SecureString OverrideSettingsPassword(Guid? RALVIDOREventId) => throw new NotSupportedException();
+        public string PrimaryFieldConnectionString { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string SecondaryFieldConnectionString { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public string PracticeFieldConnectionString { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public void TruncateScheduleForTeam(Guid RALVIDOREventIdParam, TournamentLevel tourneyLevelParam, int maxMatchNumberInclusive, System.Collections.Generic.Dictionary<Guid, int> teamAndMatches) => throw new NotSupportedException();
         #endregion
     }
 }

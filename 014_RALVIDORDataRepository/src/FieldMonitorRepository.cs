@@ -56,7 +56,7 @@ namespace RALVIDOR.DataRepository
 
             var scheduleDetails = contextParam.ScheduleDetails.Include(m => m.Matches)
                 .Where(s => s.RALVIDOREventId == ralvidorEventIdParam && s.TournamentLevel == levelParam)
-                .OrderBy(s => s.MatchNumber);
+                .OrderBy(s => s.MatchNumber).ToList();
 
             foreach (var scheduleDetail in scheduleDetails)
             {

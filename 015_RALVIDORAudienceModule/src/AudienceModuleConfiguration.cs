@@ -27,9 +27,7 @@ namespace RALVIDOR.Audience.Module
             builder.RegisterType<AudienceModule>();
 
             var restApiEndpoint = new TypedParameter(typeof(Uri), new Uri(ConfigurationManager.AppSettings["RestAPIEndpoint"]));
-            // The remote ISettingsDataService is 010's SettingsRemoteDataService, which is not yet in the 010 build
-            // (129 ISettingsDataService members missing); this registration is enabled once it is.
-            // builder.RegisterType<SettingsRemoteDataService>().As<ISettingsDataService>().WithParameter(restApiEndpoint).SingleInstance();
+            builder.RegisterType<SettingsRemoteDataService>().As<ISettingsDataService>().WithParameter(restApiEndpoint).SingleInstance();
             builder.RegisterType<SystemBaseRemoteDataService>().As<ISystemBaseDataService>().WithParameter(restApiEndpoint).SingleInstance();
             builder.RegisterType<AudienceRemoteDataService>().As<IAudienceDataService>().WithParameter(restApiEndpoint).SingleInstance();
 

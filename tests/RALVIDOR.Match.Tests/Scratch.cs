@@ -1,25 +1,36 @@
 using System;
+using System.IO;
+using RALVIDOR.Common.Base.Enums;
+using RALVIDOR.Contract.Interfaces;
+using RALVIDOR.GameSpecific.Module.Match.Interfaces;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace RALVIDOR.Match.Tests
 {
     public class Scratch
     {
-        private readonly ITestOutputHelper output;
-        public Scratch(ITestOutputHelper o) { output = o; }
-
-        static int Lazy(bool flag)
+        static void Try(string what, Action a)
         {
-            if (flag) { var x = System.Windows.Application.Current; return x == null ? 2 : 3; }
-            return 1;
+            try { a(); File.AppendAllText("/tmp/probe.log", what + ": ok\n"); } catch (Exception e) { File.AppendAllText("/tmp/probe.log", what + ": " + e + "\n"); }
         }
 
         [Fact]
-        public void JitProbe()
+        public void Probe()
         {
-            try { output.WriteLine("lazy(false)=" + Lazy(false)); } catch (Exception e) { output.WriteLine("false threw " + e.GetType() + ": " + e.Message); }
-            try { output.WriteLine("lazy(true)=" + Lazy(true)); } catch (Exception e) { output.WriteLine("true threw " + e.GetType() + ": " + e.Message); }
+            Env env = null;
+            Try("env", () => env = new Env("mt1"));
+            Try("event", () => env.Event(TournamentLevel.Qualification, new[] { 1, 2, 3, 4, 5, 6 }));
+            Try("calc", () => env.Get<IGameScoreCalculator>());
+            Try("match", () => env.Get<IMatchController>());
+            Try("review", () => env.Get<IMatchReviewController>());
+            Try("timer", () => env.Get<IMatchTimerService>().Initialize(5, null, null, null));
+            Try("mpvm", () => new RALVIDOR.Match.Module.ViewModels.MatchPlayViewModel());
+            Try("stationvm", () => typeof(RALVIDOR.Match.Module.ViewModels.MatchPlayViewModel.StationViewModel).GetFields());
+            Try("gsdvm", () => new Fake(typeof(IGameSpecificDetailsViewModel)).Proxy.ToString());
+            Try("mpvmfake", () => new Fake(typeof(IMatchPlayViewModel)).Proxy.ToString());
+            Try("mcvmfake", () => new Fake(typeof(IMatchConfigurationViewModel)).Proxy.ToString());
+            env?.Dispose();
+            Try("stationfake", () => new Fake(typeof(IStationViewModel)).Proxy.ToString());
         }
     }
 }

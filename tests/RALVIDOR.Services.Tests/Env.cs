@@ -42,7 +42,7 @@ namespace RALVIDOR.Services.Tests
         private const string Server = "Data Source=127.0.0.1;User ID=ralvidor;Password=ralvidor;PostgreSQL Database=ralvidor_services;";
         private static readonly object gate = new object();
         private static bool ready;
-        private static readonly Guid seasonId = Guid.NewGuid();
+        public static readonly Guid SeasonId = Guid.NewGuid();
         private readonly IContainer container;
         public readonly string Code;
         public Guid EventId;
@@ -62,7 +62,7 @@ namespace RALVIDOR.Services.Tests
                         context.Database.EnsureDeleted();
                         context.CreateDb();
                         context.CreateDbTables();
-                        context.Seasons.Add(new Season { RALVIDORSeasonId = seasonId, Program = ProgramType.ProgramSELVIBEX, SeasonName = "2022", Year = 2022, IsActive = true });
+                        context.Seasons.Add(new Season { RALVIDORSeasonId = SeasonId, Program = ProgramType.ProgramSELVIBEX, SeasonName = "2022", Year = 2022, IsActive = true });
                         context.SaveChanges();
                     }
                     ready = true;
@@ -128,6 +128,8 @@ namespace RALVIDOR.Services.Tests
 
         public T Get<T>() => container.Resolve<T>();
 
+        public IFRCDbSystemContext System() => Get<IFRCDbSystemContext>();
+
         public T Primary<T>() => container.ResolveKeyed<T>(FieldTypes.Primary);
 
         /// <summary>
@@ -138,7 +140,7 @@ namespace RALVIDOR.Services.Tests
         {
             var wizard = Get<IEventWizardDataService>();
             EventId = Guid.NewGuid();
-            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = EventId, RALVIDORSeasonId = seasonId, EventCode = Code, EventName = "Event " + Code, City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = alliances, TournamentType = type });
+            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = EventId, RALVIDORSeasonId = SeasonId, EventCode = Code, EventName = "Event " + Code, City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = alliances, TournamentType = type });
             Get<ISystemBaseDataService>().CurrentlyActiveRALVIDOREventId = EventId;
             wizard.CurrentlyActiveEventDbCreate();
             foreach (int n in teamNumbers)

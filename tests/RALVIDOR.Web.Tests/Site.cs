@@ -105,6 +105,7 @@ namespace RALVIDOR.Web.Tests
                 var details = matches.Select((m, i) => new ScheduleDetail { RALVIDORScheduleDetailId = Guid.NewGuid(), RALVIDOREventId = EventId, TournamentLevel = TournamentLevel.Qualification, MatchNumber = i + 1, FieldType = FieldTypes.Primary, Description = "Qualification " + (i + 1), StartTime = DateTime.UtcNow.AddMinutes(i), CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow }).ToList();
                 var stations = details.SelectMany((d, i) => matches[i].Select((team, s) => new ScheduleStation { RALVIDORScheduleDetailId = d.RALVIDORScheduleDetailId, RALVIDOREventId = EventId, Alliance = s < 3 ? AllianceType.Red : AllianceType.Blue, Station = (StationType)(s % 3 + 1), RALVIDORTeamId = Teams[team], CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow })).ToList();
                 wizard.InsertNewSchedule(details, stations);
+                Get<ISystemBaseDataService>().CurrentlyActiveTournamentLevel = TournamentLevel.Qualification;
                 Schedule = details.Select(d => d.RALVIDORScheduleDetailId).ToArray();
             }
             match1 = new Lazy<Guid>(() =>

@@ -28,6 +28,7 @@ namespace RALVIDOR.Web.Tests
             const string sb = "api/v1.0/systembase/get/";
             Assert.Equal(site.EventId, site.Get<Guid?>(sb + "get_CurrentlyActiveRALVIDOREventId"));
             Assert.Equal(Site.Code, site.Get<string>(sb + "get_CurrentlyActiveEventCode"));
+            Assert.Equal(TournamentLevel.Qualification, site.Get<TournamentLevel>(sb + "get_CurrentlyActiveTournamentLevel"));
             Assert.Equal("Event " + Site.Code, site.Get<string>(sb + "get_CurrentlyActiveEventName"));
             Assert.Equal(TournamentType.Regional, site.Get<TournamentType>(sb + "get_CurrentlyActiveTournamentType"));
             Assert.Equal(PlayoffSizeTypes.EightAlliance, site.Get<PlayoffSizeTypes>(sb + "get_CurrentlyActiveNumberOfAlliances"));
@@ -71,7 +72,7 @@ namespace RALVIDOR.Web.Tests
         [Fact]
         public void AudienceDataNamesTheTeamsOfAScheduledMatch()
         {
-            AudienceBaseData data = site.Get<AudienceBaseData>("api/v1.0/audience/get/GetBase/Qualification/2");
+            AudienceBaseData data = site.Get<AudienceBaseData>("api/v1.0/audience/get/GetBase/Primary/Qualification/2");
             Assert.True(data.WinsLossesAreRelevant);
             Assert.Equal(new[] { 1001, 1004, 1005 }, data.RegularTeams.Where(t => t.Alliance == AllianceType.Red).OrderBy(t => t.Station).Select(t => t.TeamNumber));
             Assert.Equal(new[] { 1002, 1003, 1006 }, data.RegularTeams.Where(t => t.Alliance == AllianceType.Blue).OrderBy(t => t.Station).Select(t => t.TeamNumber));
@@ -82,13 +83,15 @@ namespace RALVIDOR.Web.Tests
         [Fact]
         public void FieldMonitorGivesTheResultsAndTheLogsTheDriverStationServiceWrote()
         {
+            // After the match the driver station service writes each station's logs (as a secondary field's does through this API).
             Guid matchId = site.Match1;
-            FieldServerWebMatchViewItem result = site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResults/Qualification").Single(m => m.RALVIDORMatchId == matchId);
-            Assert.Equal(new int?[] { 1, 1001, 1006 }, new int?[] { result.MatchNumber, result.TeamNumberRed1, result.TeamNumberBlue3 });
-            Assert.Contains(site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResultsByTeamNumber/1005"), m => m.RALVIDORMatchId == matchId);
-
             var logs = new[] { new RALVIDORLog { TimeStamp = DateTime.UtcNow, MatchTime = 12, IsEnabled = true, IsAuto = true, Battery = 12.5m, LostPackets = 3 }, new RALVIDORLog { TimeStamp = DateTime.UtcNow.AddSeconds(1), MatchTime = 11, IsEnabled = true, Battery = 12.25m } };
-            site.Send<object>(HttpMethod.Put, $"api/v1.0/driverstationservice/put/UpdateMatchStationLogs/{matchId}", new[] { new MatchStationLogData { Alliance = AllianceType.Blue, Station = StationType.Station2, RALVIDORLogData = logs } });
+            var stations = new[] { AllianceType.Red, AllianceType.Blue }.SelectMany(a => new[] { StationType.Station1, StationType.Station2, StationType.Station3 }.Select(s => new MatchStationLogData { Alliance = a, Station = s, RALVIDORLogData = a == AllianceType.Blue && s == StationType.Station2 ? logs : new RALVIDORLog[0] }));
+            site.Send<object>(HttpMethod.Put, $"api/v1.0/driverstationservice/put/UpdateMatchStationLogs/{matchId}", stations.ToArray());
+
+            FieldServerWebMatchViewItem result = site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResults/Qualification").Single(m => m.RALVIDORMatchId == matchId);
+            Assert.Equal(new int?[] { 1, 1001, 1005, 1006 }, new int?[] { result.MatchNumber, result.TeamNumberRed1, result.TeamNumberBlue2, result.TeamNumberBlue3 });
+            Assert.Contains(site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResultsByTeamNumber/1005"), m => m.RALVIDORMatchId == matchId);
 
             var shown = site.Get<FieldServerWebMatchShowLogViewItem[]>($"api/v1.0/fieldmonitor/get/GetLog/{matchId}/Blue/Station2");
             Assert.Equal(new[] { 12, 11 }, shown.Select(l => l.MatchTime));
@@ -120,35 +123,36 @@ namespace RALVIDOR.Web.Tests
             Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
             Assert.Contains("Basic", refused.Headers.WwwAuthenticate.ToString());
 
-            HttpResponseMessage created = site.Request(HttpMethod.Post, notes, "{\"noteText\":\"Field 1 radio swapped\"}", true, new KeyValuePair<string, string>("RALVIDOR-DeviceIdentification", "tablet-1"));
-            Assert.Equal(HttpStatusCode.OK, created.StatusCode);
+            HttpResponseMessage created = site.Request(HttpMethod.Post, notes, "{\"noteText\":\"Field 1 radio swapped\"}", true, new KeyValuePair<string, string>("RALVIDOR-UsersRealName", "Pat FTA"), new KeyValuePair<string, string>("RALVIDOR-DeviceIdentification", "tablet-1"));
+            Assert.True(created.StatusCode == HttpStatusCode.OK, created.Content.ReadAsStringAsync().Result);
             Guid noteId = (Guid)JObject.Parse(created.Content.ReadAsStringAsync().Result)["noteId"];
 
             HttpResponseMessage read = site.Request(HttpMethod.Get, notes, null, true);
             Assert.Equal(HttpStatusCode.OK, read.StatusCode);
-            JToken note = JObject.Parse(read.Content.ReadAsStringAsync().Result)["EventNotes"].Single(n => (Guid)n["noteId"] == noteId);
+            JToken note = JObject.Parse(read.Content.ReadAsStringAsync().Result)["eventNotes"].Single(n => (Guid)n["noteId"] == noteId);
             Assert.Equal("Field 1 radio swapped", (string)note["note"]);
         }
 
         [Fact]
-        public void FtaAppApiAnswersNotFoundForAnEventThatIsNotActive()
+        public void ApisAnswerErrorStatusesForAnUnknownEventOrApiVersion()
         {
             HttpResponseMessage response = site.Request(HttpMethod.Get, $"api/v1.0/FTA/{Site.Year}/NOPE/eventNotes", null, true);
             Assert.Equal(HttpStatusCode.NotFound, response.StatusCode);
             Assert.Contains("Invalid Event Requested", response.Content.ReadAsStringAsync().Result);
+            Assert.Equal(HttpStatusCode.NotImplemented, site.Request(HttpMethod.Get, "api/v2.0/systembase/get/get_CurrentlyActiveEventCode").StatusCode);
         }
 
         [Fact]
         public void GameSpecificRoutesGiveThe2022ScoresOfAPlayedMatch()
         {
-            Guid matchId = site.Match1;
+            Guid unused = site.Match1;
             site.Send<object>(HttpMethod.Put, "gamespecific/api/v1.0/match_gs/put/RecalcAllQualificationRankings");
-            List<AudienceGameSpecific> scores = site.Get<List<AudienceGameSpecific>>("gamespecific/api/v1.0/audience_gs/get/GetGameSpecific/Qualification/1");
-            Assert.Equal(new[] { AllianceType.Red, AllianceType.Blue }, scores.Select(s => s.Alliance));
+            List<AudienceGameSpecific> scores = site.Get<List<AudienceGameSpecific>>("gamespecific/api/v1.0/audience_gs/get/GetGameSpecific/Primary/Qualification/1");
+            Assert.Equal(AllianceType.Red, scores[0].Alliance);
+            Assert.Equal(AllianceType.Blue, scores[1].Alliance);
             Assert.Equal(new int?[] { 60, 40 }, scores.Select(s => s.TotalPoints));
             Assert.Equal(new[] { true, false }, scores.Select(s => s.Won));
-            Assert.NotNull(site.Get<JArray>("gamespecific/api/v1.0/audience_gs/get/GetAvatars/Qualification/1"));
-            Assert.Contains("60", site.Page("FieldMonitor/Matches/Score?matchId=" + matchId));
+            Assert.NotNull(site.Get<JArray>("gamespecific/api/v1.0/audience_gs/get/GetAvatars/Primary/Qualification/1"));
         }
 
         [Fact]

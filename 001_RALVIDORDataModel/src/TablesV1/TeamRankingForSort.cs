@@ -12,6 +12,8 @@ namespace RALVIDOR.DataModel.TablesV1
 
         public double RandomSortValue { get; set; }
 
+        public TeamRankingForSort() { }
+
         public TeamRankingForSort(TeamRanking source)
         {
             foreach (var property in typeof(TeamRankingBase).GetProperties())

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Reflection;
 
 namespace RALVIDOR.Match.Module.Data
 {
@@ -39,13 +40,14 @@ namespace RALVIDOR.Match.Module.Data
 
         public class UIScreenDataTable : DataTable
         {
-            internal static readonly string[] IntColumns = { "id", "BTN_TOP_LEFT_STATE", "BTN_TOP_LEFT_SCREEN_ID", "BTN_TOP_RIGHT_STATE", "BTN_TOP_RIGHT_SCREEN_ID", "BTN_MIDDLE_LEFT_STATE", "BTN_MIDDLE_LEFT_SCREEN_ID", "BTN_MIDDLE_RIGHT_STATE", "BTN_MIDDLE_RIGHT_SCREEN_ID", "BTN_BOTTOM_LEFT_STATE", "BTN_BOTTOM_LEFT_SCREEN_ID", "BTN_BOTTOM_RIGHT_STATE", "BTN_BOTTOM_RIGHT_SCREEN_ID", "LCD_TOP_1_TEXT_ALIGN", "LCD_TOP_2_TEXT_ALIGN", "LCD_MIDDLE_LEFT_TEXT_ALIGN", "LCD_MIDDLE_RIGHT_TEXT_ALIGN", "LCD_BOTTOM_LEFT_TEXT_ALIGN", "LCD_BOTTOM_RIGHT_TEXT_ALIGN" };
-            internal static readonly string[] TextColumns = { "BTN_TOP_LEFT_COMMAND", "BTN_TOP_RIGHT_COMMAND", "BTN_MIDDLE_LEFT_COMMAND", "BTN_MIDDLE_RIGHT_COMMAND", "BTN_BOTTOM_LEFT_COMMAND", "BTN_BOTTOM_RIGHT_COMMAND", "LCD_TOP_1_TEXT", "LCD_TOP_2_TEXT", "LCD_MIDDLE_LEFT_TEXT", "LCD_MIDDLE_RIGHT_TEXT", "LCD_BOTTOM_LEFT_TEXT", "LCD_BOTTOM_RIGHT_TEXT" };
-
+            /// <summary>The columns are the screen id and the fields of UIScreenRow, under the same names.</summary>
             public UIScreenDataTable() : base("UIScreen")
             {
-                foreach (string name in IntColumns) Columns.Add(name, typeof(int));
-                foreach (string name in TextColumns) Columns.Add(name, typeof(string));
+                Columns.Add("id", typeof(int));
+                foreach (PropertyInfo field in typeof(UIScreenRow).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                {
+                    Columns.Add(field.Name, field.PropertyType);
+                }
             }
 
             protected override Type GetRowType()

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Practices.Composite.Wpf.Commands (Composite Application Library for WPF): a delegate
-// command that can be marked active, and a composite command that runs every registered command.
+// command, and a composite command that runs every command registered with it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,9 +7,7 @@ using System.Windows.Input;
 
 namespace Microsoft.Practices.Composite.Wpf.Commands
 {
-    internal interface IActiveCommand { bool IsActive { get; } }
-
-    public class DelegateCommand<T> : ICommand, IActiveCommand
+    public class DelegateCommand<T> : ICommand
     {
         private readonly Action<T> executeMethod;
         private readonly Func<T, bool> canExecuteMethod;
@@ -22,7 +20,7 @@ namespace Microsoft.Practices.Composite.Wpf.Commands
 
         public event EventHandler CanExecuteChanged;
 
-        /// <summary>Whether the command is active; a composite command runs only active commands.</summary>
+        /// <summary>Whether the command's view is the active one; set by its owner.</summary>
         public bool IsActive { get; set; }
 
         public bool CanExecute(object parameter)
@@ -48,19 +46,14 @@ namespace Microsoft.Practices.Composite.Wpf.Commands
             CanExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        private IEnumerable<ICommand> ActiveCommands
-        {
-            get { return commands.Where(c => !(c is IActiveCommand d) || d.IsActive); }
-        }
-
         public bool CanExecute(object parameter)
         {
-            return ActiveCommands.Any() && ActiveCommands.All(c => c.CanExecute(parameter));
+            return commands.Count > 0 && commands.All(c => c.CanExecute(parameter));
         }
 
         public void Execute(object parameter)
         {
-            foreach (ICommand command in ActiveCommands.ToList()) command.Execute(parameter);
+            foreach (ICommand command in commands.ToList()) command.Execute(parameter);
         }
     }
 }

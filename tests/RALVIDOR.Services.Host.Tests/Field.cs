@@ -1,0 +1,197 @@
+using Autofac;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Logging;
+using Microsoft.Extensions.Logging.Abstractions;
+using RALVIDOR.Common.Base.Enums;
+using RALVIDOR.Common.Contract.Services;
+using RALVIDOR.Contract;
+using RALVIDOR.Contract.Interfaces;
+using RALVIDOR.DataContext;
+using RALVIDOR.DataContext.Interfaces;
+using RALVIDOR.DataModel.TablesV1;
+using RALVIDOR.DataRepository;
+using RALVIDOR.Infrastructure.Services;
+using RALVIDOR.WindowsServices.Base;
+using RALVIDOR.WindowsServices.SignalR;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RALVIDOR.Services.Host.Tests
+{
+    /// <summary>
+    /// A field on loopback, on free ports: the SignalR service (003's SignalRStartup on Kestrel) and
+    /// the services host (018's BaseBootstrapper, as 033 starts it) in an AppDomain of its own whose
+    /// config file is 033's App.config with these ports and the PostgreSQL database ralvidor_hosttest.
+    /// Before the host starts, one active event (made through 014's event wizard repository) and the
+    /// driver-station ports in the settings; a test match prestarted through 014's match repository.
+    /// </summary>
+    public sealed class Field : IDisposable
+    {
+        public const string Code = "HOST1";
+        private static readonly XDocument Config = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RALVIDOR.WindowsServices.Host64.exe.config"));
+        private static readonly Dictionary<string, XElement> Db = Config.Descendants("connectionStrings").Elements("add").ToDictionary(a => (string)a.Attribute("name"));
+        public readonly Uri SignalR;
+        public readonly int TimerPort = FreeTcp(), StationPort = FreeTcp(), DsTcpPort = FreeTcp(), DsStatusPort = FreeUdp(), DsControlPort = FreeUdp();
+        public readonly Guid MatchId;
+        private readonly IWebHost signalR;
+        private readonly IContainer container;
+        private readonly AppDomain domain;
+        private readonly string configFile = Path.GetTempFileName();
+        private readonly List<IDisposable> owned = new List<IDisposable>();
+        public readonly HostAgent Host;
+
+        public Field()
+        {
+            SignalR = new Uri($"http://127.0.0.1:{FreeTcp()}/");
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            signalR = new WebHostBuilder().UseKestrel().UseContentRoot(root).UseStartup<SignalRStartup>().UseUrls(SignalR.ToString()).Build();
+            signalR.Start();
+
+            var b = new ContainerBuilder();
+            b.Register(c => NewSystem()).As<IFRCDbSystemContext>().ExternallyOwned();
+            b.Register(c => NewEvent()).As<IFRCDbEventContext>().ExternallyOwned();
+            b.Register(c => Hub(u => new InfrastructureHubClient(u, NullLogger<InfrastructureHubClient>.Instance))).As<IInfrastructureHubClient>().SingleInstance();
+            b.RegisterType<RALVIDOR.Contract.Services.WifiPasswordService>().As<IWifiPasswordService>();
+            b.RegisterGeneric(typeof(NullLogger<>)).As(typeof(ILogger<>));
+            b.RegisterType<SystemBaseRepository>().As<ISystemBaseRepository>();
+            b.RegisterType<EventWizardRepository>();
+            b.RegisterType<MatchRepository>();
+            b.RegisterType<SettingsRepository>();
+            container = b.Build();
+
+            // A fresh system database with the 2022 season, created as 033's Program does when it is missing.
+            Guid seasonId = Guid.NewGuid(), eventId = Guid.NewGuid();
+            using (var system = NewSystem())
+            {
+                system.Database.EnsureDeleted();
+                system.CreateDb();
+                system.CreateDbTables();
+                system.Seasons.Add(new Season { RALVIDORSeasonId = seasonId, Program = ProgramType.ProgramSELVIBEX, SeasonName = "2022", Year = 2022, IsActive = true });
+                system.SaveChanges();
+            }
+            var wizard = container.Resolve<EventWizardRepository>();
+            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = eventId, RALVIDORSeasonId = seasonId, EventCode = Code, EventName = "Event " + Code, City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = PlayoffSizeTypes.EightAlliance, TournamentType = TournamentType.Regional });
+            using (var system = NewSystem())
+            {
+                system.FIRSTEvents.Single(e => e.RALVIDOREventId == eventId).IsActive = true;
+                system.SaveChanges();
+            }
+            using (var evt = NewEvent()) evt.Database.EnsureDeleted();
+            wizard.CurrentlyActiveEventDbCreate();
+
+            // The settings the driver-station link reads (the settings module's values).
+            var settings = container.Resolve<SettingsRepository>();
+            settings.DSTCPListenPort = DsTcpPort;
+            settings.DSUDPReceivePort = DsStatusPort;
+            settings.DSUDPSendPort = DsControlPort;
+            settings.InititalDSReceiveWatchdogCount = 8;
+            settings.MissedDSReceivePacketAlertCount = 3;
+            // Prestart of a test match with test robots, as the match screens do it.
+            MatchId = container.Resolve<MatchRepository>().InsertOrUpdateMatch(FieldTypes.Primary, Stations(), null, null, true).Item1;
+
+            // 033's App.config with these ports and this database, on the binding redirects of this assembly.
+            Config.Descendants("appSettings").Elements().Single(a => (string)a.Attribute("key") == "SignalREndpoint").SetAttributeValue("value", SignalR);
+            foreach (XElement endpoint in Config.Descendants("endpoint"))
+            {
+                int port = ((string)endpoint.Attribute("contract")).EndsWith("IMatchTimerService") ? TimerPort : StationPort;
+                endpoint.SetAttributeValue("address", new UriBuilder((string)endpoint.Attribute("address")) { Host = "127.0.0.1", Port = port }.Uri);
+            }
+            Config.Root.Element("runtime")?.Remove();
+            Config.Root.Add(XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Root.Element("runtime"));
+            Config.Save(configFile);
+            domain = AppDomain.CreateDomain("Host64", null, new AppDomainSetup { ApplicationBase = root, ConfigurationFile = configFile });
+            Host = (HostAgent)domain.CreateInstanceAndUnwrap(typeof(HostAgent).Assembly.FullName, typeof(HostAgent).FullName);
+            Assert.True(Task.Run(() => Host.Start()).Wait(60000), "services host start");
+        }
+
+        /// <summary>The six stations of the test match: test robots, Red 1 the driver station at 127.0.0.1 (team 0 by its address).</summary>
+        public static IDriverStationConfig[] Stations()
+            => new[] { AllianceType.Red, AllianceType.Blue }.SelectMany(a => new[] { StationType.Station1, StationType.Station2, StationType.Station3 })
+                .Select((s, i) => new DriverStationConfig { Alliance = i < 3 ? AllianceType.Red : AllianceType.Blue, Station = s, TeamNumber = i == 0 ? 0 : 9000 + i, IsTestRobot = true }).ToArray();
+
+        static Field()
+        {
+            // The programs' databases as schemas of a PostgreSQL database of these tests' own.
+            foreach (XElement db in Db.Values) db.SetAttributeValue("connectionString", (string)db.Attribute("connectionString") + ";PostgreSQL Database=ralvidor_hosttest");
+        }
+
+        private static DbContextOptions Options(string name, params object[] args)
+            => new DbContextOptionsBuilder().UseSqlServer(string.Format((string)Db[name].Attribute("connectionString"), args)).Options;
+        public static SELVIBEXDbSystemContextV1 NewSystem() => new SELVIBEXDbSystemContextV1(Options("SELVIBEXDbSystemContext"));
+        public static SELVIBEXDbEventContextV1 NewEvent() => new SELVIBEXDbEventContextV1(Options("SELVIBEXDbEventContext", Code));
+
+        /// <summary>One of the project's hub clients, connected to the SignalR service.</summary>
+        public T Hub<T>(Func<Uri, T> make) where T : HubClient
+        {
+            T client = make(SignalR);
+            client.Initialize();
+            Assert.True(client.IsConnected, typeof(T).Name + " connected");
+            lock (owned) owned.Add(client);
+            return client;
+        }
+
+        /// <summary>A WCF client of a host service, as the match screens make them (netTcpBinding).</summary>
+        public T Wcf<T>(int port, string name)
+        {
+            var factory = new ChannelFactory<T>(new NetTcpBinding { SendTimeout = TimeSpan.FromSeconds(15), OpenTimeout = TimeSpan.FromSeconds(15) }, $"net.tcp://127.0.0.1:{port}/{name}/");
+            lock (owned) owned.Add(factory);
+            return factory.CreateChannel();
+        }
+
+        public static int FreeTcp()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public static int FreeUdp()
+        {
+            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0))) return ((IPEndPoint)udp.Client.LocalEndPoint).Port;
+        }
+
+        public void Dispose()
+        {
+            // Each step bounded: a host that does not stop in time is left to the end of the process.
+            Task.Run(() => Host.Stop()).Wait(30000);
+            Task.Run(() => AppDomain.Unload(domain)).Wait(15000);
+            foreach (var item in owned) Task.Run(() => item.Dispose()).Wait(10000);
+            container.Dispose();
+            signalR.StopAsync().Wait(10000);
+            signalR.Dispose();
+            File.Delete(configFile);
+        }
+    }
+
+    /// <summary>The services host in its AppDomain: 018's BaseBootstrapper started as 033's Program starts it.</summary>
+    public sealed class HostAgent : MarshalByRefObject
+    {
+        private BaseBootstrapper bootstrapper;
+
+        public void Start()
+        {
+            bootstrapper = new BaseBootstrapper();
+            bootstrapper.Start();
+        }
+
+        public void Stop() => bootstrapper?.Dispose();
+
+        public override object InitializeLifetimeService() => null;
+    }
+
+    [CollectionDefinition("field")]
+    public class FieldCollection : ICollectionFixture<Field> { }
+}

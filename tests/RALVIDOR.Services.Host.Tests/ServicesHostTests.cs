@@ -1,0 +1,175 @@
+using Microsoft.AspNetCore.SignalR.Client;
+using Microsoft.Extensions.Logging.Abstractions;
+using RALVIDOR.Common.Base;
+using RALVIDOR.Common.Base.Enums;
+using RALVIDOR.Common.Base.Helpers;
+using RALVIDOR.Common.Contract;
+using RALVIDOR.Common.Infrastructure.Services;
+using RALVIDOR.Contract;
+using RALVIDOR.Contract.Interfaces;
+using RALVIDOR.GameSpecific.S2022;
+using RALVIDOR.Infrastructure.Services;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace RALVIDOR.Services.Host.Tests
+{
+    [Collection("field")]
+    public class ServicesHostTests
+    {
+        private readonly Field field;
+
+        public ServicesHostTests(Field fieldParam) { field = fieldParam; }
+
+        private static T Wait<T>(TaskCompletionSource<T> received, string what)
+        {
+            Assert.True(received.Task.Wait(10000), what + " not received within 10 s");
+            return received.Task.Result;
+        }
+
+        /// <summary>Each hub passes a message from one of the project's hub clients to another connected client.</summary>
+        [Fact]
+        public void EachHubPassesAMessageToConnectedClients()
+        {
+            var infrastructure = new TaskCompletionSource<string>();
+            field.Hub(u => new InfrastructureHubClient(u, NullLogger<InfrastructureHubClient>.Instance)).Hub.On<string>("ScheduleAheadBehindChanged", s => infrastructure.TrySetResult(s));
+            field.Hub(u => new InfrastructureHubClient(u, NullLogger<InfrastructureHubClient>.Instance)).ScheduleAheadBehindChanged("2 min ahead").Wait(10000);
+            Assert.Equal("2 min ahead", Wait(infrastructure, "infrastructureHub ScheduleAheadBehindChanged"));
+
+            var monitor = new TaskCompletionSource<RobotVersionData>();
+            field.Hub(u => new FieldMonitorHubClient(u, NullLogger<FieldMonitorHubClient>.Instance)).Hub.On<RobotVersionData>("RobotVersionDataChanged", d => monitor.TrySetResult(d));
+            field.Hub(u => new FieldMonitorHubClient(u, NullLogger<FieldMonitorHubClient>.Instance)).RobotVersionDataChanged(new RobotVersionData { Alliance = AllianceType.Blue, Station = StationType.Station2, Versions = new[] { new RobotVersion { VersionTag = TCPDSTags.DSVersion, Version = "22.0" } } }).Wait(10000);
+            RobotVersionData versions = Wait(monitor, "fieldMonitorHub RobotVersionDataChanged");
+            Assert.Equal(StationType.Station2, versions.Station);
+            Assert.Equal("22.0", versions.Versions.Single().Version);
+
+            // The FTA app hub stamps each note change with the server's time and the previous stamp.
+            var notes = new BlockingCollection<EventNoteChange>();
+            field.Hub(u => new FTAAppHubClient(u, NullLogger<FTAAppHubClient>.Instance)).Hub.On<EventNoteChange>("NoteChanged", n => notes.Add(n));
+            var fta = field.Hub(u => new FTAAppHubClient(u, NullLogger<FTAAppHubClient>.Instance));
+            Guid noteId = Guid.NewGuid();
+            fta.NoteChanged(new EventNoteChange { RALVIDORNoteId = noteId, Type = EventNoteChangeTypes.Create }).Wait(10000);
+            fta.NoteChanged(new EventNoteChange { RALVIDORNoteId = noteId, Type = EventNoteChangeTypes.Update }).Wait(10000);
+            Assert.True(notes.TryTake(out EventNoteChange first, 10000), "ftaAppHub NoteChanged");
+            Assert.True(notes.TryTake(out EventNoteChange second, 10000), "ftaAppHub second NoteChanged");
+            Assert.Equal(noteId, second.RALVIDORNoteId);
+            Assert.Equal(first.CurrentTimeStamp, second.PreviousTimeStamp);
+            Assert.Equal(second.CurrentTimeStamp, fta.GetPreviousTimeStamp().Result);
+
+            var score = new TaskCompletionSource<ScoreChangedData>();
+            field.Hub(u => new GameSpecificHubClient(u, NullLogger<GameSpecificHubClient>.Instance)).Hub.On<ScoreChangedData>("RedScoreChanged", d => score.TrySetResult(d));
+            field.Hub(u => new GameSpecificHubClient(u, NullLogger<GameSpecificHubClient>.Instance)).RedScoreChanged(new ScoreChangedData { AutoPoints = 14 }).Wait(10000);
+            Assert.Equal(14, Wait(score, "gameSpecificHub RedScoreChanged").AutoPoints);
+        }
+
+        /// <summary>
+        /// The match timer initialized and started over WCF counts down each second to 0 on
+        /// infrastructureHub and sends each warning once when its second is reached.
+        /// </summary>
+        [Fact]
+        public void MatchTimerCountsDownOnInfrastructureHub()
+        {
+            var events = new BlockingCollection<string>();
+            var client = field.Hub(u => new InfrastructureHubClient(u, NullLogger<InfrastructureHubClient>.Instance));
+            client.Hub.On<ushort>("MatchTimerChanged", t => events.Add(t.ToString()));
+            foreach (string warning in new[] { "TimeOutWarning1", "MatchTimerWarning1", "MatchTimerWarning2" }) client.Hub.On(warning, () => events.Add(warning));
+
+            var timer = field.Wcf<IMatchTimerService>(field.TimerPort, "MatchTimerService");
+            timer.Initialize(3, 2, 1, 3);
+            timer.Start();
+            var received = new List<string>();
+            while (!received.Contains("0") && events.TryTake(out string item, 6000)) received.Add(item);
+            Assert.Equal(new[] { "3", "TimeOutWarning1", "MatchTimerWarning1", "2", "MatchTimerWarning2", "1", "0" }, received);
+            Assert.Equal(0, timer.TimeLeft);
+        }
+
+        private static void SetDriverStations(Field field, IDriverStationService service)
+        {
+            service.DriverStations = Field.Stations();
+        }
+
+        /// <summary>
+        /// A driver station that gives its team number is told its station and the event, gets
+        /// control packets with the match state (enabled autonomous of the test match), and its
+        /// status is kept and published on fieldMonitorHub.
+        /// </summary>
+        [Fact]
+        public void DriverStationIsToldStationAndMatchStateAndItsStatusIsKept()
+        {
+            var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
+            SetDriverStations(field, service);
+            var monitor = new TaskCompletionSource<FieldMonitorData>();
+            field.Hub(u => new FieldMonitorHubClient(u, NullLogger<FieldMonitorHubClient>.Instance)).Hub.On<List<FieldMonitorData>>("FieldMonitorDataChanged", data =>
+            {
+                FieldMonitorData red1 = data.Single(d => d.Alliance == AllianceType.Red && d.Station == StationType.Station1);
+                if (red1.DSLinkActive) monitor.TrySetResult(red1);
+            });
+
+            using (var station = new DriverStation(field))
+            {
+                station.Send(TCPDSTags.TeamNumber, 0, 0);
+                List<byte[]> told = station.ReadUntil(TCPDSTags.EventCode);
+                Assert.Equal(DriverStation.Tag(TCPDSTags.StationInfo, ("Alliance", AllianceType.Red), ("Station", StationType.Station1), ("StationStatus", DSStationStatus.Good)), told[0]);
+                Assert.Equal(DriverStation.Tag(TCPDSTags.EventCode, ("EventCode", Field.Code)), told.Last());
+
+                station.StartStatus();
+                service.MatchSegmentStart(true);
+                // Control byte: enabled and autonomous, not e-stopped; station Red 1; the test match (level None, its number, play 1).
+                byte[] packet = station.Control(p => (p[3] & 0x86) == 0x06);
+                Assert.Equal(0, packet[5]);
+                Assert.Equal((byte)TournamentLevel.None, packet[6]);
+                Assert.Equal(RALVIDORStaticValues.GetTestMatchNumber(FieldTypes.Primary), packet[7] << 8 | packet[8]);
+                Assert.Equal(1, packet[9]);
+
+                FieldMonitorData status = Wait(monitor, "Red 1 status on fieldMonitorHub");
+                Assert.Equal(0, status.TeamNumber);
+                Assert.Equal(12.5m, status.Battery);
+                Assert.True(status.LinkActive && status.RadioLink && status.RIOLink);
+                service.MatchSegmentStop();
+            }
+        }
+
+        /// <summary>
+        /// SaveMatchData over WCF writes each station's logs of the match to the event database:
+        /// Red 1 with the status samples and the DS log record its driver station sent.
+        /// </summary>
+        [Fact]
+        public void SaveMatchDataWritesStationLogsToEventDatabase()
+        {
+            var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
+            SetDriverStations(field, service);
+            using (var station = new DriverStation(field))
+            {
+                station.Send(TCPDSTags.TeamNumber, 0, 0);
+                station.ReadUntil(TCPDSTags.EventCode);
+                // Log data: trip time 40/2, lost packets 1, 12.5 V, CPU 30/2, status, CAN 10/2, signal 80/2, bandwidth 2.0.
+                station.Send(TCPDSTags.LogData, 40, 1, 0x0C, 0x80, 30, 0xFF, 10, 80, 0x02, 0x00);
+                station.StartStatus();
+                Thread.Sleep(1000);
+                service.SaveMatchData(field.MatchId);
+            }
+
+            List<RALVIDOR.DataModel.TablesV1.MatchStationLog> logs = null;
+            for (int i = 0; i < 50 && (logs == null || logs.Count < 6); i++)
+            {
+                Thread.Sleep(200);
+                using (var evt = Field.NewEvent()) logs = evt.MatchStationLogs.Where(l => l.RALVIDORMatchId == field.MatchId).ToList();
+            }
+            Assert.Equal(6, logs.Count);
+            var red1 = logs.Single(l => l.Alliance == AllianceType.Red && l.Station == StationType.Station1);
+            RALVIDORLog[] samples = SerializationHelper.FromByteArray<RALVIDORLog[]>(red1.RALVIDORLogData);
+            Assert.NotEmpty(samples);
+            Assert.All(samples, s => Assert.True(s.Battery == 12.5m && s.LinkActive));
+            DSLog log = Assert.Single(SerializationHelper.FromByteArray<DSLog[]>(red1.DSLogData));
+            Assert.Equal(20, log.TripTime);
+            Assert.Equal(12.5m, log.Voltage);
+            Assert.Equal(2.0m, log.Bandwidth);
+            Assert.Empty(SerializationHelper.FromByteArray<RALVIDORLog[]>(logs.Single(l => l.Alliance == AllianceType.Blue && l.Station == StationType.Station3).RALVIDORLogData));
+        }
+    }
+}
