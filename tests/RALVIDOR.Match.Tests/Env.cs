@@ -134,7 +134,7 @@ namespace RALVIDOR.Match.Tests
             // 018 services behind 022's WCF channels.
             b.RegisterType<MatchTimerService>().AsSelf().SingleInstance();
             b.RegisterType<DriverStationService>().AsSelf().SingleInstance();
-            b.RegisterType<DriverStationContext>().AsSelf();
+            b.RegisterType(typeof(DriverStationService).Assembly.GetType(typeof(DriverStationService).Namespace + ".DriverStationContext"));
             int timerPort = FreePort(), stationPort = FreePort();
             b.Register(c => new ChannelFactory<IMatchTimerService>(new NetTcpBinding(), new EndpointAddress($"net.tcp://127.0.0.1:{timerPort}/MatchTimerService/"))).SingleInstance();
             b.Register(c => c.Resolve<ChannelFactory<IMatchTimerService>>().CreateChannel()).As<IMatchTimerService>().UseWcfSafeRelease();
@@ -180,6 +180,9 @@ namespace RALVIDOR.Match.Tests
 
         public T Get<T>() => container.Resolve<T>();
 
+        /// <summary>This machine's field's data service, through the factory the controllers take.</summary>
+        public T Primary<T>() => Get<Func<FieldTypes, Uri, T>>()(FieldTypes.Primary, null);
+
         /// <summary>
         /// The event wizard's first steps through its data service: the event added and made
         /// active at the level given, its database created, its teams added as competing, and a
@@ -190,7 +193,7 @@ namespace RALVIDOR.Match.Tests
             var wizard = Get<IEventWizardDataService>();
             EventId = Guid.NewGuid();
             wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = EventId, RALVIDORSeasonId = seasonId, EventCode = "E" + EventId.ToString("N").Substring(0, 6), EventName = "Event", City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = PlayoffSizeTypes.EightAlliance, TournamentType = TournamentType.Regional });
-            var system = Get<ISystemBaseDataService>();
+            var system = Primary<ISystemBaseDataService>();
             system.CurrentlyActiveRALVIDOREventId = EventId;
             wizard.CurrentlyActiveEventDbCreate();
             foreach (int n in matches.SelectMany(m => m).Distinct())

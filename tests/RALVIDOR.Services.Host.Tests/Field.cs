@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
+using RALVIDOR.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract.Services;
 using RALVIDOR.Contract;
@@ -13,6 +14,7 @@ using RALVIDOR.DataModel.TablesV1;
 using RALVIDOR.DataRepository;
 using RALVIDOR.Infrastructure.Services;
 using RALVIDOR.WindowsServices.Base;
+using RALVIDOR.WindowsServices.Base.DriverStation;
 using RALVIDOR.WindowsServices.SignalR;
 using System;
 using System.Collections.Generic;
@@ -20,6 +22,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.ServiceModel;
 using System.Threading.Tasks;
 using System.Xml.Linq;
@@ -118,7 +121,7 @@ namespace RALVIDOR.Services.Host.Tests
         /// <summary>The six stations of the test match: test robots, Red 1 the driver station at 127.0.0.1 (team 0 by its address).</summary>
         public static IDriverStationConfig[] Stations()
             => new[] { AllianceType.Red, AllianceType.Blue }.SelectMany(a => new[] { StationType.Station1, StationType.Station2, StationType.Station3 })
-                .Select((s, i) => new DriverStationConfig { Alliance = i < 3 ? AllianceType.Red : AllianceType.Blue, Station = s, TeamNumber = i == 0 ? 0 : 9000 + i, IsTestRobot = true }).ToArray();
+                .Select((s, i) => new DriverStationConfig { Alliance = i < 3 ? AllianceType.Red : AllianceType.Blue, Station = s, TeamNumber = i == 0 ? 0 : 9000 + i, IsTestRobot = true }).ToArray<IDriverStationConfig>();
 
         static Field()
         {
@@ -185,6 +188,20 @@ namespace RALVIDOR.Services.Host.Tests
         {
             bootstrapper = new BaseBootstrapper();
             bootstrapper.Start();
+        }
+
+        /// <summary>
+        /// The stations of the test match given to the DriverStationService object the host serves,
+        /// as its WCF setter receives them: a Mono WCF client cannot send IDriverStationConfig[]
+        /// (it ignores [ServiceKnownType]), so the call is made in the host's AppDomain.
+        /// </summary>
+        public void SetDriverStations()
+        {
+            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+            var container = (IContainer)typeof(BaseBootstrapper).GetField("container", field).GetValue(bootstrapper);
+            var initializer = container.Resolve<IEnumerable<IServiceHostInitializer>>().OfType<DriverStationServiceHostInitializer>().Single();
+            var host = (ServiceHost)typeof(ServiceHostSingletonInitializerBase<DriverStationService, IDriverStationService>).GetField("serviceHost", field).GetValue(initializer);
+            ((IDriverStationService)host.SingletonInstance).DriverStations = Field.Stations();
         }
 
         public void Stop() => bootstrapper?.Dispose();

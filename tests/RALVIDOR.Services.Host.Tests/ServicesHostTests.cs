@@ -88,11 +88,6 @@ namespace RALVIDOR.Services.Host.Tests
             Assert.Equal(0, timer.TimeLeft);
         }
 
-        private static void SetDriverStations(Field field, IDriverStationService service)
-        {
-            service.DriverStations = Field.Stations();
-        }
-
         /// <summary>
         /// A driver station that gives its team number is told its station and the event, gets
         /// control packets with the match state (enabled autonomous of the test match), and its
@@ -102,7 +97,7 @@ namespace RALVIDOR.Services.Host.Tests
         public void DriverStationIsToldStationAndMatchStateAndItsStatusIsKept()
         {
             var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
-            SetDriverStations(field, service);
+            field.Host.SetDriverStations();
             var monitor = new TaskCompletionSource<FieldMonitorData>();
             field.Hub(u => new FieldMonitorHubClient(u, NullLogger<FieldMonitorHubClient>.Instance)).Hub.On<List<FieldMonitorData>>("FieldMonitorDataChanged", data =>
             {
@@ -142,7 +137,7 @@ namespace RALVIDOR.Services.Host.Tests
         public void SaveMatchDataWritesStationLogsToEventDatabase()
         {
             var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
-            SetDriverStations(field, service);
+            field.Host.SetDriverStations();
             using (var station = new DriverStation(field))
             {
                 station.Send(TCPDSTags.TeamNumber, 0, 0);

@@ -167,9 +167,32 @@ namespace RALVIDOR.Services.Tests
                     stations.Add(new ScheduleStation { RALVIDORScheduleDetailId = sd.RALVIDORScheduleDetailId, RALVIDOREventId = EventId, Alliance = s < 3 ? AllianceType.Red : AllianceType.Blue, Station = (StationType)(s % 3 + 1), RALVIDORTeamId = team == 0 ? (Guid?)null : Teams[team], CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow });
                 }
             }
+            Get<IEventWizardDataService>().GetOrMakeRALVIDORScheduleParameterId(level);
             Get<IEventWizardDataService>().InsertNewSchedule(details, stations);
             return details.Select(d => d.RALVIDORScheduleDetailId).ToArray();
         }
+
+        /// <summary>
+        /// Alliance selection of 12 teams, alliance a being captain t[3a-3], first pick t[3a-2] and
+        /// second pick t[3a-1], and the four-alliance playoff schedule: semifinals 1 v 4 (matches 1,
+        /// 3, 5) and 2 v 3 (2, 4, 6), finals 7-9 without teams yet.
+        /// </summary>
+        public Guid[] Playoffs(int[] t)
+        {
+            var wizard = Get<IEventWizardDataService>();
+            wizard.GetAllAlliances();
+            for (int i = 0; i < 12; i++)
+            {
+                wizard.UpdateAllianceAssignment(Teams[t[i]], i / 3 + 1, (AllianceParticipantType)(i % 3 + 1));
+            }
+            alliances = t;
+            return Schedule(TournamentLevel.Playoff, Enumerable.Range(0, 9).Select(m => m >= 6 ? new int[6] : m % 2 == 0 ? Alliance(1).Concat(Alliance(4)).ToArray() : Alliance(2).Concat(Alliance(3)).ToArray()).ToArray());
+        }
+
+        private int[] alliances;
+
+        /// <summary>An alliance's teams as they stand at stations 1-3: first pick, captain, second pick.</summary>
+        public int[] Alliance(int a) => new[] { alliances[3 * a - 2], alliances[3 * a - 3], alliances[3 * a - 1] };
 
         /// <summary>
         /// Plays a scheduled match through the match data service as the match play screens do:

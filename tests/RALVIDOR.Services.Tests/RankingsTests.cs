@@ -86,20 +86,8 @@ namespace RALVIDOR.Services.Tests
             int[] t = Enumerable.Range(1201, 12).ToArray();
             using (var env = new Env("RP1").Event(PlayoffSizeTypes.FourAlliance, TournamentType.Regional, t))
             {
-                // Alliance selection: alliance a is captain t[3a], first pick t[3a+1], second pick t[3a+2].
-                var wizard = env.Get<IEventWizardDataService>();
-                Assert.Equal(4, wizard.GetAllAlliances().Count);
-                for (int a = 0; a < 4; a++)
-                {
-                    wizard.UpdateAllianceAssignment(env.Teams[t[3 * a]], a + 1, AllianceParticipantType.Captain);
-                    wizard.UpdateAllianceAssignment(env.Teams[t[3 * a + 1]], a + 1, AllianceParticipantType.Round1);
-                    wizard.UpdateAllianceAssignment(env.Teams[t[3 * a + 2]], a + 1, AllianceParticipantType.Round2);
-                }
-                // Stations 1-3 hold the first pick, captain and second pick; semifinals 1 v 4 (1, 3, 5), 2 v 3 (2, 4, 6); finals 7-9 empty.
-                int[] A(int a) => new[] { t[3 * a - 2], t[3 * a - 3], t[3 * a - 1] };
-                int[][] semis = Enumerable.Range(0, 6).Select(m => m % 2 == 0 ? A(1).Concat(A(4)).ToArray() : A(2).Concat(A(3)).ToArray()).ToArray();
-                Guid[] sd = env.Schedule(TournamentLevel.Playoff, semis.Concat(Enumerable.Repeat(new int[6], 3)).ToArray());
-
+                Guid[] sd = env.Playoffs(t);
+                Assert.Equal(4, env.Get<IEventWizardDataService>().GetAllAlliances().Count);
                 var data = env.Get<MatchGameSpecificLocalDataService>();
                 var rankings = env.Primary<IRankingsDataService>();
                 var match = env.Primary<IMatchDataService>();
@@ -121,8 +109,8 @@ namespace RALVIDOR.Services.Tests
                 Assert.False(rankings.CheckPlayoffAdvancement(PlayoffSublevel.SemiFinal, 3));
                 Assert.Equal(2, match.GetAlliance(1).SFWins);
                 Assert.Equal(2, match.GetAlliance(3).SFWins);
-                Assert.Equal(Enumerable.Repeat(A(1).Select(n => (Guid?)env.Teams[n]), 3).SelectMany(x => x), FinalTeams(AllianceType.Red));
-                Assert.Equal(Enumerable.Repeat(A(3).Select(n => (Guid?)env.Teams[n]), 3).SelectMany(x => x), FinalTeams(AllianceType.Blue));
+                Assert.Equal(Enumerable.Repeat(env.Alliance(1).Select(n => (Guid?)env.Teams[n]), 3).SelectMany(x => x), FinalTeams(AllianceType.Red));
+                Assert.Equal(Enumerable.Repeat(env.Alliance(3).Select(n => (Guid?)env.Teams[n]), 3).SelectMany(x => x), FinalTeams(AllianceType.Blue));
                 Assert.Null(match.GetPlayoffScheduleDetail(5).StartTime);
 
                 BracketViewModel bracket = env.Get<IReportsDataService>().GetPlayoffBracket(env.EventId).Single();

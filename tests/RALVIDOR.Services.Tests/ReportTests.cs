@@ -34,25 +34,22 @@ namespace RALVIDOR.Services.Tests
             Guid[] quals = Env.Schedule(TournamentLevel.Qualification, t.Take(6).ToArray(), t.Skip(6).Take(6).ToArray());
             Env.Play(quals[0], 50, 20);
             data.UpdateQualificationRankings(quals[0]);
-            wizard.GetAllAlliances();
-            for (int i = 0; i < 12; i++)
-            {
-                wizard.UpdateAllianceAssignment(Env.Teams[t[i]], i / 3 + 1, (AllianceParticipantType)(i % 3 + 1));
-            }
-            int[] A(int a) => new[] { t[3 * a - 2], t[3 * a - 3], t[3 * a - 1] };
-            Guid[] playoffs = Env.Schedule(TournamentLevel.Playoff, A(1).Concat(A(4)).ToArray(), A(2).Concat(A(3)).ToArray(), new int[6]);
+            Guid[] playoffs = Env.Playoffs(t);
+            wizard.GetOrMakeRALVIDORScheduleParameterId(TournamentLevel.Practice);
             Env.Play(playoffs[0], 60, 40);
             data.UpdatePlayoffRankings(PlayoffSublevel.SemiFinal, playoffs[0]);
 
-            // An award of the season's list, as installed, assigned to a team.
-            var award = new Award { RALVIDORAwardId = Guid.NewGuid(), RALVIDORSeasonId = Env.SeasonId, AwardId = 1, TournamentType = TournamentType.Regional, AwardName = "Award " + Env.Code, DefaultQuantity = 1, Day = AwardDayType.Two, CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow };
+            // The season's award list, as installed: a judged award, the winners and the wild card.
+            var awards = new[] { "Award", "Winner", "Wildcard" }.Select((name, i) => new Award { RALVIDORAwardId = Guid.NewGuid(), RALVIDORSeasonId = Env.SeasonId, AwardId = i + 1, TournamentType = TournamentType.Regional, AwardType = i == 0 ? AwardType.ForTeam_Judged_AllTeams : AwardType.ForTeam_NotJudged, AwardName = name + " " + Env.Code, DefaultQuantity = i == 1 ? 3 : 1, Day = AwardDayType.Two, CMPQualifying = true, CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow }).ToList();
             using (var system = Env.System())
             {
-                system.Awards.Add(award);
+                system.Awards.AddRange(awards);
                 system.SaveChanges();
             }
             wizard.RestoreDefaultAwards(TournamentType.Regional);
-            wizard.UpdateInsertAwardAssignment(Env.EventId, award.RALVIDORAwardId, 1, Env.Teams[t[0]], null, null, "Script", false);
+            wizard.UpdateInsertAwardAssignment(Env.EventId, awards[0].RALVIDORAwardId, 1, Env.Teams[t[0]], null, null, "Script", false);
+            wizard.UpdateInsertAwardAssignment(Env.EventId, awards[1].RALVIDORAwardId, 1, Env.Teams[t[0]], null, null, null, false);
+            wizard.AttemptAssignWildcards();
         }
 
         public void Dispose() => Env.Dispose();
@@ -94,17 +91,17 @@ namespace RALVIDOR.Services.Tests
 
         [Theory]
         [InlineData("ScheduleReportQualification", "ScheduleDetail", 2)]
-        [InlineData("ScheduleReportPlayoff", "ScheduleDetail", 3)]
+        [InlineData("ScheduleReportPlayoff", "ScheduleDetail", 9)]
         [InlineData("ScheduleReportPractice", "ScheduleDetail", 0)]
         [InlineData("ScheduleReportByTeam", "Schedule", 12)]
-        [InlineData("RankingReport", "TeamRanking", 14)]
+        [InlineData("RankingReport", "TeamRanking", 6)]
         [InlineData("RankingPlayoffsReport", "AllianceRank", 4)]
         [InlineData("CycleTimeReportQualification", "Cycle", 1)]
         [InlineData("BypassReportQualification", "Bypass", 0)]
         [InlineData("AnnouncerReportQualification", "Announcer", 2)]
-        [InlineData("AnnouncerReportPlayoff", "Announcer", 3)]
-        [InlineData("MatchResultsReportQualification", "Schedule", 1)]
-        [InlineData("MatchResultsReportPlayoff", "Schedule", 1)]
+        [InlineData("AnnouncerReportPlayoff", "Announcer", 6)]
+        [InlineData("MatchResultsReportQualification", "Schedule", 2)]
+        [InlineData("MatchResultsReportPlayoff", "Schedule", 9)]
         [InlineData("BracketReport", "Bracket", 1)]
         [InlineData("TeamListWPAReportNoKeys", "TeamWPA", 14)]
         [InlineData("ConnectionTestSignsReport", "ConnectionTestSign", 14)]
