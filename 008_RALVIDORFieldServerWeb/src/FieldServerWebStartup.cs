@@ -110,6 +110,10 @@ namespace RALVIDOR.FieldServer.Web
                 var fileProvider = new EmbeddedFileProvider(assembly, "RALVIDOR.GameSpecific.S2022");
 
                 options.FileProviders.Add(fileProvider);
+
+                // No deps.json (see the csproj): the embedded view compiles at run time against the assemblies loaded here.
+                foreach (Assembly loaded in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != ""))
+                    options.AdditionalCompilationReferences.Add(Microsoft.CodeAnalysis.MetadataReference.CreateFromFile(loaded.Location));
             });
 
             // Create the container builder.

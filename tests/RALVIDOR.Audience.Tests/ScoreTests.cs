@@ -24,7 +24,8 @@ namespace RALVIDOR.Audience.Tests
     /// handlers do not run (they queue to the WPF dispatcher and look the score views up as
     /// FrameworkElements), so the score changes travel from the game side's hub client through
     /// 003's gameSpecificHub to the audience side's hub client, and go from there into the view
-    /// model as the controller hands them on (RTSContainerViewModel.RedScores, ...).
+    /// model as the controller hands them on (RTSContainerViewModel.RedScores, ...; the scoring
+    /// elements carry only fields flagged in their change mask, which the controller's merge copies).
     /// </summary>
     public class ScoreTests
     {
@@ -65,8 +66,8 @@ namespace RALVIDOR.Audience.Tests
                 game.BlueScoreChanged(new ScoreChangedData { AutoPoints = 2, TotalPoints = 8 }).Wait();
                 game.RedScoringElementsChanged(new ScoringElementChangedData
                 {
-                    ScoringElementChanged = ScoringElementChangeType.Auto_Cargo_Achieved | ScoringElementChangeType.Auto_Balls_Total_High | ScoringElementChangeType.Teleop_Balls_Total_Low,
-                    Auto_Cargo_Achieved = true, Auto_Balls_High = 1, Auto_Balls_Total_High = 4, Teleop_Balls_Total_High = 6, Teleop_Balls_Total_Low = 3
+                    ScoringElementChanged = ScoringElementChangeType.Auto_Cargo_Achieved | ScoringElementChangeType.Auto_Balls_Total_High | ScoringElementChangeType.Teleop_Balls_Total_High | ScoringElementChangeType.Teleop_Balls_Total_Low,
+                    Auto_Cargo_Achieved = true, Auto_Balls_Total_High = 4, Teleop_Balls_Total_High = 6, Teleop_Balls_Total_Low = 3
                 }).Wait();
 
                 Assert.True(arrived.Wait(TimeSpan.FromSeconds(20)), "the score changes did not reach the audience side");
@@ -74,12 +75,12 @@ namespace RALVIDOR.Audience.Tests
                 Assert.Equal(Visibility.Visible, viewModel.RedRPVisibility);
                 Assert.Equal(8, viewModel.BlueTotalScore);
                 Assert.Equal(Visibility.Hidden, viewModel.BlueRPVisibility);
-                // Auto cargo achieved: the bonus target drops to 18; upper 1 + 4 + 6, lower 3.
+                // Auto cargo achieved: the bonus target drops to 18; upper 4 + 6, lower 3.
                 Assert.Equal("Yellow", viewModel.RedGameSpecifics.CargoBonusColor);
                 Assert.Equal("/ 18", viewModel.RedGameSpecifics.CargoBonusString);
-                Assert.Equal(11, viewModel.RedGameSpecifics.UpperBallCount);
+                Assert.Equal(10, viewModel.RedGameSpecifics.UpperBallCount);
                 Assert.Equal(3, viewModel.RedGameSpecifics.LowerBallCount);
-                Assert.Equal(14, viewModel.RedGameSpecifics.TotalBallCount);
+                Assert.Equal(13, viewModel.RedGameSpecifics.TotalBallCount);
                 game.Hub.DisposeAsync().Wait();
                 audience.Hub.DisposeAsync().Wait();
             }

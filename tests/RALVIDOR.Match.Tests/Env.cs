@@ -58,6 +58,7 @@ namespace RALVIDOR.Match.Tests
         private readonly IContainer container;
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
         public Guid EventId;
+        private readonly string code;
         public readonly Dictionary<int, Guid> Teams = new Dictionary<int, Guid>();
 
         private static DbContextOptions Options(string catalog) => new DbContextOptionsBuilder().UseSqlServer(Server + "Initial Catalog=" + catalog).Options;
@@ -73,6 +74,7 @@ namespace RALVIDOR.Match.Tests
 
         public Env(string code, Action<ISettingsDataService> settings = null)
         {
+            this.code = code;
             lock (gate)
             {
                 if (hubs == null)
@@ -174,7 +176,13 @@ namespace RALVIDOR.Match.Tests
         {
             var host = new ServiceHost(service);
             host.AddServiceEndpoint(typeof(TContract), new NetTcpBinding(), $"net.tcp://127.0.0.1:{port}/{name}/");
-            host.Open();
+            // Mono's ServiceHost.Open leaves an ambient transaction on the calling thread, which
+            // Npgsql then refuses to work under: it is opened on a thread of its own.
+            Exception error = null;
+            var thread = new System.Threading.Thread(() => { try { host.Open(); } catch (Exception e) { error = e; } });
+            thread.Start();
+            thread.Join();
+            if (error != null) throw error;
             hosts.Add(host);
         }
 
@@ -192,7 +200,7 @@ namespace RALVIDOR.Match.Tests
         {
             var wizard = Get<IEventWizardDataService>();
             EventId = Guid.NewGuid();
-            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = EventId, RALVIDORSeasonId = seasonId, EventCode = "E" + EventId.ToString("N").Substring(0, 6), EventName = "Event", City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = PlayoffSizeTypes.EightAlliance, TournamentType = TournamentType.Regional });
+            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = EventId, RALVIDORSeasonId = seasonId, EventCode = code, EventName = "Event", City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = PlayoffSizeTypes.EightAlliance, TournamentType = TournamentType.Regional });
             var system = Primary<ISystemBaseDataService>();
             system.CurrentlyActiveRALVIDOREventId = EventId;
             wizard.CurrentlyActiveEventDbCreate();

@@ -26,7 +26,6 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using Xunit;
-using Match = RALVIDOR.DataModel.TablesV1.Match;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -80,8 +79,7 @@ namespace RALVIDOR.Services.Tests
             b.RegisterInstance((IInfrastructureHubClient)Stub.Create(typeof(IInfrastructureHubClient)));
             b.RegisterType<RALVIDOR.Contract.Services.WifiPasswordService>().As<IWifiPasswordService>();
             b.RegisterType<RALVIDOR.Common.Infrastructure.Services.AwardEligibilityService>().As<RALVIDOR.Common.Contract.Interfaces.IAwardEligibilityService>();
-            b.RegisterType<MemoryCache>().As<IMemoryCache>().SingleInstance();
-            b.RegisterInstance(Microsoft.Extensions.Options.Options.Create(new MemoryCacheOptions()));
+            b.RegisterInstance<IMemoryCache>(new MemoryCache(new MemoryCacheOptions()));
 
             // 008 Startup: repositories, view items and local data services.
             b.RegisterType<SettingsRepository>().As<ISettingsRepository>();
@@ -157,18 +155,20 @@ namespace RALVIDOR.Services.Tests
         {
             var details = new List<ScheduleDetail>();
             var stations = new List<ScheduleStation>();
+            DateTime now = DateTime.UtcNow;
             for (int m = 0; m < matches.Length; m++)
             {
-                var sd = new ScheduleDetail { RALVIDORScheduleDetailId = Guid.NewGuid(), RALVIDOREventId = EventId, TournamentLevel = level, MatchNumber = m + 1, FieldType = FieldTypes.Primary, Description = level + " " + (m + 1), StartTime = DateTime.UtcNow.AddMinutes(m), CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow };
+                var sd = new ScheduleDetail { RALVIDORScheduleDetailId = Guid.NewGuid(), RALVIDOREventId = EventId, TournamentLevel = level, MatchNumber = m + 1, FieldType = FieldTypes.Primary, Description = level + " " + (m + 1), StartTime = now.AddMinutes(m), CreatedOn = now, ModifiedOn = now };
                 details.Add(sd);
                 for (int s = 0; s < 6; s++)
                 {
                     int team = matches[m][s];
-                    stations.Add(new ScheduleStation { RALVIDORScheduleDetailId = sd.RALVIDORScheduleDetailId, RALVIDOREventId = EventId, Alliance = s < 3 ? AllianceType.Red : AllianceType.Blue, Station = (StationType)(s % 3 + 1), RALVIDORTeamId = team == 0 ? (Guid?)null : Teams[team], CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow });
+                    stations.Add(new ScheduleStation { RALVIDORScheduleDetailId = sd.RALVIDORScheduleDetailId, RALVIDOREventId = EventId, Alliance = s < 3 ? AllianceType.Red : AllianceType.Blue, Station = (StationType)(s % 3 + 1), RALVIDORTeamId = team == 0 ? (Guid?)null : Teams[team], CreatedOn = now, ModifiedOn = now });
                 }
             }
-            Get<IEventWizardDataService>().GetOrMakeRALVIDORScheduleParameterId(level);
-            Get<IEventWizardDataService>().InsertNewSchedule(details, stations);
+            var wizard = Get<IEventWizardDataService>();
+            wizard.GetOrMakeRALVIDORScheduleParameterId(level);
+            wizard.InsertNewSchedule(details, stations);
             return details.Select(d => d.RALVIDORScheduleDetailId).ToArray();
         }
 
@@ -206,6 +206,7 @@ namespace RALVIDOR.Services.Tests
             IDriverStationConfig[] stations = sd.Stations.Where(s => s.RALVIDORTeamId != null).Select(s => new DriverStationConfig { Alliance = s.Alliance, Station = s.Station, TeamNumber = numbers[s.RALVIDORTeamId.Value], IsDisqualified = disqualified.Contains(numbers[s.RALVIDORTeamId.Value]) }).ToArray();
             Guid matchId = service.InsertOrUpdateMatch(scheduleDetailId, FieldTypes.Primary, stations, null, true).Item1;
             service.UpdateMatchAutoStart(matchId, DateTime.UtcNow);
+            service.UpdateMatchCycleTime(matchId, sd.TournamentLevel);
             service.UpdateMatchTeleopEnd(matchId, DateTime.UtcNow);
             service.UpdateMatchPostMatch(matchId, DateTime.UtcNow);
 
@@ -225,12 +226,11 @@ namespace RALVIDOR.Services.Tests
 
     /// <summary>
     /// An interface whose members do nothing and return defaults (a hub client's Hub is a
-    /// connection that is never started, a Task one that is done); each call's name is kept.
+    /// connection that is never started, a Task one that is done).
     /// </summary>
     public class Stub : RealProxy
     {
         private static readonly HubConnection hub = new HubConnectionBuilder().WithUrl("http://127.0.0.1:9/infrastructureHub").Build();
-        public readonly List<string> Calls = new List<string>();
 
         private Stub(Type t) : base(t) { }
 
@@ -239,7 +239,6 @@ namespace RALVIDOR.Services.Tests
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
-            lock (Calls) Calls.Add(call.MethodName);
             Type type = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
             object result = type == typeof(HubConnection) ? hub
                 : type == typeof(System.Threading.Tasks.Task) ? System.Threading.Tasks.Task.CompletedTask

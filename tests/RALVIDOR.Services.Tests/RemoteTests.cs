@@ -6,12 +6,11 @@ using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataModel.TablesV1;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
+using System.Threading;
 using Xunit;
 
 namespace RALVIDOR.Services.Tests
@@ -35,7 +34,7 @@ namespace RALVIDOR.Services.Tests
             http.Start();
             var requests = new List<string>();
             var team = Guid.NewGuid();
-            Task server = Task.Run(() =>
+            var server = new Thread(() =>
             {
                 while (http.IsListening)
                 {
@@ -59,6 +58,7 @@ namespace RALVIDOR.Services.Tests
                     context.Response.Close();
                 }
             });
+            server.Start();
 
             try
             {
@@ -79,7 +79,7 @@ namespace RALVIDOR.Services.Tests
             finally
             {
                 http.Stop();
-                server.Wait(5000);
+                server.Join(5000);
             }
         }
     }

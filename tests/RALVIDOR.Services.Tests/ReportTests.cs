@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Mvc;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataModel.TablesV1;
@@ -11,14 +12,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using Microsoft.AspNetCore.Mvc;
 using Xunit;
 
 namespace RALVIDOR.Services.Tests
 {
     /// <summary>
-    /// An event with WPA keys, a played qualification, rankings, alliances, a played semifinal
-    /// and an award, for the reports.
+    /// An event with WPA keys, played qualification matches, rankings, alliances, a played
+    /// semifinal and an assigned award, for the reports.
     /// </summary>
     public sealed class ReportEvent : IDisposable
     {
@@ -32,8 +32,11 @@ namespace RALVIDOR.Services.Tests
             wizard.GenerateMissingWPAKeys();
             var data = Env.Get<MatchGameSpecificLocalDataService>();
             Guid[] quals = Env.Schedule(TournamentLevel.Qualification, t.Take(6).ToArray(), t.Skip(6).Take(6).ToArray());
-            Env.Play(quals[0], 50, 20);
-            data.UpdateQualificationRankings(quals[0]);
+            foreach (Guid match in quals)
+            {
+                Env.Play(match, 50, 20);
+                data.UpdateQualificationRankings(match);
+            }
             Guid[] playoffs = Env.Playoffs(t);
             wizard.GetOrMakeRALVIDORScheduleParameterId(TournamentLevel.Practice);
             Env.Play(playoffs[0], 60, 40);
@@ -48,8 +51,6 @@ namespace RALVIDOR.Services.Tests
             }
             wizard.RestoreDefaultAwards(TournamentType.Regional);
             wizard.UpdateInsertAwardAssignment(Env.EventId, awards[0].RALVIDORAwardId, 1, Env.Teams[t[0]], null, null, "Script", false);
-            wizard.UpdateInsertAwardAssignment(Env.EventId, awards[1].RALVIDORAwardId, 1, Env.Teams[t[0]], null, null, null, false);
-            wizard.AttemptAssignWildcards();
         }
 
         public void Dispose() => Env.Dispose();
@@ -94,10 +95,10 @@ namespace RALVIDOR.Services.Tests
         [InlineData("ScheduleReportPlayoff", "ScheduleDetail", 9)]
         [InlineData("ScheduleReportPractice", "ScheduleDetail", 0)]
         [InlineData("ScheduleReportByTeam", "Schedule", 12)]
-        [InlineData("RankingReport", "TeamRanking", 6)]
+        [InlineData("RankingReport", "TeamRanking", 12)]
         [InlineData("RankingPlayoffsReport", "AllianceRank", 4)]
-        [InlineData("CycleTimeReportQualification", "Cycle", 1)]
-        [InlineData("BypassReportQualification", "Bypass", 0)]
+        [InlineData("CycleTimeReportQualification", "Cycle", 2)]
+        [InlineData("BypassReportQualification", "Bypass", 2)]
         [InlineData("AnnouncerReportQualification", "Announcer", 2)]
         [InlineData("AnnouncerReportPlayoff", "Announcer", 6)]
         [InlineData("MatchResultsReportQualification", "Schedule", 2)]
@@ -140,14 +141,15 @@ namespace RALVIDOR.Services.Tests
             var wizard = env.Get<IEventWizardDataService>();
             var evt = reports.GetSingleEvent(env.EventId);
             ReportDataSource Source(string name, object rows) => new ReportDataSource("RALVIDOR_Contract_ViewModels_Reports_" + name, rows);
-            Dictionary<string, int> Report(string definition, params ReportDataSource[] sources)
-                => Render(new ModuleReport { Definition = definition, Sources = sources.Concat(new[] { Source("FIRSTEvent", evt) }).ToArray() }, c => ReportHelper.ProcessReport(null, c, null));
+            int Report(string definition, string name, object rows, params ReportDataSource[] more)
+                => Render(new ModuleReport { Definition = definition, Sources = more.Concat(new[] { Source(name, rows), Source("FIRSTEvent", evt) }).ToArray() }, c => ReportHelper.ProcessReport(null, c, null))[Source(name, null).Name];
 
-            Assert.Equal(1, Report("AwardListReport", Source("Awards", reports.GetAwardAssignments(env.EventId, null)))["RALVIDOR_Contract_ViewModels_Reports_Awards"]);
-            Assert.Equal(1, Report("AwardCeremonyScriptReport", Source("AwardAssignments", reports.GetAwardAssignments(env.EventId, AwardDayType.Two)))["RALVIDOR_Contract_ViewModels_Reports_AwardAssignments"]);
-            Assert.Equal(0, Report("AwardCeremonyScriptReport", Source("AwardAssignments", reports.GetAwardAssignments(env.EventId, AwardDayType.One)))["RALVIDOR_Contract_ViewModels_Reports_AwardAssignments"]);
-            Assert.Equal(14, Report("AwardEligibilityReport", Source("AwardEligibility", reports.GetAwardEligibilityReportFormat(env.EventId)))["RALVIDOR_Contract_ViewModels_Reports_AwardEligibility"]);
-            Assert.Equal(0, Report("WildcardsReport", Source("AllWildcards", wizard.ViewWildcardAssignments()), Source("Script", new List<string>()))["RALVIDOR_Contract_ViewModels_Reports_AllWildcards"]);
+            // Five award places (one judged, three winners, one wild card), all given on day two.
+            Assert.Equal(5, Report("AwardListReport", "Awards", reports.GetAwardAssignments(env.EventId, null)));
+            Assert.Equal(5, Report("AwardCeremonyScriptReport", "AwardAssignments", reports.GetAwardAssignments(env.EventId, AwardDayType.Two)));
+            Assert.Equal(0, Report("AwardCeremonyScriptReport", "AwardAssignments", reports.GetAwardAssignments(env.EventId, AwardDayType.One)));
+            Assert.Equal(14, Report("AwardEligibilityReport", "AwardEligibility", reports.GetAwardEligibilityReportFormat(env.EventId)));
+            Assert.Equal(0, Report("WildcardsReport", "AllWildcards", wizard.ViewWildcardAssignments(), Source("Script", new List<string>())));
         }
     }
 }

@@ -164,6 +164,8 @@ namespace RALVIDOR.Web.Tests
             Assert.Contains("Qualification 1", matches);
             Assert.Contains("matchId=" + matchId, matches);
             site.Page("FieldMonitor");
+            string score = site.Page("FieldMonitor/Matches/Score?matchId=" + matchId);
+            System.IO.File.WriteAllText("/tmp/score.html", score);
 
             HttpResponseMessage pit = site.Request(HttpMethod.Get, "Pit");
             Assert.Equal(HttpStatusCode.Redirect, pit.StatusCode);
