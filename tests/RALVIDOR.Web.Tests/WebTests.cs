@@ -165,7 +165,7 @@ namespace RALVIDOR.Web.Tests
             Assert.Contains("matchId=" + matchId, matches);
             site.Page("FieldMonitor");
             string score = site.Page("FieldMonitor/Matches/Score?matchId=" + matchId);
-            System.IO.File.WriteAllText("/tmp/score.html", score);
+            Assert.Matches(@"Final Score</td>\s*<td>40</td>\s*<td>60</td>", score);
 
             HttpResponseMessage pit = site.Request(HttpMethod.Get, "Pit");
             Assert.Equal(HttpStatusCode.Redirect, pit.StatusCode);
