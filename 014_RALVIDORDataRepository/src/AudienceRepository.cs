@@ -421,7 +421,7 @@ namespace RALVIDOR.DataRepository
                     returnValue = ctx.Matches.Include(x => x.ScheduleDetail)
                         .Where(x => (x.ScheduleDetail.TournamentLevel == TournamentLevel.Qualification || 
                                      x.ScheduleDetail.TournamentLevel == TournamentLevel.Playoff) &&
-                                    x.ScheduleDetail.MatchNumber != matchNumberParam)
+                                    x.ScheduleDetail.MatchNumber != matchNumberParam).AsEnumerable()
                         .GroupBy(x => x.RALVIDORScheduleDetailId)
                         .Select(y => y.OrderByDescending(x => x.PlayNumber).FirstOrDefault())
                         .Max(x => x.RedScore > x.BlueScore ? x.RedScore : x.BlueScore);

@@ -188,6 +188,8 @@ namespace RALVIDOR.Match.Tests
 
         public T Get<T>() => container.Resolve<T>();
 
+        public SELVIBEXDbEventContextV1 EventDb() => new SELVIBEXDbEventContextV1(Options("SELVIBEX_Evt_" + code));
+
         /// <summary>This machine's field's data service, through the factory the controllers take.</summary>
         public T Primary<T>() => Get<Func<FieldTypes, Uri, T>>()(FieldTypes.Primary, null);
 

@@ -1,0 +1,148 @@
+using Microsoft.AspNetCore.SignalR.Client;
+using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
+using RALVIDOR.Contract;
+using RALVIDOR.Contract.Interfaces;
+using RALVIDOR.GameSpecific.Module.Match.Controllers;
+using RALVIDOR.GameSpecific.Module.Match.Interfaces;
+using RALVIDOR.Match.Module.Controllers;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using Xunit;
+
+namespace RALVIDOR.Match.Tests
+{
+    /// <summary>
+    /// 036's MatchController in Match Test mode, with 017's game controller, the data services on
+    /// PostgreSQL, the match timer and driver-station services over WCF, and the hubs. WPF does not
+    /// load under Mono, and the controller's steps that name a WPF type (PresentationFramework's
+    /// Application and MessageBoxButton, PresentationCore's Brush through IStationViewModel) cannot
+    /// even be compiled there: the test takes each such step's place by entering the state it leads
+    /// to (Step), and plays the screen's part: the match play view model (a Fake) and the
+    /// dispatcher, by handing the timer's hub messages to MatchTimerChangedEvent on the test thread.
+    /// </summary>
+    public class MatchPlayTests
+    {
+        private static void Step(object target, string method, params object[] args)
+        {
+            try { target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args); }
+            catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        }
+
+        private sealed class Screen : IDisposable
+        {
+            public readonly Env Env;
+            public readonly MatchController Controller;
+            public readonly Fake View = new Fake(typeof(IMatchPlayViewModel));
+            private readonly BlockingCollection<ushort> ticks = new BlockingCollection<ushort>();
+            private readonly HubConnection hub;
+            public readonly List<ushort> Seen = new List<ushort>();
+
+            public Screen(string code)
+            {
+                Env = new Env(code, s => { s.AutoTime = 2; s.TeleopTime = 2; s.TimeoutTime = 2; s.AutoTeleopTransitionTime = 200; });
+                Env.Event(TournamentLevel.Qualification, new[] { 11, 12, 13, 21, 22, 23 });
+                hub = new HubConnectionBuilder().WithUrl(new Uri(Env.Hubs, "infrastructureHub")).Build();
+                hub.On<ushort>("MatchTimerChanged", ticks.Add);
+                hub.StartAsync().Wait();
+                Controller = (MatchController)Env.Get<IMatchController>();
+                View.Values["BlueAllianceReady"] = View.Values["RedAllianceReady"] = true;
+                Controller.MatchPlayViewModel = (IMatchPlayViewModel)View.Proxy;
+                Controller.MatchConfigurationViewModel = (IMatchConfigurationViewModel)new Fake(typeof(IMatchConfigurationViewModel)).Proxy;
+                ((GameSpecificMatchController)Controller.GameGenericMatchController).GameSpecificDetailsViewModel = (IGameSpecificDetailsViewModel)new Fake(typeof(IGameSpecificDetailsViewModel)).Proxy;
+                // OnOpenMatchTest (its warnings name MessageBoxButton): test mode, no level, WaitingForPrestart.
+                Controller.MatchMode = MatchModeType.Test;
+                Controller.CurrentLevel = TournamentLevel.None;
+                Step(Controller, "EnterWaitingForPrestart");
+            }
+
+            /// <summary>The dispatcher's part: the timer's hub messages handed to the controller until done.</summary>
+            public void Pump(Func<bool> done)
+            {
+                DateTime end = DateTime.UtcNow.AddSeconds(30);
+                while (!done())
+                {
+                    Assert.True(DateTime.UtcNow < end, "stopped in " + Controller.MatchState);
+                    if (ticks.TryTake(out ushort t, 100)) { Seen.Add(t); Controller.MatchTimerChangedEvent(t); }
+                }
+            }
+
+            /// <summary>The states the controller showed on the screen, in order.</summary>
+            public IEnumerable<string> States()
+            {
+                string last = null;
+                foreach (string call in View.Calls.Where(c => c.StartsWith("UpdateButtonStylesAndText:")))
+                    if (call != last) yield return (last = call).Substring(26);
+            }
+
+            public void Dispose()
+            {
+                hub.DisposeAsync().Wait();
+                Controller.Dispose();
+                Env.Dispose();
+            }
+        }
+
+        [Fact]
+        public void TestMatchRunsFromPrestartToWaitingForCommit()
+        {
+            using (var screen = new Screen("mtp"))
+            {
+                var controller = screen.Controller;
+                var stations = new[] { 21, 22, 23, 11, 12, 13 }
+                    .Select((team, i) => (IDriverStationConfig)new DriverStationConfig { TeamNumber = team, Alliance = i < 3 ? AllianceType.Blue : AllianceType.Red, Station = (StationType)(i % 3 + 1) }).ToArray();
+
+                // OnPreStartOrCancel (MessageBoxButton) leaves a prestart with its teams entered to
+                // PrepareNetworkImp, which stops at the message box's busy indicator (no message box
+                // can be made here) before its worker: the worker's body runs here.
+                controller.MatchState = MatchStateType.Prestarting;
+                Step(controller, "prestart_DoWork", new BackgroundWorker(), new DoWorkEventArgs(stations));
+                Assert.NotEqual(Guid.Empty, controller.CurrentMatchId);
+                Assert.Equal(1, screen.View.Values["PlayNumber"]);
+                // prestart_RunWorkerCompleted (Application) moves on to the preview.
+                Step(controller, "EnterWaitingForMatchPreview");
+                controller.ShowMatchPreviewCommand.Execute(null);
+                controller.SetAudienceDisplayCommand.Execute(null);
+                Assert.Equal(MatchStateType.WaitingForMatchStart, controller.MatchState);
+                // The match timer was loaded with the auto length over WCF, and said so on the hub.
+                screen.Pump(() => screen.Seen.Contains(2));
+
+                // The match start command's EnterGameSpecificData reads the stations
+                // (IStationViewModel, which names Brush) before it enters auto.
+                Step(controller, "EnterMatchAuto");
+                screen.Pump(() => controller.MatchState == MatchStateType.WaitingForCommit);
+
+                Assert.Equal(new[] { "WaitingForPrestart", "Prestarting", "WaitingForMatchPreview", "WaitingForSetAudience", "WaitingForMatchReady", "WaitingForMatchStart", "MatchAuto", "MatchTransition", "MatchTeleop", "WaitingForCommit" }, screen.States());
+                Assert.True(controller.CommitCommand.CanExecute(null));
+                Assert.Contains((ushort)1, screen.Seen);
+                using (var db = screen.Env.EventDb())
+                {
+                    var match = db.Matches.Single(m => m.RALVIDORMatchId == controller.CurrentMatchId);
+                    Assert.True(match.AutoStartTime <= match.AutoEndTime && match.AutoEndTime <= match.TeleopStartTime && match.TeleopStartTime <= match.TeleopEndTime);
+                }
+                // The driver-station service saved the stations' logs of the match (on a worker of its own).
+                screen.Pump(() => { using (var db = screen.Env.EventDb()) return db.MatchStationLogs.Count(l => l.RALVIDORMatchId == controller.CurrentMatchId) == 6; });
+            }
+        }
+
+        [Fact]
+        public void TimeoutCountsDownAndReturnsToWaitingForPrestart()
+        {
+            using (var screen = new Screen("mtt"))
+            {
+                // Below the playoffs the timeout command's preparation (which names Application
+                // for the playoff menu) hands straight over to TimeoutStartOrCancelImp.
+                screen.Controller.TimeoutStartOrCancelImp(false);
+                Assert.Equal(MatchStateType.WaitingForPrestartTO, screen.Controller.MatchState);
+                Assert.Equal(VideoSwitchOptions.Timeout, screen.Env.Get<ISettingsDataService>().VideoSwitchOption);
+                screen.Pump(() => screen.Controller.MatchState == MatchStateType.WaitingForPrestart);
+                Assert.Equal(new ushort[] { 2, 1, 0 }, screen.Seen.Distinct().Take(3).ToArray());
+            }
+        }
+    }
+}
