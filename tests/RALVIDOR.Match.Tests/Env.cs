@@ -139,9 +139,9 @@ namespace RALVIDOR.Match.Tests
             b.RegisterType(typeof(DriverStationService).Assembly.GetType(typeof(DriverStationService).Namespace + ".DriverStationContext"));
             int timerPort = FreePort(), stationPort = FreePort();
             b.Register(c => new ChannelFactory<IMatchTimerService>(new NetTcpBinding(), new EndpointAddress($"net.tcp://127.0.0.1:{timerPort}/MatchTimerService/"))).SingleInstance();
-            b.Register(c => c.Resolve<ChannelFactory<IMatchTimerService>>().CreateChannel()).As<IMatchTimerService>().UseWcfSafeRelease();
+            b.Register(c => OwnThread(c.Resolve<ChannelFactory<IMatchTimerService>>().CreateChannel)).As<IMatchTimerService>().UseWcfSafeRelease();
             b.Register(c => new ChannelFactory<IDriverStationService>(new NetTcpBinding(), new EndpointAddress($"net.tcp://127.0.0.1:{stationPort}/DriverStationService/"))).SingleInstance();
-            b.Register(c => c.Resolve<ChannelFactory<IDriverStationService>>().CreateChannel()).As<IDriverStationService>().UseWcfSafeRelease();
+            b.Register(c => OwnThread(c.Resolve<ChannelFactory<IDriverStationService>>().CreateChannel)).As<IDriverStationService>().UseWcfSafeRelease();
             container = b.Build();
 
             var settingsService = Get<ISettingsDataService>();
@@ -176,14 +176,23 @@ namespace RALVIDOR.Match.Tests
         {
             var host = new ServiceHost(service);
             host.AddServiceEndpoint(typeof(TContract), new NetTcpBinding(), $"net.tcp://127.0.0.1:{port}/{name}/");
-            // Mono's ServiceHost.Open leaves an ambient transaction on the calling thread, which
-            // Npgsql then refuses to work under: it is opened on a thread of its own.
+            OwnThread(() => { host.Open(); return host; });
+            hosts.Add(host);
+        }
+
+        /// <summary>
+        /// Mono's WCF leaves an ambient transaction on the thread that opens a service host or
+        /// creates a channel, which Npgsql then refuses to work under: they run on a thread of their own.
+        /// </summary>
+        private static T OwnThread<T>(Func<T> action)
+        {
+            T result = default(T);
             Exception error = null;
-            var thread = new System.Threading.Thread(() => { try { host.Open(); } catch (Exception e) { error = e; } });
+            var thread = new System.Threading.Thread(() => { try { result = action(); } catch (Exception e) { error = e; } });
             thread.Start();
             thread.Join();
             if (error != null) throw error;
-            hosts.Add(host);
+            return result;
         }
 
         public T Get<T>() => container.Resolve<T>();
@@ -228,7 +237,7 @@ namespace RALVIDOR.Match.Tests
 
         public void Dispose()
         {
-            foreach (var host in hosts) host.Abort();
+            foreach (var host in hosts) OwnThread(() => { host.Abort(); return host; });
             container.Dispose();
         }
     }

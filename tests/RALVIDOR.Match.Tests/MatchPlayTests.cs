@@ -43,10 +43,10 @@ namespace RALVIDOR.Match.Tests
             private readonly HubConnection hub;
             public readonly List<ushort> Seen = new List<ushort>();
 
-            public Screen(string code)
+            public Screen(string code, params int[][] schedule)
             {
                 Env = new Env(code, s => { s.AutoTime = 2; s.TeleopTime = 2; s.TimeoutTime = 2; s.AutoTeleopTransitionTime = 200; });
-                Env.Event(TournamentLevel.Qualification, new[] { 11, 12, 13, 21, 22, 23 });
+                Env.Event(TournamentLevel.Qualification, schedule);
                 hub = new HubConnectionBuilder().WithUrl(new Uri(Env.Hubs, "infrastructureHub")).Build();
                 hub.On<ushort>("MatchTimerChanged", ticks.Add);
                 hub.StartAsync().Wait();
@@ -91,7 +91,7 @@ namespace RALVIDOR.Match.Tests
         [Fact]
         public void TestMatchRunsFromPrestartToWaitingForCommit()
         {
-            using (var screen = new Screen("mtp"))
+            using (var screen = new Screen("mtp", new[] { 11, 12, 13, 21, 22, 23 }))
             {
                 var controller = screen.Controller;
                 var stations = new[] { 21, 22, 23, 11, 12, 13 }
