@@ -43,11 +43,10 @@ namespace RALVIDOR.Match.Tests
 {
     /// <summary>
     /// The Event Manager's match side in one Autofac container, registered as 022's bootstrapper,
-    /// 036's MatchModuleConfiguration and 017's GameSpecificModuleConfiguration do (their views
-    /// left out: WPF does not load under Mono), on PostgreSQL (a database of these tests' own, the
-    /// system database made afresh once per run, each event in its own schema). The hub clients
-    /// join 003's hubs on loopback; the match timer and driver-station services (018) are hosted
-    /// over WCF net.tcp on loopback as 033 hosts them, and reached through channels as 022 does.
+    /// 036's and 017's module configurations do (without their views: no WPF under Mono), on
+    /// PostgreSQL (a database of these tests' own; system database made afresh once per run, each
+    /// event in its own schema). Hub clients join 003's hubs on loopback; 018's match timer and
+    /// driver-station services are hosted over WCF net.tcp on loopback and reached as 022 does.
     /// </summary>
     public sealed class Env : IDisposable
     {
@@ -57,7 +56,6 @@ namespace RALVIDOR.Match.Tests
         private static Uri hubs;
         private readonly IContainer container;
         private readonly List<ServiceHost> hosts = new List<ServiceHost>();
-        public Guid EventId;
         private readonly string code;
         public readonly Dictionary<int, Guid> Teams = new Dictionary<int, Guid>();
 
@@ -123,8 +121,8 @@ namespace RALVIDOR.Match.Tests
             b.RegisterInstance((IRegionManager)new Fake(typeof(IRegionManager)).Proxy);
 
             // 036 and 017: the controllers and the score calculators (per dependency, as 017 has it).
-            // No message box: IMessageBoxService names PresentationFramework's MessageBoxButton and
-            // MessageBoxResult, so under Mono nothing can implement it (null, as no dialog is reached).
+            // No message box: IMessageBoxService names MessageBoxButton (PresentationFramework), so
+            // under Mono nothing can implement it.
             var noMessageBox = new TypedParameter(typeof(IMessageBoxService), null);
             b.RegisterType<MatchController>().As<IMatchController>().WithParameter(noMessageBox).SingleInstance();
             b.RegisterType<MatchReviewController>().As<IMatchReviewController>().WithParameter(noMessageBox).SingleInstance();
@@ -164,12 +162,7 @@ namespace RALVIDOR.Match.Tests
 
         private static void Hub<T, TService>(ContainerBuilder b) where T : RALVIDOR.Common.Contract.Services.HubClient
         {
-            b.RegisterType<T>().As<TService>().WithParameter("clientUriParam", hubs).SingleInstance().OnActivating(args =>
-            {
-                args.Instance.ServerTimeout = 30;
-                args.Instance.HandshakeTimeout = 15;
-                args.Instance.Initialize();
-            });
+            b.RegisterType<T>().As<TService>().WithParameter("clientUriParam", hubs).SingleInstance().OnActivating(args => args.Instance.Initialize());
         }
 
         private void Host<TContract>(object service, int port, string name)
@@ -180,10 +173,8 @@ namespace RALVIDOR.Match.Tests
             hosts.Add(host);
         }
 
-        /// <summary>
-        /// Mono's WCF leaves an ambient transaction on the thread that opens a service host or
-        /// creates a channel, which Npgsql then refuses to work under: they run on a thread of their own.
-        /// </summary>
+        // Mono's WCF leaves an ambient transaction on the thread that opens a host or creates a
+        // channel, which Npgsql then refuses to work under: they run on a thread of their own.
         private static T OwnThread<T>(Func<T> action)
         {
             T result = default(T);
@@ -199,41 +190,36 @@ namespace RALVIDOR.Match.Tests
 
         public SELVIBEXDbEventContextV1 EventDb() => new SELVIBEXDbEventContextV1(Options("SELVIBEX_Evt_" + code));
 
-        /// <summary>This machine's field's data service, through the factory the controllers take.</summary>
         public T Primary<T>() => Get<Func<FieldTypes, Uri, T>>()(FieldTypes.Primary, null);
 
         /// <summary>
         /// The event wizard's first steps through its data service: the event added and made
-        /// active at the level given, its database created, its teams added as competing, and a
-        /// schedule (Red1-3, Blue1-3 per match) inserted as the schedule steps do.
+        /// active at the level given, its database created, its teams added as competing and, for
+        /// six teams, one match scheduled (Red1-3, Blue1-3), whose id is returned.
         /// </summary>
-        public Guid[] Event(TournamentLevel level, params int[][] matches)
+        public Guid Event(TournamentLevel level, params int[] teams)
         {
             var wizard = Get<IEventWizardDataService>();
-            EventId = Guid.NewGuid();
-            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = EventId, RALVIDORSeasonId = seasonId, EventCode = code, EventName = "Event", City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = PlayoffSizeTypes.EightAlliance, TournamentType = TournamentType.Regional });
+            Guid eventId = Guid.NewGuid();
+            wizard.AddNewEvent(new EventDetailEventWizard { RALVIDOREventId = eventId, RALVIDORSeasonId = seasonId, EventCode = code, EventName = "Event", City = "Town", State = "ST", Country = "Land", StartDate = DateTime.UtcNow.Date, EndDate = DateTime.UtcNow.Date.AddDays(2), AllianceCount = PlayoffSizeTypes.EightAlliance, TournamentType = TournamentType.Regional });
             var system = Primary<ISystemBaseDataService>();
-            system.CurrentlyActiveRALVIDOREventId = EventId;
+            system.CurrentlyActiveRALVIDOREventId = eventId;
             wizard.CurrentlyActiveEventDbCreate();
-            foreach (int n in matches.SelectMany(m => m).Distinct())
+            foreach (int n in teams)
             {
                 Teams[n] = Guid.NewGuid();
                 wizard.AddNewTeam(new TeamDetailEventWizard { RALVIDORTeamId = Teams[n], TeamNumber = n, TeamName = "T" + n, TeamNameLong = "Team " + n, City = "Town", State = "ST", Country = "Land", RookieYear = 2010 });
                 wizard.UpdateEventParticipant(Teams[n], true);
             }
-            var details = new List<ScheduleDetail>();
-            var stations = new List<ScheduleStation>();
-            for (int m = 0; m < matches.Length; m++)
-            {
-                var sd = new ScheduleDetail { RALVIDORScheduleDetailId = Guid.NewGuid(), RALVIDOREventId = EventId, TournamentLevel = level, MatchNumber = m + 1, FieldType = FieldTypes.Primary, Description = level + " " + (m + 1), StartTime = DateTime.UtcNow.AddMinutes(m), CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow };
-                details.Add(sd);
-                for (int s = 0; s < 6; s++)
-                    stations.Add(new ScheduleStation { RALVIDORScheduleDetailId = sd.RALVIDORScheduleDetailId, RALVIDOREventId = EventId, Alliance = s < 3 ? AllianceType.Red : AllianceType.Blue, Station = (StationType)(s % 3 + 1), RALVIDORTeamId = Teams[matches[m][s]], CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow });
-            }
-            if (details.Count > 0) wizard.InsertNewSchedule(details, stations);
             system.CurrentlyActiveTournamentLevel = level;
-            return details.Select(d => d.RALVIDORScheduleDetailId).ToArray();
+            if (teams.Length != 6) return Guid.Empty;
+            var sd = new ScheduleDetail { RALVIDORScheduleDetailId = Guid.NewGuid(), RALVIDOREventId = eventId, TournamentLevel = level, MatchNumber = 1, FieldType = FieldTypes.Primary, Description = level + " 1", StartTime = DateTime.UtcNow, CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow };
+            wizard.InsertNewSchedule(new List<ScheduleDetail> { sd }, teams.Select((n, s) => new ScheduleStation { RALVIDORScheduleDetailId = sd.RALVIDORScheduleDetailId, RALVIDOREventId = eventId, Alliance = s < 3 ? AllianceType.Red : AllianceType.Blue, Station = (StationType)(s % 3 + 1), RALVIDORTeamId = Teams[n], CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow }).ToList());
+            return sd.RALVIDORScheduleDetailId;
         }
+
+        /// <summary>Driver-station configurations as the match play screen gives them (Red1-3, Blue1-3).</summary>
+        public static IDriverStationConfig[] Stations(params int[] teams) => teams.Select((n, i) => (IDriverStationConfig)new DriverStationConfig { TeamNumber = n, Alliance = i < 3 ? AllianceType.Red : AllianceType.Blue, Station = (StationType)(i % 3 + 1) }).ToArray();
 
         public void Dispose()
         {
@@ -243,14 +229,12 @@ namespace RALVIDOR.Match.Tests
     }
 
     /// <summary>
-    /// A stand-in for an interface the tests play the part of (a screen's view model, the message
-    /// boxes): properties keep what is set (or what the test put in Values), methods are noted in
-    /// Calls and return Answers[name] or a default.
+    /// A stand-in for an interface whose part the tests play (a screen's view model): properties
+    /// keep what is set (or what the test put in Values), other calls are noted in Calls.
     /// </summary>
     public class Fake : RealProxy
     {
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
-        public readonly Dictionary<string, object> Answers = new Dictionary<string, object>();
         public readonly List<string> Calls = new List<string>();
 
         public Fake(Type t) : base(t) { }
@@ -267,7 +251,7 @@ namespace RALVIDOR.Match.Tests
             {
                 if (name.StartsWith("set_")) Values[name.Substring(4)] = call.Args[0];
                 else if (name.StartsWith("get_") && Values.TryGetValue(name.Substring(4), out result)) { }
-                else if (!Answers.TryGetValue(name, out result)) Calls.Add(call.ArgCount == 0 ? name : name + ":" + call.Args[0]);
+                else Calls.Add(call.ArgCount == 0 ? name : name + ":" + call.Args[0]);
             }
             if (result == null && type.IsValueType && type != typeof(void)) result = Activator.CreateInstance(type);
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);

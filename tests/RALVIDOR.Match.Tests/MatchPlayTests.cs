@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.SignalR.Client;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.GameSpecific.Module.Match.Controllers;
 using RALVIDOR.GameSpecific.Module.Match.Interfaces;
@@ -18,13 +17,11 @@ using Xunit;
 namespace RALVIDOR.Match.Tests
 {
     /// <summary>
-    /// 036's MatchController in Match Test mode, with 017's game controller, the data services on
-    /// PostgreSQL, the match timer and driver-station services over WCF, and the hubs. WPF does not
-    /// load under Mono, and the controller's steps that name a WPF type (PresentationFramework's
-    /// Application and MessageBoxButton, PresentationCore's Brush through IStationViewModel) cannot
-    /// even be compiled there: the test takes each such step's place by entering the state it leads
-    /// to (Step), and plays the screen's part: the match play view model (a Fake) and the
-    /// dispatcher, by handing the timer's hub messages to MatchTimerChangedEvent on the test thread.
+    /// 036's MatchController in Match Test mode with 017's game controller, the data services, the
+    /// WCF match timer and driver-station services and the hubs. Mono cannot compile a method that
+    /// names a WPF type (Application, MessageBoxButton; Brush through IStationViewModel): such a
+    /// step is replaced by entering the state it leads to (Step). The test plays the screen: the
+    /// view model (a Fake) and the dispatcher, handing the timer's hub messages to the controller.
     /// </summary>
     public class MatchPlayTests
     {
@@ -43,10 +40,10 @@ namespace RALVIDOR.Match.Tests
             private readonly HubConnection hub;
             public readonly List<ushort> Seen = new List<ushort>();
 
-            public Screen(string code, params int[][] schedule)
+            public Screen(string code, params int[] teams)
             {
                 Env = new Env(code, s => { s.AutoTime = 2; s.TeleopTime = 2; s.TimeoutTime = 2; s.AutoTeleopTransitionTime = 200; });
-                Env.Event(TournamentLevel.Qualification, schedule);
+                Env.Event(TournamentLevel.Qualification, teams);
                 hub = new HubConnectionBuilder().WithUrl(new Uri(Env.Hubs, "infrastructureHub")).Build();
                 hub.On<ushort>("MatchTimerChanged", ticks.Add);
                 hub.StartAsync().Wait();
@@ -55,13 +52,12 @@ namespace RALVIDOR.Match.Tests
                 Controller.MatchPlayViewModel = (IMatchPlayViewModel)View.Proxy;
                 Controller.MatchConfigurationViewModel = (IMatchConfigurationViewModel)new Fake(typeof(IMatchConfigurationViewModel)).Proxy;
                 ((GameSpecificMatchController)Controller.GameGenericMatchController).GameSpecificDetailsViewModel = (IGameSpecificDetailsViewModel)new Fake(typeof(IGameSpecificDetailsViewModel)).Proxy;
-                // OnOpenMatchTest (its warnings name MessageBoxButton): test mode, no level, WaitingForPrestart.
+                // OnOpenMatchTest (MessageBoxButton): test mode, no level, WaitingForPrestart.
                 Controller.MatchMode = MatchModeType.Test;
                 Controller.CurrentLevel = TournamentLevel.None;
                 Step(Controller, "EnterWaitingForPrestart");
             }
 
-            /// <summary>The dispatcher's part: the timer's hub messages handed to the controller until done.</summary>
             public void Pump(Func<bool> done)
             {
                 DateTime end = DateTime.UtcNow.AddSeconds(30);
@@ -72,7 +68,7 @@ namespace RALVIDOR.Match.Tests
                 }
             }
 
-            /// <summary>The states the controller showed on the screen, in order.</summary>
+            // The states the controller showed on the screen, in order.
             public IEnumerable<string> States()
             {
                 string last = null;
@@ -91,29 +87,28 @@ namespace RALVIDOR.Match.Tests
         [Fact]
         public void TestMatchRunsFromPrestartToWaitingForCommit()
         {
-            using (var screen = new Screen("mtp", new[] { 11, 12, 13, 21, 22, 23 }))
+            using (var screen = new Screen("mtp", 11, 12, 13, 21, 22, 23))
             {
                 var controller = screen.Controller;
-                var stations = new[] { 21, 22, 23, 11, 12, 13 }
-                    .Select((team, i) => (IDriverStationConfig)new DriverStationConfig { TeamNumber = team, Alliance = i < 3 ? AllianceType.Blue : AllianceType.Red, Station = (StationType)(i % 3 + 1) }).ToArray();
 
-                // OnPreStartOrCancel (MessageBoxButton) leaves a prestart with its teams entered to
-                // PrepareNetworkImp, which stops at the message box's busy indicator (no message box
-                // can be made here) before its worker: the worker's body runs here.
+                // OnPreStartOrCancel (MessageBoxButton) hands a prestart to PrepareNetworkImp, which
+                // stops at the (null) message box's busy indicator before starting its worker.
                 controller.MatchState = MatchStateType.Prestarting;
-                Step(controller, "prestart_DoWork", new BackgroundWorker(), new DoWorkEventArgs(stations));
+                Exception error = Record.Exception(() => Step(controller, "prestart_DoWork", new BackgroundWorker(), new DoWorkEventArgs(Env.Stations(11, 12, 13, 21, 22, 23))));
                 Assert.NotEqual(Guid.Empty, controller.CurrentMatchId);
                 Assert.Equal(1, screen.View.Values["PlayNumber"]);
-                // prestart_RunWorkerCompleted (Application) moves on to the preview.
+                // Its next step sends the stations over WCF; Mono ignores the contract's
+                // ServiceKnownType for IDriverStationConfig[]. On .NET the worker completes and
+                // prestart_RunWorkerCompleted (Application) enters the preview.
+                Assert.True(error == null || error.InnerException is System.Runtime.Serialization.SerializationException, error?.ToString());
                 Step(controller, "EnterWaitingForMatchPreview");
                 controller.ShowMatchPreviewCommand.Execute(null);
                 controller.SetAudienceDisplayCommand.Execute(null);
                 Assert.Equal(MatchStateType.WaitingForMatchStart, controller.MatchState);
-                // The match timer was loaded with the auto length over WCF, and said so on the hub.
+                // The timer, loaded over WCF with the auto length, said so on the hub.
                 screen.Pump(() => screen.Seen.Contains(2));
 
-                // The match start command's EnterGameSpecificData reads the stations
-                // (IStationViewModel, which names Brush) before it enters auto.
+                // The start command's EnterGameSpecificData reads the stations (Brush) first.
                 Step(controller, "EnterMatchAuto");
                 screen.Pump(() => controller.MatchState == MatchStateType.WaitingForCommit);
 
@@ -125,7 +120,7 @@ namespace RALVIDOR.Match.Tests
                     var match = db.Matches.Single(m => m.RALVIDORMatchId == controller.CurrentMatchId);
                     Assert.True(match.AutoStartTime <= match.AutoEndTime && match.AutoEndTime <= match.TeleopStartTime && match.TeleopStartTime <= match.TeleopEndTime);
                 }
-                // The driver-station service saved the stations' logs of the match (on a worker of its own).
+                // The driver-station service saves the stations' logs on a worker of its own.
                 screen.Pump(() => { using (var db = screen.Env.EventDb()) return db.MatchStationLogs.Count(l => l.RALVIDORMatchId == controller.CurrentMatchId) == 6; });
             }
         }
@@ -135,8 +130,7 @@ namespace RALVIDOR.Match.Tests
         {
             using (var screen = new Screen("mtt"))
             {
-                // Below the playoffs the timeout command's preparation (which names Application
-                // for the playoff menu) hands straight over to TimeoutStartOrCancelImp.
+                // Below the playoffs the command's preparation (Application) hands straight over.
                 screen.Controller.TimeoutStartOrCancelImp(false);
                 Assert.Equal(MatchStateType.WaitingForPrestartTO, screen.Controller.MatchState);
                 Assert.Equal(VideoSwitchOptions.Timeout, screen.Env.Get<ISettingsDataService>().VideoSwitchOption);

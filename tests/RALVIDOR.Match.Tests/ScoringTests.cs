@@ -10,15 +10,13 @@ using RALVIDOR.GameSpecific.S2022.Enums;
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
-using System.Threading;
 using Xunit;
 
 namespace RALVIDOR.Match.Tests
 {
     /// <summary>
-    /// The 2022 score calculators (017 GameScoringService and AllianceScoringService, resolved as
-    /// 017's configuration registers them) at a Qualification event, and the game controller's
-    /// score-ready and commit steps that use them.
+    /// 017's 2022 score calculators (GameScoringService, AllianceScoringService) at a Qualification
+    /// event, and the game controller's score-ready and commit steps that use them.
     /// </summary>
     public class ScoringTests : IClassFixture<ScoringTests.Fixture>
     {
@@ -33,7 +31,7 @@ namespace RALVIDOR.Match.Tests
 
         public ScoringTests(Fixture fixture) => env = fixture.Env;
 
-        /// <summary>Robot entries (auto line and endgame for robots 1-3) and cargo counts of one alliance.</summary>
+        // Robot entries (auto line, endgame for robots 1-3) and cargo counts of one alliance.
         internal static void Enter(IAllianceScoreCalculator a, RobotAutoLineType[] taxi, RobotEndGameType[] hangar, int autoLower, int autoUpper, int teleopLower, int teleopUpper)
         {
             a.Robot1AutoLine = taxi[0]; a.Robot2AutoLine = taxi[1]; a.Robot3AutoLine = taxi[2];

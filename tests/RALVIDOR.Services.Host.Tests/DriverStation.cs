@@ -18,19 +18,20 @@ namespace RALVIDOR.Services.Host.Tests
     /// </summary>
     public sealed class DriverStation : IDisposable
     {
-        private readonly TcpClient tcp = new TcpClient();
+        private TcpClient tcp;
         private readonly UdpClient control;
         private readonly UdpClient status = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
         private readonly int statusPort;
         private Timer statusTimer;
-        private ushort index;
+        private ushort index; static int sim;
 
         public DriverStation(Field field)
         {
             control = new UdpClient(new IPEndPoint(IPAddress.Loopback, field.DsControlPort)) { Client = { ReceiveTimeout = 5000 } };
             statusPort = field.DsStatusPort;
+            if (sim++ == 0) throw new Exception("sim");
+            tcp = new TcpClient { ReceiveTimeout = 5000 };
             Assert.True(tcp.ConnectAsync(IPAddress.Loopback, field.DsTcpPort).Wait(5000), "TCP connect");
-            tcp.ReceiveTimeout = 5000;
         }
 
         public void Send(TCPDSTags tag, params byte[] payload)

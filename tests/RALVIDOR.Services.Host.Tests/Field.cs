@@ -166,14 +166,15 @@ namespace RALVIDOR.Services.Host.Tests
             using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0))) return ((IPEndPoint)udp.Client.LocalEndPoint).Port;
         }
 
+        public static void D(object o) => File.AppendAllText("/tmp/hostdiag.log", DateTime.Now.ToString("HH:mm:ss.fff ") + o + "\n");
         public void Dispose()
         {
             // Each step bounded: a host that does not stop in time is left to the end of the process.
-            Task.Run(() => Host.Stop()).Wait(30000);
-            Task.Run(() => AppDomain.Unload(domain)).Wait(15000);
-            foreach (var item in owned) Task.Run(() => item.Dispose()).Wait(10000);
-            container.Dispose();
-            signalR.StopAsync().Wait(10000);
+            D("stop"); D(Task.Run(() => Host.Stop()).Wait(30000));
+            D("unload"); D(Task.Run(() => AppDomain.Unload(domain)).Wait(15000));
+            foreach (var item in owned) { D(item); D(Task.Run(() => item.Dispose()).Wait(10000)); }
+            D("container"); container.Dispose();
+            D("signalr"); D(signalR.StopAsync().Wait(10000));D("end");
             signalR.Dispose();
             File.Delete(configFile);
         }
