@@ -348,7 +348,8 @@ namespace RALVIDOR.FieldServer.Web
             #endregion
 
             #region single instance data services
-            builder.Register(c => new ChannelFactory<IFMSDataService>(new NetTcpBinding { SendTimeout = TimeSpan.FromMinutes(5), ReceiveTimeout = TimeSpan.FromMinutes(5), OpenTimeout = TimeSpan.FromMinutes(5), CloseTimeout = TimeSpan.FromMinutes(5) }, new EndpointAddress("net.tcp://localhost:8523/RALVIDORDataService/"))).SingleInstance();
+            // Its own port: under Mono two service hosts cannot share one (033 App.config).
+            builder.Register(c => new ChannelFactory<IFMSDataService>(new NetTcpBinding { SendTimeout = TimeSpan.FromMinutes(5), ReceiveTimeout = TimeSpan.FromMinutes(5), OpenTimeout = TimeSpan.FromMinutes(5), CloseTimeout = TimeSpan.FromMinutes(5) }, new EndpointAddress("net.tcp://localhost:8527/RALVIDORDataService/"))).SingleInstance();
             builder.Register<IFMSDataService>(c => c.Resolve<ChannelFactory<IFMSDataService>>().CreateChannel()).UseWcfSafeRelease();
             builder.RegisterAssemblyTypes(Assembly.Load("RALVIDOR.DataRepository"))
                    .Where(t => t.Name.EndsWith("ViewItem"))

@@ -36,6 +36,10 @@ namespace RALVIDOR.WindowsServices.Host64
 
             // Every ServiceBase registered here is passed to ServiceBase.Run.
             builder.RegisterType<BaseHost>().As<ServiceBase>().InstancePerLifetimeScope();
+#if FMS_DATA_SERVICE_STANDIN
+            // Stand-in for the cloud data service (stubs/RALVIDOR.FMSDataService); its host opens when the container is built.
+            builder.RegisterModule<RALVIDOR.FMSDataService.FMSDataServiceModule>();
+#endif
 
             var loggingServices = new ServiceCollection();
             loggingServices.AddSingleton<ILoggerFactory, LoggerFactory>();

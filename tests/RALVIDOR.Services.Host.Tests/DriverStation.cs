@@ -27,11 +27,26 @@ namespace RALVIDOR.Services.Host.Tests
 
         public DriverStation(Field field)
         {
-            control = new UdpClient(new IPEndPoint(IPAddress.Loopback, field.DsControlPort)) { Client = { ReceiveTimeout = 5000 } };
-            statusPort = field.DsStatusPort;
-            if (sim++ == 0) throw new Exception("sim");
-            tcp = new TcpClient { ReceiveTimeout = 5000 };
-            Assert.True(tcp.ConnectAsync(IPAddress.Loopback, field.DsTcpPort).Wait(5000), "TCP connect");
+            try
+            {
+                control = new UdpClient(new IPEndPoint(IPAddress.Loopback, field.DsControlPort)) { Client = { ReceiveTimeout = 5000 } };
+                statusPort = field.DsStatusPort; if (sim++ == 0) throw new Exception("sim");
+                // The field opens its listener on a task of its own once given the stations: a refused connect is tried again, up to 5 s.
+                var watch = Stopwatch.StartNew();
+                while (true)
+                {
+                    tcp?.Close();
+                    tcp = new TcpClient { ReceiveTimeout = 5000 };
+                    try { if (tcp.ConnectAsync(IPAddress.Loopback, field.DsTcpPort).Wait(5000)) break; }
+                    catch (AggregateException) when (watch.ElapsedMilliseconds < 5000) { Thread.Sleep(100); continue; }
+                    throw new TimeoutException("TCP connect");
+                }
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         public void Send(TCPDSTags tag, params byte[] payload)
@@ -101,8 +116,8 @@ namespace RALVIDOR.Services.Host.Tests
         public void Dispose()
         {
             statusTimer?.Dispose();
-            tcp.Close();
-            control.Close();
+            tcp?.Close();
+            control?.Close();
             status.Close();
         }
     }

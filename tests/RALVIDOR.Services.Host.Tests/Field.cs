@@ -144,12 +144,18 @@ namespace RALVIDOR.Services.Host.Tests
             return client;
         }
 
-        /// <summary>A WCF client of a host service, as the match screens make them (netTcpBinding).</summary>
+        /// <summary>
+        /// A WCF client of a host service, as the match screens make them (netTcpBinding), opened at
+        /// once: under Mono a connected channel that has not sent its preamble holds up the host's
+        /// listener, so no channel is left unopened.
+        /// </summary>
         public T Wcf<T>(int port, string name)
         {
             var factory = new ChannelFactory<T>(new NetTcpBinding { SendTimeout = TimeSpan.FromSeconds(15), OpenTimeout = TimeSpan.FromSeconds(15) }, $"net.tcp://127.0.0.1:{port}/{name}/");
             lock (owned) owned.Add(factory);
-            return factory.CreateChannel();
+            T channel = factory.CreateChannel();
+            Assert.True(Task.Run(() => ((ICommunicationObject)channel).Open()).Wait(15000), name + " channel open");
+            return channel;
         }
 
         public static int FreeTcp()
@@ -166,15 +172,14 @@ namespace RALVIDOR.Services.Host.Tests
             using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0))) return ((IPEndPoint)udp.Client.LocalEndPoint).Port;
         }
 
-        public static void D(object o) => File.AppendAllText("/tmp/hostdiag.log", DateTime.Now.ToString("HH:mm:ss.fff ") + o + "\n");
         public void Dispose()
         {
             // Each step bounded: a host that does not stop in time is left to the end of the process.
-            D("stop"); D(Task.Run(() => Host.Stop()).Wait(30000));
-            D("unload"); D(Task.Run(() => AppDomain.Unload(domain)).Wait(15000));
-            foreach (var item in owned) { D(item); D(Task.Run(() => item.Dispose()).Wait(10000)); }
-            D("container"); container.Dispose();
-            D("signalr"); D(signalR.StopAsync().Wait(10000));D("end");
+            Task.Run(() => Host.Stop()).Wait(30000);
+            Task.Run(() => AppDomain.Unload(domain)).Wait(15000);
+            foreach (var item in owned) Task.Run(() => item.Dispose()).Wait(10000);
+            container.Dispose();
+            signalR.StopAsync().Wait(10000);
             signalR.Dispose();
             File.Delete(configFile);
         }
