@@ -23,14 +23,14 @@ namespace RALVIDOR.Services.Host.Tests
         private readonly UdpClient status = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
         private readonly int statusPort;
         private Timer statusTimer;
-        private ushort index; static int sim;
+        private ushort index;
 
         public DriverStation(Field field)
         {
             try
             {
                 control = new UdpClient(new IPEndPoint(IPAddress.Loopback, field.DsControlPort)) { Client = { ReceiveTimeout = 5000 } };
-                statusPort = field.DsStatusPort; if (sim++ == 0) throw new Exception("sim");
+                statusPort = field.DsStatusPort;
                 // The field opens its listener on a task of its own once given the stations: a refused connect is tried again, up to 5 s.
                 var watch = Stopwatch.StartNew();
                 while (true)

@@ -23,7 +23,9 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.ServiceModel;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Linq;
 using Xunit;
@@ -54,6 +56,12 @@ namespace RALVIDOR.Services.Host.Tests
         private readonly List<IDisposable> owned = new List<IDisposable>();
         public readonly HostAgent Host;
 
+        static Field()
+        {
+            // The programs' databases as schemas of a PostgreSQL database of these tests' own.
+            foreach (XElement db in Db.Values) db.SetAttributeValue("connectionString", (string)db.Attribute("connectionString") + ";PostgreSQL Database=ralvidor_hosttest");
+        }
+
         public Field()
         {
             SignalR = new Uri($"http://127.0.0.1:{FreeTcp()}/");
@@ -73,7 +81,7 @@ namespace RALVIDOR.Services.Host.Tests
             b.RegisterType<SettingsRepository>();
             container = b.Build();
 
-            // A fresh system database with the 2022 season, created as 033's Program does when it is missing.
+            // A fresh system database (created and its tables made as 033's Program does) with the 2022 season.
             Guid seasonId = Guid.NewGuid(), eventId = Guid.NewGuid();
             using (var system = NewSystem())
             {
@@ -107,7 +115,8 @@ namespace RALVIDOR.Services.Host.Tests
             Config.Descendants("appSettings").Elements().Single(a => (string)a.Attribute("key") == "SignalREndpoint").SetAttributeValue("value", SignalR);
             foreach (XElement endpoint in Config.Descendants("endpoint"))
             {
-                int port = ((string)endpoint.Attribute("contract")).EndsWith("IMatchTimerService") ? TimerPort : StationPort;
+                string contract = (string)endpoint.Attribute("contract");
+                int port = contract.EndsWith(".IMatchTimerService") ? TimerPort : contract.EndsWith(".IDriverStationService") ? StationPort : FreeTcp();
                 endpoint.SetAttributeValue("address", new UriBuilder((string)endpoint.Attribute("address")) { Host = "127.0.0.1", Port = port }.Uri);
             }
             Config.Root.Element("runtime")?.Remove();
@@ -115,19 +124,12 @@ namespace RALVIDOR.Services.Host.Tests
             Config.Save(configFile);
             domain = AppDomain.CreateDomain("Host64", null, new AppDomainSetup { ApplicationBase = root, ConfigurationFile = configFile });
             Host = (HostAgent)domain.CreateInstanceAndUnwrap(typeof(HostAgent).Assembly.FullName, typeof(HostAgent).FullName);
-            Assert.True(Task.Run(() => Host.Start()).Wait(60000), "services host start");
+            Assert.True(OnThread(Host.Start, 60000), "services host start");
         }
 
         /// <summary>The six stations of the test match: test robots, Red 1 the driver station at 127.0.0.1 (team 0 by its address).</summary>
         public static IDriverStationConfig[] Stations()
-            => new[] { AllianceType.Red, AllianceType.Blue }.SelectMany(a => new[] { StationType.Station1, StationType.Station2, StationType.Station3 })
-                .Select((s, i) => new DriverStationConfig { Alliance = i < 3 ? AllianceType.Red : AllianceType.Blue, Station = s, TeamNumber = i == 0 ? 0 : 9000 + i, IsTestRobot = true }).ToArray<IDriverStationConfig>();
-
-        static Field()
-        {
-            // The programs' databases as schemas of a PostgreSQL database of these tests' own.
-            foreach (XElement db in Db.Values) db.SetAttributeValue("connectionString", (string)db.Attribute("connectionString") + ";PostgreSQL Database=ralvidor_hosttest");
-        }
+            => Enumerable.Range(0, 6).Select(i => new DriverStationConfig { Alliance = i < 3 ? AllianceType.Red : AllianceType.Blue, Station = (StationType)(i % 3 + 1), TeamNumber = i == 0 ? 0 : 9000 + i, IsTestRobot = true }).ToArray<IDriverStationConfig>();
 
         private static DbContextOptions Options(string name, params object[] args)
             => new DbContextOptionsBuilder().UseSqlServer(string.Format((string)Db[name].Attribute("connectionString"), args)).Options;
@@ -154,8 +156,24 @@ namespace RALVIDOR.Services.Host.Tests
             var factory = new ChannelFactory<T>(new NetTcpBinding { SendTimeout = TimeSpan.FromSeconds(15), OpenTimeout = TimeSpan.FromSeconds(15) }, $"net.tcp://127.0.0.1:{port}/{name}/");
             lock (owned) owned.Add(factory);
             T channel = factory.CreateChannel();
-            Assert.True(Task.Run(() => ((ICommunicationObject)channel).Open()).Wait(15000), name + " channel open");
+            Assert.True(OnThread(((ICommunicationObject)channel).Open, 15000), name + " channel open");
             return channel;
+        }
+
+        /// <summary>
+        /// Runs on a thread of its own, up to the given time. WCF hosts and channels open this way:
+        /// Mono's transaction channel listener and factory leave an ambient transaction on the thread
+        /// that opens them (033 opens on its main thread), which a pool thread would carry into later
+        /// work, where EF Core refuses to begin a transaction (e.g. SaveMatchData's write).
+        /// </summary>
+        private static bool OnThread(Action action, int milliseconds)
+        {
+            Exception error = null;
+            var thread = new Thread(() => { try { action(); } catch (Exception e) { error = e; } }) { IsBackground = true };
+            thread.Start();
+            if (!thread.Join(milliseconds)) return false;
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            return true;
         }
 
         public static int FreeTcp()

@@ -37,7 +37,6 @@ namespace RALVIDOR.Services.Host.Tests
         [Fact(Timeout = 60000)]
         public Task EachHubPassesAMessageToConnectedClients() => Task.Run(() =>
         {
-            Thread.Sleep(Timeout.Infinite);
             var infrastructure = new TaskCompletionSource<string>();
             field.Hub(u => new InfrastructureHubClient(u, NullLogger<InfrastructureHubClient>.Instance)).Hub.On<string>("ScheduleAheadBehindChanged", s => infrastructure.TrySetResult(s));
             field.Hub(u => new InfrastructureHubClient(u, NullLogger<InfrastructureHubClient>.Instance)).ScheduleAheadBehindChanged("2 min ahead").Wait(10000);
