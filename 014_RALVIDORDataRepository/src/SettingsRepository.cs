@@ -168,9 +168,9 @@ namespace RALVIDOR.DataRepository
         public ushort DefaultSensorDelayMatch => 0;
         #endregion
 
-        #region Driver stations (the defaults are the driver station protocol's ports)
-        public int MissedDSReceivePacketAlertCount { get => Int(K.MissedDSReceivePacketAlertCount); set => SetInt(K.MissedDSReceivePacketAlertCount, value); }
-        public int InititalDSReceiveWatchdogCount { get => Int(K.InititalDSReceiveWatchdogCount); set => SetInt(K.InititalDSReceiveWatchdogCount, value); }
+        #region Driver stations (the defaults are the driver station protocol's ports; a station is dropped after 2 s plus 3 missed 250 ms ticks)
+        public int MissedDSReceivePacketAlertCount { get => Int(K.MissedDSReceivePacketAlertCount, 3); set => SetInt(K.MissedDSReceivePacketAlertCount, value); }
+        public int InititalDSReceiveWatchdogCount { get => Int(K.InititalDSReceiveWatchdogCount, 8); set => SetInt(K.InititalDSReceiveWatchdogCount, value); }
         public int DSUDPReceivePort { get => Int(K.DSUDPReceivePort, 1160); set => SetInt(K.DSUDPReceivePort, value); }
         public int DSUDPSendPort { get => Int(K.DSUDPSendPort, 1121); set => SetInt(K.DSUDPSendPort, value); }
         public int DSTCPListenPort { get => Int(K.DSTCPListenPort, 1750); set => SetInt(K.DSTCPListenPort, value); }
