@@ -187,7 +187,6 @@ namespace RALVIDOR.DataService
         public override void SetLanguageSelector(string configIdParam, string lang)
         {
             base.SetLanguageSelector(configIdParam, lang);
-            // A language change is announced under OverlayLanguage.
             hubClient.SystemConfigValueChanged(SystemConfigKey.LanguageSelector);
         }
 
@@ -195,7 +194,6 @@ namespace RALVIDOR.DataService
         public override void SetAudienceBackgroundStyle(string configIdParam, AudienceVideoBackgroundType style)
         {
             base.SetAudienceBackgroundStyle(configIdParam, style);
-            // The background style is announced under VideoBackgroundType.
             hubClient.SystemConfigValueChanged(SystemConfigKey.AudienceBackgroundStyle);
         }
 
@@ -305,8 +303,6 @@ namespace RALVIDOR.DataService
         // TeamSign TCPUDPPort
         public override int TeamSignPort
         {
-            // This is announced under IP_TeamSignPort, a key name that differs from the property
-            // name.
             set { base.TeamSignPort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.TeamSignPort); }
         }
 
@@ -398,14 +394,12 @@ namespace RALVIDOR.DataService
 
         public override string AccessPoint_2pt4_SSID
         {
-            // This is announced under AccessPointSSID; the key name differs from the property
-            // name.
             set { base.AccessPoint_2pt4_SSID = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_2pt4_SSID); }
         }
 
         public override string AccessPoint_2pt4_WPAKey
         {
-            // This is announced under AccessPointWPAKey, and only the key goes into the notice.
+            // Only the key goes into the notice, not the WPA key itself.
             set { base.AccessPoint_2pt4_WPAKey = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_2pt4_WPAKey); }
         }
 
@@ -421,22 +415,18 @@ namespace RALVIDOR.DataService
 
         public override AccessPointFrequenciesType_5GHz AccessPoint5Width
         {
-            // The width is announced under AccessPointFrequency, so listeners for this property
-            // must watch that key.
             set { base.AccessPoint5Width = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_5_Width); }
         }
 
         public override bool AccessPoint_FieldWifiEnabled
         {
-            // This is announced under FieldAPWifiOn.
             set { base.AccessPoint_FieldWifiEnabled = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_FieldWifiEnabled); }
         }
 
         public override bool AccessPoint_FieldWifiUseDefaults
         {
-            // This is announced under OverrideWifiDefaults although the property is named
-            // ...UseDefaults. Listeners get only the key, so they must read the value back to
-            // learn which way it was set.
+            // Listeners get only the key, so they must read the value back to learn which way it
+            // was set.
             set { base.AccessPoint_FieldWifiUseDefaults = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPoint_FieldWifiUseDefaults); }
         }
 
@@ -461,7 +451,7 @@ namespace RALVIDOR.DataService
         // Access Point Minmum Rates
         public override AccessPointMinRates AccessPointMinRate
         {
-            // This is announced under AccessPointMinimumClientRates.
+            // This is announced under AccessPointMinimumRate.
             set { base.AccessPointMinRate = value; hubClient.SystemConfigValueChanged(SystemConfigKey.AccessPointMinimumRate); }
         }
 
@@ -684,8 +674,6 @@ namespace RALVIDOR.DataService
 
         public override int DSUDPReceivePort
         {
-            // The three driver station port properties here and below are announced under the
-            // IP_DS... port-number keys, not under their property names.
             set { base.DSUDPReceivePort = value; hubClient.SystemConfigValueChanged(SystemConfigKey.DSUDPReceivePort); }
         }
 
@@ -706,8 +694,7 @@ namespace RALVIDOR.DataService
 
         public override string USBDatabaseBackupDirectory
         {
-            // This is announced under USB_DatabaseBackupDirectory; the next property uses
-            // HDD_DatabaseBackupDirectory.
+            // The next property (the hard disk one) is announced under DatabaseBackupRoot.
             set { base.USBDatabaseBackupDirectory = value; hubClient.SystemConfigValueChanged(SystemConfigKey.USBDatabaseBackupDirectory); }
         }
 
@@ -728,8 +715,6 @@ namespace RALVIDOR.DataService
 
         public override string PrimaryFieldConnectionString
         {
-            // The three connection string properties are announced under Primary-, Secondary- and
-            // PracticeConnectionString, without "Field" in the key.
             set { base.PrimaryFieldConnectionString = value; hubClient.SystemConfigValueChanged(SystemConfigKey.PrimaryFieldConnectionString); }
         }
 
@@ -777,7 +762,7 @@ namespace RALVIDOR.DataService
         #region SmartRouter User Config setters
         /// <summary>
         /// These setters follow the same store-then-notify order as the ones above. Each property
-        /// is announced under a key with the same name.
+        /// is announced under the key of its setting (the _Config ones without "_Config").
         /// </summary>
         public override bool SmartRouter_UseDHCP
         {

@@ -438,8 +438,8 @@ namespace RALVIDOR.DataRepository
             {
                 EventNote eventNote = eventContext.EventNotes.Single(n => n.RALVIDOREventNoteId == RALVIDORNoteId);
                 eventNote.Note = note;
-                eventNote.IssueType = issueType?.ToString();
-                eventNote.ResolutionStatus = resolutionStatus?.ToString();
+                eventNote.IssueType = issueType?.ToString() ?? eventNote.IssueType;
+                eventNote.ResolutionStatus = resolutionStatus?.ToString() ?? eventNote.ResolutionStatus;
                 eventNote.ModifiedOn = DateTime.UtcNow;
                 eventNote.ModifiedBy = author;
                 eventContext.SaveChanges();

@@ -404,9 +404,9 @@ namespace RALVIDOR.DataRepository
         {
             using (var context = eventContextFactory.Invoke())
             {
-                Match match = context.Matches.Single(x => x.RALVIDORMatchId == matchIdParam);
+                Match match = context.Matches.Include(x => x.ScheduleDetail).Single(x => x.RALVIDORMatchId == matchIdParam);
                 DateTime? previousStart = context.Matches
-                    .Where(x => x.ScheduleDetail.TournamentLevel == tourneyLevelParam && x.RALVIDORMatchId != matchIdParam && x.AutoStartTime < match.AutoStartTime)
+                    .Where(x => x.ScheduleDetail.RALVIDOREventId == match.ScheduleDetail.RALVIDOREventId && x.ScheduleDetail.TournamentLevel == tourneyLevelParam && x.RALVIDORMatchId != matchIdParam && x.AutoStartTime < match.AutoStartTime)
                     .Max(x => x.AutoStartTime);
 
                 match.CycleTime = match.AutoStartTime - previousStart;

@@ -39,6 +39,8 @@ namespace RALVIDOR.WindowsServices.Host64
 #if FMS_DATA_SERVICE_STANDIN
             // Stand-in for the cloud data service (stubs/RALVIDOR.FMSDataService); its host opens when the container is built.
             builder.RegisterModule<RALVIDOR.FMSDataService.FMSDataServiceModule>();
+            // Stand-ins for the arena PLC and team sign services (stubs/RALVIDOR.FieldDevices), in the same way.
+            builder.RegisterModule<RALVIDOR.FieldDevices.FieldDevicesModule>();
 #endif
 
             var loggingServices = new ServiceCollection();

@@ -22,8 +22,6 @@ namespace System.Windows.Media
 
         public static Color FromArgb(byte a, byte r, byte g, byte b) => new Color { A = a, R = r, G = g, B = b };
 
-        public static Color FromRgb(byte r, byte g, byte b) => FromArgb(0xff, r, g, b);
-
         public bool Equals(Color color) => A == color.A && R == color.R && G == color.G && B == color.B;
 
         public override bool Equals(object o) => o is Color && Equals((Color)o);

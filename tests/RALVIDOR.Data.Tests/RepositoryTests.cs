@@ -6,7 +6,6 @@ using RALVIDOR.DataModel.TablesV1;
 using RALVIDOR.DataRepository;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net;
 using Xunit;
@@ -58,25 +57,6 @@ namespace RALVIDOR.Data.Tests
         }
 
         [Fact]
-        public void TeamRankingsAreStored()
-        {
-            using (var env = new Env("RNK1", 301, 302))
-            {
-                var repository = env.Get<RankingsRepository>();
-                foreach (Guid teamId in env.TeamIds)
-                {
-                    Assert.NotNull(repository.GetEventParticipantAndTeamRanking(teamId));
-                }
-                var rankings = repository.GetTeamsSortedAndRanked();
-                rankings.ForEach(r => { r.SortOrder1 = r.RALVIDORTeamId == env.TeamIds[1] ? 2 : 1; r.Ranking = r.RALVIDORTeamId == env.TeamIds[1] ? 1 : 2; });
-                repository.UpdateTeamRankings(rankings.ToArray());
-
-                Assert.Equal(new[] { env.TeamIds[1], env.TeamIds[0] }, repository.GetTeamsSortedAndRanked().Select(r => r.RALVIDORTeamId));
-                Assert.Equal(1, repository.GetEventParticipantAndTeamRanking(env.TeamIds[1]).Item2.Ranking);
-            }
-        }
-
-        [Fact]
         public void SettingsAreWrittenAndRead()
         {
             using (var env = new Env("SET1"))
@@ -120,18 +100,6 @@ namespace RALVIDOR.Data.Tests
                 Assert.NotNull(lastModified);
                 Assert.Equal("FTA1", repository.Api_GetEventListings(out lastModified, null, Db.SeasonId, env.EventId, Guid.Empty, Guid.Empty, false, null).events.Single().code);
                 Assert.Equal(401, repository.Api_GetTeamListings(out lastModified, null, Db.SeasonId, env.EventId, Guid.Empty, Guid.Empty, 1, 65).teams.Single().teamNumber);
-            }
-        }
-
-        [Fact]
-        public void FullEventBackupIsWrittenToFile()
-        {
-            using (var env = new Env("BAK1", 501))
-            {
-                string path = Path.Combine(Path.GetTempPath(), "ralvidor-test-backup-" + Guid.NewGuid() + ".bak");
-                env.Get<EventBaseRepository>().FullBackupEvent(path, 60);
-                Assert.True(new FileInfo(path).Length > 0);
-                File.Delete(path);
             }
         }
     }

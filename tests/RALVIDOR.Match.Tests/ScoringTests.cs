@@ -78,20 +78,24 @@ namespace RALVIDOR.Match.Tests
         }
 
         [Fact]
-        public void CargoBonusTakesTheLongThresholdWithoutAutoCargo()
+        public void CargoBonusLongThresholdPlayoffRankingPointsAndZeroFloor()
         {
-            var calculator = env.Get<IGameScoreCalculator>();
-            var red = calculator.RedAllianceScoreCalculator;
+            // Without auto cargo the cargo bonus takes the long threshold.
+            var red = env.Get<IGameScoreCalculator>().RedAllianceScoreCalculator;
             Enter(red, TwoTaxis, HighAndMid, 4, 0, 15, 0);
             Assert.False(red.AutoCargoAchieved);                 // 4 < 5
             Assert.False(red.CargoBonusRankingPointAchieved);    // 19 pieces < 20
             red.Teleop_Cargo_Lower = 16;
             Assert.True(red.CargoBonusRankingPointAchieved);
-        }
 
-        [Fact]
-        public void RankingPointsCountOnlyAtQualification()
-        {
+            // The total is floored at zero.
+            red = env.Get<IGameScoreCalculator>().RedAllianceScoreCalculator;
+            Enter(red, TwoTaxis, HighAndMid, 0, 0, 0, 0);
+            red.AdjustPoints = -10;
+            red.CalculateTotalPoints();
+            Assert.Equal(0, red.TotalPoints);
+
+            // Ranking points count only at qualification.
             var calculator = env.Get<IGameScoreCalculator>();
             calculator.ScoreReady = true;
             Enter(calculator.RedAllianceScoreCalculator, TwoTaxis, HighAndMid, 3, 2, 9, 4);
@@ -107,16 +111,6 @@ namespace RALVIDOR.Match.Tests
             {
                 system.CurrentlyActiveTournamentLevel = TournamentLevel.Qualification;
             }
-        }
-
-        [Fact]
-        public void TotalIsFlooredAtZero()
-        {
-            var red = env.Get<IGameScoreCalculator>().RedAllianceScoreCalculator;
-            Enter(red, TwoTaxis, HighAndMid, 0, 0, 0, 0);
-            red.AdjustPoints = -10;
-            red.CalculateTotalPoints();
-            Assert.Equal(0, red.TotalPoints);
         }
 
         [Fact]

@@ -154,7 +154,7 @@ namespace RALVIDOR.Common.Base.Enums
         AudienceInspire = 124, ShowRankingScoreSelector = 125, JWTUser = 126, AudienceAwardsBackgroundUrl = 127, AudienceAwardsBackgroundVideoMessage = 128, // read by the 011 audience shell controller
 
         /// <summary>
-        /// The jump from 122 to 1000 leaves 123 to 999 free for new general keys.
+        /// The jump from 128 to 1000 leaves 129 to 999 free for new general keys.
         /// </summary>
         IP_LightsDriverBlueA = 1000,
         IP_LightsDriverBlueB = 1001,

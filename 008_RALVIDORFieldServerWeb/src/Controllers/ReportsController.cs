@@ -740,7 +740,7 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
         var tests = new List<ConnectionTestSignViewModel>();
 
         foreach (var team in wpaStatuses) {
-          // A sign is produced only for teams whose key status is None.
+          // A sign is produced only for teams whose key status is NotTested.
           if (team.WPAStatus == WPAKeyStatusType.NotTested.ToString()) {
             var pitAddress = string.Empty;
             // SingleOrDefault throws if a team has more than one registration record for the

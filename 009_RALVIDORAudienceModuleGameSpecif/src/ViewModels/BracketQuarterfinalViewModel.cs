@@ -79,7 +79,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
 
                 foreach (int qfA in value.AlliancesInQF)
                 {
-                    // The sublevel is always Quarterfinal1, so the color and position come from
+                    // The sublevel is always QuarterFinal, so the color and position come from
                     // the first quarterfinal series. Item2 is expected to be 1 to 4; any other
                     // position is silently ignored by the branches below.
                     Tuple<AllianceType, int> colorSeries = RALVIDORStaticValues.WLTGame_GetColorSeriesForAllianceInSublevel(PlayoffSublevel.QuarterFinal, qfA);

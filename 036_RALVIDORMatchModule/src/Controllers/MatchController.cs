@@ -2072,8 +2072,8 @@ namespace RALVIDOR.Match.Module.Controllers
         }
 
         /// <summary>
-        /// This sends a synthetic PLC status through the hub. It carries the Score and Commit bits
-        /// with ScoreReady and RefDone both true, so hub listeners get the same message a PLC would
+        /// This sends a synthetic PLC status through the hub. It flags the ScoreReady and RefDone bits
+        /// and sets both values true, so hub listeners get the same message a PLC would
         /// send when scoring and the referee are done.
         /// </summary>
         private async Task EnterWaitingForCommit()

@@ -28,8 +28,6 @@ namespace Microsoft.Synchronization.Services
 
     public class SyncConflictContext
     {
-        public IOfflineEntity ClientChange { get; set; }
-
         public IOfflineEntity ServerChange { get; set; }
     }
 

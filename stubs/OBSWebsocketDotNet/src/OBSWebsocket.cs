@@ -21,7 +21,6 @@ namespace OBSWebsocketDotNet
     public class OBSVersion
     {
         public string OBSStudioVersion { get; set; }
-        public string PluginVersion { get; set; }
     }
 
     public class OBSScene
@@ -83,7 +82,7 @@ namespace OBSWebsocketDotNet
         public OBSVersion GetVersion()
         {
             JObject result = SendRequest("GetVersion");
-            return new OBSVersion { OBSStudioVersion = (string)result["obs-studio-version"], PluginVersion = (string)result["obs-websocket-version"] };
+            return new OBSVersion { OBSStudioVersion = (string)result["obs-studio-version"] };
         }
 
         public List<OBSScene> ListScenes()

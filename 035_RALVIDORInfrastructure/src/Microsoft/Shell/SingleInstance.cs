@@ -6,7 +6,7 @@ using System.Windows;
 namespace Microsoft.Shell
 {
     /// <summary>
-    /// An application that runs only once per user; a second start hands its command line to it.
+    /// An application that runs only once per user.
     /// </summary>
     public interface ISingleInstanceApp
     {

@@ -4,7 +4,7 @@ namespace RALVIDOR.Contract
 {
     /// <summary>
     /// Settings of the older "RALVIDOR Light" classes (match times, schedule and upload switches, export templates,
-    /// the FIRST FTP site, the publish/subscribe server, score controllers and the FCUI serial port). A host
+    /// the FTP site, the publish/subscribe server, score controllers and the FCUI serial port). A host
     /// gives the values in its config file; the defaults are empty, zero or off, and the serial defaults are the
     /// ones FCUIService falls back to.
     /// </summary>

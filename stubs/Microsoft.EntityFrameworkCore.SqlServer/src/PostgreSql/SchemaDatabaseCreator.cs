@@ -20,6 +20,9 @@ namespace Microsoft.EntityFrameworkCore.SqlServer.PostgreSql
 
         private string Schema => PostgreSqlConnectionString.Schema(connection.ConnectionString);
 
+        /// <summary>The schema as a quoted identifier (embedded quotes doubled).</summary>
+        private string QuotedSchema => "\"" + Schema.Replace("\"", "\"\"") + "\"";
+
         public override bool Exists()
             => base.Exists() && (bool)Execute("SELECT EXISTS (SELECT 1 FROM pg_namespace WHERE nspname = @schema)", true, new NpgsqlParameter("schema", Schema));
 
@@ -29,23 +32,23 @@ namespace Microsoft.EntityFrameworkCore.SqlServer.PostgreSql
             {
                 base.Create();
             }
-            Execute($"CREATE SCHEMA IF NOT EXISTS \"{Schema}\"", false);
+            Execute($"CREATE SCHEMA IF NOT EXISTS {QuotedSchema}", false);
         }
 
-        public override void Delete() => Execute($"DROP SCHEMA IF EXISTS \"{Schema}\" CASCADE", false);
+        public override void Delete() => Execute($"DROP SCHEMA IF EXISTS {QuotedSchema} CASCADE", false);
 
         public override void CreateTables()
         {
             base.CreateTables();
-            string schema = Schema;
+            string schema = QuotedSchema;
             foreach (var entityType in Dependencies.Model.GetEntityTypes().Where(e => e.GetTableName() != null))
             {
                 foreach (var property in entityType.GetProperties().Where(p => p.ClrType == typeof(byte[]) && p.IsConcurrencyToken && p.ValueGenerated == ValueGenerated.OnAddOrUpdate))
                 {
-                    string name = $"\"{schema}\".\"{entityType.GetTableName()}_{property.GetColumnName()}\"";
-                    Execute($"CREATE SEQUENCE IF NOT EXISTS \"{schema}\".\"RowVersion\";"
-                        + $"CREATE FUNCTION {name}() RETURNS trigger LANGUAGE plpgsql AS $$ BEGIN NEW.\"{property.GetColumnName()}\" := int8send(nextval('\"{schema}\".\"RowVersion\"')); RETURN NEW; END $$;"
-                        + $"CREATE TRIGGER \"{entityType.GetTableName()}_{property.GetColumnName()}\" BEFORE INSERT OR UPDATE ON \"{schema}\".\"{entityType.GetTableName()}\" FOR EACH ROW EXECUTE FUNCTION {name}();", false);
+                    string name = $"{schema}.\"{entityType.GetTableName()}_{property.GetColumnName()}\"";
+                    Execute($"CREATE SEQUENCE IF NOT EXISTS {schema}.\"RowVersion\";"
+                        + $"CREATE FUNCTION {name}() RETURNS trigger LANGUAGE plpgsql AS $$ BEGIN NEW.\"{property.GetColumnName()}\" := int8send(nextval('{schema.Replace("'", "''")}.\"RowVersion\"')); RETURN NEW; END $$;"
+                        + $"CREATE TRIGGER \"{entityType.GetTableName()}_{property.GetColumnName()}\" BEFORE INSERT OR UPDATE ON {schema}.\"{entityType.GetTableName()}\" FOR EACH ROW EXECUTE FUNCTION {name}();", false);
                 }
             }
         }

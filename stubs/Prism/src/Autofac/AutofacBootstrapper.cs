@@ -3,7 +3,6 @@
 using System;
 using System.Windows;
 using Autofac;
-using Prism.Events;
 using Prism.Modularity;
 using Prism.Mvvm;
 using Prism.Regions;
@@ -45,12 +44,11 @@ namespace Prism.Autofac
 
         protected virtual ContainerBuilder CreateContainerBuilder() => new ContainerBuilder();
 
-        /// <summary>Registers the catalogue, the region manager and the event aggregator (single instances).</summary>
+        /// <summary>Registers the catalogue and the region manager (single instances).</summary>
         protected virtual void ConfigureContainerBuilder(ContainerBuilder builder)
         {
             builder.RegisterInstance(ModuleCatalog).As<IModuleCatalog>();
             builder.RegisterType<RegionManager>().As<IRegionManager>().SingleInstance();
-            builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
         }
 
         protected virtual IContainer CreateContainer(ContainerBuilder containerBuilder) => containerBuilder.Build();

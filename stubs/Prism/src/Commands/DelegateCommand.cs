@@ -78,20 +78,11 @@ namespace Prism.Commands
 
         public event EventHandler CanExecuteChanged;
 
-        public IList<ICommand> RegisteredCommands => commands.ToList();
-
         public void RegisterCommand(ICommand command)
         {
             if (command == this) throw new ArgumentException("A composite command cannot register itself.");
             commands.Add(command);
             command.CanExecuteChanged += OnCommandCanExecuteChanged;
-            OnCommandCanExecuteChanged(this, EventArgs.Empty);
-        }
-
-        public void UnregisterCommand(ICommand command)
-        {
-            if (!commands.Remove(command)) return;
-            command.CanExecuteChanged -= OnCommandCanExecuteChanged;
             OnCommandCanExecuteChanged(this, EventArgs.Empty);
         }
 

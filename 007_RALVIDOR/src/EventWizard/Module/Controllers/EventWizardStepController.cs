@@ -713,8 +713,7 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                     break;
                 case WizardStep.ActivateSchedule_Playoff:
                     {
-                        // Playoff activation needs completed alliance selection. (The field type
-                        // code it was also compared with exists nowhere, so that test is gone.)
+                        // Playoff activation needs completed alliance selection.
                         if (HasActiveEventWithAllianceSelectionComplete())
                         {
                             FrameworkElement view = (FrameworkElement)region.GetView(typeof(ScheduleActivate).FullName);

@@ -159,7 +159,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
             }
             else if (!service.AllAssignedAwardsExportChecked()) {
                 // Awards that are assigned but not checked for export do not block the run; the
-                // user can accept the AwardsUploadCheck prompt and continue.
+                // user can pass the FTA prompt and continue.
                 if (promptBoxService.Prompt(PromptBoxTypes.FTARestricted, true)) {
                     okayToCreate = true;
                 }

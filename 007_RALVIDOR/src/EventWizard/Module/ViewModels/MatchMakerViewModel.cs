@@ -400,7 +400,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         // Decide when the match maker button should be clickable.
         private bool CanClickButtons()
         {
-            // Only a full sided field enables the buttons. Every other field type disables them.
+            // Only the primary field enables the buttons. Every other field type disables them.
             if (FieldType == FieldTypes.Primary)
             {
                 return true;

@@ -604,13 +604,13 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 
 		private bool CanCreateTeams()
 		{
-			// Creating teams is allowed only for seeding events.
+			// Creating teams is allowed only for off-season events.
 			return systemService.CurrentlyActiveTournamentType == TournamentType.OffSeason;
 		}
 
 		private bool CanImportTeams()
 		{
-			// Importing and browsing are allowed only for seeding and double elimination events.
+			// Importing and browsing are allowed only for off-season events, with or without Azure sync.
 			return systemService.CurrentlyActiveTournamentType == TournamentType.OffSeason ||
 				systemService.CurrentlyActiveTournamentType == TournamentType.OffSeasonWithAzureSync;
 		}
