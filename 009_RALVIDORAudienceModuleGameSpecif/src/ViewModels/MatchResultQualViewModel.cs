@@ -1,51 +1,11 @@
-using System.Collections.Generic;
-using Prism.Mvvm;
-using RALVIDOR.Audience.Module.GameSpecific.controls;
-using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Contract;
-using RALVIDOR.GameSpecific.S2022;
 
 namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
 {
     /// <summary>
-    /// View model behind the qualification match result: the animation to play first, then the teams of
-    /// each alliance (ordered by station) and each alliance's final score.
+    /// The qualification match result; the teams of each alliance are ordered by station.
     /// </summary>
-    public class MatchResultQualViewModel : BindableBase
+    public class MatchResultQualViewModel : MatchResultViewModel<AudienceRegularTeam>
     {
-        private List<AudienceRegularTeam> redTeams;
-        private List<AudienceRegularTeam> blueTeams;
-        private AudienceGameSpecific redScore;
-        private AudienceGameSpecific blueScore;
-
-        public string AnimationFile { get; set; }
-
-        public AnimationRenderingType AnimationRenderingOption { get; set; }
-
-        public vlcControlPersistentData vlcPersistentData { get; set; }
-
-        public List<AudienceRegularTeam> RedTeams
-        {
-            get => redTeams;
-            set => SetProperty(ref redTeams, value);
-        }
-
-        public List<AudienceRegularTeam> BlueTeams
-        {
-            get => blueTeams;
-            set => SetProperty(ref blueTeams, value);
-        }
-
-        public AudienceGameSpecific RedScore
-        {
-            get => redScore;
-            set => SetProperty(ref redScore, value);
-        }
-
-        public AudienceGameSpecific BlueScore
-        {
-            get => blueScore;
-            set => SetProperty(ref blueScore, value);
-        }
     }
 }
