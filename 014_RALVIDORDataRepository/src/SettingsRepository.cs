@@ -64,7 +64,9 @@ namespace RALVIDOR.DataRepository
         private void SetBool(K key, bool? value, string id = "") => Sys(c => c.SetSystemConfigValueBoolean(key, id, value));
         private T En<T>(K key, string id = "") where T : struct => (T)Enum.ToObject(typeof(T), Int(key, 0, id));
         private void SetEn<T>(K key, T value, string id = "") where T : struct => SetInt(key, Convert.ToInt32(value), id);
-        private IPAddress IP(K key) => IPAddress.TryParse(Str(key) ?? string.Empty, out IPAddress address) ? address : null;
+        // An address never stored reads as IPAddress.None (255.255.255.255): pinging it fails without
+        // sending, so an absent device shows as not answering.
+        private IPAddress IP(K key) => IPAddress.TryParse(Str(key) ?? string.Empty, out IPAddress address) ? address : IPAddress.None;
         private void SetIP(K key, IPAddress value) => SetStr(key, value?.ToString());
 
         private static SecureString Secure(string value)

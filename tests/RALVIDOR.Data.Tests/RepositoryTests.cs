@@ -63,6 +63,7 @@ namespace RALVIDOR.Data.Tests
             {
                 var settings = env.Get<SettingsRepository>();
                 Assert.Equal(settings.DefaultAutoTime, settings.AutoTime);
+                Assert.Equal(IPAddress.None, settings.IP_DriverLightsBlueA);
                 settings.AutoTime = 20;
                 settings.IP_PLC = IPAddress.Parse("10.0.100.40");
                 settings.MatchMakerConfig = (MatchMakerTypes)1;

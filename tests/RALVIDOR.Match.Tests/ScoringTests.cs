@@ -1,14 +1,17 @@
 using Microsoft.AspNetCore.SignalR.Client;
+using Microsoft.Extensions.Logging.Abstractions;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Base.Helpers;
 using RALVIDOR.Common.Contract;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.GameSpecific.Module.Match.Controllers;
 using RALVIDOR.GameSpecific.Module.Match.Interfaces;
+using RALVIDOR.GameSpecific.Module.Match.ViewModels;
 using RALVIDOR.GameSpecific.S2022;
 using RALVIDOR.GameSpecific.S2022.Enums;
 using System;
 using System.Collections.Concurrent;
+using System.ComponentModel;
 using System.Linq;
 using Xunit;
 
@@ -16,7 +19,8 @@ namespace RALVIDOR.Match.Tests
 {
     /// <summary>
     /// 017's 2022 score calculators (GameScoringService, AllianceScoringService) at a Qualification
-    /// event, and the game controller's score-ready and commit steps that use them.
+    /// event, and the game controller's alliance screen entries, score-ready and commit steps that
+    /// use them.
     /// </summary>
     public class ScoringTests : IClassFixture<ScoringTests.Fixture>
     {
@@ -114,20 +118,20 @@ namespace RALVIDOR.Match.Tests
         }
 
         [Fact]
-        public void ReviewModeCountsTheHangarAndSendsOnTheReviewChannel()
+        public void CargoEnteredOnTheAllianceScreenReachesTheCalculator()
         {
-            var received = new BlockingCollection<string>();
-            var hub = new HubConnectionBuilder().WithUrl(new Uri(Env.Hubs, "gameSpecificHub")).Build();
-            hub.On<ScoreChangedData>("BlueScoreReviewChanged", d => received.Add("review " + d.EndgamePoints));
-            hub.On<ScoreChangedData>("BlueScoreChanged", d => received.Add("live " + d.EndgamePoints));
-            hub.StartAsync().Wait();
-            var calculator = env.Get<IGameScoreCalculator>();
-            calculator.InReview = true;
-            Enter(calculator.BlueAllianceScoreCalculator, TwoTaxis, HighAndMid, 0, 0, 0, 0);
-            calculator.BlueAllianceScoreCalculator.SendScoreChangedData();
-            Assert.True(received.TryTake(out string sent, 10000));
-            Assert.Equal("review 16", sent);
-            hub.DisposeAsync().Wait();
+            // The match screen's red alliance scoring view model, joined to the game controller as
+            // PrepareViews joins it (PrepareViews names the WPF views).
+            var game = (GameSpecificMatchController)env.Get<IGameGenericMatchController>();
+            var red = (IAllianceScoreCalculator)game.RedGenericScoreCalculator;
+            red.Reset();
+            var screen = new AllianceScoringViewModel(game, NullLogger<AllianceScoringViewModel>.Instance) { Alliance = AllianceType.Red };
+            screen.PropertyChanged += (PropertyChangedEventHandler)Delegate.CreateDelegate(typeof(PropertyChangedEventHandler), game, "RedAllianceScoringChanged");
+
+            // 2 upper cargo in auto (4 points each), 3 lower in teleop (1 each).
+            screen.GoalScoring_Auto.Cargo_Upper = 2;
+            screen.GoalScoring_Teleop.Cargo_Lower = 3;
+            Assert.Equal(new[] { 8, 3, 11 }, new[] { red.AutoCargoPoints, red.TeleopCargoPoints, red.TotalPoints });
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.GameSpecific.S2022;
 using RALVIDOR.GameSpecific.S2022.Interfaces;
 using RALVIDOR.Common.Base.Enums;
+using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.Logging;
 using Prism.Commands;
 using Prism.Mvvm;
@@ -79,6 +80,9 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
         private ILogger logger;
         private IDisposable blueScoringElementChangedHandler;
         private IDisposable redScoringElementChangedHandler;
+        private IDisposable plcIOStatusChangedHandler;
+        private IDisposable hardwareErrorsChangedHandler;
+        private IDisposable fieldTestElementsChangedHandler;
 
         /// <summary>
         /// Each flag holds the last reported value of one error item for one chute. A report
@@ -123,8 +127,20 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
         public ICommand OnUpperHubMotors { get; private set; }
         #endregion
         #region Constructor
-        public FieldTestGameSpecificViewModel()
+        public FieldTestGameSpecificViewModel(IGameSpecificHubClient gameSpecificClientParam, ILogger<FieldTestGameSpecificViewModel> loggerParam)
         {
+            gameSpecificClient = gameSpecificClientParam;
+            logger = loggerParam;
+            OnLowerHubMotors = new DelegateCommand(onHubMotorLower);
+            OnUpperHubMotors = new DelegateCommand(onHubMotorUpper);
+
+            // The hub's reports are handled on the WPF dispatcher, as the properties they set are
+            // bound to the view. Dispose unsubscribes them.
+            blueScoringElementChangedHandler = gameSpecificClient.Hub.On<ScoringElementChangedData>("BlueScoringElementsChanged", data => System.Windows.Application.Current.Dispatcher.InvokeAsync(() => BlueScoringElementChanged(data)));
+            redScoringElementChangedHandler = gameSpecificClient.Hub.On<ScoringElementChangedData>("RedScoringElementsChanged", data => System.Windows.Application.Current.Dispatcher.InvokeAsync(() => RedScoringElementChanged(data)));
+            plcIOStatusChangedHandler = gameSpecificClient.Hub.On<PLCIOStatusChangedData_GameSpecific>("PLC_IO_STATUS_GAMESPECIFIC_Changed", DispatchPLCIOStatusChanged);
+            hardwareErrorsChangedHandler = gameSpecificClient.Hub.On<HardwareErrorsChangedData>("HardwareErrors_Changed", data => System.Windows.Application.Current.Dispatcher.InvokeAsync(() => HardwareErrorsChanged(data)));
+            fieldTestElementsChangedHandler = gameSpecificClient.Hub.On<FieldTestElementChangedData>("FieldTestElements_Changed", data => System.Windows.Application.Current.Dispatcher.InvokeAsync(() => FieldTestElementChanged(data)));
         }
         #endregion
         #region Handlers
@@ -1099,6 +1115,14 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                blueScoringElementChangedHandler?.Dispose();
+                redScoringElementChangedHandler?.Dispose();
+                plcIOStatusChangedHandler?.Dispose();
+                hardwareErrorsChangedHandler?.Dispose();
+                fieldTestElementsChangedHandler?.Dispose();
+            }
         }
 
         /// <summary>

@@ -259,19 +259,19 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 					calcParam.MatchTotalCargoCounts = vmParam.HubCargoCounts;
 					break;
 
-				case "GoalAuto.Cargo_Lower":
+				case "Auto.Cargo_Lower":
 					calcParam.Auto_Cargo_Lower = vmParam.GoalScoring_Auto.Cargo_Lower;
 					break;
 
-				case "GoalAuto.Cargo_Upper":
+				case "Auto.Cargo_Upper":
 					calcParam.Auto_Cargo_Upper = vmParam.GoalScoring_Auto.Cargo_Upper;
 					break;
 
-				case "GoalTeleop.Cargo_Lower":
+				case "Teleop.Cargo_Lower":
 					calcParam.Teleop_Cargo_Lower = vmParam.GoalScoring_Teleop.Cargo_Lower;
 					break;
 
-				case "GoalTeleop.Cargo_Upper":
+				case "Teleop.Cargo_Upper":
 					calcParam.Teleop_Cargo_Upper = vmParam.GoalScoring_Teleop.Cargo_Upper;
 					break;
 
