@@ -95,6 +95,7 @@ namespace RALVIDOR.FieldServer.Web
             .AddJsonOptions(options =>
                         {
                             options.SerializerSettings.TypeNameHandling = TypeNameHandling.Objects;
+                            options.SerializerSettings.ReferenceLoopHandling = ReferenceLoopHandling.Ignore;
                         })
                 ;
 

@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.Contract
@@ -7,9 +8,13 @@ namespace RALVIDOR.Contract
     /// </summary>
     public class EventParticipantStatus : WPAKeyExport
     {
+        [DataMember]
         public int? AllianceNumber { get; set; }
+        [DataMember]
         public WPAKeyStatusType? KeyStatus { get; set; }
+        [DataMember]
         public CardStatusType? CardStatusPlayoff { get; set; }
+        [DataMember]
         public CardStatusType? CardStatusQualification { get; set; }
     }
 }

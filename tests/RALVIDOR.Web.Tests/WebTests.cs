@@ -67,6 +67,9 @@ namespace RALVIDOR.Web.Tests
             Assert.All(ranks.Take(3), r => Assert.Equal(new[] { 1, 0, 1 }, new[] { r.Wins, r.Losses, r.MatchesPlayed }));
             Assert.All(ranks.Skip(3), r => Assert.Equal(new[] { 0, 1 }, new[] { r.Wins, r.Losses }));
             Assert.Equal(6, site.Get<Guid[]>("api/v1.0/rankings/get/GetRALVIDORTeamIdsWithRankingRecord").Length);
+            var first = site.Get<Tuple<EventParticipant, TeamRanking>>("api/v1.0/rankings/get/GetEventParticipantAndTeamRanking/" + ranks[0].RALVIDORTeamId);
+            Assert.Equal(new[] { ranks[0].RALVIDORTeamId, ranks[0].RALVIDORTeamId }, new[] { first.Item1.RALVIDORTeamId, first.Item2.RALVIDORTeamId });
+            Assert.Equal(1, first.Item2.Ranking);
         }
 
         [Fact]
@@ -166,6 +169,7 @@ namespace RALVIDOR.Web.Tests
             site.Page("FieldMonitor");
             string score = site.Page("FieldMonitor/Matches/Score?matchId=" + matchId);
             Assert.Matches(@"Final Score</td>\s*<td>40</td>\s*<td>60</td>", score);
+            Assert.Contains("<title>Qualification 1 - Field Server</title>", score);
 
             HttpResponseMessage pit = site.Request(HttpMethod.Get, "Pit");
             Assert.Equal(HttpStatusCode.Redirect, pit.StatusCode);

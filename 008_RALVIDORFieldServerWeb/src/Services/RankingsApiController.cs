@@ -98,7 +98,7 @@ namespace RALVIDOR.FieldServer.Web.Services
         /// </summary>
         /// <param name="tupleParam">contains the calculated intermediate values of the ranking object for the given team during qualification playoffs</param>
         [HttpPut("put/UpdateEventParticipantAndTeamRanking")]
-        public void UpdateEventParticipantAndTeamRanking(Tuple<EventParticipant, TeamRanking> tupleParam)
+        public void UpdateEventParticipantAndTeamRanking([FromBody]Tuple<EventParticipant, TeamRanking> tupleParam)
         {
             dataServiceFactory(fieldType, primaryFieldUri, Request).UpdateEventParticipantAndTeamRanking(tupleParam);
         }
@@ -108,7 +108,7 @@ namespace RALVIDOR.FieldServer.Web.Services
         /// </summary>
         /// <param name="allianceRankingsParam">list of the 1-n computed alliances</param>
         [HttpPut("put/UpdateAllianceRankings")]
-        public void UpdateAllianceRankings(Alliance[] allianceRankingsParam)
+        public void UpdateAllianceRankings([FromBody]Alliance[] allianceRankingsParam)
         {
             dataServiceFactory(fieldType, primaryFieldUri, Request).UpdateAllianceRankings(allianceRankingsParam);
         }
