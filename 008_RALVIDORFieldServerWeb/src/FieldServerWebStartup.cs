@@ -90,7 +90,11 @@ namespace RALVIDOR.FieldServer.Web
                 options.ConfigureFeatureFoldersSideBySideWithStandardViews();
             })
             // 021's compiled ManualScoring view is part of this assembly; the S2022.ScoreDetail view component is in the season's.
-            .ConfigureApplicationPartManager(m => { m.ApplicationParts.Add(new Microsoft.AspNetCore.Mvc.ApplicationParts.CompiledRazorAssemblyPart(typeof(FieldServerWebStartup).Assembly)); m.ApplicationParts.Add(new Microsoft.AspNetCore.Mvc.ApplicationParts.AssemblyPart(typeof(GameSpecificScoreDetails).Assembly)); })
+            .ConfigureApplicationPartManager(manager =>
+            {
+                manager.ApplicationParts.Add(new Microsoft.AspNetCore.Mvc.ApplicationParts.CompiledRazorAssemblyPart(typeof(FieldServerWebStartup).Assembly));
+                manager.ApplicationParts.Add(new Microsoft.AspNetCore.Mvc.ApplicationParts.AssemblyPart(typeof(GameSpecificScoreDetails).Assembly));
+            })
             .AddControllersAsServices()
             .AddJsonOptions(options =>
                         {
@@ -114,7 +118,9 @@ namespace RALVIDOR.FieldServer.Web
 
                 // No deps.json (see the csproj): the embedded view compiles at run time against the assemblies loaded here.
                 foreach (Assembly loaded in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.Location != ""))
+                {
                     options.AdditionalCompilationReferences.Add(Microsoft.CodeAnalysis.MetadataReference.CreateFromFile(loaded.Location));
+                }
             });
 
             // Create the container builder.

@@ -50,7 +50,11 @@ namespace RALVIDOR.FieldServer.Web
               // The system database is created when missing, as the service's OnStarting does.
               using (var dbContext = container.Resolve<IFRCDbSystemContext>())
               {
-                if (!dbContext.DbExists) { dbContext.CreateDb(); dbContext.CreateDbTables(forceCreate: false); }
+                if (!dbContext.DbExists)
+                {
+                  dbContext.CreateDb();
+                  dbContext.CreateDbTables(forceCreate: false);
+                }
               }
               var directory = Directory.GetCurrentDirectory();
               var host = container.Resolve<IWebHost>(new NamedParameter("contentRoot", directory));

@@ -6,6 +6,7 @@ using RALVIDOR.DataRepository.ViewItems;
 using RALVIDOR.GameSpecific.S2022;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -79,8 +80,10 @@ namespace RALVIDOR.Web.Tests
             Assert.True(data.WinsLossesAreRelevant);
             Assert.Equal(new[] { 1001, 1004, 1005 }, data.RegularTeams.Where(t => t.Alliance == AllianceType.Red).OrderBy(t => t.Station).Select(t => t.TeamNumber));
             Assert.Equal(new[] { 1002, 1003, 1006 }, data.RegularTeams.Where(t => t.Alliance == AllianceType.Blue).OrderBy(t => t.Station).Select(t => t.TeamNumber));
-            Assert.False(string.IsNullOrEmpty(site.Get<string>("api/v1.0/audience/get/GetRALVIDORVersion")));
-            Assert.NotNull(site.Get<JObject>("api/v1.0/audience/get/GetMatchStatusInfo"));
+            Assert.Equal(FileVersionInfo.GetVersionInfo(typeof(RALVIDOR.DataService.AudienceLocalDataService).Assembly.Location).FileVersion, site.Get<string>("api/v1.0/audience/get/GetRALVIDORVersion"));
+            Guid unused = site.Match1;
+            JObject status = site.Get<JObject>("api/v1.0/audience/get/GetMatchStatusInfo");
+            Assert.Equal(new[] { "Qualification", "1", "1" }, new[] { (string)status["P4"], (string)status["P2"], (string)status["P3"] });
         }
 
         [Fact]
@@ -155,7 +158,8 @@ namespace RALVIDOR.Web.Tests
             Assert.Equal(AllianceType.Blue, scores[1].Alliance);
             Assert.Equal(new int?[] { 60, 40 }, scores.Select(s => s.TotalPoints));
             Assert.Equal(new[] { true, false }, scores.Select(s => s.Won));
-            Assert.NotNull(site.Get<JArray>("gamespecific/api/v1.0/audience_gs/get/GetAvatars/Primary/Qualification/1"));
+            List<AudienceTeamAvatars> avatars = site.Get<List<AudienceTeamAvatars>>("gamespecific/api/v1.0/audience_gs/get/GetAvatars/Primary/Qualification/1");
+            Assert.Equal(new[] { 1001, 1002, 1003, 1004, 1005, 1006 }, avatars.OrderBy(a => a.Alliance).ThenBy(a => a.Station).Select(a => a.TeamNumber));
         }
 
         [Fact]

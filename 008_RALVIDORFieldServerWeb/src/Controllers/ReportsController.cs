@@ -332,7 +332,8 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
     private void PrepareCycleTimeReport(Guid eventId, TournamentLevel tourneyLevel,
            ReportViewerOptions reportOption) {
 
-      // Undefined is rejected because the cycle and event queries are filtered by level.
+      // The match test level (None) is rejected because the cycle and event queries are filtered
+      // by level.
       if (eventId == Guid.Empty || tourneyLevel == TournamentLevel.None)
         throw (new Exception("Unable to Load the Cycle Data from the Database"));
 
@@ -454,8 +455,8 @@ namespace RALVIDOR.FieldServer.Web.Controllers {
     private void PrepareScheduleReport(Guid ralvidorEventId, TournamentLevel tourneyLevel,
                      ReportViewerOptions reportOption) {
 
-      // Unlike the cycle and bypass reports, Undefined is not rejected here. The level goes
-      // straight to the queries.
+      // Unlike the cycle and bypass reports, the match test level (None) is not rejected here.
+      // The level goes straight to the queries.
       if (ralvidorEventId == Guid.Empty)
         throw (new Exception("Unable to Load Schedule and Event from the Database"));
 
