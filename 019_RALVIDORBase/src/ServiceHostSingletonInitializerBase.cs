@@ -1,6 +1,7 @@
 using Autofac;
 using System;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 
 namespace RALVIDOR.Base
 {
@@ -40,6 +41,11 @@ namespace RALVIDOR.Base
         public ServiceHost Initialize()
         {
             this.serviceHost = this.CreateServiceHost();
+            // The contracts' known types reach their operations' serializers, also under Mono.
+            foreach (ServiceEndpoint endpoint in this.serviceHost.Description.Endpoints)
+            {
+                KnownTypesSerializerOperationBehavior.Apply(endpoint.Contract);
+            }
 
             // No dependency injection behavior is added here, because the host serves the single
             // instance handed to its constructor.

@@ -10,6 +10,7 @@ using Microsoft.Extensions.Logging;
 using System.ServiceModel;
 using NLog.Extensions.Logging;
 using System.Configuration;
+using RALVIDOR.Base;
 using RALVIDOR.Contract.Interfaces;
 using RALVIDOR.DataContext.Interfaces;
 using RALVIDOR.DataRepository;
@@ -111,8 +112,11 @@ namespace RALVIDOR.EventManager.Shell
                 .As<IMatchTimerService>()
                 .UseWcfSafeRelease();
 
-            // Its own port: under Mono two service hosts cannot share one (033 App.config).
-            builder.Register(c => new ChannelFactory<IDriverStationService>(new NetTcpBinding(), new EndpointAddress("net.tcp://localhost:8524/DriverStationService/"))).SingleInstance();
+            // Its own port: under Mono two service hosts cannot share one (033 App.config). The
+            // stations it is handed are DriverStationConfig, a known type its serializers are given.
+            builder.Register(c => new ChannelFactory<IDriverStationService>(new NetTcpBinding(), new EndpointAddress("net.tcp://localhost:8524/DriverStationService/")))
+                .OnActivating(e => KnownTypesSerializerOperationBehavior.Apply(e.Instance.Endpoint.Contract))
+                .SingleInstance();
             builder.Register(c => c.Resolve<ChannelFactory<IDriverStationService>>().CreateChannel())
                 .As<IDriverStationService>()
                 .UseWcfSafeRelease();

@@ -5,6 +5,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Logging.Abstractions;
 using Prism.Regions;
+using RALVIDOR.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract.Interfaces;
 using RALVIDOR.Common.Infrastructure.Services;
@@ -138,7 +139,7 @@ namespace RALVIDOR.Match.Tests
             int timerPort = FreePort(), stationPort = FreePort();
             b.Register(c => new ChannelFactory<IMatchTimerService>(new NetTcpBinding(), new EndpointAddress($"net.tcp://127.0.0.1:{timerPort}/MatchTimerService/"))).SingleInstance();
             b.Register(c => OwnThread(c.Resolve<ChannelFactory<IMatchTimerService>>().CreateChannel)).As<IMatchTimerService>().UseWcfSafeRelease();
-            b.Register(c => new ChannelFactory<IDriverStationService>(new NetTcpBinding(), new EndpointAddress($"net.tcp://127.0.0.1:{stationPort}/DriverStationService/"))).SingleInstance();
+            b.Register(c => new ChannelFactory<IDriverStationService>(new NetTcpBinding(), new EndpointAddress($"net.tcp://127.0.0.1:{stationPort}/DriverStationService/"))).OnActivating(e => KnownTypesSerializerOperationBehavior.Apply(e.Instance.Endpoint.Contract)).SingleInstance();
             b.Register(c => OwnThread(c.Resolve<ChannelFactory<IDriverStationService>>().CreateChannel)).As<IDriverStationService>().UseWcfSafeRelease();
             container = b.Build();
 
@@ -168,7 +169,7 @@ namespace RALVIDOR.Match.Tests
         private void Host<TContract>(object service, int port, string name)
         {
             var host = new ServiceHost(service);
-            host.AddServiceEndpoint(typeof(TContract), new NetTcpBinding(), $"net.tcp://127.0.0.1:{port}/{name}/");
+            KnownTypesSerializerOperationBehavior.Apply(host.AddServiceEndpoint(typeof(TContract), new NetTcpBinding(), $"net.tcp://127.0.0.1:{port}/{name}/").Contract);
             OwnThread(() => { host.Open(); return host; });
             hosts.Add(host);
         }

@@ -93,14 +93,12 @@ namespace RALVIDOR.Match.Tests
 
                 // OnPreStartOrCancel (MessageBoxButton) hands a prestart to PrepareNetworkImp, which
                 // stops at the (null) message box's busy indicator before starting its worker.
+                // Its worker inserts the match and sends the stations over WCF to the driver-station
+                // service; prestart_RunWorkerCompleted (WPF's Application) would then enter the preview.
                 controller.MatchState = MatchStateType.Prestarting;
-                Exception error = Record.Exception(() => Step(controller, "prestart_DoWork", new BackgroundWorker(), new DoWorkEventArgs(Env.Stations(11, 12, 13, 21, 22, 23))));
+                Step(controller, "prestart_DoWork", new BackgroundWorker(), new DoWorkEventArgs(Env.Stations(11, 12, 13, 21, 22, 23)));
                 Assert.NotEqual(Guid.Empty, controller.CurrentMatchId);
                 Assert.Equal(1, screen.View.Values["PlayNumber"]);
-                // Its next step sends the stations over WCF; Mono ignores the contract's
-                // ServiceKnownType for IDriverStationConfig[]. On .NET the worker completes and
-                // prestart_RunWorkerCompleted (Application) enters the preview.
-                Assert.True(error == null || error.InnerException is System.Runtime.Serialization.SerializationException, error?.ToString());
                 Step(controller, "EnterWaitingForMatchPreview");
                 controller.ShowMatchPreviewCommand.Execute(null);
                 controller.SetAudienceDisplayCommand.Execute(null);

@@ -14,7 +14,6 @@ using RALVIDOR.DataModel.TablesV1;
 using RALVIDOR.DataRepository;
 using RALVIDOR.Infrastructure.Services;
 using RALVIDOR.WindowsServices.Base;
-using RALVIDOR.WindowsServices.Base.DriverStation;
 using RALVIDOR.WindowsServices.SignalR;
 using System;
 using System.Collections.Generic;
@@ -22,7 +21,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.ServiceModel;
 using System.Threading;
@@ -147,13 +145,15 @@ namespace RALVIDOR.Services.Host.Tests
         }
 
         /// <summary>
-        /// A WCF client of a host service, as the match screens make them (netTcpBinding), opened at
-        /// once: under Mono a connected channel that has not sent its preamble holds up the host's
-        /// listener, so no channel is left unopened.
+        /// A WCF client of a host service, as the Event Manager makes them (netTcpBinding, the
+        /// contract's known types for its serializers), opened at once: under Mono a connected
+        /// channel that has not sent its preamble holds up the host's listener, so no channel is
+        /// left unopened.
         /// </summary>
         public T Wcf<T>(int port, string name)
         {
             var factory = new ChannelFactory<T>(new NetTcpBinding { SendTimeout = TimeSpan.FromSeconds(15), OpenTimeout = TimeSpan.FromSeconds(15) }, $"net.tcp://127.0.0.1:{port}/{name}/");
+            KnownTypesSerializerOperationBehavior.Apply(factory.Endpoint.Contract);
             lock (owned) owned.Add(factory);
             T channel = factory.CreateChannel();
             Assert.True(OnThread(((ICommunicationObject)channel).Open, 15000), name + " channel open");
@@ -212,20 +212,6 @@ namespace RALVIDOR.Services.Host.Tests
         {
             bootstrapper = new BaseBootstrapper();
             bootstrapper.Start();
-        }
-
-        /// <summary>
-        /// The stations of the test match given to the DriverStationService object the host serves,
-        /// as its WCF setter receives them: a Mono WCF client cannot send IDriverStationConfig[]
-        /// (it ignores [ServiceKnownType]), so the call is made in the host's AppDomain.
-        /// </summary>
-        public void SetDriverStations()
-        {
-            const BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
-            var container = (IContainer)typeof(BaseBootstrapper).GetField("container", field).GetValue(bootstrapper);
-            var initializer = container.Resolve<IEnumerable<IServiceHostInitializer>>().OfType<DriverStationServiceHostInitializer>().Single();
-            var host = (ServiceHost)typeof(ServiceHostSingletonInitializerBase<DriverStationService, IDriverStationService>).GetField("serviceHost", field).GetValue(initializer);
-            ((IDriverStationService)host.SingletonInstance).DriverStations = Field.Stations();
         }
 
         public void Stop() => bootstrapper?.Dispose();

@@ -98,7 +98,7 @@ namespace RALVIDOR.Services.Host.Tests
         public Task DriverStationIsToldStationAndMatchStateAndItsStatusIsKept() => Task.Run(() =>
         {
             var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
-            field.Host.SetDriverStations();
+            service.DriverStations = Field.Stations();
             var monitor = new TaskCompletionSource<FieldMonitorData>();
             field.Hub(u => new FieldMonitorHubClient(u, NullLogger<FieldMonitorHubClient>.Instance)).Hub.On<List<FieldMonitorData>>("FieldMonitorDataChanged", data =>
             {
@@ -138,7 +138,7 @@ namespace RALVIDOR.Services.Host.Tests
         public Task SaveMatchDataWritesStationLogsToEventDatabase() => Task.Run(() =>
         {
             var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
-            field.Host.SetDriverStations();
+            service.DriverStations = Field.Stations();
             using (var station = new DriverStation(field))
             {
                 station.Send(TCPDSTags.TeamNumber, 0, 0);
