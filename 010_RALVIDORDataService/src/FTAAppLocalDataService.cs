@@ -123,7 +123,7 @@ namespace RALVIDOR.DataService
         }
 
         /// <summary>
-        /// Throws ARG_PROB_1 when the team is not part of the match. Callers use this before
+        /// Throws BadParameterFormat when the team is not part of the match. Callers use this before
         /// storing or filtering on a team and match pair.
         /// </summary>
         private void Api_CheckTeamIsInMatch(Guid RALVIDORMatchId, Guid RALVIDORTeamId)

@@ -330,10 +330,10 @@ namespace RALVIDOR.DataRepository
             //Event Wizard should never have an issue running on a different event than the active.
             status = LevelStatus.NotScheduled;
 
-            // Status steps up in order: NoSchedule, then UnPlayableSchedule once any detail
-            // exists, then ScorableLevel once any detail has a match, then CompleteLevel. Example:
-            // 60 details with 60 played gives CompleteLevel for a non-playoff level, while 60 with
-            // 59 played stays ScorableLevel.
+            // Status steps up in order: NotScheduled, then NotStarted once any detail
+            // exists, then InProgress once any detail has a match, then Completed. Example:
+            // 60 details with 60 played gives Completed for a non-playoff level, while 60 with
+            // 59 played stays InProgress.
             var scheduleCount = this.ScheduleRecordsCount(this.systemRepository.CurrentlyActiveRALVIDOREventId, levelParam);
             if (scheduleCount > 0)
             {
@@ -382,9 +382,9 @@ namespace RALVIDOR.DataRepository
             PlayoffSizeTypes playoffSize = this.systemRepository.CurrentlyActiveNumberOfAlliances;
             LevelStatus s1 = LevelStatus.NotScheduled, s2 = LevelStatus.NotScheduled, s3 = LevelStatus.NotScheduled, s4 = LevelStatus.NotScheduled;
             // A sublevel only becomes current when the one before it is complete and its own
-            // status is not UnPlayableSchedule, so NoSchedule still lets the pointer move on.
-            // Example with eight alliances: quarterfinals complete and semifinals scorable gives
-            // SemifinalRed.
+            // status is not NotStarted, so NotScheduled still lets the pointer move on.
+            // Example with eight alliances: quarterfinals complete and semifinals in progress gives
+            // SemiFinal.
             switch (playoffSize)
             {
                 case PlayoffSizeTypes.SixteenAlliance:
@@ -506,7 +506,7 @@ namespace RALVIDOR.DataRepository
 
             Guid eventId = this.systemRepository.CurrentlyActiveRALVIDOREventId;
             // With no active event (empty id), or a sublevel that the current alliance count does
-            // not play, the result is NoSchedule and nothing is queried.
+            // not play, the result is NotScheduled and nothing is queried.
             if (eventId == default(Guid) || (this.systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.EightAlliance && levelParam == PlayoffSublevel.OctoFinal)
                 || (this.systemRepository.CurrentlyActiveNumberOfAlliances == PlayoffSizeTypes.FourAlliance && (levelParam == PlayoffSublevel.OctoFinal  || levelParam == PlayoffSublevel.QuarterFinal)))
             {

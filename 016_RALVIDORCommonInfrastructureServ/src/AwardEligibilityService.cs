@@ -87,7 +87,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
                             targetEvent.TournamentType == TournamentType.Championship ||
                             targetEvent.TournamentType == TournamentType.ChampionshipDivision)
                         {
-                            // Only the DistrictChampionshipWithChampionship tier counts here, and
+                            // Only the DistrictChampionshipWithLevels tier counts here, and
                             // the win must have come at an event in the team's own district.
                             List<AwardEligibilityAwardModel> matchingAwards = allAwards.Where(x => x.CultureType == award.CultureType).ToList();
                             matchingAwards = matchingAwards.Where(x => x.TournamentType == TournamentType.DistrictChampionshipWithLevels).ToList();
@@ -135,7 +135,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
                             targetEvent.TournamentType == TournamentType.DistrictChampionship)
                         {
                             List<AwardEligibilityAwardModel> matchingAwards = allAwards.Where(x => x.CultureType == award.CultureType).ToList();
-                            // Division1 and championship-level wins both count as qualifying for
+                            // District event and championship-level wins both count as qualifying for
                             // the district championship rounds.
                             matchingAwards = matchingAwards.Where(x => x.TournamentType == TournamentType.DistrictEvent || x.TournamentType == TournamentType.ChampionshipSubdivision || x.TournamentType == TournamentType.Championship || x.TournamentType == TournamentType.ChampionshipDivision).ToList();
 
@@ -153,7 +153,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
                         }
                     }
 
-                    // Rule 7: A rookie team may win at most one award at the Kickoff
+                    // Rule 7: A rookie team may not win the Chairman's award
                     if (award.CultureType != null)
                     {
                         if (award.CultureType.Value == AwardCultureType.Chairmans)

@@ -59,8 +59,8 @@ namespace RALVIDOR.DataService.GameSpecific
             }
 
             // When the match number equals the test match number for this field type, the lookup
-            // always uses the test level, whatever level was passed in. A null field type is
-            // treated as Undefined for this check.
+            // always uses the test level (None), whatever level was passed in. A null field type is
+            // treated as Primary for this check.
             TournamentLevel tournamentLevel = matchNumberParam == RALVIDORStaticValues.GetTestMatchNumber(fieldTypeParam ?? FieldTypes.Primary) ? TournamentLevel.None : tourneyLevelParam;
 
             // The event high score is read before the match is loaded, so the flags below are
@@ -130,9 +130,9 @@ namespace RALVIDOR.DataService.GameSpecific
                         {
                             bool isOvertime = false;
 
-                            // Matches from the first exhibition match up to, but not including,
+                            // Matches from the first final match up to, but not including,
                             // the first overtime-range match use the overtime tiebreak rules; the
-                            // exhibition start is inclusive and the overtime start is exclusive.
+                            // final start is inclusive and the overtime start is exclusive.
                             Tuple<int, int> exhibitionMatches = RALVIDORStaticValues.WLTGame_GetInclusiveMatchRangeForSublevel(systemRepository.CurrentlyActiveNumberOfAlliances, PlayoffSublevel.Final);
                             Tuple<int, int> overTimeMatches = RALVIDORStaticValues.WLTGame_GetInclusiveMatchRangeForOvertimeMatches(systemRepository.CurrentlyActiveNumberOfAlliances);
                             if (matchNumberParam >= exhibitionMatches.Item1 && matchNumberParam < overTimeMatches.Item1)

@@ -382,8 +382,8 @@ namespace RALVIDOR.FieldTest.Module.Controllers
                                         x.ConnectionDevice == ScoreSwitchElementTypes.AccessPoint &&
                                         x.Status == ScoreSwitchStatusTypes.Connected);
 
-                                // Exactly one switch port should report the access point as a
-                                // source device. A count of zero, or of two or more, raises the
+                                // Exactly one switch port should report the access point as
+                                // connected. A count of zero, or of two or more, raises the
                                 // warning, but only while the access point answers a ping.
                                 var showWrongPortWarning_AP = fieldAP && sourceDeviceCount != 1;
 

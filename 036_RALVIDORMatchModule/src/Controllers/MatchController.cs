@@ -1218,7 +1218,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 }
                 else
                 {
-                    // A test match takes its number from the field type and uses level Undefined,
+                    // A test match takes its number from the field type and uses level None,
                     // which later means no cycle time and no carried cards.
                     this.MatchPlayViewModel.MatchNumber = RALVIDORStaticValues.GetTestMatchNumber(settingsService.FieldType);
                     this.MatchPlayViewModel.MatchDescription = "Test Match";
@@ -1760,7 +1760,7 @@ namespace RALVIDOR.Match.Module.Controllers
                         if (this.matchMode == MatchModeType.Test || CurrentLevel != TournamentLevel.Playoff ||
                             MatchPlayViewModel.BlueStation2.AllianceNumber == allianceNumber)
                         {
-                            // Qualification uses cardCarry and Playoff uses card. Undefined,
+                            // Qualification uses cardCarry and Playoff uses card. None,
                             // Practice and other levels reset the card to None.
                             switch (CurrentLevel)
                             {
@@ -4156,7 +4156,7 @@ namespace RALVIDOR.Match.Module.Controllers
                 {
                     logger.LogDebug($"MatchState changing from {this.matchState} to {value}");
                     MatchStatusInfo matchStatusInfo = null;
-                    // Without a play view model, peers receive level Undefined with match and play
+                    // Without a play view model, peers receive level None with match and play
                     // number zero instead of the live values.
                     if (MatchPlayViewModel != null)
                     {

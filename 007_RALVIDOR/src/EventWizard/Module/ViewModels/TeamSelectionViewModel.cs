@@ -591,7 +591,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		#region Private Methods
 
 		/// <summary>
-		/// Key actions are enabled only for the SyncSpace field type. FieldType re-raises
+		/// Key actions are enabled only for the Primary field type. FieldType re-raises
 		/// can-execute so buttons update when it changes.
 		/// </summary>
 		private bool CanDoWpaActivities()
@@ -622,7 +622,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 		}
 
 		/// <summary>
-		/// The competing checkboxes follow the same SyncSpace rule as the key actions.
+		/// The competing checkboxes follow the same Primary field rule as the key actions.
 		/// </summary>
 		private bool canActiveCheckOrUncheck(object param)
 		{
