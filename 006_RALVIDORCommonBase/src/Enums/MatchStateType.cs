@@ -26,6 +26,7 @@ namespace RALVIDOR.Common.Base.Enums
         WaitingForMatchPreview = 18,
         WaitingForMatchPreviewTO = 19,
         Running = 20,
-        ScoreUnderReview = 21, FieldElementUnderReview = 22
+        ScoreUnderReview = 21,
+        FieldElementUnderReview = 22
     }
 }

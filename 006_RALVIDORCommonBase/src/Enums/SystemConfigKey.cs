@@ -1,7 +1,7 @@
 namespace RALVIDOR.Common.Base.Enums
 {
     /// <summary>
-    /// Keys fall in ranges: 1 to 122 general settings, 1000 onward lights, aux hub and game
+    /// Keys fall in ranges: 1 to 128 general settings, 1000 onward lights, aux hub and game
     /// overrides and defaults, and 5000 onward FTA_ keys. The numbers are fixed identities, so
     /// never renumber a key.
     /// </summary>
@@ -150,8 +150,12 @@ namespace RALVIDOR.Common.Base.Enums
         TeamSignHWType = 120,
         TeamSignTimeFormat = 121,
         PLCInterfaceType = 122,
-        MatchPreview = 123, // read by the 022 shell controller
-        AudienceInspire = 124, ShowRankingScoreSelector = 125, JWTUser = 126, AudienceAwardsBackgroundUrl = 127, AudienceAwardsBackgroundVideoMessage = 128, // read by the 011 audience shell controller
+        MatchPreview = 123,
+        AudienceInspire = 124,
+        ShowRankingScoreSelector = 125,
+        JWTUser = 126,
+        AudienceAwardsBackgroundUrl = 127,
+        AudienceAwardsBackgroundVideoMessage = 128,
 
         /// <summary>
         /// The jump from 128 to 1000 leaves 129 to 999 free for new general keys.

@@ -25,7 +25,11 @@ namespace RALVIDOR.Common.Base.Enums
 
         DistrictParent = 12,
         RegionalParent = 13,
-        Zone = 14, PracticeDay = 15,
-        FTCInDistrictNonchampionship2Team = 16, FTCInDistrictChampionship2Team = 17, FTCInSeriesFinals2FieldAlliance = 18, FTCInSeriesFinals3FieldAlliance = 19
+        Zone = 14,
+        PracticeDay = 15,
+        FTCInDistrictNonchampionship2Team = 16,
+        FTCInDistrictChampionship2Team = 17,
+        FTCInSeriesFinals2FieldAlliance = 18,
+        FTCInSeriesFinals3FieldAlliance = 19
     }
 }

@@ -1,8 +1,8 @@
 namespace RALVIDOR.Base.Enums
 {
 	/// <summary>
-	/// Channel width: 20 MHz, or 40 MHz with the secondary channel above or below. Zero matches no
-	/// member.
+	/// Channel width: 20 MHz, 40 MHz with the secondary channel above or below, or 80 MHz. Zero
+	/// matches no member.
 	/// </summary>
 	public enum AccessPointFrequenciesType_5GHz
 	{
@@ -12,6 +12,6 @@ namespace RALVIDOR.Base.Enums
 
 		Freq_40_Below = 3,
 
-		Freq_80 = 4 // 012 Settings
+		Freq_80 = 4
 	}
 }

@@ -8,6 +8,6 @@ namespace RALVIDOR.Base.Enums
         Unknown = 0,
         Stratix8000 = 1,
         Stratix5400 = 2,
-        InternalRouter = 3, // 012 Settings
+        InternalRouter = 3,
     }
 }

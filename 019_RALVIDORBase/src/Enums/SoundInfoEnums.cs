@@ -49,6 +49,13 @@ namespace RALVIDOR.Base.Enums
         [Description("1 Minute Timeout Warning")]
         TimeOutWarning1 = 11,
 
-        [Description("Logo")] RALVIDORLogo = 12, [Description("Fanfare")] Fanfare = 13, [Description("Welcome")] WELCOME = 14
+        [Description("Logo")]
+        RALVIDORLogo = 12,
+
+        [Description("Fanfare")]
+        Fanfare = 13,
+
+        [Description("Welcome")]
+        WELCOME = 14
     }
 }

@@ -7,6 +7,8 @@ namespace RALVIDOR.Base.Enums
     {
         EDI_ED402_117,
         CYPRX_IDL5420,
-        None = 2, Hotronic = 3, F9_V1 = 4 // names used by 012 Settings
+        None = 2,
+        Hotronic = 3,
+        F9_V1 = 4
     }
 }

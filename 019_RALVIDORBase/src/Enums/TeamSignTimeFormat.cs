@@ -12,6 +12,7 @@ namespace RALVIDOR.Base.Enums
 
         [Description("Minutes:Seconds")]
         minutesSeconds = 1,
-        None = 2, // no team sign hardware (012 Settings)
+
+        None = 2,
     }
 }

@@ -27,6 +27,12 @@ namespace RALVIDOR.Base.Enums
 
         [Description("Timer")]
         Timer = 9,
-        Red = 10, Blue = 11, Score = 12, Score_Small = 13, Message = 14, Period = 15 // sign roles of 012 Settings
+
+        Red = 10,
+        Blue = 11,
+        Score = 12,
+        Score_Small = 13,
+        Message = 14,
+        Period = 15
     }
 }

@@ -56,8 +56,12 @@ namespace RALVIDOR.Contract.Interfaces
         /// </summary>
         TimeSpan? UpdateMatchCycleTime(Guid matchIdParam, TournamentLevel tourneyLevelParam);
 
-        void UpdateServerSchedules(); void UpdateServerMatchResults(); void UpdateServerRankings();
-        void UpdateServerRALVIDORLogs(); void UpdateServerEventNotes(); void UpdateServerAlliances();
+        void UpdateServerSchedules();
+        void UpdateServerMatchResults();
+        void UpdateServerRankings();
+        void UpdateServerRALVIDORLogs();
+        void UpdateServerEventNotes();
+        void UpdateServerAlliances();
 
         /// <summary>
         /// Owned wrappers carry their Autofac lifetime, so the caller must dispose them once done.
