@@ -24,12 +24,8 @@ namespace Logix
 
         public Controller(string ipAddress, string path)
         {
-            IPAddress = ipAddress;
-            Path = path;
         }
 
-        public string IPAddress { get; private set; }
-        public string Path { get; private set; }
         public int ErrorCode { get; private set; }
         public string ErrorString { get; private set; } = "";
         public bool IsConnected { get { return false; } }

@@ -3,7 +3,6 @@
 // plain objects; the members that read or change the database's sync objects, or build and apply change
 // batches, need the Sync Framework engine and throw NotSupportedException.
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data.SqlClient;
 
@@ -16,7 +15,7 @@ namespace Microsoft.Synchronization.Data
         CreateOrUseExisting = 2
     }
 
-    /// <summary>A table of a sync scope and the columns synced.</summary>
+    /// <summary>A table of a sync scope.</summary>
     public class DbSyncTableDescription
     {
         public DbSyncTableDescription(string tableName)
@@ -25,8 +24,6 @@ namespace Microsoft.Synchronization.Data
         }
 
         public string GlobalName { get; }
-
-        public Collection<string> Columns { get; } = new Collection<string>();
     }
 
     /// <summary>The tables of one sync scope.</summary>
@@ -34,10 +31,7 @@ namespace Microsoft.Synchronization.Data
     {
         public DbSyncScopeDescription(string scopeName)
         {
-            ScopeName = scopeName;
         }
-
-        public string ScopeName { get; }
 
         public Collection<DbSyncTableDescription> Tables { get; } = new Collection<DbSyncTableDescription>();
     }
@@ -65,7 +59,7 @@ namespace Microsoft.Synchronization.Data.SqlServer
         Template = 1
     }
 
-    /// <summary>A table of a scope being provisioned: its filter column and clause.</summary>
+    /// <summary>A table of a scope being provisioned: its filter column and clause, which only the engine's Script reads.</summary>
     public class SqlSyncTableProvisioning
     {
         public SqlSyncTableProvisioning(DbSyncTableDescription description)
@@ -75,13 +69,10 @@ namespace Microsoft.Synchronization.Data.SqlServer
 
         public DbSyncTableDescription Description { get; }
 
-        public Collection<string> FilterColumns { get; } = new Collection<string>();
-
         public string FilterClause { get; set; }
 
         public void AddFilterColumn(string columnName)
         {
-            FilterColumns.Add(columnName);
         }
     }
 
@@ -91,16 +82,11 @@ namespace Microsoft.Synchronization.Data.SqlServer
         protected override string GetKeyForItem(SqlSyncTableProvisioning item) => item.Description.GlobalName;
     }
 
+    /// <summary>The creation defaults only matter to the engine's Script, so they are not kept.</summary>
     public class SqlSyncScopeProvisioning
     {
-        private readonly SqlConnection connection;
-        private readonly SqlSyncScopeProvisioningType type;
-        private readonly Dictionary<string, DbSyncCreationOption> defaults = new Dictionary<string, DbSyncCreationOption>();
-
         public SqlSyncScopeProvisioning(SqlConnection connection, SqlSyncScopeProvisioningType type)
         {
-            this.connection = connection;
-            this.type = type;
         }
 
         public SqlSyncScopeProvisioning(SqlConnection connection) : this(connection, SqlSyncScopeProvisioningType.Scope)
@@ -108,8 +94,6 @@ namespace Microsoft.Synchronization.Data.SqlServer
         }
 
         public string ObjectPrefix { get; set; }
-
-        public DbSyncScopeDescription ScopeDescription { get; private set; }
 
         public SqlSyncTableProvisioningCollection Tables { get; } = new SqlSyncTableProvisioningCollection();
 
@@ -119,31 +103,35 @@ namespace Microsoft.Synchronization.Data.SqlServer
 
         public void PopulateFromScopeDescription(DbSyncScopeDescription scopeDescription)
         {
-            ScopeDescription = scopeDescription;
             foreach (var table in scopeDescription.Tables)
             {
                 Tables.Add(new SqlSyncTableProvisioning(table));
             }
         }
 
-        public void SetCreateTableDefault(DbSyncCreationOption option) => defaults["Table"] = option;
+        public void SetCreateTableDefault(DbSyncCreationOption option)
+        {
+        }
 
-        public void SetCreateProceduresDefault(DbSyncCreationOption option) => defaults["Procedures"] = option;
+        public void SetCreateProceduresDefault(DbSyncCreationOption option)
+        {
+        }
 
-        public void SetCreateTrackingTableDefault(DbSyncCreationOption option) => defaults["TrackingTable"] = option;
+        public void SetCreateTrackingTableDefault(DbSyncCreationOption option)
+        {
+        }
 
-        public void SetCreateTriggersDefault(DbSyncCreationOption option) => defaults["Triggers"] = option;
+        public void SetCreateTriggersDefault(DbSyncCreationOption option)
+        {
+        }
 
         public string Script() => throw SyncEngine.Missing("SqlSyncScopeProvisioning.Script");
     }
 
     public class SqlSyncScopeDeprovisioning
     {
-        private readonly SqlConnection connection;
-
         public SqlSyncScopeDeprovisioning(SqlConnection connection)
         {
-            this.connection = connection;
         }
 
         public string ObjectPrefix { get; set; }
@@ -162,12 +150,7 @@ namespace Microsoft.Synchronization.Data.SqlServer
         /// <summary>Describes a table with the given columns (the real builder also reads their types from the database).</summary>
         public static DbSyncTableDescription GetDescriptionForTable(string tableName, Collection<string> columns, SqlConnection connection)
         {
-            var description = new DbSyncTableDescription(tableName);
-            foreach (string column in columns)
-            {
-                description.Columns.Add(column);
-            }
-            return description;
+            return new DbSyncTableDescription(tableName);
         }
 
         /// <summary>Reads the description of a provisioned scope from the database's sync tables.</summary>
@@ -181,13 +164,7 @@ namespace Microsoft.Synchronization.Data.SqlServer
     {
         public SqlSyncProvider(string scopeName, SqlConnection connection)
         {
-            ScopeName = scopeName;
-            Connection = connection;
         }
-
-        public string ScopeName { get; }
-
-        public SqlConnection Connection { get; }
 
         public event EventHandler<DbConnectionFailureEventArgs> DbConnectionFailure;
         public event EventHandler<DbApplyChangeFailedEventArgs> ApplyChangeFailed;

@@ -23,7 +23,6 @@ namespace Microsoft.Synchronization.Services
 
     public class SyncOperationContext
     {
-        public SyncOperations Operation { get; set; }
     }
 
     public class SyncConflictContext
@@ -36,10 +35,7 @@ namespace Microsoft.Synchronization.Services
     {
         public SyncConflictInterceptorAttribute(string scopeName)
         {
-            ScopeName = scopeName;
         }
-
-        public string ScopeName { get; }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
@@ -47,13 +43,7 @@ namespace Microsoft.Synchronization.Services
     {
         public SyncRequestInterceptorAttribute(string scopeName, SyncOperations operation)
         {
-            ScopeName = scopeName;
-            Operation = operation;
         }
-
-        public string ScopeName { get; }
-
-        public SyncOperations Operation { get; }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
@@ -61,13 +51,7 @@ namespace Microsoft.Synchronization.Services
     {
         public SyncResponseInterceptorAttribute(string scopeName, SyncOperations operation)
         {
-            ScopeName = scopeName;
-            Operation = operation;
         }
-
-        public string ScopeName { get; }
-
-        public SyncOperations Operation { get; }
     }
 
     public interface ISyncServiceConfiguration
@@ -96,13 +80,13 @@ namespace Microsoft.Synchronization.Services
 
         public bool UseVerboseErrors { get; set; }
 
-        public string SyncObjectPrefix { get; private set; }
+        public void SetSyncObjectPrefix(string prefix)
+        {
+        }
 
-        public string ScopeName { get; private set; }
-
-        public void SetSyncObjectPrefix(string prefix) => SyncObjectPrefix = prefix;
-
-        public void SetEnableScope(string scopeName) => ScopeName = scopeName;
+        public void SetEnableScope(string scopeName)
+        {
+        }
     }
 
     /// <summary>Serves the sync requests of one scope, described by <typeparamref name="T"/>.</summary>

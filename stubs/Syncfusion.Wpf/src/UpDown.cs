@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.Windows.Shared.UpDown (Syncfusion.Shared.WPF): a number box; Up/Down keys and the
-// mouse wheel step Value by one within MinValue..MaxValue. Value binds two-way by default.
+// mouse wheel step Value by one, never below MinValue. Value binds two-way by default.
 using System;
 using System.Globalization;
 using System.Windows;
@@ -12,13 +12,11 @@ namespace Syncfusion.Windows.Shared
     {
         public static readonly DependencyProperty ValueProperty = DependencyProperty.Register("Value", typeof(double), typeof(UpDown),
             new FrameworkPropertyMetadata(0d, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, (d, e) => ((UpDown)d).ShowValue(),
-                (d, v) => Math.Max(((UpDown)d).MinValue, Math.Min(((UpDown)d).MaxValue, (double)v))));
+                (d, v) => Math.Max(((UpDown)d).MinValue, (double)v)));
         public static readonly DependencyProperty MinValueProperty = DependencyProperty.Register("MinValue", typeof(double), typeof(UpDown), new PropertyMetadata(double.MinValue));
-        public static readonly DependencyProperty MaxValueProperty = DependencyProperty.Register("MaxValue", typeof(double), typeof(UpDown), new PropertyMetadata(double.MaxValue));
 
         public double Value { get => (double)GetValue(ValueProperty); set => SetValue(ValueProperty, value); }
         public double MinValue { get => (double)GetValue(MinValueProperty); set => SetValue(MinValueProperty, value); }
-        public double MaxValue { get => (double)GetValue(MaxValueProperty); set => SetValue(MaxValueProperty, value); }
 
         public UpDown() { ShowValue(); }
 

@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using Autofac;
 using Prism.Modularity;
-using Prism.Mvvm;
 using Prism.Regions;
 
 namespace Prism.Autofac
@@ -12,22 +11,17 @@ namespace Prism.Autofac
     public abstract class AutofacBootstrapper
     {
         protected IContainer Container { get; private set; }
-        protected ContainerBuilder ContainerBuilder { get; private set; }
         protected DependencyObject Shell { get; set; }
         protected IModuleCatalog ModuleCatalog { get; set; }
 
-        public void Run() => Run(true);
-
-        public virtual void Run(bool runWithDefaultConfiguration)
+        public void Run()
         {
-            ModuleCatalog = CreateModuleCatalog();
+            ModuleCatalog = new ModuleCatalog();
             ConfigureModuleCatalog();
-            ContainerBuilder = CreateContainerBuilder();
-            ConfigureContainerBuilder(ContainerBuilder);
-            Container = CreateContainer(ContainerBuilder);
+            ContainerBuilder builder = new ContainerBuilder();
+            ConfigureContainerBuilder(builder);
+            Container = CreateContainer(builder);
             ConfigureServiceLocator();
-            ConfigureViewModelLocator();
-            ConfigureRegionAdapterMappings();
             Shell = CreateShell();
             if (Shell != null)
             {
@@ -38,11 +32,7 @@ namespace Prism.Autofac
             InitializeModules();
         }
 
-        protected virtual IModuleCatalog CreateModuleCatalog() => new ModuleCatalog();
-
         protected virtual void ConfigureModuleCatalog() { }
-
-        protected virtual ContainerBuilder CreateContainerBuilder() => new ContainerBuilder();
 
         /// <summary>Registers the catalogue and the region manager (single instances).</summary>
         protected virtual void ConfigureContainerBuilder(ContainerBuilder builder)
@@ -55,12 +45,6 @@ namespace Prism.Autofac
 
         /// <summary>Views registered with a region by type are built by the container.</summary>
         protected virtual void ConfigureServiceLocator() => RegionManager.ViewFactory = type => Container.Resolve(type);
-
-        protected virtual void ConfigureViewModelLocator()
-            => ViewModelLocationProvider.SetDefaultViewModelFactory(type => Container.Resolve(type));
-
-        /// <summary>The ContentControl, Selector and ItemsControl region adapters are built into RegionManager.</summary>
-        protected virtual void ConfigureRegionAdapterMappings() { }
 
         protected abstract DependencyObject CreateShell();
 
