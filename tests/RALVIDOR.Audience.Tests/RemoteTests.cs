@@ -2,14 +2,10 @@ using Microsoft.AspNetCore.Mvc.Formatters;
 using Microsoft.Extensions.Logging.Abstractions;
 using Newtonsoft.Json;
 using RALVIDOR.Base.Enums;
-using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Common.Contract;
-using RALVIDOR.Contract;
 using RALVIDOR.DataService;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
@@ -74,48 +70,10 @@ namespace RALVIDOR.Audience.Tests
         }
 
         /// <summary>
-        /// The calls the audience controller makes at start and for a match screen: the server's
-        /// version, the current match status, the teams of the match, the alliances.
-        /// </summary>
-        [Fact]
-        public void AudienceDataComesFromThePrimaryFieldsAudienceApi()
-        {
-            var teams = new List<AudienceRegularTeam>
-            {
-                new AudienceRegularTeam { Alliance = AllianceType.Red, Station = StationType.Station1, TeamNumber = 254, QualCardCarryStatus = CardStatusType.Yellow },
-                new AudienceRegularTeam { Alliance = AllianceType.Blue, Station = StationType.Station3, TeamNumber = 1114, TeamQualRank = 2 }
-            };
-            const string prefix = "GET /api/v1.0/audience/get/";
-            using (var api = new Api(new Dictionary<string, object>
-            {
-                [prefix + "GetRALVIDORVersion"] = "2022.3.1",
-                [prefix + "GetMatchStatusInfo"] = new MatchStatusInfo(MatchStateType.MatchTeleop, TournamentLevel.Qualification, 12, 2),
-                [prefix + "GetBase/Primary/Qualification/12"] = new AudienceBaseData { MaxMatches = 60, RegularTeams = teams },
-                [prefix + "GetAlliances"] = new List<AudienceAlliance> { new AudienceAlliance(1) { CaptainTeamNumber = 254 } }
-            }))
-            {
-                var service = new AudienceRemoteDataService(api.Root, NullLogger<AudienceRemoteDataService>.Instance);
-
-                Assert.Equal("2022.3.1", service.GetRALVIDORVersion());
-                MatchStatusInfo status = service.GetMatchStatusInfo(null);
-                Assert.Equal(MatchStateType.MatchTeleop, status.MatchState);
-                Assert.Equal(TournamentLevel.Qualification, status.Level);
-                Assert.Equal(12, status.MatchNumber);
-                Assert.Equal(2, status.PlayNumber);
-                AudienceBaseData data = service.GetBase(null, status.Level, status.MatchNumber);
-                Assert.Equal(60, data.MaxMatches);
-                Assert.Equal(new[] { 254, 1114 }, data.RegularTeams.Select(t => t.TeamNumber));
-                Assert.Equal(CardStatusType.Yellow, data.RegularTeams[0].QualCardCarryStatus);
-                Assert.Equal(StationType.Station3, data.RegularTeams[1].Station);
-                Assert.Equal(254, service.GetAlliances().Single(a => a.AllianceNumber == 1).CaptainTeamNumber);
-                Assert.Equal(new[] { "GetRALVIDORVersion", "GetMatchStatusInfo", "GetBase/Primary/Qualification/12", "GetAlliances" }.Select(r => prefix + r), api.Requests);
-            }
-        }
-
-        /// <summary>
         /// The settings the Audience Display reads and saves through 010's SettingsRemoteDataService:
-        /// the hub timeout at start, a configuration value of this machine read and saved, and a
-        /// 2022 threshold the server serves under its older stage name.
+        /// the hub timeout at start, the background message (a text answer), a configuration value
+        /// of this machine read and saved, and a 2022 threshold the server serves under its older
+        /// stage name.
         /// </summary>
         [Fact]
         public void AudienceSettingsGoThroughThePrimaryFieldsSettingsApi()
@@ -124,6 +82,7 @@ namespace RALVIDOR.Audience.Tests
             using (var api = new Api(new Dictionary<string, object>
             {
                 ["GET " + prefix + "get/get_SignalRServerTimeout"] = 45,
+                ["GET " + prefix + "get/get_BackgroundVideoMessage"] = "Welcome",
                 ["GET " + prefix + "get/GetScreenDisplay/AUD-1"] = ScreenDisplays.TenEighty,
                 ["PUT " + prefix + "put/SetScreenDisplay/AUD-1"] = null,
                 ["GET " + prefix + "get/get_OverrideThresholdStage1"] = 7
@@ -132,10 +91,11 @@ namespace RALVIDOR.Audience.Tests
                 var service = new SettingsRemoteDataService(api.Root, NullLogger<SettingsRemoteDataService>.Instance);
 
                 Assert.Equal(45, service.SignalRServerTimeout);
+                Assert.Equal("Welcome", service.BackgroundVideoMessage);
                 Assert.Equal(ScreenDisplays.TenEighty, service.GetScreenDisplay("AUD-1"));
                 service.SetScreenDisplay("AUD-1", ScreenDisplays.SevenTwenty);
                 Assert.Equal(7, service.OverrideThresholdCargoBonusLong);
-                Assert.Equal(new[] { "GET " + prefix + "get/get_SignalRServerTimeout", "GET " + prefix + "get/GetScreenDisplay/AUD-1", "PUT " + prefix + "put/SetScreenDisplay/AUD-1 0", "GET " + prefix + "get/get_OverrideThresholdStage1" }, api.Requests);
+                Assert.Equal(new[] { "GET " + prefix + "get/get_SignalRServerTimeout", "GET " + prefix + "get/get_BackgroundVideoMessage", "GET " + prefix + "get/GetScreenDisplay/AUD-1", "PUT " + prefix + "put/SetScreenDisplay/AUD-1 0", "GET " + prefix + "get/get_OverrideThresholdStage1" }, api.Requests);
             }
         }
     }

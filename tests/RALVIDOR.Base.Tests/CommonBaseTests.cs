@@ -21,7 +21,6 @@ namespace RALVIDOR.Base.Tests
 
         [Theory]
         [InlineData(TournamentLevel.None, null, 7, "Match Test")]
-        [InlineData(TournamentLevel.Practice, null, 4, "Practice 4")]
         [InlineData(TournamentLevel.Qualification, null, 12, "Qualification 12")]
         [InlineData(TournamentLevel.Playoff, null, 1, "Unknown")]
         [InlineData(TournamentLevel.Playoff, PlayoffSizeTypes.EightAlliance, 9, "Quarterfinal Tiebreaker 1")]

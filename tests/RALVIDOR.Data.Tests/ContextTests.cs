@@ -1,5 +1,6 @@
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.DataModel.TablesV1;
+using System;
 using System.Linq;
 using Xunit;
 
@@ -26,7 +27,12 @@ namespace RALVIDOR.Data.Tests
         [Fact]
         public void EventDatabaseIsCreatedWithItsViews()
         {
-            Db.System().Dispose();
+            var teamId = Guid.NewGuid();
+            using (var system = Db.System())
+            {
+                system.Teams.Add(new Team { RALVIDORTeamId = teamId, RALVIDORSeasonId = Db.SeasonId, TeamNumber = 901, TeamNameShort = "T901", City = "Town", StateProv = "ST", Country = "Land", CreatedOn = DateTime.UtcNow, ModifiedOn = DateTime.UtcNow });
+                system.SaveChanges();
+            }
             using (var evt = Db.NewEvent("CTX1"))
             {
                 evt.Database.EnsureDeleted();
@@ -34,7 +40,8 @@ namespace RALVIDOR.Data.Tests
                 evt.CreateDb();
                 Assert.True(evt.DbExists);
                 evt.CreateDbTables();
-                Assert.NotNull(evt.ParticipantsView.ToList());
+                // The view lists the system database's teams; this one takes part in no event.
+                Assert.Null(evt.ParticipantsView.Single(p => p.RALVIDORTeamId == teamId).RALVIDOREventId);
                 Assert.Empty(evt.AwardAssignmentsView.ToList());
                 Assert.Empty(evt.AwardAssignmentsHistoricalView.ToList());
                 Assert.Empty(evt.AwardAssignmentJudgeView.ToList());

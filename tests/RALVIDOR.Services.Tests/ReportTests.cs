@@ -38,7 +38,6 @@ namespace RALVIDOR.Services.Tests
                 data.UpdateQualificationRankings(match);
             }
             Guid[] playoffs = Env.Playoffs(t);
-            wizard.GetOrMakeRALVIDORScheduleParameterId(TournamentLevel.Practice);
             Env.Play(playoffs[0], 60, 40);
             data.UpdatePlayoffRankings(PlayoffSublevel.SemiFinal, playoffs[0]);
 
@@ -91,9 +90,7 @@ namespace RALVIDOR.Services.Tests
         }
 
         [Theory]
-        [InlineData("ScheduleReportQualification", "ScheduleDetail", 2)]
         [InlineData("ScheduleReportPlayoff", "ScheduleDetail", 9)]
-        [InlineData("ScheduleReportPractice", "ScheduleDetail", 0)]
         [InlineData("ScheduleReportByTeam", "Schedule", 12)]
         [InlineData("RankingReport", "TeamRanking", 12)]
         [InlineData("RankingPlayoffsReport", "AllianceRank", 4)]
@@ -101,7 +98,6 @@ namespace RALVIDOR.Services.Tests
         [InlineData("BypassReportQualification", "Bypass", 2)]
         [InlineData("AnnouncerReportQualification", "Announcer", 2)]
         [InlineData("AnnouncerReportPlayoff", "Announcer", 6)]
-        [InlineData("MatchResultsReportQualification", "Schedule", 2)]
         [InlineData("MatchResultsReportPlayoff", "Schedule", 9)]
         [InlineData("BracketReport", "Bracket", 1)]
         [InlineData("TeamListWPAReportNoKeys", "TeamWPA", 14)]

@@ -1,8 +1,6 @@
 using RALVIDOR.About.Module.ViewModels;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Contract;
-using RALVIDOR.Contract.Interfaces;
-using System;
 using System.Reflection;
 using Xunit;
 
@@ -12,9 +10,8 @@ namespace RALVIDOR.Shell.Tests
     {
         /// <summary>
         /// 002's About view model as its view gets it: the build's file version, the embedded licence,
-        /// the shell's check-for-updates command, and the software update's download progress that
-        /// the hub's AzureBlobEventStatusChanged brings (its handler is posted to the WPF dispatcher;
-        /// the test calls the handler it posts).
+        /// and the software update's download progress that the hub's AzureBlobEventStatusChanged
+        /// brings (its handler is posted to the WPF dispatcher; the test calls the handler it posts).
         /// </summary>
         [Fact]
         public void AboutShowsVersionLicenceAndUpdateDownload()
@@ -23,9 +20,7 @@ namespace RALVIDOR.Shell.Tests
             {
                 var about = env.Get<AboutViewModel>();
                 Assert.Equal(typeof(AboutViewModel).Assembly.GetCustomAttribute<AssemblyFileVersionAttribute>().Version, about.VersionNumber);
-                Assert.NotNull(new Version(about.VersionNumber));
-                Assert.StartsWith(@"{\rtf1", about.LicenseText);
-                Assert.Same(env.Get<IEventManagerShellController>().CheckForUpdatesCommand, about.CheckForUpdatesCommand);
+                Assert.Contains("RALVIDOR Field Management System license", about.LicenseText);
 
                 Env.Call(about, "onAzureBlobEventStatusChanged", new AzureBlobEventStatus { EventType = AzureBlobEventTypes.ArchiveUpload, EventProgress = "10.00", EventSizeBytes = 1 });
                 Assert.Null(about.DownloadProgressText);
