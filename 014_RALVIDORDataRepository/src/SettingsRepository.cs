@@ -361,7 +361,7 @@ namespace RALVIDOR.DataRepository
         public void SetRealTimeScoringVerticalPositionSelector(string configIdParam, RealTimeScoringVerticalPositionSelectorType selectorParam) => SetEn(K.RealTimeScoringVerticalPositionSelector, selectorParam, configIdParam);
         public AudienceAwardDisplayType GetAudienceAwardDisplayType(string configIdParam) => En<AudienceAwardDisplayType>(K.AudienceAwardDisplayStyle, configIdParam);
         public void SetAudienceAwardDisplayType(string configIdParam, AudienceAwardDisplayType displayParam) => SetEn(K.AudienceAwardDisplayStyle, displayParam, configIdParam);
-        public AnimationRenderingType GetAnimationRenderingType(string configIdParam) => En<AnimationRenderingType>(K.AnimationRenderingSelector, configIdParam);
+        public AnimationRenderingType GetAnimationRenderingType(string configIdParam) => (AnimationRenderingType)Int(K.AnimationRenderingSelector, (int)AnimationRenderingType.MinimizeCPUUsage, configIdParam);
         public void SetAnimationRenderingType(string configIdParam, AnimationRenderingType styleParam) => SetEn(K.AnimationRenderingSelector, styleParam, configIdParam);
         public string GetLanguageSelector(string configIdParam) => Str(K.LanguageSelector, configIdParam);
         public void SetLanguageSelector(string configIdParam, string selectorParam) => SetStr(K.LanguageSelector, selectorParam, configIdParam);
@@ -385,12 +385,12 @@ namespace RALVIDOR.DataRepository
         public void SetAudienceBackgroundStyle(string configIdParam, AudienceVideoBackgroundType styleParam) => SetEn(K.AudienceBackgroundStyle, styleParam, configIdParam);
 
         /// <summary>
-        /// Stored as "top;left;screen"; null until set.
+        /// Stored as "top;left;screen"; the top-left corner of screen 1 (the primary display) until set.
         /// </summary>
         public AudienceWindowCoords GetAudienceWindowCoords(string configIdParam)
         {
             double[] parts = Str(K.AudienceWindowCoords, configIdParam)?.Split(';').Select(x => double.Parse(x, CultureInfo.InvariantCulture)).ToArray();
-            return parts == null ? null : new AudienceWindowCoords(parts[0], parts[1], parts[2]);
+            return parts == null ? new AudienceWindowCoords(0, 0, 1) : new AudienceWindowCoords(parts[0], parts[1], parts[2]);
         }
         public void SetAudienceWindowCoords(string configIdParam, AudienceWindowCoords coordsParam)
             => SetStr(K.AudienceWindowCoords, coordsParam == null ? null : string.Join(";", new[] { coordsParam.Top, coordsParam.Left, coordsParam.Screen }.Select(x => x.ToString("R", CultureInfo.InvariantCulture))), configIdParam);

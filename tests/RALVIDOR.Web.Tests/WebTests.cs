@@ -1,4 +1,5 @@
 using Newtonsoft.Json.Linq;
+using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract;
 using RALVIDOR.DataModel.TablesV1;
@@ -38,6 +39,9 @@ namespace RALVIDOR.Web.Tests
             Assert.Equal(FieldTypes.Primary, site.Get<FieldTypes>("api/v1.0/settings/get/get_FieldType"));
             Assert.Equal((ushort)15, site.Get<ushort>("api/v1.0/settings/get/get_AutoTime"));
             Assert.Equal((ushort)135, site.Get<ushort>("api/v1.0/settings/get/get_TeleopTime"));
+            // An audience display's settings before any was saved: its first screen, animations that play.
+            Assert.Equal(1, site.Get<AudienceWindowCoords>("api/v1.0/settings/get/GetAudienceWindowCoords/AUD-1").Screen);
+            Assert.Equal(AnimationRenderingType.MinimizeCPUUsage, site.Get<AnimationRenderingType>("api/v1.0/settings/get/GetAnimationRenderingType/AUD-1"));
         }
 
         [Fact]
