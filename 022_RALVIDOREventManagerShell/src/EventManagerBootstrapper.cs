@@ -122,6 +122,9 @@ namespace RALVIDOR.EventManager.Shell
             builder.Register(c => c.Resolve<ChannelFactory<IMatchPLCService>>().CreateChannel()).As<IMatchPLCService>().UseWcfSafeRelease();
             builder.Register(c => new ChannelFactory<ITeamSignService>(new NetTcpBinding(), new EndpointAddress("net.tcp://localhost:8526/TeamSignService/"))).SingleInstance();
             builder.Register(c => c.Resolve<ChannelFactory<ITeamSignService>>().CreateChannel()).As<ITeamSignService>().UseWcfSafeRelease();
+            // The cloud data service (the event wizard's upload step), on its own port as the web reaches it.
+            builder.Register(c => new ChannelFactory<IFMSDataService>(new NetTcpBinding { SendTimeout = TimeSpan.FromMinutes(5), ReceiveTimeout = TimeSpan.FromMinutes(5), OpenTimeout = TimeSpan.FromMinutes(5), CloseTimeout = TimeSpan.FromMinutes(5) }, new EndpointAddress("net.tcp://localhost:8527/RALVIDORDataService/"))).SingleInstance();
+            builder.Register(c => c.Resolve<ChannelFactory<IFMSDataService>>().CreateChannel()).As<IFMSDataService>().UseWcfSafeRelease();
 
             //Register Modules
             builder.RegisterModule(new GameSpecificModuleConfiguration());

@@ -1,6 +1,7 @@
 // Stand-in for the cloud data service (IFMSDataService), whose real host is the cloud sync program, which is
-// not part of this code; the cloud can't be had here. Enqueue calls are logged and accepted; the other calls
-// answer that the cloud is not reachable (a failed AzureSyncTaskResult) and hold no data.
+// not part of this code; the cloud can't be had here. Enqueue calls and upload requests are logged and accepted
+// (an upload request answers a successful AzureSyncTaskResult) and nothing is sent; the other calls answer that
+// the cloud is not reachable (a failed AzureSyncTaskResult) and hold no data.
 using System;
 using System.ServiceModel;
 using System.Threading.Tasks;
@@ -23,6 +24,12 @@ namespace RALVIDOR.FMSDataService
 
         private void Enqueue(string step) => logger.LogInformation($"{step} accepted; the cloud can't be had here, nothing is sent");
 
+        private Task<AzureSyncTaskResult> Upload(string step)
+        {
+            Enqueue(step);
+            return Task.FromResult(new AzureSyncTaskResult(AzureSyncResultType.Success));
+        }
+
         private Task<AzureSyncTaskResult> NotReachable(string step)
         {
             logger.LogInformation($"{step}: the cloud can't be had here");
@@ -44,21 +51,21 @@ namespace RALVIDOR.FMSDataService
         public Task<AzureSyncTaskResult> AwardAssignmentJudgesDownloadRequest() => NotReachable(nameof(AwardAssignmentJudgesDownloadRequest));
         public void EnqueueAwardAssignmentJudgesDownloadRequest() => Enqueue(nameof(EnqueueAwardAssignmentJudgesDownloadRequest));
 
-        public Task<AzureSyncTaskResult> EventParticipantsUploadRequest() => NotReachable(nameof(EventParticipantsUploadRequest));
+        public Task<AzureSyncTaskResult> EventParticipantsUploadRequest() => Upload(nameof(EventParticipantsUploadRequest));
         public void EnqueueEventParticipantsUploadRequest() => Enqueue(nameof(EnqueueEventParticipantsUploadRequest));
-        public Task<AzureSyncTaskResult> AlliancesUploadRequest() => NotReachable(nameof(AlliancesUploadRequest));
+        public Task<AzureSyncTaskResult> AlliancesUploadRequest() => Upload(nameof(AlliancesUploadRequest));
         public void EnqueueAlliancesUploadRequest() => Enqueue(nameof(EnqueueAlliancesUploadRequest));
-        public Task<AzureSyncTaskResult> SchedulesUploadRequest() => NotReachable(nameof(SchedulesUploadRequest));
+        public Task<AzureSyncTaskResult> SchedulesUploadRequest() => Upload(nameof(SchedulesUploadRequest));
         public void EnqueueSchedulesUploadRequest() => Enqueue(nameof(EnqueueSchedulesUploadRequest));
-        public Task<AzureSyncTaskResult> MatchResultsUploadRequest() => NotReachable(nameof(MatchResultsUploadRequest));
+        public Task<AzureSyncTaskResult> MatchResultsUploadRequest() => Upload(nameof(MatchResultsUploadRequest));
         public void EnqueueMatchResultsUploadRequest() => Enqueue(nameof(EnqueueMatchResultsUploadRequest));
-        public Task<AzureSyncTaskResult> TeamRankingsUploadRequest() => NotReachable(nameof(TeamRankingsUploadRequest));
+        public Task<AzureSyncTaskResult> TeamRankingsUploadRequest() => Upload(nameof(TeamRankingsUploadRequest));
         public void EnqueueTeamRankingsUploadRequest() => Enqueue(nameof(EnqueueTeamRankingsUploadRequest));
-        public Task<AzureSyncTaskResult> AwardAssignmentsUploadRequest() => NotReachable(nameof(AwardAssignmentsUploadRequest));
+        public Task<AzureSyncTaskResult> AwardAssignmentsUploadRequest() => Upload(nameof(AwardAssignmentsUploadRequest));
         public void EnqueueAwardAssignmentsUploadRequest() => Enqueue(nameof(EnqueueAwardAssignmentsUploadRequest));
-        public Task<AzureSyncTaskResult> RALVIDORLogsUploadRequest() => NotReachable(nameof(RALVIDORLogsUploadRequest));
+        public Task<AzureSyncTaskResult> RALVIDORLogsUploadRequest() => Upload(nameof(RALVIDORLogsUploadRequest));
         public void EnqueueRALVIDORLogsUploadRequest() => Enqueue(nameof(EnqueueRALVIDORLogsUploadRequest));
-        public Task<AzureSyncTaskResult> EventNotesUploadRequest() => NotReachable(nameof(EventNotesUploadRequest));
+        public Task<AzureSyncTaskResult> EventNotesUploadRequest() => Upload(nameof(EventNotesUploadRequest));
         public void EnqueueEventNotesUploadRequest() => Enqueue(nameof(EnqueueEventNotesUploadRequest));
 
         // No sync has ever succeeded and none is waiting.

@@ -1,5 +1,7 @@
+using Autofac;
 using Microsoft.AspNetCore.SignalR.Client;
 using Microsoft.Extensions.Logging.Abstractions;
+using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Base.Helpers;
@@ -7,6 +9,10 @@ using RALVIDOR.Common.Contract;
 using RALVIDOR.Common.Infrastructure.Services;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
+using RALVIDOR.DataRepository;
+using RALVIDOR.DataService;
+using RALVIDOR.EventWizard.Module.Controllers;
+using RALVIDOR.FMSDataService;
 using RALVIDOR.GameSpecific.S2022;
 using RALVIDOR.Infrastructure.Services;
 using System;
@@ -166,6 +172,47 @@ namespace RALVIDOR.Services.Host.Tests
             Assert.Equal(12.5m, log.Voltage);
             Assert.Equal(2.0m, log.Bandwidth);
             Assert.Empty(SerializationHelper.FromByteArray<RALVIDORLog[]>(logs.Single(l => l.Alliance == AllianceType.Blue && l.Station == StationType.Station3).RALVIDORLogData));
+        });
+
+        /// <summary>The event backup the upload step makes first (035's BackupService opens WPF windows).</summary>
+        private sealed class Backup : IBackupService
+        {
+            public string IncrementalBackupEventLocal() => null;
+            public string FullBackupEventLocal() => null;
+            public string FullBackupSystemLocal() => null;
+            public string BrowseUSBBackupLocation(string currentLocation = "") => null;
+        }
+
+        /// <summary>
+        /// The event wizard's upload step (007's controller) backs up the event, then sends each upload
+        /// to the cloud data service, which accepts it; each step's progress goes out on
+        /// infrastructureHub. The Event Manager reaches the service over WCF (net.tcp 8527, here the
+        /// services host's stand-in); under Mono, WCF never completes the Task an operation returns and
+        /// the host replies an empty result, so the stand-in is called in process.
+        /// </summary>
+        [Fact(Timeout = 60000)]
+        public Task WizardUploadStepSendsEachUploadToTheCloudDataService() => Task.Run(() =>
+        {
+            var progress = new BlockingCollection<BackupStateChanged>();
+            field.Hub(u => new InfrastructureHubClient(u, NullLogger<InfrastructureHubClient>.Instance)).Hub.On<BackupStateChanged>("BackupProgress", s => progress.Add(s));
+            var hub = field.Hub(u => new InfrastructureHubClient(u, NullLogger<InfrastructureHubClient>.Instance));
+            var system = new SystemBaseLocalDataService(new SystemBaseRepository(Field.NewSystem, hub, NullLogger<SystemBaseRepository>.Instance), NullLogger<SystemBaseLocalDataService>.Instance);
+            var b = new ContainerBuilder();
+            b.RegisterInstance<IFMSDataService>(new FMSDataServiceStandIn(NullLogger<FMSDataServiceStandIn>.Instance));
+            using (IContainer scope = b.Build())
+            {
+                var controller = new EventWizardController(system, null, null, null, new EventWizardGameGenericController(system, null, null), null, new Backup(), hub,
+                    null, null, null, null, null, NullLogger<EventWizardController>.Instance, scope);
+                Assert.True(controller.ArchiveAndUpload(false).Result);
+            }
+
+            var expected = new[] { BackupStateChanged.ArchiveUploadProgress_BackupStarted, BackupStateChanged.BackupPerformed_Full, BackupStateChanged.ArchiveUploadStarted,
+                BackupStateChanged.ArchiveUploadProgress_UploadStarted, BackupStateChanged.ArchiveUploadProgress_ScheduleSync, BackupStateChanged.ArchiveUploadProgress_AlliancesSync,
+                BackupStateChanged.ArchiveUploadProgress_MatchResultsSync, BackupStateChanged.ArchiveUploadProgress_TeamRankingsSync, BackupStateChanged.ArchiveUploadProgress_AwardsSync,
+                BackupStateChanged.ArchiveUploadProgress_EventNoteSync, BackupStateChanged.ArchiveUploadProgress_RALVIDORLogsSync, BackupStateChanged.ArchiveUploadSuccess };
+            var received = new List<BackupStateChanged>();
+            while (received.Count < expected.Length && progress.TryTake(out BackupStateChanged state, 10000)) received.Add(state);
+            Assert.Equal(expected, received.ToArray());
         });
     }
 }

@@ -556,7 +556,8 @@ namespace RALVIDOR.EventWizard.Module.Controllers
 
         /// <summary>
         /// Makes a full backup of the event database; events scored online then upload their
-        /// results through the Azure sync, when one is available. Progress goes out on the hub.
+        /// results, step by step, through the cloud data service, when one is registered. Progress
+        /// goes out on the hub.
         /// </summary>
         public async Task<bool> ArchiveAndUpload(bool isOffseason)
         {
@@ -584,16 +585,16 @@ namespace RALVIDOR.EventWizard.Module.Controllers
             }
 
             await hubClient.BackupProgress(BackupStateChanged.ArchiveUploadStarted);
-            IFMSAzureSync sync = ChildScope.ResolveOptional<IFMSAzureSync>();
-            var uploads = new List<Tuple<Func<IFMSAzureSync, AzureSyncTaskResult>, BackupStateChanged>>
+            IFMSDataService sync = ChildScope.ResolveOptional<IFMSDataService>();
+            var uploads = new List<Tuple<Func<IFMSDataService, Task<AzureSyncTaskResult>>, BackupStateChanged>>
             {
-                Tuple.Create<Func<IFMSAzureSync, AzureSyncTaskResult>, BackupStateChanged>(x => x.SchedulesUpload(), BackupStateChanged.ArchiveUploadProgress_ScheduleSync),
-                Tuple.Create<Func<IFMSAzureSync, AzureSyncTaskResult>, BackupStateChanged>(x => x.AlliancesUpload(), BackupStateChanged.ArchiveUploadProgress_AlliancesSync),
-                Tuple.Create<Func<IFMSAzureSync, AzureSyncTaskResult>, BackupStateChanged>(x => x.MatchResultsUpload(), BackupStateChanged.ArchiveUploadProgress_MatchResultsSync),
-                Tuple.Create<Func<IFMSAzureSync, AzureSyncTaskResult>, BackupStateChanged>(x => x.TeamRankingsUpload(), BackupStateChanged.ArchiveUploadProgress_TeamRankingsSync),
-                Tuple.Create<Func<IFMSAzureSync, AzureSyncTaskResult>, BackupStateChanged>(x => x.AwardAssignmentsUpload(), BackupStateChanged.ArchiveUploadProgress_AwardsSync),
-                Tuple.Create<Func<IFMSAzureSync, AzureSyncTaskResult>, BackupStateChanged>(x => x.EventNotesUpload(), BackupStateChanged.ArchiveUploadProgress_EventNoteSync),
-                Tuple.Create<Func<IFMSAzureSync, AzureSyncTaskResult>, BackupStateChanged>(x => x.RALVIDORLogsUpload(), BackupStateChanged.ArchiveUploadProgress_RALVIDORLogsSync)
+                Tuple.Create<Func<IFMSDataService, Task<AzureSyncTaskResult>>, BackupStateChanged>(x => x.SchedulesUploadRequest(), BackupStateChanged.ArchiveUploadProgress_ScheduleSync),
+                Tuple.Create<Func<IFMSDataService, Task<AzureSyncTaskResult>>, BackupStateChanged>(x => x.AlliancesUploadRequest(), BackupStateChanged.ArchiveUploadProgress_AlliancesSync),
+                Tuple.Create<Func<IFMSDataService, Task<AzureSyncTaskResult>>, BackupStateChanged>(x => x.MatchResultsUploadRequest(), BackupStateChanged.ArchiveUploadProgress_MatchResultsSync),
+                Tuple.Create<Func<IFMSDataService, Task<AzureSyncTaskResult>>, BackupStateChanged>(x => x.TeamRankingsUploadRequest(), BackupStateChanged.ArchiveUploadProgress_TeamRankingsSync),
+                Tuple.Create<Func<IFMSDataService, Task<AzureSyncTaskResult>>, BackupStateChanged>(x => x.AwardAssignmentsUploadRequest(), BackupStateChanged.ArchiveUploadProgress_AwardsSync),
+                Tuple.Create<Func<IFMSDataService, Task<AzureSyncTaskResult>>, BackupStateChanged>(x => x.EventNotesUploadRequest(), BackupStateChanged.ArchiveUploadProgress_EventNoteSync),
+                Tuple.Create<Func<IFMSDataService, Task<AzureSyncTaskResult>>, BackupStateChanged>(x => x.RALVIDORLogsUploadRequest(), BackupStateChanged.ArchiveUploadProgress_RALVIDORLogsSync)
             };
 
             if (sync != null)
