@@ -15,6 +15,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using Xunit;
 
@@ -54,20 +55,20 @@ namespace RALVIDOR.Services.Tests
         }
 
         /// <summary>
-        /// Runs a background worker's posted completion on the test thread, as the window's
-        /// dispatcher would. The wizard's completions show their results in its step views (WPF,
-        /// which Mono can't load), so what they throw is dropped.
+        /// The window's dispatcher, to which a background worker posts its completion: waits for
+        /// it and throws what the worker's work threw. The completion itself is not run: the
+        /// wizard's completions show their results in its step views (WPF, which Mono can't load).
         /// </summary>
         private class Dispatcher : SynchronizationContext
         {
-            private readonly BlockingCollection<Action> posted = new BlockingCollection<Action>();
+            private readonly BlockingCollection<RunWorkerCompletedEventArgs> posted = new BlockingCollection<RunWorkerCompletedEventArgs>();
 
-            public override void Post(SendOrPostCallback d, object state) => posted.Add(() => d(state));
+            public override void Post(SendOrPostCallback d, object state) => posted.Add((RunWorkerCompletedEventArgs)state);
 
-            public void RunNext()
+            public void WaitForWork()
             {
-                Assert.True(posted.TryTake(out Action next, TimeSpan.FromMinutes(2)));
-                try { next(); } catch (Exception) { }
+                Assert.True(posted.TryTake(out RunWorkerCompletedEventArgs completed, TimeSpan.FromMinutes(2)));
+                if (completed.Error != null) ExceptionDispatchInfo.Capture(completed.Error).Throw();
             }
         }
 
@@ -115,7 +116,7 @@ namespace RALVIDOR.Services.Tests
                 try
                 {
                     controller.RunMatchMakerFillInSchedule(data.GetAllTeamsFromEventAsTeamType(true), 5, Guid.Empty, env.EventId, TournamentLevel.Qualification, new List<int> { 5 }, false);
-                    dispatcher.RunNext();
+                    dispatcher.WaitForWork();
                 }
                 finally
                 {

@@ -70,8 +70,8 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
         public ICommand OnEventUpload { get { return archiveUpload; } }
 
         /// <summary>
-        /// Only events of type EventData update the upload stats; any other blob event type is
-        /// ignored, so the size shown always belongs to the event data upload.
+        /// Only events of type ArchiveUpload update the upload stats; the other blob event type
+        /// (SoftwareUpdate) is ignored, so the size shown always belongs to the archive upload.
         /// </summary>
         private void onAzureBlobEventStatusChanged(AzureBlobEventStatus param) {
             if (param.EventType == AzureBlobEventTypes.ArchiveUpload) {
