@@ -1,4 +1,4 @@
-// The older classes name some types where they stood before one copy of each was kept (PLAN decision 5): the old
+// The older classes name some types where they stood before one copy of each was kept: the old
 // RALVIDOR.Contract.AllianceType/StationType are RALVIDOR.Common.Base.Enums', and the old 035 IController and
 // IMessageBoxService are RALVIDOR.Contract.Interfaces' (same members). The old int tournament levels (1 practice,
 // 2 qualification, 3 elimination) are RALVIDOR.Common.Base.Enums.TournamentLevel's values.

@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.AspNetCore.Server.HttpSys's UseHttpSys (PLAN decision 8): there is no http.sys off
+// Stand-in for Microsoft.AspNetCore.Server.HttpSys's UseHttpSys: there is no http.sys off
 // Windows, so the host runs on Kestrel, listening on the URLs given to UseUrls.
 namespace Microsoft.AspNetCore.Hosting
 {

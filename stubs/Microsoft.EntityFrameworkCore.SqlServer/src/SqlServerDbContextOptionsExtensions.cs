@@ -1,4 +1,4 @@
-// Stands in for Microsoft.EntityFrameworkCore.SqlServer's UseSqlServer (PLAN decision 7): hands on to
+// Stands in for Microsoft.EntityFrameworkCore.SqlServer's UseSqlServer (SQL Server can't be had here): hands on to
 // Npgsql's EF Core provider and makes PostgreSQL behave as the callers expect SQL Server to.
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.SqlServer.Infrastructure.Internal;

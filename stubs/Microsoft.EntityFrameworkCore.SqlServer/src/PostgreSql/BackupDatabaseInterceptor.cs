@@ -1,4 +1,4 @@
-// Stands in for SQL Server's BACKUP DATABASE (PLAN decision 7): "BACKUP DATABASE @databaseName TO DISK = @path"
+// Stands in for SQL Server's BACKUP DATABASE: "BACKUP DATABASE @databaseName TO DISK = @path"
 // writes a pg_dump of the context's schema to the path (a differential backup is a full one here).
 using Microsoft.EntityFrameworkCore.Diagnostics;
 using Microsoft.EntityFrameworkCore.Infrastructure;

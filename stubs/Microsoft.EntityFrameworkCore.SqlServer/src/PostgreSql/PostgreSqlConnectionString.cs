@@ -1,4 +1,4 @@
-// Stands in for SQL Server's connection strings (PLAN decision 7): turns one into an Npgsql connection
+// Stands in for SQL Server's connection strings: turns one into an Npgsql connection
 // string whose search path is the SQL Server database, lower-cased, as a schema.
 using Npgsql;
 using System;

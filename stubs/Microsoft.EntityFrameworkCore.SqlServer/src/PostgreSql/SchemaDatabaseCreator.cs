@@ -1,4 +1,4 @@
-// Stands in for SQL Server's database creator (PLAN decision 7): a database is a schema of the one
+// Stands in for SQL Server's database creator: a database is a schema of the one
 // PostgreSQL database; byte[] row versions get a new 8-byte value on every insert and update.
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Storage;

@@ -1,4 +1,4 @@
-// Stands in for SQL Server's raw SQL parameters (PLAN decision 7): SqlParameters given to raw SQL
+// Stands in for SQL Server's raw SQL parameters: SqlParameters given to raw SQL
 // become NpgsqlParameters of the same name and value.
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.EntityFrameworkCore.Storage.Internal;

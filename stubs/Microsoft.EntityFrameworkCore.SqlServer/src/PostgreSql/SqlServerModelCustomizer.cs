@@ -1,4 +1,4 @@
-// Stands in for SQL Server's column types (PLAN decision 7): "datetime" columns become "timestamp".
+// Stands in for SQL Server's column types: "datetime" columns become "timestamp".
 using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace Microsoft.EntityFrameworkCore.SqlServer.PostgreSql
