@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.Contract
 {

@@ -1,5 +1,4 @@
 using System;
-using RALVIDOR.Base.Helpers;
 using Newtonsoft.Json;
 using Prism.Mvvm;
 

@@ -1,4 +1,3 @@
-using RALVIDOR.Base.Helpers;
 using Newtonsoft.Json;
 using Prism.Mvvm;
 

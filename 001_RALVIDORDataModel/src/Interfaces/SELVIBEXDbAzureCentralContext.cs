@@ -2,7 +2,7 @@ using System;
 using System.Data.Entity;
 using RALVIDOR.DataModel.TablesV1;
 using System.Data.Entity.Infrastructure;
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 
 namespace RALVIDOR.DataModel.Interfaces
 {

@@ -2,7 +2,7 @@ using System.Net.Http.Formatting;
 using System.Web.Http;
 using System.Web.Http.Controllers;
 using System.Web.Http.Routing;
-using RALVIDOR.Base.RouteConstraints;
+using RALVIDOR.Common.Base.RouteConstraints;
 
 namespace RALVIDOR.FieldServer.Web.App_Start
 {

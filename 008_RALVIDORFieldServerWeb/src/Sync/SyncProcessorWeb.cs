@@ -1,8 +1,8 @@
-using RALVIDOR.Common.Contract;
-using RALVIDOR.Common.Contract.Interfaces;
 using Microsoft.Extensions.Logging;
-using SyncServiceLib;
-using SyncServiceLib.Interfaces;
+using RALVIDOR.SyncService.Base.Interfaces;
+using RALVIDOR.SyncService.Base.Processors;
+using RALVIDOR.SyncService.Base.QueueMessages;
+using IFTAAppHubClient = RALVIDOR.Common.Contract.Interfaces.IFTAAppHubClient;
 
 namespace RALVIDOR.FieldServer.Web.Sync;
 

@@ -87,7 +87,7 @@ namespace RALVIDOR.Match.Module.Services
                 // other field carries over unchanged.
                 var m = new DSToRALVIDORStatusInfo();
 
-                m.AllianceId = (int)AllianceType.RED_ALLIANCE;
+                m.AllianceId = (int)AllianceType.Red;
                 m.DriverStationErrorId = 0;
                 m.DSStatus.Auto = CurrentMatch.Auto;
                 m.DSStatus.Competition = true;
@@ -110,7 +110,7 @@ namespace RALVIDOR.Match.Module.Services
                 m.RobotErrorId = 0;
                 m.RobotIP = "127.0.0.1";
                 m.RobotMAC = "";
-                m.StationId = (int)StationType.RED1;
+                m.StationId = (int)StationType.Station1;
                 m.TeamId = CurrentMatch.RedAllianceStation1.TeamId;
                 _eventAggregator.GetEvent<DSSStatusChanged>().Publish(m);
                 // Status goes to the publish service only when monitoring is switched on in
@@ -119,8 +119,8 @@ namespace RALVIDOR.Match.Module.Services
                 if (Settings.Default.EnableRALVIDORToDSStatusMonitoring && _model.MatchPlayReady)
                     _publishService.DSToRALVIDORStatus(0, m);
 
-                m.AllianceId = (int)AllianceType.RED_ALLIANCE;
-                m.StationId = (int)StationType.RED2;
+                m.AllianceId = (int)AllianceType.Red;
+                m.StationId = (int)StationType.Station2;
 
                 if (_matchInProgress)
                 {
@@ -136,8 +136,8 @@ namespace RALVIDOR.Match.Module.Services
                 if (Settings.Default.EnableRALVIDORToDSStatusMonitoring && _model.MatchPlayReady)
                     _publishService.DSToRALVIDORStatus(0, m);
 
-                m.AllianceId = (int)AllianceType.RED_ALLIANCE;
-                m.StationId = (int)StationType.RED3;
+                m.AllianceId = (int)AllianceType.Red;
+                m.StationId = (int)StationType.Station3;
 
                 if (_matchInProgress)
                 {
@@ -153,8 +153,8 @@ namespace RALVIDOR.Match.Module.Services
                 if (Settings.Default.EnableRALVIDORToDSStatusMonitoring && _model.MatchPlayReady)
                     _publishService.DSToRALVIDORStatus(0, m);
 
-                m.AllianceId = (int)AllianceType.BLUE_ALLIANCE;
-                m.StationId = (int)StationType.RED1;
+                m.AllianceId = (int)AllianceType.Blue;
+                m.StationId = (int)StationType.Station1;
 
                 if (_matchInProgress)
                 {
@@ -170,8 +170,8 @@ namespace RALVIDOR.Match.Module.Services
                 if (Settings.Default.EnableRALVIDORToDSStatusMonitoring && _model.MatchPlayReady)
                     _publishService.DSToRALVIDORStatus(0, m);
 
-                m.AllianceId = (int)AllianceType.BLUE_ALLIANCE;
-                m.StationId = (int)StationType.RED2;
+                m.AllianceId = (int)AllianceType.Blue;
+                m.StationId = (int)StationType.Station2;
 
                 if (_matchInProgress)
                 {
@@ -187,8 +187,8 @@ namespace RALVIDOR.Match.Module.Services
                 if (Settings.Default.EnableRALVIDORToDSStatusMonitoring && _model.MatchPlayReady)
                     _publishService.DSToRALVIDORStatus(0, m);
 
-                m.AllianceId = (int)AllianceType.BLUE_ALLIANCE;
-                m.StationId = (int)StationType.RED3;
+                m.AllianceId = (int)AllianceType.Blue;
+                m.StationId = (int)StationType.Station3;
 
                 if (_matchInProgress)
                 {
@@ -252,7 +252,7 @@ namespace RALVIDOR.Match.Module.Services
             get { return 0; }
         }
 
-        public void SetEnable(RALVIDOR.Contract.AllianceType alliance, RALVIDOR.Contract.StationType station, bool newValue)
+        public void SetEnable(AllianceType alliance, StationType station, bool newValue)
         {
             
         }
@@ -272,7 +272,7 @@ namespace RALVIDOR.Match.Module.Services
             
         }
 
-        public void SetEstop(RALVIDOR.Contract.AllianceType alliance, RALVIDOR.Contract.StationType station, bool newValue)
+        public void SetEstop(AllianceType alliance, StationType station, bool newValue)
         {
             
         }

@@ -1,6 +1,3 @@
-using RALVIDOR.Base.ApiResources.Excel.HttpOutputModels.WebcastGuide;
-using RALVIDOR.Common.Contract.Azure;
-
 namespace RALVIDOR.Contract.Interfaces.Azure
 {
     public interface IAPIUsers

@@ -1,6 +1,6 @@
 using System;
 
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.DataModel.TablesV1;
 
 namespace RALVIDOR.Contract.Interfaces.Azure

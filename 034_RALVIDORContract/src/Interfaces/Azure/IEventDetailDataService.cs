@@ -5,6 +5,7 @@ using RALVIDOR.Base.Enums;
 using RALVIDOR.Base.WebResources.Models;
 using RALVIDOR.DataModel.TablesV1;
 using RALVIDOR.Common.Base.Enums;
+using RALVIDOR.Common.Contract;
 
 using RALVIDOR.Base.ApiResources.Models;
 

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using RALVIDOR.Base.Enums;
-using RALVIDOR.Base.ApiResources.RequestsOut.FMEA;
 using RALVIDOR.DataModel.TablesV1;
 using RALVIDOR.Base.WebResources.Models;
 using RALVIDOR.Common.Base.Enums;
+using RALVIDOR.Common.Contract;
 
 using RALVIDOR.Base.ApiResources.Models;
 

@@ -5,7 +5,7 @@ using Autofac.Features.OwnedInstances;
 
 using RALVIDOR.Contract.Interfaces.Azure.ViewItems;
 using RALVIDOR.Common.Base.Enums;
-using RALVIDOR.Contract.ViewModels.Reports;
+using RALVIDOR.Common.Contract.ViewModels.Reports;
 
 namespace RALVIDOR.Contract.Interfaces.Azure
 {

@@ -1,5 +1,4 @@
 using RALVIDOR.Base.WebResources.Models;
-using RALVIDOR.Base.WebResources.Models.Admin;
 using RALVIDOR.DataModel.TablesV1;
 
 namespace RALVIDOR.Contract.Interfaces.Azure

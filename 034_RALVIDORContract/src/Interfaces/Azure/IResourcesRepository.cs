@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Base.WebResources.Models;
 using RALVIDOR.DataModel.TablesV1;
 

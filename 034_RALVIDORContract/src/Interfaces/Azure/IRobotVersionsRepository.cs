@@ -1,3 +1,5 @@
+using RALVIDOR.Common.Contract;
+
 namespace RALVIDOR.Contract.Interfaces.Azure
 {
     public interface IRobotVersionsRepository

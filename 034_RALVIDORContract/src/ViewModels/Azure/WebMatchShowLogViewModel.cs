@@ -1,5 +1,5 @@
 using Autofac.Features.OwnedInstances;
-using RALVIDOR.Base.Enums;
+using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Contract.Interfaces.Azure.ViewItems;
 using System;
 

@@ -4,9 +4,9 @@ namespace RALVIDOR.Contract
 {
     /// <summary>
     /// Settings of the older "RALVIDOR Light" classes (match times, schedule and upload switches, export templates,
-    /// the FTP site, the publish/subscribe server, score controllers and the FCUI serial port). A host
-    /// gives the values in its config file; the defaults are empty, zero or off, and the serial defaults are the
-    /// ones FCUIService falls back to.
+    /// the FTP site, the publish/subscribe server, score controllers, the team sign, driver-station status monitoring
+    /// and the FCUI serial port). A host gives the values in its config file; the defaults are empty, zero or off, the
+    /// serial defaults are the ones FCUIService falls back to, and the team sign port is TeamSignService's own default.
     /// </summary>
     public sealed class Settings : ApplicationSettingsBase
     {
@@ -33,9 +33,11 @@ namespace RALVIDOR.Contract
         [UserScopedSetting, DefaultSettingValue("0")] public int ScoreControllerRed2Port { get { return (int)this["ScoreControllerRed2Port"]; } set { this["ScoreControllerRed2Port"] = value; } }
         [UserScopedSetting, DefaultSettingValue("0")] public int ScoreControllerRed3Port { get { return (int)this["ScoreControllerRed3Port"]; } set { this["ScoreControllerRed3Port"] = value; } }
         [UserScopedSetting, DefaultSettingValue("0")] public int SubscribePort { get { return (int)this["SubscribePort"]; } set { this["SubscribePort"] = value; } }
+        [UserScopedSetting, DefaultSettingValue("10001")] public int TeamSignPort { get { return (int)this["TeamSignPort"]; } set { this["TeamSignPort"] = value; } }
         [UserScopedSetting, DefaultSettingValue("False")] public bool AllowAutoScoreAdjustment { get { return (bool)this["AllowAutoScoreAdjustment"]; } set { this["AllowAutoScoreAdjustment"] = value; } }
         [UserScopedSetting, DefaultSettingValue("False")] public bool DisableUploadsOnCommitScore { get { return (bool)this["DisableUploadsOnCommitScore"]; } set { this["DisableUploadsOnCommitScore"] = value; } }
         [UserScopedSetting, DefaultSettingValue("False")] public bool EliminationScheduleIsDynamic { get { return (bool)this["EliminationScheduleIsDynamic"]; } set { this["EliminationScheduleIsDynamic"] = value; } }
+        [UserScopedSetting, DefaultSettingValue("False")] public bool EnableRALVIDORToDSStatusMonitoring { get { return (bool)this["EnableRALVIDORToDSStatusMonitoring"]; } set { this["EnableRALVIDORToDSStatusMonitoring"] = value; } }
         [UserScopedSetting, DefaultSettingValue("False")] public bool EnableTwitterFeeds { get { return (bool)this["EnableTwitterFeeds"]; } set { this["EnableTwitterFeeds"] = value; } }
         [UserScopedSetting, DefaultSettingValue("False")] public bool PracticeScheduleIsDynamic { get { return (bool)this["PracticeScheduleIsDynamic"]; } set { this["PracticeScheduleIsDynamic"] = value; } }
         [UserScopedSetting, DefaultSettingValue("False")] public bool QualificationScheduleIsDynamic { get { return (bool)this["QualificationScheduleIsDynamic"]; } set { this["QualificationScheduleIsDynamic"] = value; } }
@@ -74,6 +76,7 @@ namespace RALVIDOR.Contract
         [UserScopedSetting, DefaultSettingValue("")] public string ScoreControllerRed1Ip { get { return (string)this["ScoreControllerRed1Ip"]; } set { this["ScoreControllerRed1Ip"] = value; } }
         [UserScopedSetting, DefaultSettingValue("")] public string ScoreControllerRed2Ip { get { return (string)this["ScoreControllerRed2Ip"]; } set { this["ScoreControllerRed2Ip"] = value; } }
         [UserScopedSetting, DefaultSettingValue("")] public string ScoreControllerRed3Ip { get { return (string)this["ScoreControllerRed3Ip"]; } set { this["ScoreControllerRed3Ip"] = value; } }
+        [UserScopedSetting, DefaultSettingValue("")] public string TeamSignIP { get { return (string)this["TeamSignIP"]; } set { this["TeamSignIP"] = value; } }
         [UserScopedSetting, DefaultSettingValue("")] public string USBDatabaseBackupDirectory { get { return (string)this["USBDatabaseBackupDirectory"]; } set { this["USBDatabaseBackupDirectory"] = value; } }
     }
 }
