@@ -95,8 +95,9 @@ namespace RALVIDOR.DataRepository
                                 .SingleOrDefault(e => e.IsActive);
                         }
                     }
+                    // Read under the lock: a hub message's reset may clear the cache as soon as it is released.
+                    return firstEvent;
                 }
-                return firstEvent;
             }
         }
 
@@ -363,12 +364,14 @@ namespace RALVIDOR.DataRepository
 
                 // The cached entity belongs to a disposed context, so it is attached and marked
                 // Modified. That writes every column of the row from the cached copy, not only the
-                // level, and the cache keeps the new value without a reload.
+                // level, and the cache keeps the new value without a reload. It is read once, as a
+                // reset between reads would give another copy.
                 using (var systemContext = systemContextFactory())
                 {
-                    CurrentlyActiveEventImp.ActiveTournamentLevel = value;
-                    systemContext.FIRSTEvents.Attach(CurrentlyActiveEventImp);
-                    systemContext.Entry(CurrentlyActiveEventImp).State = EntityState.Modified;
+                    FIRSTEvent activeEvent = CurrentlyActiveEventImp;
+                    activeEvent.ActiveTournamentLevel = value;
+                    systemContext.FIRSTEvents.Attach(activeEvent);
+                    systemContext.Entry(activeEvent).State = EntityState.Modified;
                     systemContext.SaveChanges();
                 }
 

@@ -21,6 +21,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Transactions;
 using Xunit;
 
 namespace RALVIDOR.Services.Host.Tests
@@ -37,6 +38,18 @@ namespace RALVIDOR.Services.Host.Tests
         {
             Assert.True(received.Task.Wait(10000), what + " not received within 10 s");
             return received.Task.Result;
+        }
+
+        /// <summary>Red 1 as fieldMonitorHub first shows it with its driver station linked.</summary>
+        private TaskCompletionSource<FieldMonitorData> RedOneLinked()
+        {
+            var monitor = new TaskCompletionSource<FieldMonitorData>();
+            field.Hub(u => new FieldMonitorHubClient(u, NullLogger<FieldMonitorHubClient>.Instance)).Hub.On<List<FieldMonitorData>>("FieldMonitorDataChanged", data =>
+            {
+                FieldMonitorData red1 = data.Single(d => d.Alliance == AllianceType.Red && d.Station == StationType.Station1);
+                if (red1.DSLinkActive) monitor.TrySetResult(red1);
+            });
+            return monitor;
         }
 
         /// <summary>Each hub passes a message from one of the project's hub clients to another connected client.</summary>
@@ -91,7 +104,18 @@ namespace RALVIDOR.Services.Host.Tests
             timer.Start();
             var received = new List<string>();
             while (!received.Contains("0") && events.TryTake(out string item, 6000)) received.Add(item);
-            Assert.Equal(new[] { "3", "TimeOutWarning1", "MatchTimerWarning1", "2", "MatchTimerWarning2", "1", "0" }, received);
+            // A late tick skips a second, as the service allows: the times it sends still fall to 0, and each
+            // warning comes once, after the last time above its second and before the first tick's time at or under it.
+            List<int> times = received.Where(e => char.IsDigit(e[0])).Select(int.Parse).ToList();
+            Assert.Equal(times.OrderByDescending(t => t).Distinct(), times);
+            Assert.Equal((3, 0), (times.First(), times.Last()));
+            foreach (var (warning, second) in new[] { ("TimeOutWarning1", 3), ("MatchTimerWarning1", 2), ("MatchTimerWarning2", 1) })
+            {
+                int at = received.IndexOf(warning);
+                Assert.True(received.Count(e => e == warning) == 1
+                    && at > received.FindLastIndex(e => char.IsDigit(e[0]) && int.Parse(e) > second)
+                    && at < received.FindIndex(1, e => char.IsDigit(e[0]) && int.Parse(e) <= second), warning + " in " + string.Join(", ", received));
+            }
             Assert.Equal(0, timer.TimeLeft);
         });
 
@@ -105,12 +129,7 @@ namespace RALVIDOR.Services.Host.Tests
         {
             var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
             service.DriverStations = Field.Stations();
-            var monitor = new TaskCompletionSource<FieldMonitorData>();
-            field.Hub(u => new FieldMonitorHubClient(u, NullLogger<FieldMonitorHubClient>.Instance)).Hub.On<List<FieldMonitorData>>("FieldMonitorDataChanged", data =>
-            {
-                FieldMonitorData red1 = data.Single(d => d.Alliance == AllianceType.Red && d.Station == StationType.Station1);
-                if (red1.DSLinkActive) monitor.TrySetResult(red1);
-            });
+            TaskCompletionSource<FieldMonitorData> monitor = RedOneLinked();
 
             using (var station = new DriverStation(field))
             {
@@ -149,10 +168,12 @@ namespace RALVIDOR.Services.Host.Tests
             {
                 station.Send(TCPDSTags.TeamNumber, 0, 0);
                 station.ReadUntil(TCPDSTags.EventCode);
+                TaskCompletionSource<FieldMonitorData> linked = RedOneLinked();
                 // Log data: trip time 40/2, lost packets 1, 12.5 V, CPU 30/2, status, CAN 10/2, signal 80/2, bandwidth 2.0.
                 station.Send(TCPDSTags.LogData, 40, 1, 0x0C, 0x80, 30, 0xFF, 10, 80, 0x02, 0x00);
                 station.StartStatus();
-                Thread.Sleep(1000);
+                // Its status has been taken once the field monitor shows the link.
+                Wait(linked, "Red 1 status on fieldMonitorHub");
                 service.SaveMatchData(field.MatchId);
             }
 
@@ -160,6 +181,9 @@ namespace RALVIDOR.Services.Host.Tests
             for (int i = 0; i < 50 && (logs == null || logs.Count < 6); i++)
             {
                 Thread.Sleep(200);
+                // The WCF calls left an ambient serializable transaction on this thread; inside it every read would see
+                // the rows as they were at the first one.
+                using (new TransactionScope(TransactionScopeOption.Suppress))
                 using (var evt = Field.NewEvent()) logs = evt.MatchStationLogs.Where(l => l.RALVIDORMatchId == field.MatchId).ToList();
             }
             Assert.Equal(6, logs.Count);
