@@ -131,7 +131,15 @@ namespace RALVIDOR.DataRepository
             set => SetStr(K.AzureTimeLastDataDownload, value?.ToString("o", CultureInfo.InvariantCulture));
         }
         public FieldTypes FieldType { get => (FieldTypes)Int(K.FieldType, (int)FieldTypes.Primary); set => SetEn(K.FieldType, value); }
-        public string PrimaryFieldConnectionString { get => string.IsNullOrEmpty(Str(K.PrimaryFieldConnectionString)) ? "localhost" : Str(K.PrimaryFieldConnectionString); set => SetStr(K.PrimaryFieldConnectionString, value); }
+        public string PrimaryFieldConnectionString
+        {
+            get
+            {
+                string stored = Str(K.PrimaryFieldConnectionString);
+                return string.IsNullOrEmpty(stored) ? "localhost" : stored;
+            }
+            set => SetStr(K.PrimaryFieldConnectionString, value);
+        }
         public string SecondaryFieldConnectionString { get => Str(K.SecondaryFieldConnectionString); set => SetStr(K.SecondaryFieldConnectionString, value); }
         public string PracticeFieldConnectionString { get => Str(K.PracticeFieldConnectionString); set => SetStr(K.PracticeFieldConnectionString, value); }
         #endregion
