@@ -336,7 +336,7 @@ namespace RALVIDOR.DataModel.MigrationsSELVIBEXDbAzureContextV1
                 "dbo.DevelopmentProjectHistory",
                 c => new
                     {
-                        SelmeriaId = c.Int(nullable: false),
+                        SelmeriaId = c.Guid(nullable: false),
                         Version = c.String(nullable: false, maxLength: 300, unicode: false),
                         IsOngoing = c.Boolean(),
                         HasViolation = c.Boolean(),
@@ -523,7 +523,7 @@ namespace RALVIDOR.DataModel.MigrationsSELVIBEXDbAzureContextV1
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("dbo.ApplicationUser", t => t.CheckedBy)
-                .ForeignKey("dbo.Vehicle", t => t.VehicleId, cascadeDelete: true)
+                .ForeignKey("dbo.Vehicle", t => t.VehicleId)
                 .ForeignKey("dbo.VehicleRequisition", t => t.VehicleRequisitionId, cascadeDelete: true)
                 .Index(t => t.VehicleRequisitionId)
                 .Index(t => t.VehicleId)
