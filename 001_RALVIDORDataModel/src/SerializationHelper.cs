@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
+using Newtonsoft.Json.Serialization;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -79,13 +80,13 @@ namespace RALVIDOR.DataModel
 
                 using (BsonDataReader reader = new BsonDataReader(new MemoryStream(bson)))
                 {
-                    // A BSON document has no top-level array, so array types must be read with
-                    // ReadRootValueAsArray set or deserialization fails.
-                    if (typeof(T).IsSubclassOf(typeof(Array)))
+                    // A BSON document has no top-level array, so array and collection types must be
+                    // read with ReadRootValueAsArray set or deserialization fails.
+                    JsonSerializer serializer = new JsonSerializer();
+                    if (serializer.ContractResolver.ResolveContract(typeof(T)) is JsonArrayContract)
                     {
                         reader.ReadRootValueAsArray = true;
                     }
-                    JsonSerializer serializer = new JsonSerializer();
                     result = serializer.Deserialize<T>(reader);
                 }
             }
