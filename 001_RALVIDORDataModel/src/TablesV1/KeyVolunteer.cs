@@ -98,7 +98,7 @@ namespace RALVIDOR.DataModel.TablesV1
         public KeyVolunteerAzureMap()
         {
             // Table relationship(s)
-            HasMany(c => c.KeyVolunteerAssignments).WithRequired().HasForeignKey(c => c.FMSKVId);
+            HasMany(c => c.KeyVolunteerAssignments).WithRequired(a => a.KeyVolunteer).HasForeignKey(c => c.FMSKVId);
         }
     }
 
