@@ -35,14 +35,10 @@ namespace RALVIDOR.DataModel.TablesV1.Mappings
                 .WithMany(t => t.Events)
                 .HasForeignKey(fk => fk.RALVIDORDistrictId);
 
-            // Details are keyed by event and DetailKey together.
+            // Details refer to their event through RALVIDOREventId.
             builder.HasMany(t => t.FIRSTEventDetails)
                 .WithOne(t => t.FIRSTEvent)
-                .HasForeignKey(x => new
-                {
-                    x.RALVIDOREventId,
-                    x.DetailKey
-                });
+                .HasForeignKey(x => x.RALVIDOREventId);
 
             builder.HasMany(t => t.DistrictRankingTeamEvents)
                 .WithOne(t => t.FIRSTEvent)
