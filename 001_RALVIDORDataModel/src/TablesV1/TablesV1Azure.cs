@@ -886,11 +886,11 @@ namespace RALVIDOR.DataModel.TablesV1
                 return false;
             if (ReferenceEquals(this, other))
                 return true;
-            // The instance's own PeopleId picks the rule. If it has one, only PeopleId is compared
-            // and RALVIDORResourceId is ignored, so two rows with different RALVIDORResourceId but the same
-            // PeopleId are equal. Without one, RALVIDORResourceId alone decides, whatever the other
-            // side's PeopleId is.
-            if (this.PeopleId.HasValue)
+            // If either side has a PeopleId, only PeopleId is compared and RALVIDORResourceId is
+            // ignored, so two rows with different RALVIDORResourceId but the same PeopleId are equal,
+            // and a row with a PeopleId never equals one without. When neither has one,
+            // RALVIDORResourceId alone decides.
+            if (this.PeopleId.HasValue || other.PeopleId.HasValue)
             {
                 return (this.PeopleId == other.PeopleId);
             }
@@ -939,8 +939,8 @@ namespace RALVIDOR.DataModel.TablesV1
     }
 
     /// <summary>
-    /// Unlike ResourceBase.Equals, this comparer uses PeopleId only when both sides have one. In
-    /// every other case it falls back to RALVIDORResourceId.
+    /// Like ResourceBase.Equals, this comparer uses PeopleId when either side has one. Only when
+    /// neither has one does it fall back to RALVIDORResourceId.
     /// </summary>
     public class ResourceComparer : IEqualityComparer<ResourceAzure>
     {
@@ -950,7 +950,7 @@ namespace RALVIDOR.DataModel.TablesV1
             // being null gives false, even when both are null.
             if ((ResourceBase)b1 == null || (ResourceBase)b2 == null)
                 return false;
-            if (b1.PeopleId != null && b2.PeopleId != null)
+            if (b1.PeopleId != null || b2.PeopleId != null)
             {
                 return b1.PeopleId == b2.PeopleId;
             }
