@@ -302,8 +302,7 @@ namespace Syncfusion.Reporting
         /// <returns>Return current instance</returns>
         public ReportDesignerPropertiesBuilder ReportItemExtensions(Action<ReportItemExtensionBuilder> reportItemExtensions)
         {
-            // The module and the builder's list are local, so added extensions are not written to
-            // the designer model here.
+            // The builder writes each added extension to the designer model.
             var reportItemExtensionModule = new ReportItemExtensionsModule();
             ReportItemExtensionBuilder builder = new ReportItemExtensionBuilder(reportItemExtensionModule, reportDesigner);
             if (reportItemExtensions != null)

@@ -61,6 +61,7 @@ namespace Syncfusion.Reporting
             // Stores the current entry and starts a new one; later setters then fill the next
             // item.
             ReportItemExtensions.Add(m_ReportItemExtensions);
+            m_model.ReportItemExtensions = ReportItemExtensions;
             m_ReportItemExtensions = new ReportItemExtensionsModule();
         }
 
