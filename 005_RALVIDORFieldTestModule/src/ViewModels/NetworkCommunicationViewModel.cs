@@ -95,6 +95,7 @@ namespace RALVIDOR.FieldTest.Module.ViewModels
             {
                 testResult = false;
                 exception = ex;
+                InternetConnectivityPassed_Display = false;
                 // handling in the result
             }
 
