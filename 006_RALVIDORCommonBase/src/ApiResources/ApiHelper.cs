@@ -211,8 +211,8 @@ namespace RALVIDOR.Common.Base.ApiResources
         #region Format DateTimes (given 3 possible times, return the highest)
 
         /// <summary>
-        /// timeB is compared before timeA. With no current value, timeB is used if present,
-        /// otherwise timeA, which may itself be null.
+        /// timeB is compared before timeA. With no current value, the later of timeA and timeB
+        /// is used, and either may be null.
         /// </summary>
         public static DateTime? CompareReturnHigherTime(DateTime? currentValue, DateTime? timeA, DateTime? timeB)
         {
@@ -222,14 +222,14 @@ namespace RALVIDOR.Common.Base.ApiResources
                 {
                     currentValue = timeB;
                 }
-                else if (timeA != null && timeA > currentValue)
+                if (timeA != null && timeA > currentValue)
                 {
                     currentValue = timeA;
                 }
             }
             else
             {
-                if (timeB != null)
+                if (timeB != null && !(timeA > timeB))
                 {
                     currentValue = timeB;
                 }
