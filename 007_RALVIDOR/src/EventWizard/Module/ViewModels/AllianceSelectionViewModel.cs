@@ -90,6 +90,13 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             if (this.messageBox.ShowAreYouSure("Are you sure you would like to clear all alliances? This cannot be undone."))
             {
                 this.service.ClearAlliances();
+                foreach (AllianceSelectionEventWizardModel selected in this.AllAlliances)
+                {
+                    if (selected.CaptainTeamNumberHold != null) { this.updateRankingsList((int)selected.CaptainTeamNumberHold, false); }
+                    if (selected.Round1TeamNumberHold != null) { this.updateRankingsList((int)selected.Round1TeamNumberHold, false); }
+                    if (selected.Round2TeamNumberHold != null) { this.updateRankingsList((int)selected.Round2TeamNumberHold, false); }
+                    if (selected.Round3TeamNumberHold != null) { this.updateRankingsList((int)selected.Round3TeamNumberHold, false); }
+                }
                 ObservableCollection<AllianceSelectionEventWizardModel> newAlliances = new ObservableCollection<AllianceSelectionEventWizardModel>();
                 foreach (AllianceSelectionEventWizard asew in this.service.GetAllAlliances())
                 {
@@ -411,6 +418,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                         if (!this.messageBox.ShowAreYouSure("It looks like you may be selecting out of the serpentine order. Are you sure you want to continue?"))
                         {
                             asem.Round2TeamNumberRaw = "";
+                            asem.Round2TeamNumber = asem.Round2TeamNumberHold;
                             return;
                         }
                     }
