@@ -109,11 +109,10 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     int selectedWinner = 1;
                     // When a name is present, a nominee matches on team number plus first and last
                     // name, trimmed and case-insensitive. So an edit that only changes letter case
-                    // still counts as a match. Neither name can be null here, because the nominee
-                    // comparison would then throw.
+                    // still counts as a match. A name that is missing compares as an empty name.
                     if (!string.IsNullOrEmpty(PersonFirstName) || !string.IsNullOrEmpty(PersonLastName))
                     {
-                        startingApps = Nominees.Count(x => x.TeamNumber == TeamNumber && x.FirstName.Trim().ToUpperInvariant() == PersonFirstName.Trim().ToUpperInvariant() && x.LastName.Trim().ToUpperInvariant() == PersonLastName.Trim().ToUpperInvariant());
+                        startingApps = Nominees.Count(x => x.TeamNumber == TeamNumber && x.FirstName.Trim().ToUpperInvariant() == (PersonFirstName ?? "").Trim().ToUpperInvariant() && x.LastName.Trim().ToUpperInvariant() == (PersonLastName ?? "").Trim().ToUpperInvariant());
                     }
                     else
                     {
@@ -125,7 +124,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     // that winner exactly, name rules as above, with no team-only fallback.
                     if (Nominees.Count(x => x.Winner) > 0)
                     {
-                        selectedWinner = Nominees.Count(x => x.TeamNumber == TeamNumber && x.FirstName.Trim().ToUpperInvariant() == PersonFirstName.Trim().ToUpperInvariant() && x.LastName.Trim().ToUpperInvariant() == PersonLastName.Trim().ToUpperInvariant() && x.Winner);
+                        selectedWinner = Nominees.Count(x => x.TeamNumber == TeamNumber && x.FirstName.Trim().ToUpperInvariant() == (PersonFirstName ?? "").Trim().ToUpperInvariant() && x.LastName.Trim().ToUpperInvariant() == (PersonLastName ?? "").Trim().ToUpperInvariant() && x.Winner);
                     }
 
                     // A missing match or a different winner blocks the save. The user can override
