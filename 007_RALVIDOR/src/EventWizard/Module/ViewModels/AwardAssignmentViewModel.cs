@@ -191,6 +191,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
                     lcAwardAssignments.Add(evwizAward);
                 }
                 AwardAssignments = lcAwardAssignments;
+                UpdateLocalAwardAssignments(false);
                 AssignButtonVis = false;
             }
         }
