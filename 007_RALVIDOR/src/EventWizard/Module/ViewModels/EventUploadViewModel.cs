@@ -178,11 +178,18 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
 
                 // async void is the command handler here, so an exception thrown by
                 // ArchiveAndUpload is not returned to any caller.
-                bool result = await controller.ArchiveAndUpload(offlineForScoring);
-                // After a successful run the button stays disabled for the life of this view
-                // model; after a failure it stays enabled so the user can retry.
-                canClickArchiveButton = !result;
+                canClickArchiveButton = false;
                 archiveUpload.RaiseCanExecuteChanged();
+                bool result = false;
+                try {
+                    result = await controller.ArchiveAndUpload(offlineForScoring);
+                }
+                finally {
+                    // After a successful run the button stays disabled for the life of this view
+                    // model; after a failure it is enabled again so the user can retry.
+                    canClickArchiveButton = !result;
+                    archiveUpload.RaiseCanExecuteChanged();
+                }
             }
         }
 
@@ -324,8 +331,8 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
         }
 
         /// <summary>
-        /// Backs the command's CanExecute; the value changes only after an upload attempt
-        /// completes.
+        /// Backs the command's CanExecute; the value is cleared while an upload attempt runs and
+        /// set again when it ends without success.
         /// </summary>
         private bool CanClickArchiveButton() {
             return canClickArchiveButton;
