@@ -403,43 +403,53 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 			var teamList = service.GetAllTeams(false);
 			var teamIdList = new List<Guid>();
 
-			using (StreamReader sr = new StreamReader(importFilePath))
+			try
 			{
-				// Lines are split on '\n' and each line on commas, with '\r' turned into a space.
-				// For example, "101,102\r\n103" yields 101, 102 and 103.
-				string[] lines = sr.ReadToEnd().Trim().Split('\n');
-				foreach (var line in lines)
+				using (StreamReader sr = new StreamReader(importFilePath))
 				{
-					var commaSplit = line.Replace('\r', ' ').Replace('\n', ' ').Split(',');
-					foreach (var numString in commaSplit)
+					// Lines are split on '\n' and each line on commas, with '\r' turned into a space.
+					// For example, "101,102\r\n103" yields 101, 102 and 103.
+					string[] lines = sr.ReadToEnd().Trim().Split('\n');
+					foreach (var line in lines)
 					{
-						int teamNumber;
-						// Blank fields, such as those from a trailing comma or an empty line, are
-						// skipped. TryParse tolerates the leftover surrounding whitespace.
-						if (string.IsNullOrEmpty(numString.Trim()))
+						var commaSplit = line.Replace('\r', ' ').Replace('\n', ' ').Split(',');
+						foreach (var numString in commaSplit)
 						{
-							continue;
-						}
-						if (!Int32.TryParse(numString, out teamNumber))
-						{
-							messageBox.ShowError("One or more of the teams in the file could not be read, or does not exist. The file will not be processed.",
-								new RALVIDORException("Unable to continue"));
-							return;
-						}
+							int teamNumber;
+							// Blank fields, such as those from a trailing comma or an empty line, are
+							// skipped. TryParse tolerates the leftover surrounding whitespace.
+							if (string.IsNullOrEmpty(numString.Trim()))
+							{
+								continue;
+							}
+							if (!Int32.TryParse(numString, out teamNumber))
+							{
+								messageBox.ShowError("One or more of the teams in the file could not be read, or does not exist. The file will not be processed.",
+									new RALVIDORException("Unable to continue"));
+								return;
+							}
 
-						var team = teamList.SingleOrDefault(x => x.TeamNumber.Equals(teamNumber));
-						if (team == null)
-						{
-							messageBox.ShowError("One or more of the teams in the file could not be read, or does not exist. The file will not be processed.",
-								new RALVIDORException("Unable to continue"));
-							return;
-						}
+							var team = teamList.SingleOrDefault(x => x.TeamNumber.Equals(teamNumber));
+							if (team == null)
+							{
+								messageBox.ShowError("One or more of the teams in the file could not be read, or does not exist. The file will not be processed.",
+									new RALVIDORException("Unable to continue"));
+								return;
+							}
 
-						// Repeated numbers are added once per appearance, so the count shown next
-						// includes duplicates.
-						teamIdList.Add(team.RALVIDORTeamId);
+							// Repeated numbers are added once per appearance, so the count shown next
+							// includes duplicates.
+							teamIdList.Add(team.RALVIDORTeamId);
+						}
 					}
 				}
+			}
+			catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+			{
+				logger.LogError(ex, "Unable to read import file");
+				messageBox.ShowError("The import file could not be read. The file will not be processed.",
+					new RALVIDORException("Unable to continue"));
+				return;
 			}
 
 			if (!messageBox.ShowAreYouSure($"Found {teamIdList.Count} teams in file. Replace all participating teams with the ones in this file?"))
@@ -501,8 +511,11 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
 				{
 					controller.OnExportWPAKeys(sd.FileName);
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
+					logger.LogError(ex, "Unable to export keys");
+					messageBox.ShowError("The keys could not be exported to the selected file.",
+						new RALVIDORException("Unable to continue"));
 				}
 			}
 			else
