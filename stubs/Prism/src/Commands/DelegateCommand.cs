@@ -1,7 +1,9 @@
 // Stand-in for Prism.Commands (Prism.Core): DelegateCommandBase, DelegateCommand, DelegateCommand<T>, CompositeCommand.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Threading;
 using System.Windows.Input;
 
@@ -49,6 +51,18 @@ namespace Prism.Commands
 
         protected override void Execute(object parameter) => Execute();
         protected override bool CanExecute(object parameter) => CanExecute();
+
+        /// <summary>Raises CanExecuteChanged whenever the named property of its owner (an INotifyPropertyChanged) changes.</summary>
+        public DelegateCommand ObservesProperty<TProperty>(Expression<Func<TProperty>> propertyExpression)
+        {
+            MemberExpression member = (MemberExpression)propertyExpression.Body;
+            INotifyPropertyChanged owner = (INotifyPropertyChanged)Expression.Lambda(member.Expression).Compile().DynamicInvoke();
+            owner.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == member.Member.Name) RaiseCanExecuteChanged();
+            };
+            return this;
+        }
     }
 
     public class DelegateCommand<T> : DelegateCommandBase

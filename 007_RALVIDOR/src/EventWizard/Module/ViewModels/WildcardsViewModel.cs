@@ -159,8 +159,11 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             logger = loggerParam;
 
             // CanClickCalculate is only re-evaluated when the command raises CanExecuteChanged,
-            // which no setter here does.
-            OnCalculate = new DelegateCommand(onCalculate, CanClickCalculate);
+            // which the observed properties below trigger.
+            OnCalculate = new DelegateCommand(onCalculate, CanClickCalculate)
+                .ObservesProperty(() => WildcardEligibleEvent)
+                .ObservesProperty(() => RALVIDORDataUpToDate)
+                .ObservesProperty(() => PlayoffsComplete);
             onDataDownload = new DelegateCommand(onDoDataDownload, CanDataDownload);
         }
 
