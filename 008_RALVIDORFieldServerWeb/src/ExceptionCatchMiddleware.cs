@@ -18,8 +18,8 @@ namespace RALVIDOR.FieldServer.Web
         }
 
         /// <summary>
-        /// Every request exception is logged and swallowed, so the caller gets whatever response
-        /// was already written instead of an error.
+        /// Every request exception is logged and then rethrown, so the caller gets an error
+        /// instead of a success response.
         /// </summary>
         public async Task Invoke(HttpContext context)
         {
@@ -31,10 +31,12 @@ namespace RALVIDOR.FieldServer.Web
             {
                 foreach (Exception ix in ex.LoaderExceptions)
                     this._logger.LogCritical(ix.Message + System.Environment.NewLine + ix.StackTrace);
+                throw;
             }
             catch (Exception ex)
             {
                 this._logger.LogCritical(ex.Message + System.Environment.NewLine + ex.StackTrace);
+                throw;
             }
         }
     }
