@@ -98,7 +98,7 @@ namespace RALVIDOR.FieldServer.Web
             .AddControllersAsServices()
             .AddJsonOptions(options =>
                         {
-                            options.SerializerSettings.TypeNameHandling = TypeNameHandling.Objects;
+                            options.SerializerSettings.TypeNameHandling = TypeNameHandling.None;
                             options.SerializerSettings.ReferenceLoopHandling = ReferenceLoopHandling.Ignore;
                         })
                 ;

@@ -14,8 +14,8 @@ namespace RALVIDOR.DataService
 {
     /// <summary>
     /// Base of the data services that answer from the primary field's web server: each call is an
-    /// HTTP request to {proxyUri}/{API_PREFIX}/{route}, with JSON bodies written and read the way
-    /// the web server's MVC options do (TypeNameHandling.Objects, so "$type" names are honoured).
+    /// HTTP request to {proxyUri}/{API_PREFIX}/{route}, with JSON bodies written and read with
+    /// TypeNameHandling.Objects; the web server's MVC options neither write nor honour "$type" names.
     /// </summary>
     public abstract class RemoteDataService
     {
