@@ -158,7 +158,7 @@ public static class FTAAppSyncScopeProvisioning
 
             // Base tables are created only if missing. Procedures, tracking tables and triggers
             // are reused when a previous provisioning left them behind.
-            SystemScopeProvisioning.SetCreateTableDefault(DbSyncCreationOption.Create);
+            SystemScopeProvisioning.SetCreateTableDefault(DbSyncCreationOption.CreateOrUseExisting);
             SystemScopeProvisioning.SetCreateProceduresDefault(DbSyncCreationOption.CreateOrUseExisting);
             SystemScopeProvisioning.SetCreateTrackingTableDefault(DbSyncCreationOption.CreateOrUseExisting);
             SystemScopeProvisioning.SetCreateTriggersDefault(DbSyncCreationOption.CreateOrUseExisting);
@@ -303,7 +303,7 @@ public static class FTAAppSyncScopeProvisioning
             // Add scope description to the provisioning object and specify your changes to the default provisioning behavior
             EventScopeProvisioning.PopulateFromScopeDescription(EventScopeDesc);
 
-            EventScopeProvisioning.SetCreateTableDefault(DbSyncCreationOption.Create);
+            EventScopeProvisioning.SetCreateTableDefault(DbSyncCreationOption.CreateOrUseExisting);
             EventScopeProvisioning.SetCreateProceduresDefault(DbSyncCreationOption.CreateOrUseExisting);
             EventScopeProvisioning.SetCreateTrackingTableDefault(DbSyncCreationOption.CreateOrUseExisting);
             EventScopeProvisioning.SetCreateTriggersDefault(DbSyncCreationOption.CreateOrUseExisting);
@@ -355,7 +355,7 @@ public static class FTAAppSyncScopeProvisioning
             // Add scope description to the provisioning object and specify your changes to the default provisioning behavior
             EventNoteScopeProvisioning.PopulateFromScopeDescription(EventNoteScopeDesc);
 
-            EventNoteScopeProvisioning.SetCreateTableDefault(DbSyncCreationOption.Create);
+            EventNoteScopeProvisioning.SetCreateTableDefault(DbSyncCreationOption.CreateOrUseExisting);
             EventNoteScopeProvisioning.SetCreateProceduresDefault(DbSyncCreationOption.CreateOrUseExisting);
             EventNoteScopeProvisioning.SetCreateTrackingTableDefault(DbSyncCreationOption.CreateOrUseExisting);
             EventNoteScopeProvisioning.SetCreateTriggersDefault(DbSyncCreationOption.CreateOrUseExisting);
