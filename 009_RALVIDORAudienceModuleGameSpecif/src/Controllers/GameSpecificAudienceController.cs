@@ -119,6 +119,18 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                         BlueScoringElementsChanged(ScoreData.BlueScoringElements, true);
                         RedScoringElementsChanged(ScoreData.RedScoringElements, true);
                         ScoreData.RefUnderReviewVisibility = Visibility.Hidden;
+                        if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement revElm, typeof(RTSContainer).FullName))
+                        {
+                            ((RTSContainerViewModel)revElm.DataContext).RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
+                        }
+                        if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement revElm2, typeof(RTSContainerFlipped).FullName))
+                        {
+                            ((RTSContainerViewModel)revElm2.DataContext).RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
+                        }
+                        if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement revElm3, typeof(RTSWebStream).FullName))
+                        {
+                            ((RTSContainerViewModel)revElm3.DataContext).RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
+                        }
                         IsScoreReady = false;
                         break;
                     }
