@@ -139,12 +139,11 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                 }
                 else if (this.TournamentStyle == AudienceTournamentStyleType.Custom)
                 {
-                    // In Custom style, blue always shows entry 2 and red always shows entry 1 of
-                    // the custom ID list. The found alliance only decides whether "--" is shown
-                    // instead.
+                    // In Custom style, each side shows the entry of the custom ID list for its
+                    // found alliance number.
                     BlueAllianceID =
                                 AudienceTournamentStyleCustomInfo.CustomAudienceAllianceIDs[
-                                    2];
+                                    blueAlliance.AllianceNumber];
                 }
                 else
                 {
@@ -164,7 +163,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.ViewModels
                 {
                     RedAllianceID =
                                 AudienceTournamentStyleCustomInfo.CustomAudienceAllianceIDs[
-                                    1];
+                                    redAlliance.AllianceNumber];
                 }
                 else
                 {
