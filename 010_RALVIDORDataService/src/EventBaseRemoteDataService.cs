@@ -47,7 +47,7 @@ public class EventBaseRemoteDataService : RemoteDataService, IEventBaseDataServi
     /// ArgumentNullException.
     /// </summary>
     public List<int> GetAllTeamNumbers() => new(RemoteDataServiceImp<int[]>.get(this, nameof(GetAllTeamNumbers)));
-    public List<EventParticipant> GetAllTeamsFromEventAsParticipantType(bool isActiveOnly, bool isOnAllianceOnly) => new(RemoteDataServiceImp<List<EventParticipant>>.get(this, nameof(GetAllTeamsFromEventAsParticipantType)));
+    public List<EventParticipant> GetAllTeamsFromEventAsParticipantType(bool isActiveOnly, bool isOnAllianceOnly) => new(RemoteDataServiceImp<List<EventParticipant>>.get(this, nameof(GetAllTeamsFromEventAsParticipantType), $"{isActiveOnly}/{isOnAllianceOnly}"));
     public List<AllianceSelectionEventWizard> GetAllAlliances() => new(RemoteDataServiceImp<AllianceSelectionEventWizard[]>.get(this, nameof(GetAllAlliances)));
     /// <summary>
     /// The event id is sent in Guid's default hyphenated format.
