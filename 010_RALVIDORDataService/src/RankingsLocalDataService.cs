@@ -386,7 +386,7 @@ namespace RALVIDOR.DataService
                 // emptied. In that slot the stations get null team ids.
                 if (red1 != null)
                 {
-                    DoAdvanceAllianceFromTournamentLevel(sublevelParam, blue.Value, true);
+                    DoAdvanceAllianceFromTournamentLevel(sublevelParam, red1.Value, true);
                 }
 
                 // Remaining matches of the undecided series that have no StartTime get one again.
