@@ -80,9 +80,9 @@ namespace RALVIDOR.DataService
             // Converts stored UTC times to the event's time zone; FindSystemTimeZoneById throws if
             // the configured id is not a time zone on this machine.
             TimeZoneInfo tzi = TimeZoneInfo.FindSystemTimeZoneById(systemRepository.CurrentlyActiveEventTimeZone);
-            // Average of the cycle times that are set. Average throws on an empty list, so a level
-            // where no match has a cycle time fails here.
-            var averageRefElapsedTime = TimeSpan.FromMilliseconds(matches.Where(x => x.CycleTime != null).Select(x => x.CycleTime.Value).ToList().Average(i => i.TotalMilliseconds));
+            // Average of the cycle times that are set. A level where no match has a cycle time
+            // averages to zero.
+            var averageRefElapsedTime = TimeSpan.FromMilliseconds(matches.Where(x => x.CycleTime != null).Select(x => x.CycleTime.Value).ToList().DefaultIfEmpty().Average(i => i.TotalMilliseconds));
 
             var refElapsedTimes = new List<TimeSpan>();
 
@@ -109,9 +109,9 @@ namespace RALVIDOR.DataService
 
                 }
                 //switch from UTC to event timezone
-                var startTime = TimeZoneInfo.ConvertTimeFromUtc((DateTime)m.AutoStartTime, tzi);
-                // The cast throws if TeleopEndTime is null, so every listed match must have ended.
-                var endTime = TimeZoneInfo.ConvertTimeFromUtc((DateTime)m.TeleopEndTime, tzi);
+                var startTime = TimeZoneInfo.ConvertTimeFromUtc(m.AutoStartTime ?? default(DateTime), tzi);
+                // A match that has not started or ended shows default(DateTime) for the missing time.
+                var endTime = TimeZoneInfo.ConvertTimeFromUtc(m.TeleopEndTime ?? default(DateTime), tzi);
                 // With neither commit nor post-match time, default(DateTime) is converted and
                 // shown.
                 var commitTime = TimeZoneInfo.ConvertTimeFromUtc((m.RefCommitTime != null ? (DateTime)m.RefCommitTime : m.PostMatchTime ?? default(DateTime)), tzi);
@@ -130,13 +130,15 @@ namespace RALVIDOR.DataService
                 });
             }
 
-            // Average throws when no match had a teleop end plus a ref commit or post-match time,
-            // so a level with none fails here.
-            var avgRefElapsed = TimeSpan.FromMilliseconds(refElapsedTimes.Average(i => i.TotalMilliseconds));
-            // Both level averages go only on the first row, and First throws when the level has no
-            // matches.
-            result.First().TournamentLevelAverageCycleTime = averageRefElapsedTime.ToString("m\\:ss");
-            result.First().TournamentLevelAverageRefElapsedTime = avgRefElapsed.ToString("m\\:ss");
+            // When no match had a teleop end plus a ref commit or post-match time, the average is
+            // zero.
+            var avgRefElapsed = TimeSpan.FromMilliseconds(refElapsedTimes.DefaultIfEmpty().Average(i => i.TotalMilliseconds));
+            // Both level averages go only on the first row; a level with no matches gives no rows.
+            if (result.Any())
+            {
+                result.First().TournamentLevelAverageCycleTime = averageRefElapsedTime.ToString("m\\:ss");
+                result.First().TournamentLevelAverageRefElapsedTime = avgRefElapsed.ToString("m\\:ss");
+            }
 
             return result;
         }
