@@ -16,7 +16,7 @@ public partial class AudienceShell : IShellView
 {
     #region Dependency Properties
 
-    public static readonly DependencyProperty ShowBusyProperty = DependencyProperty.Register("ShowProgress",
+    public static readonly DependencyProperty ShowBusyProperty = DependencyProperty.Register("ShowBusy",
                                                                                                 typeof(bool),
                                                                                                 typeof(
                                                                                                     AudienceShell),
