@@ -2317,7 +2317,15 @@ namespace RALVIDOR.Settings.Module.Controllers
             {
                 messageBox.ShowBusy(false);
                 ((IShellView)Application.Current.MainWindow).ShowBusy = false;
-                messageBox.ShowSuccess("District Points Calculation", "Recalculation Completed");
+                if (antecedent.IsFaulted)
+                {
+                    logger.LogDebug("DataTab_RecalcRankingsDistrict_Error");
+                    messageBox.ShowError("Unable to recalculate the district rankings.", antecedent.Exception.InnerException ?? antecedent.Exception);
+                }
+                else
+                {
+                    messageBox.ShowSuccess("District Points Calculation", "Recalculation Completed");
+                }
             }, CancellationToken.None, TaskContinuationOptions.None, scheduler);
         }
 
