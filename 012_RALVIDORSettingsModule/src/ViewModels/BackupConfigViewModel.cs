@@ -181,12 +181,14 @@ namespace RALVIDOR.Settings.Module.ViewModels
         /// <summary>BackgroundWorker DoWork: background activity that doesn't involve user I/O.</summary>
         private void updateBackupTimesDisplay_doWork(Object sender, DoWorkEventArgs args)
         {
-            // These four are cleared first, so a missing folder or an unmatched prefix leaves them
+            // These six are cleared first, so a missing folder or an unmatched prefix leaves them
             // null.
             Times_usbIncremental = null;
             Times_usbFull = null;
             Times_hddIncremental = null;
             Times_hddFull = null;
+            Times_usbSystemFull = null;
+            Times_hddSystemFull = null;
 
             bool foundUsbIncremental = false;
             bool foundUsbFull = false;
