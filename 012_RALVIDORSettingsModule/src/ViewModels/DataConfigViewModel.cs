@@ -350,7 +350,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
                 // means the key TruncateToMatchesPerTeam-1 exists as a lower alternative. A value
                 // below the largest key means at least one match per team is removed. Example:
                 // with keys 1..10 and a value of 8, the prompt lists 7, 8 (selected) and 9.
-                if (TruncateToMatchesPerTeam > 1 && currentLimits != null && TruncateToMatchesPerTeam < currentLimits.Keys.Max())
+                if (TruncateToMatchesPerTeam > 1 && currentLimits != null && currentLimits.Count > 0 && TruncateToMatchesPerTeam < currentLimits.Keys.Max())
                 {
                     // Ceiling limit of the schedule
                     int ceilingPerTeam = (currentLimits.Count > 0) ? currentLimits.Keys.Max() : 0;
@@ -391,7 +391,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
 
         // Published Props
         public Guid? RALVIDOREventId { get { return ralvidorEventId; } set { SetProperty(ref ralvidorEventId, value); checkAllRaiseExecuteChanged(); } }
-        public TournamentLevel CurrentTourneyLevel { get { return currentlyActiveTourneyLevel; } set { SetProperty(ref currentlyActiveTourneyLevel, value); } }
+        public TournamentLevel CurrentTourneyLevel { get { return currentlyActiveTourneyLevel; } set { SetProperty(ref currentlyActiveTourneyLevel, value); checkAllRaiseExecuteChanged(); } }
         /// <summary>
         /// An empty or null name disables every command that requires an active event.
         /// </summary>
