@@ -387,8 +387,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
             {
                 // When DHCP is turned on, the static fields are nulled. Their setters then run the
                 // validators, which report valid while DHCP is on.
-                if (value == true)
-                    SetProperty(ref smartRouter_UseDhcp, value);
+                SetProperty(ref smartRouter_UseDhcp, value);
 
                 if (value == true)
                 {
@@ -495,8 +494,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
             {
                 // Same rule as the Smart Router: turning DHCP on clears the static fields, and
                 // turning it off checks all of them again.
-                if (value == true)
-                    SetProperty(ref internalRouter_UseDhcp, value);
+                SetProperty(ref internalRouter_UseDhcp, value);
 
                 if (value == true)
                 {
@@ -808,7 +806,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
             {
                 // Turning the defaults on clears both custom values. The validators that follow
                 // then report them as valid, because they are ignored while the defaults apply.
-                if (value == true) { SetProperty(ref fieldWifi_UseDefaults, value); } if (value == true) { FieldWifi_SSID = null; FieldWifi_WPAKey = null; }
+                SetProperty(ref fieldWifi_UseDefaults, value); if (value == true) { FieldWifi_SSID = null; FieldWifi_WPAKey = null; }
                 check_fieldWifi_textboxes_status();
                 validate_fieldWifi_ssid();
                 validate_fieldWifi_wpaKey();
