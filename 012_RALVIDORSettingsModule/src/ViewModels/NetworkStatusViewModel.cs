@@ -147,7 +147,7 @@ namespace RALVIDOR.Settings.Module.ViewModels
             get { return this.smartRouterStatus; }
             set
             {
-                value.External.MAC = value.External.MAC.ToUpper();
+                if (value.External != null) { value.External.MAC = value.External.MAC.ToUpper(); }
                 SetProperty(ref this.smartRouterStatus, value);
                 // The flag is set before any check, so the results show even when a warning
                 // follows or the venue link is down.
