@@ -421,7 +421,8 @@ namespace RALVIDOR.DataRepository
                     returnValue = ctx.Matches.Include(x => x.ScheduleDetail)
                         .Where(x => (x.ScheduleDetail.TournamentLevel == TournamentLevel.Qualification || 
                                      x.ScheduleDetail.TournamentLevel == TournamentLevel.Playoff) &&
-                                    x.ScheduleDetail.MatchNumber != matchNumberParam).AsEnumerable()
+                                    x.ScheduleDetail.MatchNumber != matchNumberParam &&
+                                    x.RALVIDOREventId == systemRepository.CurrentlyActiveRALVIDOREventId).AsEnumerable()
                         .GroupBy(x => x.RALVIDORScheduleDetailId)
                         .Select(y => y.OrderByDescending(x => x.PlayNumber).FirstOrDefault())
                         .Max(x => x.RedScore > x.BlueScore ? x.RedScore : x.BlueScore);
@@ -446,7 +447,7 @@ namespace RALVIDOR.DataRepository
                     // Returns the latest play of the match, and its schedule detail and station
                     // statuses are loaded with it. First throws when nothing matches, and that
                     // case is logged and returns null rather than raising.
-                    returnValue = ctx.Matches.Include(x => x.ScheduleDetail).Include(x => x.StationStatuses).Where(x => x.ScheduleDetail.TournamentLevel == levelParam && x.ScheduleDetail.MatchNumber == matchNumberParam).OrderByDescending(x => x.PlayNumber).First();
+                    returnValue = ctx.Matches.Include(x => x.ScheduleDetail).Include(x => x.StationStatuses).Where(x => x.RALVIDOREventId == systemRepository.CurrentlyActiveRALVIDOREventId && x.ScheduleDetail.TournamentLevel == levelParam && x.ScheduleDetail.MatchNumber == matchNumberParam).OrderByDescending(x => x.PlayNumber).First();
                 }
             }
             catch (Exception ex)
