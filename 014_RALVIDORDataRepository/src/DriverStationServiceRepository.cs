@@ -157,9 +157,11 @@ namespace RALVIDOR.DataRepository
                             eventContext.SaveChanges();
                             transaction.Commit();
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
                             transaction.Rollback();
+                            logger.LogError(ex, "Error saving match station logs");
+                            throw;
                         }
                     }
 
