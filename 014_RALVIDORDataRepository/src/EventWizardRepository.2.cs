@@ -64,14 +64,14 @@ namespace RALVIDOR.DataRepository
         }
 
         /// <summary>
-        /// Sets IsActive to false on every active participant row the context returns; rows stay in
+        /// Sets IsActive to false on every active participant row of the currently active event; rows stay in
         /// place, so each team can be switched back on later.
         /// </summary>
         public void ClearEventParticipants()
         {
             using (IFRCDbEventContext _localEventContext = eventContextFactory())
             {
-                foreach (var x in _localEventContext.EventParticipants.Where(x => x.IsActive == true))
+                foreach (var x in _localEventContext.EventParticipants.Where(x => x.RALVIDOREventId == systemRepository.CurrentlyActiveRALVIDOREventId && x.IsActive == true))
                 {
                     x.IsActive = false;                    
                     x.ModifiedBy = "EventWizardRepo ClearEventParticipants";
