@@ -127,8 +127,8 @@ namespace RALVIDOR.DataRepository
         {
             using (var dbContext = eventContextFactory())
             {
-                // Unlike OneOrMoreMatchesPlayed, this has no event filter, so matches from any
-                // event at this tournament level count. Both bounds are inclusive; for example 3
+                // Like OneOrMoreMatchesPlayed, only matches of the currently active event at this
+                // tournament level count. Both bounds are inclusive; for example 3
                 // and 5 checks matches 3, 4 and 5.
                 return dbContext
                     .Matches
@@ -136,6 +136,7 @@ namespace RALVIDOR.DataRepository
                         m => m.RALVIDORScheduleDetailId,
                         sd => sd.RALVIDORScheduleDetailId,
                         (m, sd) => new { m, sd })
+                    .Where(h => h.sd.RALVIDOREventId == systemRepository.CurrentlyActiveRALVIDOREventId)
                     .Where(h => h.sd.TournamentLevel == tourneyLevelParam)
                     .Where(h => h.sd.MatchNumber >= inclusiveLower)
                     .Where(h => h.sd.MatchNumber <= inclusiveUpper)
