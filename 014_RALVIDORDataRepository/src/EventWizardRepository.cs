@@ -124,8 +124,9 @@ namespace RALVIDOR.DataRepository
                     }
                     catch (Exception ex)
                     {
-                        logger.LogError("Error updating event participants", ex);
+                        logger.LogError(ex, "Error updating event participants");
                         transaction.Rollback();
+                        throw;
                     }
                 }
             }
