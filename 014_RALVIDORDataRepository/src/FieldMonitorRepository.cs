@@ -400,6 +400,8 @@ namespace RALVIDOR.DataRepository
                     if (results.Count > 320)
                     {
                         var remove = results.Count - 320;
+                        foreach (var removedView in results.Take(remove))
+                            removedView.Dispose();
                         results.RemoveRange(0, remove);
                     }
                 }
