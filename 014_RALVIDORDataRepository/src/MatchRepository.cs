@@ -800,6 +800,7 @@ namespace RALVIDOR.DataRepository
                     {
                         logger.LogError("Error on match update", x);
                         transaction.Rollback();
+                        throw;
                     }
                     finally
                     {
@@ -884,6 +885,7 @@ namespace RALVIDOR.DataRepository
                     {
                         logger.LogError("Error on match review update", x);
                         transaction.Rollback();
+                        throw;
                     }
                     finally
                     {
