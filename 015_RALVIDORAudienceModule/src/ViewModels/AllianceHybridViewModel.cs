@@ -382,7 +382,7 @@ namespace RALVIDOR.Audience.Module.ViewModels
 
                 // This runs even when value is null, so a null change just recomputes the
                 // available teams from current state. It needs at least one alliance and one team.
-                if (Teams != null && OrderedAlliances.Count() >= 1 && Teams.Count >= 1)
+                if (Teams != null && OrderedAlliances != null && OrderedAlliances.Count() >= 1 && Teams.Count >= 1)
                 {
                     // Every team in any slot of any alliance, including the alternate, counts as
                     // taken.
