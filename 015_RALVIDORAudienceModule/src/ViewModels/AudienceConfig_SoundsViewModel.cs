@@ -46,9 +46,15 @@ namespace RALVIDOR.Audience.Module.ViewModels
         public SoundInfoEnums SoundSelector
         {
             get { return _soundSelector; }
-            // Changing the selection does not re-query CanPlaySound, so button state may lag until
-            // the command re-evaluates.
-            set { SetProperty(ref _soundSelector, value); }
+            // Changing the selection re-queries CanPlaySound, so button state follows the selection.
+            set
+            {
+                if (SetProperty(ref _soundSelector, value))
+                {
+                    ((DelegateCommand<object>)PlaySoundCommand).RaiseCanExecuteChanged();
+                    ((DelegateCommand<object>)PlaySoundLoopingCommand).RaiseCanExecuteChanged();
+                }
+            }
         }
 
         public Dictionary<SoundInfoEnums, string> PossibleSoundChoices
