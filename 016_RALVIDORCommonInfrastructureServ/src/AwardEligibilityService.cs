@@ -286,7 +286,8 @@ namespace RALVIDOR.Common.Infrastructure.Services
             {
                 // Comparisons with a null rookie year are false in C#, so a team with no rookie
                 // year falls through and is treated as eligible.
-                if (teamRookieYear < currentSeasonYear - 1 && teamNumber > seasonStartingRookieNumber)
+                if ((teamRookieYear < currentSeasonYear - 1 && teamNumber > seasonStartingRookieNumber)
+                    || (teamRookieYear == currentSeasonYear && teamNumber < seasonStartingRookieNumber))
                 {
                     message = "Rule 5: Team is a rookie, but with veteran classification";
                     return false;
