@@ -68,7 +68,7 @@ namespace RALVIDOR.Common.Infrastructure.Services
         {
             List<Tuple<Guid, int>> winnerIds = new List<Tuple<Guid, int>>();
 
-            foreach (string id in winnerString.Split(DELIMITER_NOMINEE))
+            foreach (string id in winnerString.Split(new[] { DELIMITER_NOMINEE }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] fields = id.Split(DELIMITER_FIELDS);
                 Tuple<Guid, int> guidInt = new Tuple<Guid, int>(Guid.Parse(fields[0]), Int32.Parse(fields[1]));
