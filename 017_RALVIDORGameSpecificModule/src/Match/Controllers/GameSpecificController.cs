@@ -416,6 +416,13 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 
             logger.LogDebug("recalcRanksWorker_RunWorkerCompleted");
 
+            if (args.Error != null)
+            {
+                logger.LogError("Error recalculating rankings", args.Error);
+                messageBoxService.ShowWarning("Could not recalculate rankings.", MessageBoxButton.OK);
+                return;
+            }
+
             if ((int)args.Result == 1)
             {
                 messageBoxService.ShowSuccess("Rankings Recalculated", "The recalculation of Qualification rankings is complete.");
@@ -710,8 +717,11 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
             }
             // This runs in every match state, outside the state filter, so the vault counts on the
             // details tab follow the field even while the scoring view ignores the same message.
-            // It expects RedAllianceSpecificDetailsViewModel to be set already.
-            UpdateVaultDetailTabElement((AllianceSpecificDetailsViewModel)RedAllianceSpecificDetailsViewModel, AllianceType.Red, param, logger);
+            // It is skipped until RedAllianceSpecificDetailsViewModel has been set.
+            if (RedAllianceSpecificDetailsViewModel != null)
+            {
+                UpdateVaultDetailTabElement((AllianceSpecificDetailsViewModel)RedAllianceSpecificDetailsViewModel, AllianceType.Red, param, logger);
+            }
         }
 
         void BlueScoringElementChanged(ScoringElementChangedData param)
@@ -730,9 +740,12 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
             {
                 logger.LogTrace("BlueScoringElementChanged discarded {0}", MatchController.MatchState);
             }
-            // As on the red side, the vault details update in every match state and expect
-            // BlueAllianceSpecificDetailsViewModel to exist.
-            UpdateVaultDetailTabElement((AllianceSpecificDetailsViewModel)BlueAllianceSpecificDetailsViewModel, AllianceType.Blue, param, logger);
+            // As on the red side, the vault details update in every match state once
+            // BlueAllianceSpecificDetailsViewModel exists.
+            if (BlueAllianceSpecificDetailsViewModel != null)
+            {
+                UpdateVaultDetailTabElement((AllianceSpecificDetailsViewModel)BlueAllianceSpecificDetailsViewModel, AllianceType.Blue, param, logger);
+            }
         }
 
         /// <summary>
@@ -778,7 +791,10 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 
         void ScaleSwitchElementChanged(ScaleSwitchElementChanged_GameSpecific param)
         {
-            UpdateScaleSwitchDetailTabElement((GameSpecificDetailsViewModel)GameSpecificDetailsViewModel, param, logger);
+            if (GameSpecificDetailsViewModel != null)
+            {
+                UpdateScaleSwitchDetailTabElement((GameSpecificDetailsViewModel)GameSpecificDetailsViewModel, param, logger);
+            }
         }
 
         /// <summary>
