@@ -524,6 +524,12 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
             this.messageBoxService.ShowBusy(false);
             ((IShellView)System.Windows.Application.Current.MainWindow).ShowBusy = false;
             logger.LogTrace("recalcRanksWorker_RunWorkerCompleted");
+            if (args.Error != null)
+            {
+                logger.LogError(args.Error, "Error recalculating rankings");
+                this.messageBoxService.ShowWarning("Could not recalculate rankings because an error occurred.", System.Windows.MessageBoxButton.OK);
+                return;
+            }
             // The cast to int assumes the worker set e.Result to one of the codes above.
             var argsResult = (int)args.Result;
             if (argsResult == 1)//success
