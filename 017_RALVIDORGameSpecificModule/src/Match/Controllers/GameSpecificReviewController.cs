@@ -619,6 +619,10 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 
             ((IShellView)(Application.Current.MainWindow)).ShowBusy = false;
             messageBox.ShowBusy(false);
+            if (e.Error != null)
+            {
+                messageBoxService.ShowError("Could not save Match edit!", e.Error);
+            }
 
             // Closes the edit modal and disposes its child scope. The next edit therefore resolves
             // fresh views and view models.
@@ -997,8 +1001,8 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                 };
             }
             // The cloned history assigned here is replaced by outputList at the end of this
-            // method. The list the editor ends up with holds the original records, not these
-            // clones.
+            // method. The list the editor ends up with holds these clones, not the original
+            // records.
             this.gameScoringReviewViewModel.Scores =
                 item.Scores.Select(x => Clone(x)).ToList(); // keep a copy of the score history since we are going to modify it when the user edits the score
 
@@ -1007,7 +1011,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
             // Entries are walked newest first, so the cargo thresholds copied below come from the
             // most recent score record. If either alliance scoring view model is still null, no
             // thresholds are set, and each later record gets the same check instead.
-            foreach(var sr in item.Scores.OrderByDescending(x => x.Timestamp))
+            foreach(var sr in this.gameScoringReviewViewModel.Scores.OrderByDescending(x => x.Timestamp))
             {
                 if (alreadyFoundLatestSummary == false)
                 {
@@ -1020,9 +1024,8 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                     }
                 }
                 // Converts each history entry's timestamp to local time in place for display. The
-                // entries are the ones on the selected item, not the clones made just above. Save
-                // appends a record stamped with DateTime.UtcNow, so history shown after a save
-                // mixes local and UTC times.
+                // entries are the clones made just above, so the records on the selected item
+                // keep their stored UTC times.
                 sr.Timestamp = sr.Timestamp.ToLocalTime();
                 outputList.Add(sr);
             }
