@@ -207,6 +207,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
                 if (result == MessageBoxResult.Yes)
                 {
                     controller.GameController.SaveEditMatch();
+                    return;
                 }
                 else
                 {
