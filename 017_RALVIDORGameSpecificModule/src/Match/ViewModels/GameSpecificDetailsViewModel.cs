@@ -80,7 +80,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         public int QuintetThreshold { get => quintetThreshold; set => SetProperty(ref quintetThreshold, value); }
         public int CargoBonusThresholdShort { get => cargoBonusThresholdShort; set => SetProperty(ref cargoBonusThresholdShort, value); }
         public int CargoBonusThresholdLong { get => cargoBonusThresholdLong; set => SetProperty(ref cargoBonusThresholdLong, value); }
-        public HubCargoCounts CargoMiscounts { get => new HubCargoCounts(); set => SetProperty(ref cargoMiscounts, value); }
+        public HubCargoCounts CargoMiscounts { get => cargoMiscounts; set => SetProperty(ref cargoMiscounts, value); }
         private void RaiseCanExecuteChanged()
         {
         }
@@ -88,7 +88,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         /* Cargo Miscount Properties */
         public bool LowerHubAnyMiscounts { get => lower_anyMiscounts; set => SetProperty(ref lower_anyMiscounts, value); }
         public bool UpperHubAnyMiscounts { get => upper_anyMiscounts; set => SetProperty(ref upper_anyMiscounts, value); }
-        public HubCargoCounts RawTotalCargoCounts { get => new HubCargoCounts(); set => SetProperty(ref rawTotalCargoCounts, value); }
+        public HubCargoCounts RawTotalCargoCounts { get => rawTotalCargoCounts; set => SetProperty(ref rawTotalCargoCounts, value); }
 
         /// <summary>
         /// This is always true in this class.
