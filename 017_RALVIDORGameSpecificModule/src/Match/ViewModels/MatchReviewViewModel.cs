@@ -49,7 +49,11 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             get { return selectedItem; }
             // SelectedItem is bound on its own, separate from SelectedIndex. Posting reads
             // SelectedItem while showing a log reads CurrentResults[SelectedIndex].
-            set { this.SetProperty(ref selectedItem, value); }
+            set
+            {
+                this.SetProperty(ref selectedItem, value);
+                postResultCommand.RaiseCanExecuteChanged();
+            }
         }
 
 
@@ -68,9 +72,8 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             matchReviewController = matchReviewControllerParam;
 
             editMatchCommand = new DelegateCommand(OnEditMatchCommand, CanEditMatchCommand);
-            // Posting shares the edit check, so both depend only on the game controller and not on
-            // whether a row is selected.
-            postResultCommand = new DelegateCommand(OnPostResultCommand, CanEditMatchCommand);
+            // Posting shares the edit check and also requires a selected row.
+            postResultCommand = new DelegateCommand(OnPostResultCommand, CanPostResultCommand);
 
             showLogCommand = new DelegateCommand<Tuple<AllianceType, StationType>>(OnShowLogCommand, CanShowLogCommand);
         }
@@ -104,6 +107,11 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
         private bool CanEditMatchCommand()
         {
             return matchReviewController.GameController.CanEditMatch();
+        }
+
+        private bool CanPostResultCommand()
+        {
+            return SelectedItem != null && CanEditMatchCommand();
         }
 
         private void OnShowLogCommand(Tuple<AllianceType, StationType> param)
