@@ -1105,6 +1105,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                                     // The three header bytes have already been read at this point.
                                     if (mStreamSection.Length - mStreamSection.Position < sectionLength - 1)
                                     {
+                                        mStreamSection.Seek(-TCPTAG_MINBYTES, SeekOrigin.Current);
                                         break;
                                     }
                                     byte[] sectionData = null;
@@ -1152,7 +1153,27 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                                                 idleCount = 0;
                                                 break;
                                             case TCPDSTags.TeamNumber:
-                                                ProcessTagTeamNumber((TCPTagTeamNumber)tag, clientParam);
+                                                {
+                                                    // The lock is taken with a timeout and gives up on cancellation,
+                                                    // because the DriverStations setter holds lockObject while it
+                                                    // waits for the sessions to end.
+                                                    bool teamEntered = false;
+                                                    while (teamEntered == false && tokenParam.IsCancellationRequested == false)
+                                                    {
+                                                        if (Monitor.TryEnter(this.lockObject, 100) == true)
+                                                        {
+                                                            teamEntered = true;
+                                                            try
+                                                            {
+                                                                ProcessTagTeamNumber((TCPTagTeamNumber)tag, clientParam);
+                                                            }
+                                                            finally
+                                                            {
+                                                                Monitor.Exit(this.lockObject);
+                                                            }
+                                                        }
+                                                    }
+                                                }
                                                 break;
                                             case TCPDSTags.ChallengeResponse:
                                                 ProcessTagChallengeResponse((TCPTagChallengeResponse)tag, clientParam);
