@@ -4,10 +4,10 @@ using System.Runtime.Serialization;
 namespace RALVIDOR.Base.ApiResources.FTAModels
 {
 	/// <summary>
-	/// The empty contract name leaves the serializer to choose the element name.
+	/// The contract name defaults to the class name.
 	/// </summary>
 	[Serializable]
-	[DataContract(Name = "", Namespace = "")]
+	[DataContract(Namespace = "")]
 	[KnownType(typeof(NoteCreatedUpdatedModel))]
 	public class NoteCreatedUpdatedModel
 	{
