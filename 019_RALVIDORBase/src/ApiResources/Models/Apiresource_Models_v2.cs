@@ -38,10 +38,11 @@ namespace RALVIDOR.Base.ApiResources.Models
     }
 
     /// <summary>
-    /// There is no DataContract here, yet the base class has one. For the members to serialize,
+    /// The base class has a DataContract, so this type carries its own as well. For the members to serialize,
     /// this type needs its own DataContract attribute, and the base contract's members stay in the
     /// output under the base's ordering.
     /// </summary>
+    [DataContract(Namespace = "")]
     [Serializable]
     public class MatchResultModel_Version2_Full : MatchResultModel_Version2 {
            /// <summary>
@@ -230,8 +231,9 @@ namespace RALVIDOR.Base.ApiResources.Models
 
     /// <summary>
     /// This subclass follows the same pattern as MatchResultModel_Version2_Full: it adds VideoUrl
-    /// only for the Full variant and has no DataContract of its own.
+    /// only for the Full variant and has a DataContract of its own.
     /// </summary>
+    [DataContract(Namespace = "")]
     [Serializable]
     public class ScheduleHybridModel_Version2_Full : ScheduleHybridModel_Version2 {
            [DataMember]
