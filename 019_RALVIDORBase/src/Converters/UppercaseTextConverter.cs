@@ -29,7 +29,7 @@ namespace RALVIDOR.Base.Converters
                 return string.Format(parameter as string, value).ToUpper();
 
             else
-                return value.ToString().ToUpper();
+                return (value ?? string.Empty).ToString().ToUpper();
         }
 
         /// <summary>
