@@ -10,7 +10,7 @@ namespace RALVIDOR.Common.Contract.Apps.FTA.Tables
     /// A break placed in a day's schedule after the given match number. It belongs to a day through
     /// RALVIDORScheduleParameterDayId.
     /// </summary>
-    [SyncEntityType(TableGlobalName = "dbo.ScheduleParameterBreak", TableLocalName = "ScheduleParameterBreak", KeyFields = "RALVIDORScheduleParameterDayId")]
+    [SyncEntityType(TableGlobalName = "dbo.ScheduleParameterBreak", TableLocalName = "ScheduleParameterBreak", KeyFields = "RALVIDORScheduleParameterDayId,AfterMatchNumber")]
     public class ScheduleParameterBreak : OfflineEntityBase
     {
         #region Column Mapping
