@@ -9,7 +9,7 @@ namespace RALVIDOR.Common.Contract.Apps.FTA.Tables
     /// <summary>
     /// A cycle time adjustment applied from AfterMatchNumber within one schedule day.
     /// </summary>
-    [SyncEntityType(TableGlobalName = "dbo.ScheduleParameterCycle", TableLocalName = "ScheduleParameterCycle", KeyFields = "RALVIDORScheduleParameterDayId")]
+    [SyncEntityType(TableGlobalName = "dbo.ScheduleParameterCycle", TableLocalName = "ScheduleParameterCycle", KeyFields = "RALVIDORScheduleParameterDayId,AfterMatchNumber")]
     public class ScheduleParameterCycle : OfflineEntityBase
     {
         #region Column Mapping
