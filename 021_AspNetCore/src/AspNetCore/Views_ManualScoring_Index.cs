@@ -39,12 +39,12 @@ namespace AspNetCore
 		$(""#addRedCargoSpinner"").hide();
 		$(""#addBlueCargoSpinner"").hide();
 		$(""#exitType"").val(""XX"");
-		$(""#addCargo"").attr('disabled', true);
+		$(""#addRedCargo, #addBlueCargo"").attr('disabled', true);
 
 		$(""#exitType"").change(function() {
 			if ($(this).find("":selected"").val() !== ""XX"") {
 				$(this).attr('disabled', true);
-				$(""#addCargo"").attr('disabled', false);
+				$(""#addRedCargo, #addBlueCargo"").attr('disabled', false);
 			}
 		});
 
