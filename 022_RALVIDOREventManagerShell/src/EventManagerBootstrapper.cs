@@ -213,7 +213,7 @@ namespace RALVIDOR.EventManager.Shell
             }
             catch (Exception)
             {
-
+                throw;
             }
             return new Shell();
         }
