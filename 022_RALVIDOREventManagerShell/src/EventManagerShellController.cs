@@ -1213,8 +1213,10 @@ namespace RALVIDOR.EventManager.Shell
         ReportsAvailable = true;
 
         // During a running match only one of MatchTestAvailable and MatchPlayAvailable is set to
-        // true. The other keeps whatever value it had from the previous state. Item2 is compared
+        // true. The other is set to false. Item2 is compared
         // with the field type's test match number to choose which one.
+        MatchPlayAvailable = false;
+        MatchTestAvailable = false;
         Tuple<TournamentLevel, int, int> currentMatchTestNbr = eventService(settingsService.FieldType, primaryFieldUri).GetCurrentMatchAndPlayNumber(settingsService.FieldType);
         if(currentMatchTestNbr.Item2 == RALVIDORStaticValues.GetTestMatchNumber(settingsService.FieldType))
           MatchTestAvailable = true;
