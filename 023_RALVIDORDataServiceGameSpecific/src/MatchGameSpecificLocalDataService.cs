@@ -296,7 +296,7 @@ namespace RALVIDOR.DataService.GameSpecific
                 {
                     // Without a series winner, the next-level slot is cleared and the start times
                     // are set again on the series' unplayed matches.
-                    DoAdvanceAllianceFromTournamentLevel(sublevelParam, allianceNumberTeamB.Value, true);
+                    DoAdvanceAllianceFromTournamentLevel(sublevelParam, allianceNumberTeamA.Value, true);
                 }
                 
                 ScheduleDetail[] playoffSds = matchRepository.GetPlayoffScheduleDetailWhereStartTimeIsNull();
