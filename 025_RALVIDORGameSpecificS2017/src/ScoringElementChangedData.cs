@@ -7,6 +7,7 @@ namespace RALVIDOR.GameSpecific.S2017
     /// Member names follow the same P1 style as ScoreChangedData, but the letters map to different
     /// fields here, so the two contracts must not be matched by name.
     /// </summary>
+    [DataContract]
     public class ScoringElementChangedData
     {
         /// <summary>
