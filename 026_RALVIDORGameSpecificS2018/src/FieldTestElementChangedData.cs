@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 
 namespace RALVIDOR.GameSpecific.S2018
 {
+    [DataContract]
     public class FieldTestElementChangedData
     {
         /// <summary>
