@@ -10,6 +10,7 @@ namespace RALVIDOR.GameSpecific.S2018
     /// <summary>
     /// One powerup use by an alliance, relayed through the hub's PowerupPlayed call.
     /// </summary>
+    [DataContract]
     public class PowerupPlayed
     {
         [DataMember(Name = "P1")]
