@@ -7,6 +7,7 @@ namespace RALVIDOR.GameSpecific.S2018
     /// Serialized with short names P1 to PAB; the names, not the property names, are the wire
     /// contract.
     /// </summary>
+    [DataContract]
     public class ScoringElementChangedData
     {
         /// <summary>
