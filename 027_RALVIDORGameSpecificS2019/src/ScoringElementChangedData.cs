@@ -6,6 +6,7 @@ namespace RALVIDOR.GameSpecific.S2019
     /// <summary>
     /// Game specific piece of post match data to honor all possible data that's possible to score.
     /// </summary>
+    [DataContract]
     public class ScoringElementChangedData
     {
         /// <summary>
