@@ -45,7 +45,7 @@ namespace RALVIDOR.GameSpecific.S2021.AtHome
                 IncludedRegions = new List<AwardRegionIncludesTypes>
                 {
                     AwardRegionIncludesTypes.Afghanistan,  AwardRegionIncludesTypes.Croatia, AwardRegionIncludesTypes.Germany, AwardRegionIncludesTypes.France,
-                    AwardRegionIncludesTypes.India, AwardRegionIncludesTypes.Libya, AwardRegionIncludesTypes.Lesotho,
+                    AwardRegionIncludesTypes.India, AwardRegionIncludesTypes.Kazakhstan, AwardRegionIncludesTypes.Libya, AwardRegionIncludesTypes.Lesotho,
                     AwardRegionIncludesTypes.Netherlands, AwardRegionIncludesTypes.Norway, AwardRegionIncludesTypes.Poland, AwardRegionIncludesTypes.SouthAfrica,
                     AwardRegionIncludesTypes.Ukraine, AwardRegionIncludesTypes.UnitedKingdom
                 }
