@@ -8,6 +8,7 @@ namespace RALVIDOR.GameSpecific.S2021
     /// a property can be renamed freely but changing a Name breaks any reader that expects it.
     /// Names run P1–P9, PA–PZ, then QA, and each must stay unique.
     /// </summary>
+    [DataContract]
     public class ScoringElementChangedData
     {
         #region Properties and Fields
