@@ -194,7 +194,7 @@ namespace RALVIDOR.SyncService.Base.Processors
             }
             catch (Exception e)
             {
-                logger.LogError(string.Format("Worker role failed to apply batches for upload job:{0}", SyncServiceInfo.JobId.ToString()), e);
+                logger.LogError(e, "Worker role failed to apply batches for upload job:{0}", SyncServiceInfo.JobId.ToString());
 
                 syncStorage.SetStatus(SyncServiceInfo.JobId, SyncJobStatus.Failed);
             }
