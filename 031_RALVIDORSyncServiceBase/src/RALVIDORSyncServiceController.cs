@@ -117,8 +117,8 @@ namespace RALVIDOR.SyncService.Base
                 jobId = syncStorage.CreateContainer(serverScopePrefix, scopeName, authToken);
                 result = Ok(jobId);
 
-                logger.LogInformation("BeginSession - sync session job:{0} started for scope:{1} {2} from {3}",
-                    jobId, serverScopePrefix, scopeName, authToken);
+                logger.LogInformation("BeginSession - sync session job:{0} started for scope:{1} {2}",
+                    jobId, serverScopePrefix, scopeName);
             }
             catch (Exception e)
             {
