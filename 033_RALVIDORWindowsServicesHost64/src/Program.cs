@@ -40,9 +40,9 @@ namespace RALVIDOR.WindowsServices.Host64
                 using (var scope = rootcontainer.BeginLifetimeScope())
                 {
                     scope.Resolve<ILoggerFactory>().AddNLog();
-                    // Relative file name; it is loaded before the current directory is set below,
-                    // so the working directory here must already be the exe's directory.
-                    NLog.LogManager.LoadConfiguration("RALVIDOR.WindowsServices.Host64.exe.nlog");
+                    // Loaded from the exe's directory, since this runs before the current directory
+                    // is set below.
+                    NLog.LogManager.LoadConfiguration(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "RALVIDOR.WindowsServices.Host64.exe.nlog"));
 
                 }
                 var logger = rootcontainer.Resolve<ILogger<string>>();
