@@ -50,22 +50,24 @@ namespace RALVIDOR.WindowsServices.Host64
                 .SelectMany(
                     runtime => runtime.Elements(XName.Get("assemblyBinding", "urn:schemas-microsoft-com:asm.v1")),
                     (runtime, assemblyBinding) => new { runtime, assemblyBinding = assemblyBinding })
-                .Where(c => (string)c.assemblyBinding
-                    .Element(XName.Get("dependentAssembly", "urn:schemas-microsoft-com:asm.v1"))
+                .SelectMany(c => c.assemblyBinding.Elements(XName.Get("dependentAssembly", "urn:schemas-microsoft-com:asm.v1")))
+                .Where(d => (string)d
                     .Element(XName.Get("assemblyIdentity", "urn:schemas-microsoft-com:asm.v1"))
                     .Attribute("name") == "Autofac")
-                .Select(c => c.assemblyBinding)
                 .FirstOrDefault();
 
                 if (dependentAssembly != null)
                 {
-                    assemblyFullName.Version = new Version(dependentAssembly
-                        .Element(XName.Get("dependentAssembly", "urn:schemas-microsoft-com:asm.v1"))
+                    var newVersion = new Version(dependentAssembly
                         .Element(XName.Get("bindingRedirect", "urn:schemas-microsoft-com:asm.v1"))
                         .Attribute("newVersion").Value);
-                }
 
-                assembly = Assembly.Load(assemblyFullName);
+                    if (newVersion != assemblyFullName.Version)
+                    {
+                        assemblyFullName.Version = newVersion;
+                        assembly = Assembly.Load(assemblyFullName);
+                    }
+                }
             }
 
             return assembly;
