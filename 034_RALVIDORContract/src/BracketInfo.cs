@@ -766,9 +766,8 @@ namespace RALVIDOR.Contract {
         }
 
         /// <summary>
-        /// The final's setters save the old value and notify under the key strings written in each
-        /// call, not under the property name. Anything listening for these changes must use the
-        /// same strings.
+        /// The final's setters save the old value and notify under the property name, like the
+        /// other rounds. Anything listening for these changes must use the same strings.
         /// </summary>
         [DataMember()]
 		public int FinalRed1
@@ -784,9 +783,9 @@ namespace RALVIDOR.Contract {
 					this.SendPropertyChanging();
 					// This key is also used for the notification two lines below; both must change
 					// together.
-					this.SaveOriginalValue("Final1Red1", _finalRed1);
+					this.SaveOriginalValue("FinalRed1", _finalRed1);
                     _finalRed1 = value;
-                    this.SendPropertyChanged("Final1Red1");
+                    this.SendPropertyChanged("FinalRed1");
                 } 
             }
         }
@@ -803,9 +802,9 @@ namespace RALVIDOR.Contract {
                 if (_finalRed2 != value)
                 {
 					this.SendPropertyChanging();
-					this.SaveOriginalValue("Final1Red2", _finalRed2);
+					this.SaveOriginalValue("FinalRed2", _finalRed2);
                     _finalRed2 = value;
-                    this.SendPropertyChanged("Final1Red2");
+                    this.SendPropertyChanged("FinalRed2");
                 }
             }
         }
@@ -822,9 +821,9 @@ namespace RALVIDOR.Contract {
                 if (_finalRed3 != value)
                 {
 					this.SendPropertyChanging();
-					this.SaveOriginalValue("Final1Red3", _finalRed3);
+					this.SaveOriginalValue("FinalRed3", _finalRed3);
                     _finalRed3 = value;
-                    this.SendPropertyChanged("Final1Red3");
+                    this.SendPropertyChanged("FinalRed3");
                 } 
             }
         }
@@ -841,9 +840,9 @@ namespace RALVIDOR.Contract {
                 if (_finalBlue1 != value)
                 {
 					this.SendPropertyChanging();
-					this.SaveOriginalValue("Final1Blue1", _finalBlue1);
+					this.SaveOriginalValue("FinalBlue1", _finalBlue1);
                     _finalBlue1 = value;
-                    this.SendPropertyChanged("Final1Blue1");
+                    this.SendPropertyChanged("FinalBlue1");
                 } 
             }
         }
@@ -860,9 +859,9 @@ namespace RALVIDOR.Contract {
                 if (_finalBlue2 != value)
                 {
 					this.SendPropertyChanging();
-					this.SaveOriginalValue("Final1Blue2", _finalBlue2);
+					this.SaveOriginalValue("FinalBlue2", _finalBlue2);
                     _finalBlue2 = value;
-                    this.SendPropertyChanged("Final1Blue2");
+                    this.SendPropertyChanged("FinalBlue2");
                 } 
             }
         }
@@ -879,9 +878,9 @@ namespace RALVIDOR.Contract {
                 if (_finalBlue3 != value)
                 {
 					this.SendPropertyChanging();
-					this.SaveOriginalValue("Final1Blue3", _finalBlue3);
+					this.SaveOriginalValue("FinalBlue3", _finalBlue3);
                     _finalBlue3 = value;
-                    this.SendPropertyChanged("Final1Blue3");
+                    this.SendPropertyChanged("FinalBlue3");
                 } 
             }
         }
