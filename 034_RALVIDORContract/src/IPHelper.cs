@@ -56,7 +56,12 @@ namespace RALVIDOR.Contract
         {
             // The second and third octets hold the team number; the last octet is the device.
             byte[] ipBytes = addressParam.GetAddressBytes();
-            int calculatedTeamNumber = (ipBytes[1] * 100) + ipBytes[2];
+            int secondOctet = ipBytes[1];
+            int thirdOctet = ipBytes[2];
+            int leadingDigit = 0;
+            if (secondOctet > 99) { secondOctet -= 100; leadingDigit += 2; }
+            if (thirdOctet > 99) { thirdOctet -= 100; leadingDigit += 1; }
+            int calculatedTeamNumber = (leadingDigit * 10000) + (secondOctet * 100) + thirdOctet;
             return calculatedTeamNumber;
         }
     }
