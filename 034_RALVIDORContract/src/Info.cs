@@ -51,6 +51,7 @@ namespace RALVIDOR.Contract
                     SendPropertyChanging();
                     _modified = value;
                     SendPropertyChanged("Modified");
+                    _modified = value;
                 }
             }
         }
@@ -111,6 +112,7 @@ namespace RALVIDOR.Contract
                     SendPropertyChanging();
                     _dirty = value;
                     SendPropertyChanged("IsDirty");
+                    _dirty = value;
                 }
             }
         }
@@ -286,12 +288,15 @@ namespace RALVIDOR.Contract
         /// <param name="propertyName">The name of the property that the event is being raised for</param>
         protected virtual void SendPropertyChanged(String propertyName)
         {
-            // Skipped during deserialization so received records don't look edited. Otherwise
-            // every change marks the record dirty and stamps Modified with local time.
+            // Skipped during deserialization so received records don't look edited. Otherwise,
+            // outside Restore, every change marks the record dirty and stamps Modified with local time.
             if (!_deserializing)
             {
-                MarkDirty();
-                _modified = DateTime.Now;
+                if (!_ignoreSaveOriginalValue)
+                {
+                    MarkDirty();
+                    _modified = DateTime.Now;
+                }
                 if ((evPropertyChanged != null))
                 {
                     evPropertyChanged(this, new PropertyChangedEventArgs(propertyName));
