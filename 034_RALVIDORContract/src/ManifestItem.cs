@@ -54,7 +54,7 @@ namespace RALVIDOR.Contract
             foreach (var dv in decryptVersion)
             {
                 var decryptVersionInt = int.Parse(dv);
-                var currVersionInt = int.Parse(currentVersion[versionCount]);
+                var currVersionInt = versionCount < currentVersion.Length ? int.Parse(currentVersion[versionCount]) : 0;
             
                 if(currVersionInt > decryptVersionInt)
                 {
@@ -66,6 +66,14 @@ namespace RALVIDOR.Contract
                 }
 
                 versionCount++;
+            }
+
+            for (; versionCount < currentVersion.Length; versionCount++)
+            {
+                if (int.Parse(currentVersion[versionCount]) > 0)
+                {
+                    return true;
+                }
             }
 
             return false;
