@@ -349,7 +349,7 @@ namespace RALVIDOR.Contract
                     SendPropertyChanging();
                     SaveOriginalValue("RedAllianceStation1", s);
                     if (s != null)
-                        s = value;
+                        _stations[_stations.IndexOf(s)] = value;
                     else
                     {
                         s = value;
@@ -376,7 +376,7 @@ namespace RALVIDOR.Contract
                     SendPropertyChanging();
                     SaveOriginalValue("RedAllianceStation2", s);
                     if (s != null)
-                        s = value;
+                        _stations[_stations.IndexOf(s)] = value;
                     else
                     {
                         s = value;
@@ -400,7 +400,7 @@ namespace RALVIDOR.Contract
                     SendPropertyChanging();
                     SaveOriginalValue("RedAllianceStation3", s);
                     if (s != null)
-                        s = value;
+                        _stations[_stations.IndexOf(s)] = value;
                     else
                     {
                         s = value;
@@ -452,7 +452,7 @@ namespace RALVIDOR.Contract
                     SendPropertyChanging();
                     SaveOriginalValue("BlueAllianceStation1", s);
                     if (s != null)
-                        s = value;
+                        _stations[_stations.IndexOf(s)] = value;
                     else
                     {
                         s = value;
@@ -476,7 +476,7 @@ namespace RALVIDOR.Contract
                     SendPropertyChanging();
                     SaveOriginalValue("BlueAllianceStation2", s);
                     if (s != null)
-                        s = value;
+                        _stations[_stations.IndexOf(s)] = value;
                     else
                     {
                         s = value;
@@ -500,7 +500,7 @@ namespace RALVIDOR.Contract
                     SendPropertyChanging();
                     SaveOriginalValue("BlueAllianceStation3", s);
                     if (s != null)
-                        s = value;
+                        _stations[_stations.IndexOf(s)] = value;
                     else
                     {
                         s = value;
