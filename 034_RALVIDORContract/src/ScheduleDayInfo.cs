@@ -25,6 +25,7 @@ namespace RALVIDOR.Contract
         ObservableCollection<TimeIncrementInfo> _timeIncrements;    //time increments (5 to 60 mins in 5 minute steps)
         private TimeIncrementInfo _selectedLunchLength;   //time increment currently selected.
         private string _description;
+        private bool _deserializing;        //true while the serializer restores members
 
         #region Member Properties 
 
@@ -142,7 +143,10 @@ namespace RALVIDOR.Contract
                     _lunchStart = value;
                     // Goes through the LunchEnd property, so LunchEnd raises its own events first.
                     // Example: start 12:00 with a length of 45 gives an end of 12:45.
-                    CalculateLunchEndTime();
+                    if (!_deserializing)
+                    {
+                        CalculateLunchEndTime();
+                    }
                     SendPropertyChanged("LunchStart");
                 }
             }
@@ -295,6 +299,19 @@ namespace RALVIDOR.Contract
         private void CalculateLunchEndTime()
         {
             LunchEnd = LunchStart.Add(new TimeSpan(0, LunchLengthInMinutes, 0));
+        }
+
+        [OnDeserializing]
+        private void OnDeserializingDay(StreamingContext context)
+        {
+            _deserializing = true;
+        }
+
+        [OnDeserialized]
+        private void OnDeserializedDay(StreamingContext context)
+        {
+            _deserializing = false;
+            _lunchLengthInMinutes = (int)(_lunchEnd - _lunchStart).TotalMinutes;
         }
         #endregion //Private Methods		
 
