@@ -144,6 +144,9 @@ namespace RALVIDOR.Contract
                     SaveOriginalValue("TeamId", _teamId);
                     _teamId = value;
                     SendPropertyChanged("TeamId");
+                    SendPropertyChanged("IsTeamIdWarning");
+                    SendPropertyChanged("IsRobotIPWarning");
+                    SendPropertyChanged("TeamReady");
                     SendPropertyChanged("RobotIP");
                     SendPropertyChanged("DSIP");
                 }
@@ -388,6 +391,7 @@ namespace RALVIDOR.Contract
                     //always disable team when estopped
                     IsEnabled = false;
                     SendPropertyChanged("IsEStopped");
+                    SendPropertyChanged("TeamReady");
                 }
             }
         }
@@ -438,7 +442,7 @@ namespace RALVIDOR.Contract
                 if (RobotMAC == null)
                     return false;
 
-                if (DSToRALVIDORStatus.RobotMAC.Equals(RobotMAC))
+                if (RobotMAC.Equals(DSToRALVIDORStatus.RobotMAC))
                     return false;
 
                 return true;
@@ -597,6 +601,7 @@ namespace RALVIDOR.Contract
             if (e.PropertyName.Equals("TeamId"))
             {
                 SendPropertyChanged("IsTeamIdWarning");
+                SendPropertyChanged("TeamReady");
                 SendPropertyChanged("RobotIP");
                 SendPropertyChanged("DSIP");
             }
