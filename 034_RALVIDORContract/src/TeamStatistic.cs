@@ -106,6 +106,7 @@ namespace RALVIDOR.Contract
                 }
                 return result;
             }
+            private set { }
         }
 
         [DataMember]
@@ -120,6 +121,7 @@ namespace RALVIDOR.Contract
                 }
                 return result;
             }
+            private set { }
         }
 
         [DataMember]
@@ -144,12 +146,14 @@ namespace RALVIDOR.Contract
         public int AllianceCount
         {
             get { return _alliance.Count; }
+            private set { }
         }
 
         [DataMember]
         public int OpponentCount
         {
             get { return _opponent.Count; }
+            private set { }
         }
 
         /// <summary>
