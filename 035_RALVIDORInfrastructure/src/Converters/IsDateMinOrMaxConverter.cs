@@ -20,7 +20,10 @@ namespace RALVIDOR.Infrastructure.Converters
                 DateTime dtValue = new DateTime();
                 // The parse result is ignored: unparseable text leaves dtValue at MinValue, so it
                 // counts as a match for MIN.
-                DateTime.TryParse(value.ToString(), out dtValue);
+                if (value is DateTime)
+                    dtValue = (DateTime)value;
+                else
+                    DateTime.TryParse(value.ToString(), out dtValue);
 
                 if (parameter == null)
                 {
