@@ -17,7 +17,7 @@ namespace RALVIDOR.Infrastructure.CustomControls
         /// Default null means no image is shown until one is set.
         /// </summary>
         public static readonly DependencyProperty SourceProperty =
-            DependencyProperty.Register("Image", typeof(System.Windows.Media.ImageSource), typeof(ImageCheckBox), new PropertyMetadata(null));
+            DependencyProperty.Register("Source", typeof(System.Windows.Media.ImageSource), typeof(ImageCheckBox), new PropertyMetadata(null));
         public System.Windows.Media.ImageSource Source
         {
             get { return (System.Windows.Media.ImageSource)GetValue(SourceProperty); }
