@@ -59,10 +59,10 @@ namespace RALVIDOR.Infrastructure
                             {
                                 // WMI is queried because Process does not expose another process's
                                 // command line.
-                                var commandLine = ((string)process["CommandLine"]).ToLower();
+                                var commandLine = (string)process["CommandLine"];
 
                                 //Verificar se a linha de comando dos processos contém o configPath
-                                if (commandLine.Contains(configPath.ToLower())) result = true;
+                                if (commandLine != null && commandLine.ToLower().Contains(configPath.ToLower())) result = true;
                             }
                         }
                     }
