@@ -172,6 +172,7 @@ namespace RALVIDOR.Infrastructure.Services
                 BackgroundWorker worker = new BackgroundWorker();
                 worker.DoWork += new DoWorkEventHandler(incrementalBackupEventLocal_doWork);
                 worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(incrementalBackupEventLocal_RunWorkerCompleted);
+                backupInProgress = true;
                 worker.RunWorkerAsync();
             }
 
@@ -180,8 +181,8 @@ namespace RALVIDOR.Infrastructure.Services
 
         private void incrementalBackupEventLocal_doWork(object sender, DoWorkEventArgs args)
         {
-            // The flag is set again on the worker thread. Between the check above and this point,
-            // a second call could still get through.
+            // The flag is set again on the worker thread. It is already set before the worker
+            // starts, so a second call cannot get through.
             backupInProgress = true;
 
             logger.LogDebug("Incremental Backup Started");
@@ -251,6 +252,7 @@ namespace RALVIDOR.Infrastructure.Services
                 worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(fullBackupEventLocal_RunWorkerCompleted);
                 messageBox.ShowBusy(true);
                 (Application.Current.MainWindow as IShellView).ShowBusy = true;
+                backupInProgress = true;
                 worker.RunWorkerAsync();
             }
 
@@ -317,6 +319,7 @@ namespace RALVIDOR.Infrastructure.Services
                 worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(fullBackupSystemLocal_RunWorkerCompleted);
                 messageBox.ShowBusy(true);
                 (Application.Current.MainWindow as IShellView).ShowBusy = true;
+                backupInProgress = true;
                 worker.RunWorkerAsync();
             }
 
@@ -369,8 +372,8 @@ namespace RALVIDOR.Infrastructure.Services
             //Get current event code for the names
             var currentEvent = systemService(fieldType, primaryFieldUri).CurrentlyActiveEventCode;
 
-            // This check runs after the event code has been read. doFullBackupEvent writes its
-            // failures to the log, so a failed backup can still return a path that is not empty.
+            // This check runs after the event code has been read. doFullBackupEvent logs its
+            // failures and throws them on to this caller.
             // An empty path is a hard failure here.
             if (string.IsNullOrEmpty(outputFileName))
                 throw new Exception("Database backup failed");
@@ -474,8 +477,8 @@ namespace RALVIDOR.Infrastructure.Services
 
         /// <summary>
         /// This backs up the event database to the HDD location, then copies it to the USB location
-        /// and removes the incremental files in both places. It returns the path on the HDD, even
-        /// when the backup failed.
+        /// and removes the incremental files in both places. It returns the path on the HDD, and
+        /// throws when the backup fails.
         /// </summary>
         private string doFullBackupEvent()
         {
@@ -504,9 +507,9 @@ namespace RALVIDOR.Infrastructure.Services
             }
             catch (Exception ex)
             {
-                // A failure here is only logged. The copy to USB below is still tried with
-                // whatever path was set.
+                // A failure here is logged and then passed on to the caller.
                 logger.LogError(default(EventId), ex.Message);
+                throw;
             }
 
             try
@@ -568,6 +571,7 @@ namespace RALVIDOR.Infrastructure.Services
             catch (Exception ex)
             {
                 logger.LogError(default(EventId), ex.Message);
+                throw;
             }
 
             try
