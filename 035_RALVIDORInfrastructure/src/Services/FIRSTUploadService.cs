@@ -883,6 +883,10 @@ namespace RALVIDOR.Infrastructure.Services
                 _logging.Log("Error uploading the file " + filename + " to the FIRST FTP Site ", ex);
                 throw new ApplicationException("Error uploading the file " + filename + " to the FIRST FTP Site ", ex);
             }
+            finally
+            {
+                fs.Close();
+            }
         }
 
         public bool FolderExists(string code)
