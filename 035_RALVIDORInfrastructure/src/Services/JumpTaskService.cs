@@ -212,9 +212,9 @@ namespace RALVIDOR.Infrastructure.Services
             }
             else
             {
-                // With more than one word, the whole tail joined by spaces is taken as the key.
-                // The same words after the first are also passed as extra arguments.
-                string actionName = string.Join(" ", args.Skip(1));  //everything but the method name is the action name
+                // With more than one word, the first word after the method name is taken as the key.
+                // The words after it are passed as extra arguments.
+                string actionName = args[1];  //the word after the method name is the action name
                 runTask(actionName, args.Skip(2).ToList());
             }
         }
