@@ -22,6 +22,7 @@ namespace RALVIDOR.Infrastructure.Services
 
         public RALVIDORPublishService()
         {
+            _logger = new EmptyLoggerFacade();
             Initialize();
         }
         
@@ -48,7 +49,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.VideoSwitchChanged(eventId, switchInfo);
@@ -72,7 +73,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.MatchChanged(eventInfo, match);
@@ -92,7 +93,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.TimerChanged(eventId, timer);
@@ -124,7 +125,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.ScoreChanged(eventId, score);
@@ -149,7 +150,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.ScheduleChanged(eventId, tournamentLevel, scheduleItems);
@@ -173,7 +174,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.RankChanged(eventId, teamRanks);
@@ -196,7 +197,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.TournamentSelectionChanged(eventInfo);
@@ -219,7 +220,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.MatchReady(eventId, match);
@@ -243,7 +244,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.MatchCommit(eventId, match);
@@ -262,7 +263,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.MatchStartAuto(eventId, match);
@@ -281,7 +282,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.MatchStartTeleop(eventId, match);
@@ -300,7 +301,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.MatchEndAuto(eventId, match);
@@ -319,7 +320,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.MatchEndTeleop(eventId, match);
@@ -338,7 +339,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.MatchPause(eventId, match);
@@ -357,7 +358,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.AllianceChanged(eventId, allianceInfo);
@@ -376,7 +377,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.MatchTimerWarning1(eventId, match);
@@ -395,7 +396,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.MatchTimerWarning2(eventId, match);
@@ -414,7 +415,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.UserAction(eventId, userAction);
@@ -433,7 +434,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.Alert(eventId, alert);
@@ -451,7 +452,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.BackupStarted(eventId, backup);
@@ -469,7 +470,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.BackupCompleted(eventId, backup);
@@ -487,7 +488,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
             
             _publishProxy.BracketUpdated(eventId, bracketInfo);
@@ -504,7 +505,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.PingAudienceScreen(eventId);
@@ -521,7 +522,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.AudienceScreenPingResponse(eventId);
@@ -538,7 +539,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.PingPitScreen(eventId);
@@ -555,7 +556,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.PitScreenPingResponse(eventId);
@@ -572,7 +573,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.DSControl(eventId, control);
@@ -589,7 +590,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.DSToRALVIDORStatus(eventId, status);
@@ -606,7 +607,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_publishProxy.State == CommunicationState.Faulted)
             {
                 _logger.Log("Publish Service Proxy is in the faulted state", Category.Warn, Priority.Low);
-                _publishProxy = new MessagePublishServiceProxy();
+                Initialize();
             }
 
             _publishProxy.MatchPlayStatus(eventId, inMatchPlay, inMatchPreStart);
@@ -626,6 +627,13 @@ namespace RALVIDOR.Infrastructure.Services
             EndpointAddress pubish = new EndpointAddress(publishServiceUri);
             
             _publishProxy = new MessagePublishServiceProxy("PublishService", pubish);
+        }
+
+        private class EmptyLoggerFacade : ILoggerFacade
+        {
+            public void Log(string message, Category category, Priority priority)
+            {
+            }
         }
         #endregion
     }
