@@ -380,7 +380,7 @@ namespace RALVIDOR.Infrastructure.Services
             catch (Exception exception)
             {
                 // Failure is only logged, which leaves _subscriptionService unchanged; on the
-                // first call that means null, and a later Subscribe then fails on its State check.
+                // first call that means null, and a later Subscribe then retries the initialisation.
                 _logger.Log("Exception creating an instance of the subscriber service", exception);
             }
         }
@@ -397,7 +397,7 @@ namespace RALVIDOR.Infrastructure.Services
         {
             // A faulted channel cannot be reused, so the proxy is rebuilt before the attempt. A
             // closed or closing channel is not rebuilt here.
-            if (_subscriptionService.State == CommunicationState.Faulted)
+            if (_subscriptionService == null || _subscriptionService.State == CommunicationState.Faulted)
             {
                 _logger.Log("Subscription service is in the failted state so attempting to reinitialize", Category.Warn, Priority.High);
                 Initialize();
@@ -426,7 +426,7 @@ namespace RALVIDOR.Infrastructure.Services
         /// </summary>
         public bool UnSubscribe(string eventOperation)
         {
-            if (_subscriptionService.State == CommunicationState.Faulted)
+            if (_subscriptionService != null && _subscriptionService.State == CommunicationState.Faulted)
             {
                 _logger.Log("Subscription service is in the failted state so attempting to reinitialize", Category.Warn, Priority.High);
                 // Unlike Subscribe, this rebuilds the proxy from the "SubscribeService" endpoint
