@@ -239,7 +239,12 @@ namespace RALVIDOR.Infrastructure.Services
                     list.Add(team);
                 }
 
-                dataServiceProxy.SaveTeams(eventId, list);
+                response = dataServiceProxy.SaveTeams(eventId, list);
+            }
+
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
+            {
+                throw new ApplicationException("There was an error saving the teams: " + response.ResponseMessage);
             }
         }
 
@@ -254,7 +259,12 @@ namespace RALVIDOR.Infrastructure.Services
                     list.Add(team);
                 }
 
-                dataServiceProxy.SaveAwards(list);
+                response = dataServiceProxy.SaveAwards(list);
+            }
+
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
+            {
+                throw new ApplicationException("There was an error saving the awards: " + response.ResponseMessage);
             }
         }
 
