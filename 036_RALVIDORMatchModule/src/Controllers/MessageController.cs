@@ -52,12 +52,12 @@ namespace RALVIDOR.Match.Module.Controllers
         }
 
         /// <summary>
-        /// Changes for other switch numbers are ignored, and the event id is not checked, so a
-        /// message for any event updates this view.
+        /// Changes for other switch numbers are ignored, and only a message for the current event
+        /// updates this view.
         /// </summary>
         private void _subscribeService_VideoSwitchChangedEvent(int eventId, VideoSwitchInfo switchInfo)
         {
-            if (switchInfo.SwitchNumber == 4)
+            if (switchInfo.SwitchNumber == 4 && _eventManagerModel.CurrentEvent != null && eventId == _eventManagerModel.CurrentEvent.EventId)
             {
                 View.Message = switchInfo.Message;
             }
