@@ -525,6 +525,7 @@ namespace RALVIDOR.Match.Module.Controllers
         private void backupDatabaseWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             ScheduleDataResult results = e.Result as ScheduleDataResult;
+            _messageBoxService.ShowBusy(false);
             // ResultCode 0 is set only after a response arrived, so the default branch can read
             // BackupResponse.
             switch (results.ResultCode)
