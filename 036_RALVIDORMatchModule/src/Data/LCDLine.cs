@@ -79,13 +79,14 @@ namespace RALVIDOR.Match.Module.Data
         /// </summary>
         public void ReplaceTokens(string[] tokens, string[] data)
         {
-            // Sets the field directly, so the result is not cut to MaxCharacterCount. Replacements
+            // Builds the result in the field, then cuts it to MaxCharacterCount through Text. Replacements
             // run in array order, and data needs at least as many entries as tokens.
             _lineText = _tokenizedText;
             for (int index = 0; index < tokens.Length; index++)
             {
                 _lineText = _lineText.Replace(tokens[index], data[index]);
             }
+            Text = _lineText;
         }
 
         public string GetFormatedText()
