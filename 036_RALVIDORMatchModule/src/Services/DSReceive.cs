@@ -65,6 +65,10 @@ namespace RALVIDOR.Match.Module.Services
             if (_listening)
             {
                 Close();
+            }
+
+            if (_socket == null)
+            {
                 _socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             }
 
@@ -87,6 +91,7 @@ namespace RALVIDOR.Match.Module.Services
             if (_socket != null)
             {
                 _socket.Close();
+                _socket = null;
             }
 
             return true;
@@ -99,7 +104,7 @@ namespace RALVIDOR.Match.Module.Services
         private void OnReceive(IAsyncResult ar)
         {
             // After Close, a pending callback does nothing and the receive is not started again.
-            if (_listening)
+            if (_listening && ar.AsyncState == _socket)
             {
                 Socket _callBackSocket = (Socket)ar.AsyncState;
 
