@@ -76,12 +76,19 @@ namespace RALVIDOR.Match.Module.Services
                     // The log file name comes from the alliance and station number, so each
                     // station appends to its own file under the logs folder, which must already
                     // exist.
-                    using (StreamWriter sw = File.AppendText(@".\logs\ralvidor\" + request.AllianceType.ToString() + "_" + request.StationNumber.ToString() + "_log.txt"))
+                    try
                     {
-                        // Byte 2 of the packet is the control byte, written in hex.
-                        sw.WriteLine(string.Format("{0} {1} Estop {2} ", DateTime.Now, packet[2].ToString("X"), request.DSControl.EStopPressed));
-                        sw.Flush();
-                        sw.Close();
+                        using (StreamWriter sw = File.AppendText(@".\logs\ralvidor\" + request.AllianceType.ToString() + "_" + request.StationNumber.ToString() + "_log.txt"))
+                        {
+                            // Byte 2 of the packet is the control byte, written in hex.
+                            sw.WriteLine(string.Format("{0} {1} Estop {2} ", DateTime.Now, packet[2].ToString("X"), request.DSControl.EStopPressed));
+                            sw.Flush();
+                            sw.Close();
+                        }
+                    }
+                    catch (Exception logExp)
+                    {
+                        _logger.Log(string.Format("Error writing the DS control log: {0}", logExp.GetInnerMessages()), Category.Exception, Priority.High);
                     }
                 }
 
