@@ -109,9 +109,11 @@ namespace RALVIDOR.Match.Module.Services
             packet[47] = 0;
             packet[46] = 0;
 
-            // The whole array is hashed, so bytes past offset 49 in a longer buffer change the
-            // result.
-            computedCRC = crc.ComputeHash(packet);
+            // Only the first 50 bytes are hashed, so bytes past offset 49 in a longer buffer do
+            // not change the result.
+            byte[] hashInput = new byte[_rawPacket.Length];
+            CopyArray(packet, hashInput, 0);
+            computedCRC = crc.ComputeHash(hashInput);
 
             for (int crcCompareindex = 0; crcCompareindex < 4; crcCompareindex++)
                 if (computedCRC[crcCompareindex] != _payLoadCRCChecksum[crcCompareindex])
@@ -173,8 +175,8 @@ namespace RALVIDOR.Match.Module.Services
         }
 
         /// <summary>
-        /// Writes the CRC right after the battery field at offset 42, so the last 4 bytes of the 50
-        /// stay zero.
+        /// Skips four bytes after the battery field and writes the CRC at offsets 46 to 49, where
+        /// the parser reads it.
         /// </summary>
         public byte[] Packet()
         {
@@ -207,6 +209,7 @@ namespace RALVIDOR.Match.Module.Services
             index += _reservedData.Length;
             _battery.CopyTo(packet, index);
             index += _battery.Length;
+            index += 4;
             _payLoadCRCChecksum.CopyTo(packet, index);
             index += _payLoadCRCChecksum.Length;
 
