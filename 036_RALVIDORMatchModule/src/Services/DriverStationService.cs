@@ -930,6 +930,7 @@ namespace RALVIDOR.Match.Module.Services
                             if (received)
                             {
                                 _red1WatchdogCount = RALVIDOR.Contract.Settings.Default.InititalDSReceiveWatchdogcount;
+                                _red1MissedPacketCount = 0;
                             }
                             // The stored status is updated before publishing, so any handler that
                             // calls back in sees the new value.
@@ -949,6 +950,7 @@ namespace RALVIDOR.Match.Module.Services
                             if (received)
                             {
                                 _red2WatchdogCount = RALVIDOR.Contract.Settings.Default.InititalDSReceiveWatchdogcount;
+                                _red2MissedPacketCount = 0;
                             }
                             _red2DSToRALVIDORStatusInfo = newStatus;
                             _eventAggregator.GetEvent<Events.DSSStatusChanged>().Publish(newStatus);
@@ -964,6 +966,7 @@ namespace RALVIDOR.Match.Module.Services
                             if (received)
                             {
                                 _red3WatchdogCount = RALVIDOR.Contract.Settings.Default.InititalDSReceiveWatchdogcount;
+                                _red3MissedPacketCount = 0;
                             }
                             _red3DSToRALVIDORStatusInfo = newStatus;
                             _eventAggregator.GetEvent<Events.DSSStatusChanged>().Publish(newStatus);
@@ -987,6 +990,7 @@ namespace RALVIDOR.Match.Module.Services
                             if (received)
                             {
                                 _blue1WatchdogCount = RALVIDOR.Contract.Settings.Default.InititalDSReceiveWatchdogcount;
+                                _blue1MissedPacketCount = 0;
                             }
                             _blue1DSToRALVIDORStatusInfo = newStatus;
                             _eventAggregator.GetEvent<Events.DSSStatusChanged>().Publish(newStatus);
@@ -1002,6 +1006,7 @@ namespace RALVIDOR.Match.Module.Services
                             if (received)
                             {
                                 _blue2WatchdogCount = RALVIDOR.Contract.Settings.Default.InititalDSReceiveWatchdogcount;
+                                _blue2MissedPacketCount = 0;
                             }
                             _blue2DSToRALVIDORStatusInfo = newStatus;
                             _eventAggregator.GetEvent<Events.DSSStatusChanged>().Publish(newStatus);
@@ -1018,6 +1023,7 @@ namespace RALVIDOR.Match.Module.Services
                             if (received)
                             {
                                 _blue3WatchdogCount = RALVIDOR.Contract.Settings.Default.InititalDSReceiveWatchdogcount;
+                                _blue3MissedPacketCount = 0;
                             }
                             _blue3DSToRALVIDORStatusInfo = newStatus;
                             _eventAggregator.GetEvent<Events.DSSStatusChanged>().Publish(newStatus);
