@@ -17,6 +17,8 @@ namespace RALVIDOR.Match.Module.Services
         /// </summary>
         private Timer _elapsedTimer = new System.Timers.Timer(250);
         private int _count = 4;
+        private readonly object _stateLock = new object();
+        private bool _stopped;
 
         #endregion
 
@@ -31,7 +33,11 @@ namespace RALVIDOR.Match.Module.Services
         /// </summary>
         public void Stop()
         {
-            _elapsedTimer.Stop();
+            lock (_stateLock)
+            {
+                _stopped = true;
+                _elapsedTimer.Stop();
+            }
         }
 
         /// <summary>
@@ -39,7 +45,11 @@ namespace RALVIDOR.Match.Module.Services
         /// </summary>
         public void Start()
         {
-            _elapsedTimer.Start();
+            lock (_stateLock)
+            {
+                _stopped = false;
+                _elapsedTimer.Start();
+            }
         }
 
         /// <summary>
@@ -103,7 +113,13 @@ namespace RALVIDOR.Match.Module.Services
             }
 
             // Restart timer
-            _elapsedTimer.Start();
+            lock (_stateLock)
+            {
+                if (!_stopped)
+                {
+                    _elapsedTimer.Start();
+                }
+            }
         }
     }
 }
