@@ -51,7 +51,7 @@ namespace RALVIDOR.Match.Module.Services
                         _serialPort.StopBits = StopBits.One;
                         break;
                     case "0":
-                        _serialPort.StopBits = StopBits.None;
+                        _serialPort.StopBits = StopBits.One;
                         break;
                     case "1.5":
                         _serialPort.StopBits = StopBits.OnePointFive;
