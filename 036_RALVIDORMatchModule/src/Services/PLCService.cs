@@ -201,11 +201,11 @@ namespace RALVIDOR.Match.Module.Services
                     _logger.Log(_errorMessage, Microsoft.Practices.Composite.Logging.Category.Exception, Microsoft.Practices.Composite.Logging.Priority.High);
                     return _initialized;
                 }
-                // The flag is set before the tags are created. InititalizeTags can throw an
+                // The flag is set only after the tags are created. InititalizeTags can throw an
                 // ApplicationException, and that exception passes out of this method to the
                 // caller.
-                _initialized = true;
                 InititalizeTags();
+                _initialized = true;
             }
             return _initialized;
         }
@@ -462,13 +462,17 @@ namespace RALVIDOR.Match.Module.Services
         {
             // Steps for a reset: both sounds off, the three center-field lights set from the
             // match, then each station's lights set and its E-stop state republished, and the
-            // reset flag raised last. The method returns true whatever the individual writes
-            // return.
+            // reset flag raised last. The method returns false when the controller is not set up;
+            // otherwise it returns true whatever the individual writes return.
             Sound(1, false);
             Sound(2, false);
             CenterFieldGreenLight(match.MatchLight);
             CenterFieldBlueLight(match.BlueArenaLight);
             CenterFieldRedLight(match.RedArenaLight);
+            if (!_initialized)
+            {
+                return false;
+            }
 
             // Each station's fast flash mirrors the E-stop value cached by the last read of that
             // tag; no fresh read is made here, so the state reflects the last group read or the
