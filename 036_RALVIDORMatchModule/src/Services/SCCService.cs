@@ -124,7 +124,7 @@ namespace RALVIDOR.Match.Module.Services
                         Result = 1;
                     }
                 }
-                else
+                if (Result != 2)
                 {
                     // Yes - Let's communicate
                     Success = command.Execute();
