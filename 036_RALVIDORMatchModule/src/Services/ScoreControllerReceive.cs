@@ -82,6 +82,7 @@ namespace RALVIDOR.Match.Module.Services
             if (Listening)
             {
                 Close();
+                _socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             }
 
             IPEndPoint ipEndPoint = new IPEndPoint(IPAddress.Any, _receivePort);
@@ -118,7 +119,7 @@ namespace RALVIDOR.Match.Module.Services
 		{
             // A receive completing after Close finds Listening false and stops, so no new receive
             // is posted.
-            if (Listening)
+            if (Listening && ar.AsyncState == _socket)
             {
                 Socket socket = (Socket)ar.AsyncState;
                 socket.EndReceive(ar);
