@@ -78,8 +78,8 @@ namespace RALVIDOR.Match.Module.Services
         }
         private void WriteTeamNumberData()
         {
-            // A new UDP socket is opened on every send and never closed.
-            Socket sourceSocket;
+            // A new UDP socket is opened on every send and closed afterwards.
+            Socket sourceSocket = null;
             try
             {
                 sourceSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
@@ -96,11 +96,18 @@ namespace RALVIDOR.Match.Module.Services
             {
                 logger.Log("Unable to write Team Number data to the Signs", ex);
             }
+            finally
+            {
+                if (sourceSocket != null)
+                {
+                    sourceSocket.Close();
+                }
+            }
 
         }
         private void WriteTimerData(int seconds)
         {
-            Socket sourceSocket;
+            Socket sourceSocket = null;
             try
             {
                 sourceSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
@@ -113,6 +120,13 @@ namespace RALVIDOR.Match.Module.Services
             catch (Exception ex)
             {
                 logger.Log("Unable to write Timer data to the Signs", ex);
+            }
+            finally
+            {
+                if (sourceSocket != null)
+                {
+                    sourceSocket.Close();
+                }
             }
 
         }
