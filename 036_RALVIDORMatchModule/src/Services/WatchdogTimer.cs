@@ -23,7 +23,7 @@ namespace RALVIDOR.Match.Module.Services
         {
             // Setting Interval on a running System.Timers.Timer restarts its countdown, which is
             // what lets this act as a watchdog reset.
-            Interval = _timeout;
+            Interval = _timeout > 0 ? _timeout : Interval;
         }
     }
 }
