@@ -62,12 +62,12 @@ namespace RALVIDOR.Common.Base.Helpers
                 var bs = new MemoryStream(inBuffer);
                 using (var reader = new Newtonsoft.Json.Bson.BsonDataReader(bs))
                 {
-                    // Array types need ReadRootValueAsArray, because the BSON root is otherwise
-                    // read as an object.
-                    if (typeof(T).IsSubclassOf(typeof(Array)))
+                    // Array and collection types need ReadRootValueAsArray, because the BSON root
+                    // is otherwise read as an object.
+                    var serializer = new Newtonsoft.Json.JsonSerializer();
+                    if (serializer.ContractResolver.ResolveContract(typeof(T)) is Newtonsoft.Json.Serialization.JsonArrayContract)
                         reader.ReadRootValueAsArray = true;
 
-                    var serializer = new Newtonsoft.Json.JsonSerializer();
                     result = serializer.Deserialize<T>(reader);
                 }
             }
