@@ -84,7 +84,7 @@ namespace RALVIDOR.DataRepository
                 {
                     try
                     {
-                        List<EventParticipant> existingParticipants = eventContext.EventParticipants.ToList();
+                        List<EventParticipant> existingParticipants = eventContext.EventParticipants.Where(ep => ep.RALVIDOREventId == CurrentlyActiveRALVIDOREventId.Value).ToList();
 
                         // Except, Intersect and the Where lookup below compare a freshly built
                         // participant with one loaded from the database. Unless EventParticipant
