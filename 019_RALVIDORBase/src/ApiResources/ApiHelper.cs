@@ -263,15 +263,15 @@ namespace RALVIDOR.Base.ApiResources
         }
 
         /// <summary>
-        /// Returns the latest of the three values, preferring timeB when it is later. With no
-        /// current value, timeB wins if set, otherwise timeA, even if null. A null timeA never
+        /// Returns the latest of the three values; timeB is compared before timeA. With no current
+        /// value, the later of timeA and timeB wins, and either may be null. A null timeA never
         /// replaces a set current value because lifted comparisons with null are false.
         /// </summary>
         public static DateTime? CompareReturnHigherTime(DateTime? currentValue, DateTime? timeA, DateTime? timeB)
         {
             if (currentValue != null)
             {
-                if (timeB != null && timeB > currentValue)
+                if (timeB != null && timeB > currentValue && !(timeA > timeB))
                 {
                     return timeB;
                 }
@@ -282,7 +282,7 @@ namespace RALVIDOR.Base.ApiResources
             }
             else
             {
-                if (timeB != null)
+                if (timeB != null && !(timeA > timeB))
                 {
                     return timeB;
                 }
