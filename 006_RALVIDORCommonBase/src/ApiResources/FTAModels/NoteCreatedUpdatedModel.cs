@@ -8,7 +8,7 @@ namespace RALVIDOR.Common.Base.ApiResources.FTAModels
     /// </summary>
     [Serializable]
     [KnownType(typeof(NoteCreatedUpdatedModel))]
-    [DataContract(Namespace = "", Name = "")]
+    [DataContract(Namespace = "")]
     public class NoteCreatedUpdatedModel
     {
         [DataMember]
