@@ -17,8 +17,7 @@ namespace RALVIDOR.Infrastructure.Converters
             {
                 return string.Format(parameter as string, value).ToUpper();
             }
-            // A null value with no string parameter throws here.
-            return value.ToString().ToUpper();
+            return (value ?? string.Empty).ToString().ToUpper();
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
