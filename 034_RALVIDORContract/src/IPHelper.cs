@@ -17,7 +17,7 @@ namespace RALVIDOR.Contract
                 if (teamId > 29999)
                 {
                     secondOctet = "1" + teamText.Substring(1, 2);
-                    thirdOctet = "1" + int.Parse(teamText.Substring(teamText.Length - 2, 2)).ToString();
+                    thirdOctet = (100 + int.Parse(teamText.Substring(teamText.Length - 2, 2))).ToString();
                 }
                 else if (teamId > 19999)
                 {
@@ -27,7 +27,7 @@ namespace RALVIDOR.Contract
                 else if (teamId > 9999)
                 {
                     secondOctet = teamText.Substring(1, 2);
-                    thirdOctet = "1" + int.Parse(teamText.Substring(teamText.Length - 2, 2)).ToString();
+                    thirdOctet = (100 + int.Parse(teamText.Substring(teamText.Length - 2, 2))).ToString();
                 }
             }
             else if (teamText.Length > 3)
