@@ -53,6 +53,7 @@ namespace Syncfusion.Reporting
             // Stores the current entry and starts a fresh one, so setters called after Add fill a
             // new extension. Calling Add twice in a row adds an empty entry.
             ReportDataExtensions.Add(m_ReportDataExtensions);
+            m_model.ReportDataExtensions = ReportDataExtensions;
             m_ReportDataExtensions = new ReportDataExtensionsModule();
         }
         /// <summary>

@@ -328,8 +328,7 @@ namespace Syncfusion.Reporting
         /// <returns>Return current instance</returns>
         public ReportDesignerPropertiesBuilder ReportDataExtensions(Action<ReportDataExtensionBuilder> reportDataExtensions)
         {
-            // Extensions collected by the builder stay local and are not assigned to the model
-            // here.
+            // The builder writes each added extension to the designer model.
             var reportDataExtensionModule = new ReportDataExtensionsModule();
             ReportDataExtensionBuilder builder = new ReportDataExtensionBuilder(reportDataExtensionModule, reportDesigner);
             if (reportDataExtensions != null)
