@@ -28,10 +28,12 @@ namespace RALVIDOR.WindowsServices.SignalR
                 {
                     _logger.LogCritical(ex.Message + Environment.NewLine + ex.StackTrace);
                 }
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.LogCritical(ex.Message + Environment.NewLine + ex.StackTrace);
+                throw;
             }
         }
     }
