@@ -35,9 +35,8 @@ namespace RALVIDOR.Common.Infrastructure.Services
         {
             List<AwardNomineeModel> awardNominees = new List<AwardNomineeModel>();
 
-            // An empty input yields one entry with a single field, and fields[2] then throws; each
-            // entry needs four fields.
-            foreach (string nom in nomineesString.Split(DELIMITER_NOMINEE))
+            // An empty input yields no entries; each entry needs four fields.
+            foreach (string nom in nomineesString.Split(new[] { DELIMITER_NOMINEE }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] fields = nom.Split(DELIMITER_FIELDS);
 
