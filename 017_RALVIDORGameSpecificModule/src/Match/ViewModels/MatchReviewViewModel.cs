@@ -52,6 +52,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.ViewModels
             set
             {
                 this.SetProperty(ref selectedItem, value);
+                editMatchCommand.RaiseCanExecuteChanged();
                 postResultCommand.RaiseCanExecuteChanged();
             }
         }
