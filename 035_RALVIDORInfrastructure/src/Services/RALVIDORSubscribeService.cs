@@ -429,10 +429,7 @@ namespace RALVIDOR.Infrastructure.Services
             if (_subscriptionService != null && _subscriptionService.State == CommunicationState.Faulted)
             {
                 _logger.Log("Subscription service is in the failted state so attempting to reinitialize", Category.Warn, Priority.High);
-                // Unlike Subscribe, this rebuilds the proxy from the "SubscribeService" endpoint
-                // configuration alone and does not use the address built from Settings.
-                InstanceContext context = new InstanceContext(this);
-                _subscriptionService = new MessageSubscriptionServiceProxy(context, "SubscribeService");
+                Initialize();
             }
 
             try
