@@ -174,6 +174,11 @@ namespace RALVIDOR.Infrastructure.Services
             {
                 response = dataServiceProxy.PurgeTournamentData(eventId);
             }
+
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
+            {
+                throw new ApplicationException("There was an error purging the tournament data: " + response.ResponseMessage);
+            }
         }
 
         public ObservableCollection<TeamInfo> GetTeams(int eventId)
@@ -273,7 +278,12 @@ namespace RALVIDOR.Infrastructure.Services
             SaveResponse response = new SaveResponse();
             using (EventManagerDataServiceProxy dataServiceProxy = new EventManagerDataServiceProxy(Settings.Default.EndPointKey))
             {
-                dataServiceProxy.ClearAwards(eventId);
+                response = dataServiceProxy.ClearAwards(eventId);
+            }
+
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
+            {
+                throw new ApplicationException("There was an error clearing the awards: " + response.ResponseMessage);
             }
         }
 
