@@ -3883,7 +3883,14 @@ namespace RALVIDOR.Match.Module.Controllers
             {
                 messageBox.ShowBusy(false);
                 ((IShellView)Application.Current.MainWindow).ShowBusy = false;
-                messageBox.ShowSuccess("District Points Calculation", "Recalculation Completed");
+                if (antecedent.IsFaulted)
+                {
+                    messageBox.ShowError("Unable to recalculate the district rankings.", antecedent.Exception.InnerException ?? antecedent.Exception);
+                }
+                else
+                {
+                    messageBox.ShowSuccess("District Points Calculation", "Recalculation Completed");
+                }
             }, System.Threading.CancellationToken.None, TaskContinuationOptions.None, uiScheduler);
         }
 
