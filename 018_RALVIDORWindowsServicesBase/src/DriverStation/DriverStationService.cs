@@ -931,6 +931,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
                         // Every accepted packet reloads the watchdog count. The 250 ms watchdog
                         // timer calls WatchdogTimerElapsed on every context.
                         context.WatchDogCount = DriverStationContext.InititalDSReceiveWatchdogCount;
+                        context.MissedPacketCount = 0;
                     }
                 }
             }
