@@ -164,10 +164,11 @@ namespace RALVIDOR.Match.Module.Services
         public bool SendTeamId(AllianceType alliance, StationType station, int teamId)
         {
             bool toReturn = true;
+            Socket _socket = null;
             try
             {
-                // A new socket is made for every send.
-                Socket _socket = new Socket(AddressFamily.Unspecified, SocketType.Dgram, ProtocolType.Udp);
+                // A new socket is made for every send and closed afterwards.
+                _socket = new Socket(AddressFamily.Unspecified, SocketType.Dgram, ProtocolType.Udp);
                 IPAddress _sccIp = null;
                 string sendString = "*T," + teamId.ToString() + "*";
                 IPEndPoint ep = null;
@@ -223,6 +224,13 @@ namespace RALVIDOR.Match.Module.Services
                 _logger.Log("Unable to write Team Number data to the Controllers", exception);
 
                 _eventAggregator.GetEvent<NewScoreControllerError>().Publish(new ScoreControllerError(GetControllerNumber(alliance, station), exception));
+            }
+            finally
+            {
+                if (_socket != null)
+                {
+                    _socket.Close();
+                }
             }
 
             return toReturn;
