@@ -71,8 +71,11 @@ namespace RALVIDOR.Match.Module.Controllers
         void _subscriptionService_VideoSwitchChangedEvent(int eventId, VideoSwitchInfo switchInfo)
         {
             // A change received from RALVIDOR only updates the local selection. It is not published
-            // again, so it is not echoed back.
-            NewVideoSwitch(switchInfo);
+            // again, so it is not echoed back. Changes for other events are ignored.
+            if (_eventManagerModel.CurrentEvent != null && eventId == _eventManagerModel.CurrentEvent.EventId)
+            {
+                NewVideoSwitch(switchInfo);
+            }
         }
 
 
