@@ -109,10 +109,10 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Views
 			switch (RenderingOption)
 			{
 				case AnimationRenderingType.AllowWindowCapture:
-					vlcDotNetPlayer.PlayVideo();
+					vlcDotNetPlayer?.PlayVideo();
 					break;
 				case AnimationRenderingType.MinimizeCPUUsage:
-					vlcSharpPlayer.PlayVideo(vlcSharpPlayer.LibVLCObject, vlcSharpPlayer.MediaPlayerObject);
+					vlcSharpPlayer?.PlayVideo(vlcSharpPlayer.LibVLCObject, vlcSharpPlayer.MediaPlayerObject);
 					break;
 				default:
 					break;
