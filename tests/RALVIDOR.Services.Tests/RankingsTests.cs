@@ -127,5 +127,23 @@ namespace RALVIDOR.Services.Tests
                 Assert.True(rankings.CheckPlayoffAdvancement(PlayoffSublevel.Final, 1));
             }
         }
+
+        [Fact]
+        public void FinalsAdvancementIsCheckedWhileOnlyOneFinalistIsKnown()
+        {
+            int[] t = Enumerable.Range(1231, 12).ToArray();
+            using (var env = new Env("RP2").Event(PlayoffSizeTypes.FourAlliance, TournamentType.Regional, t))
+            {
+                Guid[] sd = env.Playoffs(t);
+                var data = env.Get<MatchGameSpecificLocalDataService>();
+                env.Play(sd[0], 60, 40);
+                data.UpdatePlayoffRankings(PlayoffSublevel.SemiFinal, sd[0]);
+                env.Play(sd[2], 70, 30);
+                data.UpdatePlayoffRankings(PlayoffSublevel.SemiFinal, sd[2]);
+
+                // Alliance 1 is in the finals; the other semifinal is undecided.
+                Assert.False(env.Primary<IRankingsDataService>().CheckPlayoffAdvancement(PlayoffSublevel.Final, 1));
+            }
+        }
     }
 }
