@@ -12,7 +12,8 @@ using Xunit;
 namespace RALVIDOR.Services.Host.Tests
 {
     /// <summary>
-    /// A driver station laptop at 127.0.0.1 (team 0 by its address) speaking the field's TCP tags
+    /// A driver station laptop at 127.0.0.1 (team 0 by its address), or at another loopback address
+    /// given for its TCP link, speaking the field's TCP tags
     /// (two-byte big-endian length, tag id, payload) and UDP packets: it listens for control
     /// packets on the field's send port and sends its status every 100 ms once started.
     /// </summary>
@@ -25,7 +26,7 @@ namespace RALVIDOR.Services.Host.Tests
         private Timer statusTimer;
         private ushort index;
 
-        public DriverStation(Field field)
+        public DriverStation(Field field, IPAddress address = null)
         {
             try
             {
@@ -36,7 +37,7 @@ namespace RALVIDOR.Services.Host.Tests
                 while (true)
                 {
                     tcp?.Close();
-                    tcp = new TcpClient { ReceiveTimeout = 5000 };
+                    tcp = new TcpClient(new IPEndPoint(address ?? IPAddress.Loopback, 0)) { ReceiveTimeout = 5000 };
                     try { if (tcp.ConnectAsync(IPAddress.Loopback, field.DsTcpPort).Wait(5000)) break; }
                     catch (AggregateException) when (watch.ElapsedMilliseconds < 5000) { Thread.Sleep(100); continue; }
                     throw new TimeoutException("TCP connect");

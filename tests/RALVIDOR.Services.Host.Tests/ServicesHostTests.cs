@@ -156,6 +156,26 @@ namespace RALVIDOR.Services.Host.Tests
         });
 
         /// <summary>
+        /// A driver station of a five-digit team, at the address the team number gives (31234:
+        /// x.112.134.x), is told its station.
+        /// </summary>
+        [Fact(Timeout = 60000)]
+        public Task FiveDigitTeamDriverStationIsToldItsStation() => Task.Run(() =>
+        {
+            var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
+            IDriverStationConfig[] stations = Field.Stations();
+            ((DriverStationConfig)stations[0]).TeamNumber = 31234;
+            service.DriverStations = stations;
+
+            using (var station = new DriverStation(field, System.Net.IPAddress.Parse("127.112.134.5")))
+            {
+                station.Send(TCPDSTags.TeamNumber, 31234 >> 8, 31234 & 0xFF);
+                // Read through the event code, all the field sends, so that closing the station leaves nothing unread.
+                Assert.Equal(DriverStation.Tag(TCPDSTags.StationInfo, ("Alliance", AllianceType.Red), ("Station", StationType.Station1), ("StationStatus", DSStationStatus.Good)), station.ReadUntil(TCPDSTags.EventCode)[0]);
+            }
+        });
+
+        /// <summary>
         /// SaveMatchData over WCF writes each station's logs of the match to the event database:
         /// Red 1 with the status samples and the DS log record its driver station sent.
         /// </summary>
