@@ -52,9 +52,21 @@ namespace RALVIDOR.Services.Host.Tests
 
         public void Send(TCPDSTags tag, params byte[] payload)
         {
-            byte[] frame = new byte[] { (byte)((payload.Length + 1) >> 8), (byte)(payload.Length + 1), (byte)tag }.Concat(payload).ToArray();
+            byte[] frame = Frame(tag, payload);
             tcp.GetStream().Write(frame, 0, frame.Length);
         }
+
+        /// <summary>A tag frame written in two parts, the rest 300 ms after its first bytes, so the field receives them apart.</summary>
+        public void SendInTwo(TCPDSTags tag, int firstBytes, byte[] payload)
+        {
+            byte[] frame = Frame(tag, payload);
+            tcp.GetStream().Write(frame, 0, firstBytes);
+            Thread.Sleep(300);
+            tcp.GetStream().Write(frame, firstBytes, frame.Length - firstBytes);
+        }
+
+        private static byte[] Frame(TCPDSTags tag, byte[] payload)
+            => new byte[] { (byte)((payload.Length + 1) >> 8), (byte)(payload.Length + 1), (byte)tag }.Concat(payload).ToArray();
 
         /// <summary>Whole tag frames from the field, up to and including the first of the given tag.</summary>
         public List<byte[]> ReadUntil(TCPDSTags last)

@@ -176,6 +176,34 @@ namespace RALVIDOR.Services.Host.Tests
         });
 
         /// <summary>
+        /// A version tag that reaches the field in two TCP receives is read whole: the DS version its
+        /// driver station reports goes out on fieldMonitorHub.
+        /// </summary>
+        [Fact(Timeout = 60000)]
+        public Task VersionTagInTwoReceivesIsReadWhole() => Task.Run(() =>
+        {
+            var service = field.Wcf<IDriverStationService>(field.StationPort, "DriverStationService");
+            service.DriverStations = Field.Stations();
+            var versions = new TaskCompletionSource<RobotVersionData>();
+            field.Hub(u => new FieldMonitorHubClient(u, NullLogger<FieldMonitorHubClient>.Instance)).Hub.On<RobotVersionData>("RobotVersionDataChanged", d =>
+            {
+                if (d.Alliance == AllianceType.Red && d.Station == StationType.Station1) versions.TrySetResult(d);
+            });
+
+            using (var station = new DriverStation(field))
+            {
+                station.Send(TCPDSTags.TeamNumber, 0, 0);
+                station.ReadUntil(TCPDSTags.EventCode);
+                // The header and three bytes of the version text first.
+                station.SendInTwo(TCPDSTags.DSVersion, 6, System.Text.Encoding.ASCII.GetBytes("<good>22.0.1"));
+                RobotVersion version = Wait(versions, "Red 1 DS version on fieldMonitorHub").Versions.Single();
+                Assert.Equal(TCPDSTags.DSVersion, version.VersionTag);
+                Assert.Equal("22.0.1", version.Version);
+                Assert.Equal(RALVIDOR.Common.Base.Enums.VersionStatus.good, version.Status);
+            }
+        });
+
+        /// <summary>
         /// SaveMatchData over WCF writes each station's logs of the match to the event database:
         /// Red 1 with the status samples and the DS log record its driver station sent.
         /// </summary>

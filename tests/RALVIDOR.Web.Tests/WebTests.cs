@@ -153,6 +153,14 @@ namespace RALVIDOR.Web.Tests
         }
 
         [Fact]
+        public void ARequestWhoseActionFailsAnswersAnErrorStatus()
+        {
+            // The cycle time of a match that is not in the event: the match repository finds no such match.
+            HttpResponseMessage response = site.Request(HttpMethod.Put, "api/v1.0/match/put/UpdateMatchCycleTime/" + Guid.NewGuid(), TournamentLevel.Qualification);
+            Assert.Equal(HttpStatusCode.InternalServerError, response.StatusCode);
+        }
+
+        [Fact]
         public void GameSpecificRoutesGiveThe2022ScoresOfAPlayedMatch()
         {
             Guid unused = site.Match1;
