@@ -84,5 +84,20 @@ namespace RALVIDOR.Base.Tests
             Assert.Equal("Rule 5: Team is a rookie, but with veteran classification", veteran);
             Assert.True(service.RookieAwardEligibilityCheck(out _, AwardType.ForTeam_Judged_AllTeams, 9000, 2019, 2026, 254));
         }
+
+        [Fact]
+        public void RookieYearTeamWithVeteranNumberIsNotRookieEligible()
+        {
+            var service = new AwardEligibilityService();
+            Assert.False(service.RookieAwardEligibilityCheck(out var message, AwardType.ForTeam_Judged_RookieOnly, 9000, 2026, 2026, 254));
+            Assert.Equal("Rule 5: Team is a rookie, but with veteran classification", message);
+        }
+
+        [Fact]
+        public void EmptyAwardListsRoundTrip()
+        {
+            Assert.Empty(AwardStringFormatService.WFAWinnerFromString(AwardStringFormatService.WFAWinnerToString(new List<Tuple<Guid, int>>())));
+            Assert.Empty(AwardStringFormatService.NomineesFromString(AwardStringFormatService.NomineesToString(new List<AwardNomineeModel>()), Guid.NewGuid(), 254));
+        }
     }
 }
