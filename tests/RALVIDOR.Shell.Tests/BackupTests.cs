@@ -38,20 +38,11 @@ namespace RALVIDOR.Shell.Tests
                     Directory.CreateDirectory(usb);
                     for (int i = 0; i < 4; i++) File.WriteAllText(Path.Combine(usb, "RALVIDOR_INCR_OLD_" + i + ".bak"), "");
 
-                    // The constructor as 022's container runs it. Mono on Linux has no system folder
-                    // (SpecialFolder.System is ""), so its check of the USB folder against the system drive
-                    // (isRestrictedBackupLocation: Path.GetPathRoot("")) throws there; on Windows it passes.
-                    // Its one later step, the count of incremental backups on the USB folder, is then done as it would.
-                    var backup = (BackupService)FormatterServices.GetUninitializedObject(typeof(BackupService));
-                    try
+                    // The constructor's one step after its check of the USB folder, the count of incremental
+                    // backups on the USB folder, is done as it would where that check throws (Mono).
+                    var backup = NewBackupService(env, settings);
+                    if (Environment.GetFolderPath(Environment.SpecialFolder.System) == "")
                     {
-                        typeof(BackupService).GetConstructors()[0].Invoke(backup, new object[] {
-                            settings, env.Get<Func<FieldTypes, Uri, ISystemBaseDataService>>(), env.Get<Func<FieldTypes, Uri, IMatchDataService>>(),
-                            env.Get<IInfrastructureHubClient>(), null, null, env.Get<ILogger<BackupService>>() });
-                    }
-                    catch (TargetInvocationException e) when (Environment.GetFolderPath(Environment.SpecialFolder.System) == "")
-                    {
-                        Assert.Contains("isRestrictedBackupLocation", e.InnerException.StackTrace);
                         typeof(BackupService).GetField("countOfIncrementalBackups", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(backup, Env.Call(backup, "countCurrentIncrementalBackups"));
                     }
                     string[] Files(string dir) => Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f).ToArray();
@@ -76,6 +67,55 @@ namespace RALVIDOR.Shell.Tests
             {
                 if (Directory.Exists(root)) Directory.Delete(root, true);
             }
+        }
+
+        /// <summary>
+        /// The Settings screen's forced full event backup (FullBackupEventLocal's job) with no USB
+        /// folder set and no active event to back up: the job fails, so its completion handler
+        /// reports the failure instead of a full backup performed.
+        /// </summary>
+        [Fact]
+        public void FullEventBackupThatFailsReportsTheFailure()
+        {
+            string hdd = Path.Combine(Path.GetTempPath(), "ralvidor_backup_" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                using (var env = new Env("BACKUPFAIL"))
+                {
+                    var settings = env.Get<ISettingsWithNotifyDataService>();
+                    settings.HDDDatabaseBackupDirectory = hdd;
+                    settings.USBDatabaseBackupDirectory = "";
+
+                    var backup = NewBackupService(env, settings);
+                    Assert.Throws<TargetInvocationException>(() => Env.Call(backup, "fullBackupEventLocal_doWork", null, null));
+                    Assert.Empty(Directory.GetFiles(hdd));
+                }
+            }
+            finally
+            {
+                if (Directory.Exists(hdd)) Directory.Delete(hdd, true);
+            }
+        }
+
+        /// <summary>
+        /// The constructor as 022's container runs it. Mono on Linux has no system folder
+        /// (SpecialFolder.System is ""), so its check of the USB folder against the system drive
+        /// (isRestrictedBackupLocation: Path.GetPathRoot("")) throws there; on Windows it passes.
+        /// </summary>
+        private static BackupService NewBackupService(Env env, ISettingsWithNotifyDataService settings)
+        {
+            var backup = (BackupService)FormatterServices.GetUninitializedObject(typeof(BackupService));
+            try
+            {
+                typeof(BackupService).GetConstructors()[0].Invoke(backup, new object[] {
+                    settings, env.Get<Func<FieldTypes, Uri, ISystemBaseDataService>>(), env.Get<Func<FieldTypes, Uri, IMatchDataService>>(),
+                    env.Get<IInfrastructureHubClient>(), null, null, env.Get<ILogger<BackupService>>() });
+            }
+            catch (TargetInvocationException e) when (Environment.GetFolderPath(Environment.SpecialFolder.System) == "")
+            {
+                Assert.Contains("isRestrictedBackupLocation", e.InnerException.StackTrace);
+            }
+            return backup;
         }
     }
 }

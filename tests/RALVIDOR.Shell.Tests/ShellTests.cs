@@ -52,5 +52,24 @@ namespace RALVIDOR.Shell.Tests
                 Assert.True(shell.CheckForUpdatesCommand.CanExecute(null));
             }
         }
+
+        /// <summary>
+        /// A test match that starts while the shell holds the idle state (the Event Manager opened
+        /// with no status received yet, or a missed status): match play closes, as when the match
+        /// is set up first.
+        /// </summary>
+        [Fact]
+        public void RunningTestMatchClosesMatchPlayAfterAnIdleState()
+        {
+            using (var env = new Env("SHELLIDLE"))
+            {
+                var shell = env.Get<IEventManagerShellController>();
+                env.Event();
+                env.Primary<IMatchDataService>().InsertOrUpdateMatch(FieldTypes.Primary, new IDriverStationConfig[0], null, null, true);
+                Env.Call(shell, "OnMatchStatusInfoChanged", new MatchStatusInfo(MatchStateType.MatchAuto, TournamentLevel.None, 0, 0));
+                Assert.False(shell.OpenMatchPlay.CanExecute(null));
+                Assert.True(shell.OpenMatchTest.CanExecute(null));
+            }
+        }
     }
 }
