@@ -10,6 +10,7 @@ using RALVIDOR.DataModel.TablesV1;
 using RALVIDOR.EventWizard.Module.Controllers;
 using RALVIDOR.EventWizard.Module.Interfaces;
 using RALVIDOR.EventWizard.Module.Services;
+using RALVIDOR.EventWizard.Module.ViewModels;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -17,6 +18,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Windows.Input;
 using Xunit;
 
 namespace RALVIDOR.Services.Tests
@@ -52,6 +54,25 @@ namespace RALVIDOR.Services.Tests
             var maker = new MatchMakerService();
             Assert.Throws<RALVIDORException>(() => maker.RunMatchMaker(MatchMakerTypes.MatchMaker_14, teams.Take(5).ToList(), 3, null, false));
             Assert.Throws<RALVIDORException>(() => maker.RunMatchMaker(MatchMakerTypes.MatchMaker_14, teams, 0, null, false));
+        }
+
+        /// <summary>
+        /// The wildcards step: its view binds the Calculate button first, then the step sets the
+        /// event's eligibility, data freshness and playoff state; the button asks again and is enabled.
+        /// </summary>
+        [Fact]
+        public void WildcardsCalculateIsEnabledOnceTheStepMeetsItsRequirements()
+        {
+            var viewModel = new WildcardsViewModel(null, null, null, NullLogger<WildcardsViewModel>.Instance);
+            ICommand calculate = viewModel.OnCalculate;
+            bool enabled = calculate.CanExecute(null);
+            calculate.CanExecuteChanged += (s, e) => enabled = calculate.CanExecute(null);
+
+            viewModel.WildcardEligibleEvent = true;
+            viewModel.RALVIDORDataUpToDate = true;
+            viewModel.PlayoffsComplete = true;
+
+            Assert.True(enabled);
         }
 
         /// <summary>
