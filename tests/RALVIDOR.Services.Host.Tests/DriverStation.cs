@@ -12,7 +12,8 @@ using Xunit;
 namespace RALVIDOR.Services.Host.Tests
 {
     /// <summary>
-    /// A driver station laptop at 127.0.0.1 (team 0 by its address) speaking the field's TCP tags
+    /// A driver station laptop at 127.0.0.1 (team 0 by its address), or at another loopback address
+    /// given for its TCP link, speaking the field's TCP tags
     /// (two-byte big-endian length, tag id, payload) and UDP packets: it listens for control
     /// packets on the field's send port and sends its status every 100 ms once started.
     /// </summary>
@@ -25,7 +26,7 @@ namespace RALVIDOR.Services.Host.Tests
         private Timer statusTimer;
         private ushort index;
 
-        public DriverStation(Field field)
+        public DriverStation(Field field, IPAddress address = null)
         {
             try
             {
@@ -36,7 +37,7 @@ namespace RALVIDOR.Services.Host.Tests
                 while (true)
                 {
                     tcp?.Close();
-                    tcp = new TcpClient { ReceiveTimeout = 5000 };
+                    tcp = new TcpClient(new IPEndPoint(address ?? IPAddress.Loopback, 0)) { ReceiveTimeout = 5000 };
                     try { if (tcp.ConnectAsync(IPAddress.Loopback, field.DsTcpPort).Wait(5000)) break; }
                     catch (AggregateException) when (watch.ElapsedMilliseconds < 5000) { Thread.Sleep(100); continue; }
                     throw new TimeoutException("TCP connect");
@@ -51,9 +52,21 @@ namespace RALVIDOR.Services.Host.Tests
 
         public void Send(TCPDSTags tag, params byte[] payload)
         {
-            byte[] frame = new byte[] { (byte)((payload.Length + 1) >> 8), (byte)(payload.Length + 1), (byte)tag }.Concat(payload).ToArray();
+            byte[] frame = Frame(tag, payload);
             tcp.GetStream().Write(frame, 0, frame.Length);
         }
+
+        /// <summary>A tag frame written in two parts, the rest 300 ms after its first bytes, so the field receives them apart.</summary>
+        public void SendInTwo(TCPDSTags tag, int firstBytes, byte[] payload)
+        {
+            byte[] frame = Frame(tag, payload);
+            tcp.GetStream().Write(frame, 0, firstBytes);
+            Thread.Sleep(300);
+            tcp.GetStream().Write(frame, firstBytes, frame.Length - firstBytes);
+        }
+
+        private static byte[] Frame(TCPDSTags tag, byte[] payload)
+            => new byte[] { (byte)((payload.Length + 1) >> 8), (byte)(payload.Length + 1), (byte)tag }.Concat(payload).ToArray();
 
         /// <summary>Whole tag frames from the field, up to and including the first of the given tag.</summary>
         public List<byte[]> ReadUntil(TCPDSTags last)

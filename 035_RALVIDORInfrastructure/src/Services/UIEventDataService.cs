@@ -174,6 +174,11 @@ namespace RALVIDOR.Infrastructure.Services
             {
                 response = dataServiceProxy.PurgeTournamentData(eventId);
             }
+
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
+            {
+                throw new ApplicationException("There was an error purging the tournament data: " + response.ResponseMessage);
+            }
         }
 
         public ObservableCollection<TeamInfo> GetTeams(int eventId)
@@ -239,7 +244,12 @@ namespace RALVIDOR.Infrastructure.Services
                     list.Add(team);
                 }
 
-                dataServiceProxy.SaveTeams(eventId, list);
+                response = dataServiceProxy.SaveTeams(eventId, list);
+            }
+
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
+            {
+                throw new ApplicationException("There was an error saving the teams: " + response.ResponseMessage);
             }
         }
 
@@ -254,7 +264,12 @@ namespace RALVIDOR.Infrastructure.Services
                     list.Add(team);
                 }
 
-                dataServiceProxy.SaveAwards(list);
+                response = dataServiceProxy.SaveAwards(list);
+            }
+
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
+            {
+                throw new ApplicationException("There was an error saving the awards: " + response.ResponseMessage);
             }
         }
 
@@ -263,7 +278,12 @@ namespace RALVIDOR.Infrastructure.Services
             SaveResponse response = new SaveResponse();
             using (EventManagerDataServiceProxy dataServiceProxy = new EventManagerDataServiceProxy(Settings.Default.EndPointKey))
             {
-                dataServiceProxy.ClearAwards(eventId);
+                response = dataServiceProxy.ClearAwards(eventId);
+            }
+
+            if (response.ResponseCode != (int)ResponseCodeEnum.Success)
+            {
+                throw new ApplicationException("There was an error clearing the awards: " + response.ResponseMessage);
             }
         }
 
