@@ -64,10 +64,10 @@ namespace RALVIDOR.DataRepository
 
             using (IFRCDbEventContext ctx = eventContextFactory.Invoke())
             {
-                IQueryable<ParticipantView> ievrw = ctx.ParticipantsView.Where(ep => ep.RALVIDOREventId == RALVIDOREventId);
+                IQueryable<ParticipantView> participantViews = ctx.ParticipantsView.Where(ep => ep.RALVIDOREventId == RALVIDOREventId);
                 // Members are loaded once, and only those with an alliance number, so each
                 // alliance below is filled from memory rather than by a query per field.
-                List<ParticipantView> lievrw = ievrw.Where(ep => ep.AllianceNumber != null).ToList();
+                List<ParticipantView> allianceMemberViews = participantViews.Where(ep => ep.AllianceNumber != null).ToList();
 
                 foreach (Alliance ea in ctx.Alliances.Where(a => a.RALVIDOREventId == RALVIDOREventId).ToList())
                 {
@@ -75,22 +75,22 @@ namespace RALVIDOR.DataRepository
                     {
                         AllianceName = ea.AllianceName,
                         AllianceNumber = ea.AllianceNumber,
-                        CaptainTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Captain).Select(p => p.TeamNumber).SingleOrDefault(),
-                        CaptainTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Captain).Select(p => p.TeamNameShort).SingleOrDefault(),
-                        FirstRoundTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round1).Select(p => p.TeamNumber).SingleOrDefault(),
-                        FirstRoundTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round1).Select(p => p.TeamNameShort).SingleOrDefault(),
-                        SecondRoundTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round2).Select(p => p.TeamNumber).SingleOrDefault(),
-                        SecondRoundTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round2).Select(p => p.TeamNameShort).SingleOrDefault(),
-                        AlternateTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round3).Select(p => p.TeamNumber).SingleOrDefault(),
-                        AlternateTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round3).Select(p => p.TeamNameShort).SingleOrDefault()
+                        CaptainTeamNumber = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Captain).Select(p => p.TeamNumber).SingleOrDefault(),
+                        CaptainTeamNameShort = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Captain).Select(p => p.TeamNameShort).SingleOrDefault(),
+                        FirstRoundTeamNumber = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round1).Select(p => p.TeamNumber).SingleOrDefault(),
+                        FirstRoundTeamNameShort = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round1).Select(p => p.TeamNameShort).SingleOrDefault(),
+                        SecondRoundTeamNumber = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round2).Select(p => p.TeamNumber).SingleOrDefault(),
+                        SecondRoundTeamNameShort = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round2).Select(p => p.TeamNameShort).SingleOrDefault(),
+                        AlternateTeamNumber = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round3).Select(p => p.TeamNumber).SingleOrDefault(),
+                        AlternateTeamNameShort = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Round3).Select(p => p.TeamNameShort).SingleOrDefault()
                     };
 
                     // When an alliance has no Alternate, or the Alternate has team number 0, a
                     // Backup member fills those fields instead.
                     if (ala.AlternateTeamNumber == null || ala.AlternateTeamNumber == 0)
                     {
-                        ala.AlternateTeamNumber = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Backup).Select(p => p.TeamNumber).SingleOrDefault();
-                        ala.AlternateTeamNameShort = lievrw.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Backup).Select(p => p.TeamNameShort).SingleOrDefault();
+                        ala.AlternateTeamNumber = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Backup).Select(p => p.TeamNumber).SingleOrDefault();
+                        ala.AlternateTeamNameShort = allianceMemberViews.Where(p => p.AllianceNumber == ea.AllianceNumber && p.AllianceParticipantType == AllianceParticipantType.Backup).Select(p => p.TeamNameShort).SingleOrDefault();
                     }
 
                     returnList.Add(ala);
@@ -189,7 +189,7 @@ namespace RALVIDOR.DataRepository
                 returnValue.CurrentSublevel = PlayoffSublevel.Final;
 
                 List<Alliance> activeAlliances = ctx.Alliances.Where(a => a.RALVIDOREventId == RALVIDOREventId).ToList(); 
-                PlayoffSizeTypes numberOfAllianes = systemRepository.CurrentlyActiveNumberOfAlliances;
+                PlayoffSizeTypes numberOfAlliances = systemRepository.CurrentlyActiveNumberOfAlliances;
 
                 returnValue.AlliancesInOF = new List<int>();
                 // An alliance counts as advanced once it has at least 2 wins in the round before.
@@ -201,15 +201,15 @@ namespace RALVIDOR.DataRepository
                 // For the 4, 8 and 16 alliance sizes, the entry round lists every alliance of the
                 // event. This replaces the win-based list for that round, since every alliance
                 // starts there.
-                if (numberOfAllianes == PlayoffSizeTypes.EightAlliance)
+                if (numberOfAlliances == PlayoffSizeTypes.EightAlliance)
                 {
                     returnValue.AlliancesInQF = activeAlliances.Select(ea => ea.AllianceNumber).ToList();
                 }
-                else if (numberOfAllianes == PlayoffSizeTypes.SixteenAlliance)
+                else if (numberOfAlliances == PlayoffSizeTypes.SixteenAlliance)
                 {
                     returnValue.AlliancesInOF = activeAlliances.Select(ea => ea.AllianceNumber).ToList();
                 }
-                else if (numberOfAllianes == PlayoffSizeTypes.FourAlliance)
+                else if (numberOfAlliances == PlayoffSizeTypes.FourAlliance)
                 {
                     returnValue.AlliancesInSF = activeAlliances.Select(ea => ea.AllianceNumber).ToList();
                 }
@@ -224,7 +224,7 @@ namespace RALVIDOR.DataRepository
                                        .Select(h => h.sd.MatchNumber).FirstOrDefault();
 
                 // Set the currentSublevel - based on what the last match is that has a post match time set.
-                var currentState = RALVIDORStaticValues.WLTGame_MatchNumberAndPlayoffInfoToCurrentSublevelTiebreaksMaxMatches(numberOfAllianes, match);
+                var currentState = RALVIDORStaticValues.WLTGame_MatchNumberAndPlayoffInfoToCurrentSublevelTiebreaksMaxMatches(numberOfAlliances, match);
 
                 // This overwrites the Finals default set earlier, so the sublevel always comes
                 // from the last finished match number and the playoff size.
