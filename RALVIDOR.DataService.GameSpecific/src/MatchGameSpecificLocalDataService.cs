@@ -501,7 +501,7 @@ namespace RALVIDOR.DataService.GameSpecific
             ScheduleStation[] teamMatches = matchRepository.GetQualificationScheduleStations(teamIdParam);
 
             bool carryingCard = false;
-            List<MatchStationStatus> msss = new List<MatchStationStatus>();
+            List<MatchStationStatus> stationStatuses = new List<MatchStationStatus>();
             MatchStationStatus lastMatchStationStatus = null;
             MatchStationStatus survStatus = null;
 
@@ -557,7 +557,7 @@ namespace RALVIDOR.DataService.GameSpecific
                     // schedule slot gets the effective card below, so replays never keep stale
                     // card effects.
                     lastMatchStationStatus.CardEffective = CardStatusType.None;
-                    msss.Add(lastMatchStationStatus);                    
+                    stationStatuses.Add(lastMatchStationStatus);                    
                 }
 
                 // avoid setting twice if multiple playnumbers have same scheduledetailid
@@ -566,21 +566,21 @@ namespace RALVIDOR.DataService.GameSpecific
                     if (cet == CardStatusType.Red || cet == CardStatusType.Yellow)
                     {
                         lastMatchStationStatus.CardEffective = cet;
-                        msss.Add(lastMatchStationStatus);
+                        stationStatuses.Add(lastMatchStationStatus);
 
                         if (teamMatch.IsSurrogate)
                         {
                             if (survStatus != null)
                             {
                                 survStatus.CardEffective = cet;
-                                msss.Add(survStatus);
+                                stationStatuses.Add(survStatus);
                             }
                         }
                     }
                 }
             }
 
-            matchRepository.UpdateMatchStationStatus(msss);
+            matchRepository.UpdateMatchStationStatus(stationStatuses);
 
             var epAndRank = rankingsRepository.GetEventParticipantAndTeamRanking(teamIdParam);
 
@@ -845,7 +845,7 @@ namespace RALVIDOR.DataService.GameSpecific
                 .Where(x => x.Station == StationType.Station2)
                 .ToArray();
 
-            List<MatchStationStatus> msss = new List<MatchStationStatus>();
+            List<MatchStationStatus> stationStatuses = new List<MatchStationStatus>();
             MatchStationStatus lastMatchStationStatus = null;
             Match matchWithCard = null;
 
@@ -896,7 +896,7 @@ namespace RALVIDOR.DataService.GameSpecific
                     }
 
                     lastMatchStationStatus.CardEffective = CardStatusType.None;
-                    msss.Add(lastMatchStationStatus);
+                    stationStatuses.Add(lastMatchStationStatus);
                 }
 
                 // to avoid setting twice if multiple playnumbers have same scheduledetailid
@@ -905,7 +905,7 @@ namespace RALVIDOR.DataService.GameSpecific
                     if (cet == CardStatusType.Yellow || cet == CardStatusType.Red)
                     {
                         lastMatchStationStatus.CardEffective = cet;
-                        msss.Add(lastMatchStationStatus);
+                        stationStatuses.Add(lastMatchStationStatus);
 
                         if (changeScore && matchWithCard != null && matchWithCard.ScoreDetails != null)
                         {
@@ -944,7 +944,7 @@ namespace RALVIDOR.DataService.GameSpecific
                 }
             }
 
-            matchRepository.UpdateMatchStationStatus(msss);
+            matchRepository.UpdateMatchStationStatus(stationStatuses);
 
             var allianceToSave = matchRepository.GetAlliance(allianceNumberParam);
 
@@ -1388,13 +1388,13 @@ namespace RALVIDOR.DataService.GameSpecific
 
             if (target.ScoreKeeperCommitTime != null)
             {
-                MatchScore msw = SerializationHelper.FromByteArray<ScoreRecordGeneric<MatchScore>[]>(target.ScoreDetails)
+                MatchScore matchScore = SerializationHelper.FromByteArray<ScoreRecordGeneric<MatchScore>[]>(target.ScoreDetails)
                     .OrderByDescending(sr => sr.Timestamp).First().ScoreDetail;
 
                 AllianceType? winningAlliance = DeterminePlayoffWinner.DeterminePlayoffMatchWinnerIncludingTiebreakers(
                     false,
-                    msw.RedAllianceScore,
-                    msw.BlueAllianceScore);
+                    matchScore.RedAllianceScore,
+                    matchScore.BlueAllianceScore);
 
                 // A committed match counts as done only when it has a winner. The tiebreakers are
                 // not forced here.
