@@ -49,7 +49,7 @@ namespace RALVIDOR.DataService.GameSpecific
         //
         // GENERIC IMPLEMENTATIONS
         //
-        #region IMatcheGamenericDataService
+        #region IMatchGameGenericDataService
 
         /// <summary>
         /// Recalculates the team qualification rankings for the teams playing in one match.
