@@ -109,7 +109,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
             // Created without a due time, so they stay idle until Initialize starts them.
             this.dsRefreshTimer = new Timer(_dsRefreshTimer_Elapsed);
             this.watchDogTimer = new Timer(_watchDogTimer_Elapsed);
-            this.fieldMonitorTimer = new Timer(this.fieldMontorTimerCallback);
+            this.fieldMonitorTimer = new Timer(this.fieldMonitorTimerCallback);
 
             // Handlers are registered before Initialize, so a hub callback can arrive while the
             // station maps are still empty. The handlers that touch stations look them up by key
@@ -357,7 +357,7 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
             }
         }
 
-        private void fieldMontorTimerCallback(object sender)
+        private void fieldMonitorTimerCallback(object sender)
         {
             List<FieldMonitorData> fieldMonitorInfo = new List<FieldMonitorData>();
             lock (this.lockObject)
