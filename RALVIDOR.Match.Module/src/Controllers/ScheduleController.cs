@@ -1129,7 +1129,7 @@ namespace RALVIDOR.Match.Module.Controllers
                         }
                         // The current match must be chosen before NewMatchSelectedEvent below,
                         // which reads CurrentMatch.
-                        FindInititalMatch();
+                        FindInitialMatch();
 
                         _model.SetCanChangeTeamNumbers(true);
 
@@ -1668,7 +1668,7 @@ namespace RALVIDOR.Match.Module.Controllers
         /// schedule entry is used when it holds a match. Otherwise the current match is left as it
         /// was.
         /// </summary>
-        private void FindInititalMatch()
+        private void FindInitialMatch()
         {
             bool found = false;
             foreach (ScheduleDetailInfo detail in _model.CurrentSchedule)
