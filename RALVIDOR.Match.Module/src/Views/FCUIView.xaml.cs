@@ -101,19 +101,19 @@ namespace RALVIDOR.Match.Module.Views
         {
             //First Line of the LCD Displays:
             txtLCDTopLine1.Text = data.TopLCD.GetLine(LCDPosition.Line1).Text;
-            txtLCDTopLine1.TextAlignment = GetAllignment(data.TopLCD.GetLine(LCDPosition.Line1).TextAlign);
+            txtLCDTopLine1.TextAlignment = GetAlignment(data.TopLCD.GetLine(LCDPosition.Line1).TextAlign);
 
             //Second Line of the LCD Displays:
             txtLCDTopLine2.Text = data.TopLCD.GetLine(LCDPosition.Line2).Text;
-            txtLCDTopLine2.TextAlignment = GetAllignment(data.TopLCD.GetLine(LCDPosition.Line2).TextAlign);
+            txtLCDTopLine2.TextAlignment = GetAlignment(data.TopLCD.GetLine(LCDPosition.Line2).TextAlign);
             txtLCDMiddleLeftLine1.Text = data.MiddleLeftLCD.GetLine().Text;
-            txtLCDMiddleLeftLine1.TextAlignment = GetAllignment(data.MiddleLeftLCD.GetLine().TextAlign);
+            txtLCDMiddleLeftLine1.TextAlignment = GetAlignment(data.MiddleLeftLCD.GetLine().TextAlign);
             txtLCDMiddleRightLine1.Text = data.MiddleRightLCD.GetLine().Text;
-            txtLCDMiddleRightLine1.TextAlignment = GetAllignment(data.MiddleRightLCD.GetLine().TextAlign);
+            txtLCDMiddleRightLine1.TextAlignment = GetAlignment(data.MiddleRightLCD.GetLine().TextAlign);
             txtLCDBottomLeftLine1.Text = data.BottomLeftLCD.GetLine().Text;
-            txtLCDBottomLeftLine1.TextAlignment = GetAllignment(data.BottomLeftLCD.GetLine().TextAlign);
+            txtLCDBottomLeftLine1.TextAlignment = GetAlignment(data.BottomLeftLCD.GetLine().TextAlign);
             txtLCDBottomRightLine1.Text = data.BottomRightLCD.GetLine().Text;
-            txtLCDBottomRightLine1.TextAlignment = GetAllignment(data.BottomRightLCD.GetLine().TextAlign);
+            txtLCDBottomRightLine1.TextAlignment = GetAlignment(data.BottomRightLCD.GetLine().TextAlign);
 
             //Buttons
             SetButtonState(btnBottomLeft, data.BottomLeftButtonState);
@@ -160,7 +160,7 @@ namespace RALVIDOR.Match.Module.Views
         /// Maps the data layer's alignment onto WPF's. Any value without its own case is shown
         /// centred.
         /// </summary>
-        private System.Windows.TextAlignment GetAllignment(Data.HorizontalAlignment allignment)
+        private System.Windows.TextAlignment GetAlignment(Data.HorizontalAlignment allignment)
         {
             switch (allignment)
             {

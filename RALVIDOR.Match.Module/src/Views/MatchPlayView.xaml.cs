@@ -83,7 +83,7 @@ namespace RALVIDOR.Match.Module.Views
         /// Converts the module's own alignment enum to the WPF TextAlignment. Any value other than
         /// Center, Left or Right falls back to Center.
         /// </summary>
-        private TextAlignment GetAllignment(RALVIDOR.Match.Module.Data.HorizontalAlignment allignment)
+        private TextAlignment GetAlignment(RALVIDOR.Match.Module.Data.HorizontalAlignment allignment)
         {
             switch (allignment)
             {
