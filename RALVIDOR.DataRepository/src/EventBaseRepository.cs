@@ -253,7 +253,7 @@ namespace RALVIDOR.DataRepository
             // Defaults: qualifying gets cycle time 7 with 12 matches per team for the listed
             // tournament types and 10 for all others. Practice gets cycle time 10 with 3 matches
             // per team. Any other level gets cycle time 7 with 0 matches per team.
-            if ((int)tourneyLevel == (int)TournamentLevel.Qualification)
+            if (tourneyLevel == TournamentLevel.Qualification)
             {
                 if (tType == TournamentType.FTCInDistrictNonchampionship2Team || tType == TournamentType.FTCInDistrictChampionship2Team || tType == TournamentType.FTCInSeriesFinals2FieldAlliance || tType == TournamentType.FTCInSeriesFinals3FieldAlliance)
                 {
