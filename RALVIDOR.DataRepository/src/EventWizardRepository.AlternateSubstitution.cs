@@ -23,7 +23,7 @@ namespace RALVIDOR.DataRepository
 
             // Single() throws unless exactly one participant of the alliance holds
             // participantTypeOut.
-            var teamOut = tempOut.Where(ep => (int?)ep.AllianceParticipantType == (int?)participantTypeOut).Select(ep => ep.RALVIDORTeamId).Single();
+            var teamOut = tempOut.Where(ep => ep.AllianceParticipantType == participantTypeOut).Select(ep => ep.RALVIDORTeamId).Single();
 
             Guid teamOutGuid = teamOut;
 
@@ -45,7 +45,7 @@ namespace RALVIDOR.DataRepository
             var scheduleEntries_NOTEVALUATED = from sd in dbe.ScheduleDetails
                                                join ss in dbe.Stations
                                                on sd.RALVIDORScheduleDetailId equals ss.RALVIDORScheduleDetailId
-                                               where (int)sd.TournamentLevel == (int)TournamentLevel.Qualification
+                                               where sd.TournamentLevel == TournamentLevel.Qualification
                                                where ss.RALVIDORTeamId == teamOutGuid
                                                select sd;
 
@@ -111,7 +111,7 @@ namespace RALVIDOR.DataRepository
             var scheduleEntries_NOTEVALUATED = from sd in dbe.ScheduleDetails
                                                join ss in dbe.Stations
                                                on sd.RALVIDORScheduleDetailId equals ss.RALVIDORScheduleDetailId
-                                               where (int)sd.TournamentLevel == (int)TournamentLevel.Qualification
+                                               where sd.TournamentLevel == TournamentLevel.Qualification
                                                where ss.RALVIDORTeamId == teamOriginallySubbedIn
                                                select sd;
             var scheduleEntries = scheduleEntries_NOTEVALUATED.ToList();
