@@ -156,7 +156,7 @@ namespace RALVIDOR.DataRepository
                 // SingleOrDefault throws if more than one special award of the active tournament
                 // type contains the search term. No match yields an empty Guid, which is returned
                 // as null.
-                returnVal = systemDb.Awards.Where(a => (AwardType)a.AwardType == AwardType.ForTeam_NotJudged).Where(a => (int)a.TournamentType == (int)systemRepository.CurrentlyActiveTournamentType).Where(a => a.AwardName.ToUpper().Contains(search)).Select(a => a.RALVIDORAwardId).SingleOrDefault();
+                returnVal = systemDb.Awards.Where(a => a.AwardType == AwardType.ForTeam_NotJudged).Where(a => a.TournamentType == systemRepository.CurrentlyActiveTournamentType).Where(a => a.AwardName.ToUpper().Contains(search)).Select(a => a.RALVIDORAwardId).SingleOrDefault();
                 if (returnVal == default(Guid))
                 {
                     return null;
