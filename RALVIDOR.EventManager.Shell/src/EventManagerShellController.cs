@@ -938,24 +938,24 @@ namespace RALVIDOR.EventManager.Shell
           RALVIDOR.Infrastructure.ViewModels.StatusViewModel viewModel = (RALVIDOR.Infrastructure.ViewModels.StatusViewModel)view.DataContext;
 
           // PLC-PC heart beat status
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.PLCHeartbeat) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.PLCHeartbeat) > 0)
           {
             // Set our flag
-            viewModel.PLCHeartBeat = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.PLCHeartbeat) > 0;
+            viewModel.PLCHeartBeat = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.PLCHeartbeat) > 0;
           }
 
           // IOStatusChanged is a mask of the bits that changed, and IOStatusValue holds their
           // current values. For example, a message that marks only BLU_SCC as changed, with the
           // bit set, while redSCC is still cached false, shows "ERROR: Red SCC Not Ready".
           bool bSCCChanged = false;
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.BlueSCC) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.BlueSCC) > 0)
           {
-            blueSCC = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.BlueSCC) > 0;
+            blueSCC = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.BlueSCC) > 0;
             bSCCChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RedSCC) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RedSCC) > 0)
           {
-            redSCC = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RedSCC) > 0;
+            redSCC = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RedSCC) > 0;
             bSCCChanged = true;
           }
 
@@ -985,29 +985,29 @@ namespace RALVIDOR.EventManager.Shell
 
           // check for ref comm status changed
           bool bRefCommChanged = false;
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommBF) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommBF) > 0)
           {
-            this.ref_comm_bf = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommBF) > 0;
+            this.ref_comm_bf = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommBF) > 0;
             bRefCommChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommBS) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommBS) > 0)
           {
-            this.ref_comm_bs = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommBS) > 0;
+            this.ref_comm_bs = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommBS) > 0;
             bRefCommChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommHR) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommHR) > 0)
           {
-            this.ref_comm_hr = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommHR) > 0;
+            this.ref_comm_hr = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommHR) > 0;
             bRefCommChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommRF) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommRF) > 0)
           {
-            this.ref_comm_rf = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommRF) > 0;
+            this.ref_comm_rf = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommRF) > 0;
             bRefCommChanged = true;
           }
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.RefCommRS) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.RefCommRS) > 0)
           {
-            this.ref_comm_rs = ((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.RefCommRS) > 0;
+            this.ref_comm_rs = (statusChanged.IOStatusValue & PLC_IO_STATUS_Type.RefCommRS) > 0;
             bRefCommChanged = true;
           }
 
@@ -1061,9 +1061,9 @@ namespace RALVIDOR.EventManager.Shell
           }
 
           // Arena Stack Light 11 & 12 Status
-          if(((int)statusChanged.IOStatusChanged & (int)PLC_IO_STATUS_Type.ArenaStack) > 0)
+          if((statusChanged.IOStatusChanged & PLC_IO_STATUS_Type.ArenaStack) > 0)
           {
-            if(((int)statusChanged.IOStatusValue & (int)PLC_IO_STATUS_Type.ArenaStack) > 0)
+            if((statusChanged.IOStatusValue & PLC_IO_STATUS_Type.ArenaStack) > 0)
             {
               viewModel.ArenaStackOK = "OK";
             }
