@@ -373,9 +373,9 @@ namespace RALVIDOR.EventWizard.Module.Controllers
                     throw new RALVIDORException("Match " + matchNumber + " does not name six teams.");
                 }
 
-                var ids = new Guid[6];
-                var surrogates = new bool[6];
-                for (int i = 0; i < 6; i++)
+                var ids = new Guid[MatchMakerService.TeamsPerMatch];
+                var surrogates = new bool[MatchMakerService.TeamsPerMatch];
+                for (int i = 0; i < MatchMakerService.TeamsPerMatch; i++)
                 {
                     int teamNumber = int.Parse(fields[withFlags ? 1 + 2 * i : 1 + i]);
                     Team team = allEventTeams.FirstOrDefault(t => t.TeamNumber == teamNumber);
