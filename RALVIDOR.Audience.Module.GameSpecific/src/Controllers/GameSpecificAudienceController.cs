@@ -366,7 +366,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
             // In referee review the indicator is pushed only while its visibility is Visible,
             // whose underlying value is 0; score and field-element reviews always push the current
             // visibility.
-            if ((MatchState == MatchStateType.WaitingForCommit && (byte)ScoreData.RefUnderReviewVisibility == 0) ||
+            if ((MatchState == MatchStateType.WaitingForCommit && ScoreData.RefUnderReviewVisibility == Visibility.Visible) ||
                  MatchState == MatchStateType.ScoreUnderReview || MatchState == MatchStateType.FieldElementUnderReview)
             {
                 if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm, typeof(RTSContainer).FullName))
