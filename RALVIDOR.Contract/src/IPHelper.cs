@@ -61,8 +61,7 @@ namespace RALVIDOR.Contract
             int leadingDigit = 0;
             if (secondOctet > 99) { secondOctet -= 100; leadingDigit += 2; }
             if (thirdOctet > 99) { thirdOctet -= 100; leadingDigit += 1; }
-            int calculatedTeamNumber = (leadingDigit * 10000) + (secondOctet * 100) + thirdOctet;
-            return calculatedTeamNumber;
+            return (leadingDigit * 10000) + (secondOctet * 100) + thirdOctet;
         }
     }
 }
