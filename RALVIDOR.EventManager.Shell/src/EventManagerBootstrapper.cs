@@ -207,14 +207,7 @@ namespace RALVIDOR.EventManager.Shell
 
         protected override DependencyObject CreateShell()
         {
-            try
-            {
-                controller = Container.Resolve<IEventManagerShellController>();
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            controller = Container.Resolve<IEventManagerShellController>();
             return new Shell();
         }
 
