@@ -112,7 +112,7 @@ namespace RALVIDOR.EventManager.Shell
                 .As<IMatchTimerService>()
                 .UseWcfSafeRelease();
 
-            // Its own port: under Mono two service hosts cannot share one (033 App.config). The
+            // Its own port: under Mono two service hosts cannot share one (the services host's App.config). The
             // stations it is handed are DriverStationConfig, a known type its serializers are given.
             builder.Register(c => new ChannelFactory<IDriverStationService>(new NetTcpBinding(), new EndpointAddress("net.tcp://localhost:8524/DriverStationService/")))
                 .OnActivating(e => KnownTypesSerializerOperationBehavior.Apply(e.Instance.Endpoint.Contract))

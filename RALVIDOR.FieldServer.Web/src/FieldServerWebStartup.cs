@@ -89,7 +89,7 @@ namespace RALVIDOR.FieldServer.Web
             {
                 options.ConfigureFeatureFoldersSideBySideWithStandardViews();
             })
-            // 021's compiled ManualScoring view is part of this assembly; the S2022.ScoreDetail view component is in the season's.
+            // The compiled ManualScoring view is part of this assembly; the S2022.ScoreDetail view component is in the season's.
             .ConfigureApplicationPartManager(manager =>
             {
                 manager.ApplicationParts.Add(new Microsoft.AspNetCore.Mvc.ApplicationParts.CompiledRazorAssemblyPart(typeof(FieldServerWebStartup).Assembly));
@@ -355,7 +355,7 @@ namespace RALVIDOR.FieldServer.Web
             #endregion
 
             #region single instance data services
-            // Its own port: under Mono two service hosts cannot share one (033 App.config).
+            // Its own port: under Mono two service hosts cannot share one (the services host's App.config).
             builder.Register(c => new ChannelFactory<IFMSDataService>(new NetTcpBinding { SendTimeout = TimeSpan.FromMinutes(5), ReceiveTimeout = TimeSpan.FromMinutes(5), OpenTimeout = TimeSpan.FromMinutes(5), CloseTimeout = TimeSpan.FromMinutes(5) }, new EndpointAddress("net.tcp://localhost:8527/RALVIDORDataService/"))).SingleInstance();
             builder.Register<IFMSDataService>(c => c.Resolve<ChannelFactory<IFMSDataService>>().CreateChannel()).UseWcfSafeRelease();
             builder.RegisterAssemblyTypes(Assembly.Load("RALVIDOR.DataRepository"))

@@ -14,10 +14,11 @@ using Xunit;
 namespace RALVIDOR.Audience.Tests
 {
     /// <summary>
-    /// The Audience Display's REST services (010, as 015 registers them against RestAPIEndpoint)
-    /// against a loopback listener that answers as 008's API controllers do: the routes they
-    /// declare, JSON written with MVC's serializer settings plus TypeNameHandling.Objects (so with
-    /// "$type" names), a string result as text/plain, a void action as an empty 200.
+    /// The Audience Display's REST services (RALVIDOR.DataService, as RALVIDOR.Audience.Module
+    /// registers them against RestAPIEndpoint) against a loopback listener that answers as the
+    /// Field Server Web's API controllers do: the routes they declare, JSON written with MVC's
+    /// serializer settings plus TypeNameHandling.Objects (so with "$type" names), a string result
+    /// as text/plain, a void action as an empty 200.
     /// </summary>
     public class RemoteTests
     {
@@ -70,10 +71,10 @@ namespace RALVIDOR.Audience.Tests
         }
 
         /// <summary>
-        /// The settings the Audience Display reads and saves through 010's SettingsRemoteDataService:
-        /// the hub timeout at start, the background message (a text answer), a configuration value
-        /// of this machine read and saved, and a 2022 threshold the server serves under its older
-        /// stage name.
+        /// The settings the Audience Display reads and saves through RALVIDOR.DataService's
+        /// SettingsRemoteDataService: the hub timeout at start, the background message (a text
+        /// answer), a configuration value of this machine read and saved, and a 2022 threshold the
+        /// server serves under its older stage name.
         /// </summary>
         [Fact]
         public void AudienceSettingsGoThroughThePrimaryFieldsSettingsApi()

@@ -20,12 +20,13 @@ using Xunit;
 namespace RALVIDOR.Audience.Tests
 {
     /// <summary>
-    /// The 2022 real-time score on the audience display. Under Mono the 009 controller's score
-    /// handlers do not run (they queue to the WPF dispatcher and look the score views up as
-    /// FrameworkElements), so the score changes travel from the game side's hub client through
-    /// 003's gameSpecificHub to the audience side's hub client, and go from there into the view
-    /// model as the controller hands them on (RTSContainerViewModel.RedScores, ...; the scoring
-    /// elements carry only fields flagged in their change mask, which the controller's merge copies).
+    /// The 2022 real-time score on the audience display. Under Mono the
+    /// RALVIDOR.Audience.Module.GameSpecific controller's score handlers do not run (they queue to
+    /// the WPF dispatcher and look the score views up as FrameworkElements), so the score changes
+    /// travel from the game side's hub client through the SignalR service's gameSpecificHub to the
+    /// audience side's hub client, and go from there into the view model as the controller hands
+    /// them on (RTSContainerViewModel.RedScores, ...; the scoring elements carry only fields flagged
+    /// in their change mask, which the controller's merge copies).
     /// </summary>
     public class ScoreTests
     {
@@ -38,7 +39,7 @@ namespace RALVIDOR.Audience.Tests
             return port;
         }
 
-        /// <summary>A hub client as 009 registers it: timeouts first, then Initialize.</summary>
+        /// <summary>A hub client as RALVIDOR.Audience.Module.GameSpecific registers it: timeouts first, then Initialize.</summary>
         private static GameSpecificHubClient Client(Uri hubs)
         {
             var client = new GameSpecificHubClient(hubs, NullLogger<GameSpecificHubClient>.Instance) { ServerTimeout = 30, HandshakeTimeout = 15 };
@@ -88,8 +89,9 @@ namespace RALVIDOR.Audience.Tests
 
         /// <summary>
         /// The one hub message of the audience controllers whose handling runs without WPF: the
-        /// PLC match status on the 009 controller. Only a status that flags ScoreReady changes
-        /// the hold on live scores; the referee-review mark follows every status outside review.
+        /// PLC match status on the RALVIDOR.Audience.Module.GameSpecific controller. Only a status
+        /// that flags ScoreReady changes the hold on live scores; the referee-review mark follows
+        /// every status outside review.
         /// </summary>
         [Fact]
         public void PlcMatchStatusSetsTheScoreHoldOnlyWhenScoreReadyIsFlagged()

@@ -43,11 +43,13 @@ using Xunit;
 namespace RALVIDOR.Match.Tests
 {
     /// <summary>
-    /// The Event Manager's match side in one Autofac container, registered as 022's bootstrapper,
-    /// 036's and 017's module configurations do (without their views: no WPF under Mono), on
-    /// PostgreSQL (a database of these tests' own; system database made afresh once per run, each
-    /// event in its own schema). Hub clients join 003's hubs on loopback; 018's match timer and
-    /// driver-station services are hosted over WCF net.tcp on loopback and reached as 022 does.
+    /// The Event Manager's match side in one Autofac container, registered as the Event Manager's
+    /// bootstrapper, RALVIDOR.Match.Module's and RALVIDOR.GameSpecific.Module's module
+    /// configurations do (without their views: no WPF under Mono), on PostgreSQL (a database of
+    /// these tests' own; system database made afresh once per run, each event in its own schema).
+    /// Hub clients join the SignalR service's hubs on loopback; RALVIDOR.WindowsServices.Base's
+    /// match timer and driver-station services are hosted over WCF net.tcp on loopback and reached
+    /// as the Event Manager does.
     /// </summary>
     public sealed class Env : IDisposable
     {
@@ -86,7 +88,7 @@ namespace RALVIDOR.Match.Tests
                         context.Seasons.Add(new Season { RALVIDORSeasonId = seasonId, Program = ProgramType.ProgramSELVIBEX, SeasonName = "2022", Year = 2022, IsActive = true });
                         context.SaveChanges();
                     }
-                    // 003's hubs, as its ServiceBootstrapper hosts them, on a free loopback port.
+                    // The SignalR service's hubs, as its ServiceBootstrapper hosts them, on a free loopback port.
                     string root = Path.GetDirectoryName(new Uri(typeof(Env).Assembly.CodeBase).LocalPath);
                     hubs = new Uri($"http://127.0.0.1:{FreePort()}/");
                     new WebHostBuilder().UseKestrel().UseContentRoot(root).UseStartup<SignalRStartup>().UseUrls(hubs.ToString()).Build().Start();
@@ -105,7 +107,8 @@ namespace RALVIDOR.Match.Tests
             b.RegisterAssemblyTypes(typeof(MatchRepository).Assembly).Where(t => t.Name.EndsWith("Repository")).AsImplementedInterfaces();
             b.RegisterAssemblyTypes(typeof(MatchRepository).Assembly).Where(t => t.Name.EndsWith("ViewItem")).AsImplementedInterfaces();
 
-            // 022 and 036: settings, the data services of this machine's field, the hub clients.
+            // The Event Manager and RALVIDOR.Match.Module: settings, the data services of this
+            // machine's field, the hub clients.
             b.RegisterType<SettingsLocalDataService>().As<ISettingsDataService>().SingleInstance();
             b.RegisterType<SettingsWithNotifyLocalDataService>().As<ISettingsWithNotifyDataService>().SingleInstance();
             b.RegisterType<EventWizardDataService>().As<IEventWizardDataService>();
@@ -121,7 +124,8 @@ namespace RALVIDOR.Match.Tests
             b.RegisterInstance((IBackupService)new Fake(typeof(IBackupService)).Proxy);
             b.RegisterInstance((IRegionManager)new Fake(typeof(IRegionManager)).Proxy);
 
-            // 036 and 017: the controllers and the score calculators (per dependency, as 017 has it).
+            // RALVIDOR.Match.Module and RALVIDOR.GameSpecific.Module: the controllers and the score
+            // calculators (per dependency, as RALVIDOR.GameSpecific.Module has it).
             // No message box: IMessageBoxService names MessageBoxButton (PresentationFramework), so
             // under Mono nothing can implement it.
             var noMessageBox = new TypedParameter(typeof(IMessageBoxService), null);
@@ -132,7 +136,7 @@ namespace RALVIDOR.Match.Tests
             b.RegisterType<GameScoringService>().As<IGameScoreCalculator>();
             b.RegisterType<AllianceScoringService>().As<IAllianceScoreCalculator>();
 
-            // 018 services behind 022's WCF channels.
+            // RALVIDOR.WindowsServices.Base services behind the Event Manager's WCF channels.
             b.RegisterType<MatchTimerService>().AsSelf().SingleInstance();
             b.RegisterType<DriverStationService>().AsSelf().SingleInstance();
             b.RegisterType(typeof(DriverStationService).Assembly.GetType(typeof(DriverStationService).Namespace + ".DriverStationContext"));

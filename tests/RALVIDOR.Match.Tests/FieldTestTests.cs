@@ -12,9 +12,10 @@ using Xunit;
 namespace RALVIDOR.Match.Tests
 {
     /// <summary>
-    /// 017's Field Test game-specific tab: its view model built as the container builds it for the
-    /// tab's view, with the game hub client. The hub's reports reach its handlers through the WPF
-    /// dispatcher, which Mono lacks: the test hands a report to its handler as the dispatcher does.
+    /// RALVIDOR.GameSpecific.Module's Field Test game-specific tab: its view model built as the
+    /// container builds it for the tab's view, with the game hub client. The hub's reports reach its
+    /// handlers through the WPF dispatcher, which Mono lacks: the test hands a report to its handler
+    /// as the dispatcher does.
     /// </summary>
     public class FieldTestTests
     {

@@ -17,11 +17,12 @@ using Xunit;
 namespace RALVIDOR.Match.Tests
 {
     /// <summary>
-    /// 036's MatchController in Match Test mode with 017's game controller, the data services, the
-    /// WCF match timer and driver-station services and the hubs. Mono cannot compile a method that
-    /// names a WPF type (Application, MessageBoxButton; Brush through IStationViewModel): such a
-    /// step is replaced by entering the state it leads to (Step). The test plays the screen: the
-    /// view model (a Fake) and the dispatcher, handing the timer's hub messages to the controller.
+    /// RALVIDOR.Match.Module's MatchController in Match Test mode with RALVIDOR.GameSpecific.Module's
+    /// game controller, the data services, the WCF match timer and driver-station services and the
+    /// hubs. Mono cannot compile a method that names a WPF type (Application, MessageBoxButton; Brush
+    /// through IStationViewModel): such a step is replaced by entering the state it leads to (Step).
+    /// The test plays the screen: the view model (a Fake) and the dispatcher, handing the timer's hub
+    /// messages to the controller.
     /// </summary>
     public class MatchPlayTests
     {

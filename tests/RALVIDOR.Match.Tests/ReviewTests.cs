@@ -19,10 +19,11 @@ using Xunit;
 namespace RALVIDOR.Match.Tests
 {
     /// <summary>
-    /// Match review (036 MatchReviewController and 017 GameSpecificReviewController): a played
-    /// match's score edited, saved and ranked. OnOpenMatchReview, ShowEditMatch and SaveEditMatch
-    /// name Application, so Mono cannot compile them: the test sets the view models their screens
-    /// hold and builds the record SaveEditMatch hands to its worker.
+    /// Match review (RALVIDOR.Match.Module's MatchReviewController and RALVIDOR.GameSpecific.Module's
+    /// GameSpecificReviewController): a played match's score edited, saved and ranked.
+    /// OnOpenMatchReview, ShowEditMatch and SaveEditMatch name Application, so Mono cannot compile
+    /// them: the test sets the view models their screens hold and builds the record SaveEditMatch
+    /// hands to its worker.
     /// </summary>
     public class ReviewTests
     {

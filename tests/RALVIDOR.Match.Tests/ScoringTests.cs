@@ -18,9 +18,9 @@ using Xunit;
 namespace RALVIDOR.Match.Tests
 {
     /// <summary>
-    /// 017's 2022 score calculators (GameScoringService, AllianceScoringService) at a Qualification
-    /// event, and the game controller's alliance screen entries, score-ready and commit steps that
-    /// use them.
+    /// RALVIDOR.GameSpecific.Module's 2022 score calculators (GameScoringService,
+    /// AllianceScoringService) at a Qualification event, and the game controller's alliance screen
+    /// entries, score-ready and commit steps that use them.
     /// </summary>
     public class ScoringTests : IClassFixture<ScoringTests.Fixture>
     {

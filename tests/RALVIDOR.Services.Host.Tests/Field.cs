@@ -33,11 +33,13 @@ using Xunit;
 namespace RALVIDOR.Services.Host.Tests
 {
     /// <summary>
-    /// A field on loopback, on free ports: the SignalR service (003's SignalRStartup on Kestrel) and
-    /// the services host (018's BaseBootstrapper, as 033 starts it) in an AppDomain of its own whose
-    /// config file is 033's App.config with these ports and the PostgreSQL database ralvidor_hosttest.
-    /// Before the host starts, one active event (made through 014's event wizard repository) and the
-    /// driver-station ports in the settings; a test match prestarted through 014's match repository.
+    /// A field on loopback, on free ports: the SignalR service (its SignalRStartup on Kestrel) and the
+    /// services host (RALVIDOR.WindowsServices.Base's BaseBootstrapper, as RALVIDOR.WindowsServices.Host64
+    /// starts it) in an AppDomain of its own whose config file is the services host's App.config with
+    /// these ports and the PostgreSQL database ralvidor_hosttest. Before the host starts, one active
+    /// event (made through RALVIDOR.DataRepository's event wizard repository) and the driver-station
+    /// ports in the settings; a test match prestarted through RALVIDOR.DataRepository's match
+    /// repository.
     /// </summary>
     public sealed class Field : IDisposable
     {
@@ -79,7 +81,7 @@ namespace RALVIDOR.Services.Host.Tests
             b.RegisterType<SettingsRepository>();
             container = b.Build();
 
-            // A fresh system database (created and its tables made as 033's Program does) with the 2022 season.
+            // A fresh system database (created and its tables made as the services host's Program does) with the 2022 season.
             Guid seasonId = Guid.NewGuid(), eventId = Guid.NewGuid();
             using (var system = NewSystem())
             {
@@ -109,7 +111,7 @@ namespace RALVIDOR.Services.Host.Tests
             // Prestart of a test match with test robots, as the match screens do it.
             MatchId = container.Resolve<MatchRepository>().InsertOrUpdateMatch(FieldTypes.Primary, Stations(), null, null, true).Item1;
 
-            // 033's App.config with these ports and this database, on the binding redirects of this assembly.
+            // The services host's App.config with these ports and this database, on the binding redirects of this assembly.
             Config.Descendants("appSettings").Elements().Single(a => (string)a.Attribute("key") == "SignalREndpoint").SetAttributeValue("value", SignalR);
             foreach (XElement endpoint in Config.Descendants("endpoint"))
             {
@@ -163,8 +165,9 @@ namespace RALVIDOR.Services.Host.Tests
         /// <summary>
         /// Runs on a thread of its own, up to the given time. WCF hosts and channels open this way:
         /// Mono's transaction channel listener and factory leave an ambient transaction on the thread
-        /// that opens them (033 opens on its main thread), which a pool thread would carry into later
-        /// work, where EF Core refuses to begin a transaction (e.g. SaveMatchData's write).
+        /// that opens them (the services host opens on its main thread), which a pool thread would
+        /// carry into later work, where EF Core refuses to begin a transaction (e.g. SaveMatchData's
+        /// write).
         /// </summary>
         private static bool OnThread(Action action, int milliseconds)
         {
@@ -203,7 +206,7 @@ namespace RALVIDOR.Services.Host.Tests
         }
     }
 
-    /// <summary>The services host in its AppDomain: 018's BaseBootstrapper started as 033's Program starts it.</summary>
+    /// <summary>The services host in its AppDomain: RALVIDOR.WindowsServices.Base's BaseBootstrapper started as the host's Program starts it.</summary>
     public sealed class HostAgent : MarshalByRefObject
     {
         private BaseBootstrapper bootstrapper;

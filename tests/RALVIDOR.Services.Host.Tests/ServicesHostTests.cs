@@ -246,7 +246,7 @@ namespace RALVIDOR.Services.Host.Tests
             Assert.Empty(SerializationHelper.FromByteArray<RALVIDORLog[]>(logs.Single(l => l.Alliance == AllianceType.Blue && l.Station == StationType.Station3).RALVIDORLogData));
         });
 
-        /// <summary>The event backup the upload step makes first (035's BackupService opens WPF windows).</summary>
+        /// <summary>The event backup the upload step makes first (RALVIDOR.Infrastructure's BackupService opens WPF windows).</summary>
         private sealed class Backup : IBackupService
         {
             public string IncrementalBackupEventLocal() => null;
@@ -256,11 +256,12 @@ namespace RALVIDOR.Services.Host.Tests
         }
 
         /// <summary>
-        /// The event wizard's upload step (007's controller) backs up the event, then sends each upload
-        /// to the cloud data service, which accepts it; each step's progress goes out on
-        /// infrastructureHub. The Event Manager reaches the service over WCF (net.tcp 8527, here the
-        /// services host's stand-in); under Mono, WCF never completes the Task an operation returns and
-        /// the host replies an empty result, so the stand-in is called in process.
+        /// The event wizard's upload step (RALVIDOR.EventWizard.Module's controller) backs up the
+        /// event, then sends each upload to the cloud data service, which accepts it; each step's
+        /// progress goes out on infrastructureHub. The Event Manager reaches the service over WCF
+        /// (net.tcp 8527, here the services host's stand-in); under Mono, WCF never completes the Task
+        /// an operation returns and the host replies an empty result, so the stand-in is called in
+        /// process.
         /// </summary>
         [Fact(Timeout = 60000)]
         public Task WizardUploadStepSendsEachUploadToTheCloudDataService() => Task.Run(() =>

@@ -33,8 +33,9 @@ namespace RALVIDOR.Services.Tests
 {
     /// <summary>
     /// The data services, the event wizard's controllers and the web's reports controller in an
-    /// Autofac container registered as 008's Startup and 007's module do, on PostgreSQL (as the
-    /// data tests: a system database made afresh once per run, each event in its own schema).
+    /// Autofac container registered as the Field Server Web's Startup and the event wizard's module
+    /// do, on PostgreSQL (as the data tests: a system database made afresh once per run, each event
+    /// in its own schema).
     /// </summary>
     public sealed class Env : IDisposable
     {
@@ -81,7 +82,7 @@ namespace RALVIDOR.Services.Tests
             b.RegisterType<RALVIDOR.Common.Infrastructure.Services.AwardEligibilityService>().As<RALVIDOR.Common.Contract.Interfaces.IAwardEligibilityService>();
             b.RegisterInstance<IMemoryCache>(new MemoryCache(new MemoryCacheOptions()));
 
-            // 008 Startup: repositories, view items and local data services.
+            // Field Server Web Startup: repositories, view items and local data services.
             b.RegisterType<SettingsRepository>().As<ISettingsRepository>();
             b.RegisterType<SystemBaseRepository>().As<ISystemBaseRepository>();
             b.RegisterType<EventBaseRepository>().As<IEventBaseRepository>();
@@ -105,7 +106,7 @@ namespace RALVIDOR.Services.Tests
             Factory<IMatchDataService>(b, true, false);
             Factory<IRankingsDataService>(b, true, true);
 
-            // 007 EventWizardModule (the wizard controller is made by its test), and the web's reports controller.
+            // The event wizard's EventWizardModule (the wizard controller is made by its test), and the web's reports controller.
             b.RegisterType<EventWizardGameGenericController>().As<IEventWizardGameGenericController>().SingleInstance();
             b.RegisterType<MatchMakerService>().As<IMatchMakerService>().SingleInstance();
             b.RegisterType<RALVIDOR.FieldServer.Web.Controllers.ReportsController>();
@@ -113,8 +114,8 @@ namespace RALVIDOR.Services.Tests
         }
 
         /// <summary>
-        /// The Func&lt;FieldTypes, Uri, HttpRequest, T&gt; factories 008 registers, and the
-        /// Func&lt;FieldTypes, Uri, T&gt; ones the wizard and reports controllers take.
+        /// The Func&lt;FieldTypes, Uri, HttpRequest, T&gt; factories the Field Server Web registers,
+        /// and the Func&lt;FieldTypes, Uri, T&gt; ones the wizard and reports controllers take.
         /// </summary>
         private static void Factory<T>(ContainerBuilder b, bool keyed, bool withoutRequest) where T : class
         {

@@ -12,8 +12,9 @@ namespace RALVIDOR.Services.Tests
 {
     /// <summary>
     /// Rankings as the match screens and the web join them: each committed match's 2022 ranking
-    /// data through 023's MatchGameSpecificLocalDataService, the ranks, playoff advancement and
-    /// district points through 010's RankingsLocalDataService, on PostgreSQL.
+    /// data through RALVIDOR.DataService.GameSpecific's MatchGameSpecificLocalDataService, the ranks,
+    /// playoff advancement and district points through RALVIDOR.DataService's
+    /// RankingsLocalDataService, on PostgreSQL.
     /// </summary>
     public class RankingsTests
     {

@@ -16,9 +16,10 @@ using Xunit;
 namespace RALVIDOR.Services.Tests
 {
     /// <summary>
-    /// A secondary field's rankings service (010 RankingsRemoteDataService, through the factory
-    /// 008 registers) against a loopback listener that answers as 008's RankingsApiController
-    /// (route api/v1.0/rankings, JSON written with TypeNameHandling.Objects).
+    /// A secondary field's rankings service (RALVIDOR.DataService's RankingsRemoteDataService,
+    /// through the factory the Field Server Web registers) against a loopback listener that answers
+    /// as the Field Server Web's RankingsApiController (route api/v1.0/rankings, JSON written with
+    /// TypeNameHandling.Objects).
     /// </summary>
     public class RemoteTests
     {

@@ -56,8 +56,9 @@ namespace RALVIDOR.Services.Tests
     }
 
     /// <summary>
-    /// Each report definition (029) filled with its data sets and rendered as the web's report
-    /// pages do: 008's ReportsController through the Syncfusion.Reporting.Web stand-in.
+    /// Each report definition (RALVIDOR.Reporting) filled with its data sets and rendered as the
+    /// web's report pages do: the Field Server Web's ReportsController through the
+    /// Syncfusion.Reporting.Web stand-in.
     /// </summary>
     public class ReportTests : IClassFixture<ReportEvent>
     {
@@ -123,7 +124,7 @@ namespace RALVIDOR.Services.Tests
             if (expectedRows < 0) Assert.True(count > 0); else Assert.Equal(expectedRows, count);
         }
 
-        /// <summary>The report module's (030, WPF) own data sets, by the names it gives them.</summary>
+        /// <summary>The report module's (RALVIDOR.Reports.Module, WPF) own data sets, by the names it gives them.</summary>
         private class ModuleReport : IReportController
         {
             public string Definition;

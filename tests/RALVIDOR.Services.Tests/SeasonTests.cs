@@ -6,7 +6,7 @@ using Xunit;
 
 namespace RALVIDOR.Services.Tests
 {
-    /// <summary>The 2022 season library (037): score change lines and the playoff tiebreakers.</summary>
+    /// <summary>The 2022 season library (RALVIDOR.GameSpecific.S2022): score change lines and the playoff tiebreakers.</summary>
     public class SeasonTests
     {
         private static AllianceScore Score(int total, int fouls = 0, int hangar = 0, int taxi = 0, int cargo = 0)

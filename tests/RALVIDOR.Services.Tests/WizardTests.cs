@@ -23,7 +23,7 @@ using Xunit;
 
 namespace RALVIDOR.Services.Tests
 {
-    /// <summary>The event wizard (007): its match maker, and its steps on PostgreSQL.</summary>
+    /// <summary>The event wizard (RALVIDOR.EventWizard.Module): its match maker, and its steps on PostgreSQL.</summary>
     public class WizardTests
     {
         [Theory]

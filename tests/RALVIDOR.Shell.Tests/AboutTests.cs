@@ -9,9 +9,10 @@ namespace RALVIDOR.Shell.Tests
     public class AboutTests
     {
         /// <summary>
-        /// 002's About view model as its view gets it: the build's file version, the embedded licence,
-        /// and the software update's download progress that the hub's AzureBlobEventStatusChanged
-        /// brings (its handler is posted to the WPF dispatcher; the test calls the handler it posts).
+        /// RALVIDOR.About.Module's About view model as its view gets it: the build's file version, the
+        /// embedded licence, and the software update's download progress that the hub's
+        /// AzureBlobEventStatusChanged brings (its handler is posted to the WPF dispatcher; the test
+        /// calls the handler it posts).
         /// </summary>
         [Fact]
         public void AboutShowsVersionLicenceAndUpdateDownload()

@@ -15,11 +15,11 @@ namespace RALVIDOR.Shell.Tests
     public class BackupTests
     {
         /// <summary>
-        /// 035's backup service on the settings' backup folders (as the Settings screen's backup tab
-        /// sets them) and the active event's database: the background jobs' work, which the public
-        /// calls start after showing the status in the WPF status bar. Four incremental backups found
-        /// on the USB folder at start make the next job a full backup, which clears them; the next is
-        /// incremental again. Each is written to the hard-disk folder (a pg_dump for SQL Server's
+        /// RALVIDOR.Infrastructure's backup service on the settings' backup folders (as the Settings
+        /// screen's backup tab sets them) and the active event's database: the background jobs' work,
+        /// which the public calls start after showing the status in the WPF status bar. Four
+        /// incremental backups found on the USB folder at start make the next job a full backup, which
+        /// clears them; the next is incremental again. Each is written to the hard-disk folder (a pg_dump for SQL Server's
         /// BACKUP DATABASE) and copied to the USB folder.
         /// </summary>
         [Fact]
@@ -98,8 +98,8 @@ namespace RALVIDOR.Shell.Tests
         }
 
         /// <summary>
-        /// The constructor as 022's container runs it. Mono on Linux has no system folder
-        /// (SpecialFolder.System is ""), so its check of the USB folder against the system drive
+        /// The constructor as the Event Manager's container runs it. Mono on Linux has no system
+        /// folder (SpecialFolder.System is ""), so its check of the USB folder against the system drive
         /// (isRestrictedBackupLocation: Path.GetPathRoot("")) throws there; on Windows it passes.
         /// </summary>
         private static BackupService NewBackupService(Env env, ISettingsWithNotifyDataService settings)

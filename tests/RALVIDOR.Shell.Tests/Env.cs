@@ -22,11 +22,12 @@ using Xunit;
 namespace RALVIDOR.Shell.Tests
 {
     /// <summary>
-    /// The Event Manager's services in an Autofac container registered as 022's bootstrapper and
-    /// 012's and 036's module configurations do, on PostgreSQL (a database of these tests' own, the
-    /// system database made afresh for each test). Services whose interfaces name WPF types (message
-    /// and prompt boxes) and the screens' controllers, which hold WPF views, are left out (null):
-    /// Mono cannot load WPF, and the jobs tested here do not reach them.
+    /// The Event Manager's services in an Autofac container registered as the Event Manager's
+    /// bootstrapper and RALVIDOR.Settings.Module's and RALVIDOR.Match.Module's module configurations
+    /// do, on PostgreSQL (a database of these tests' own, the system database made afresh for each
+    /// test). Services whose interfaces name WPF types (message and prompt boxes) and the screens'
+    /// controllers, which hold WPF views, are left out (null): Mono cannot load WPF, and the jobs
+    /// tested here do not reach them.
     /// </summary>
     public sealed class Env : IDisposable
     {

@@ -11,8 +11,9 @@ namespace RALVIDOR.Shell.Tests
     public class ShellTests
     {
         /// <summary>
-        /// The toolbar's commands as 022's shell controller gates them, in the order wizard, match
-        /// play, match test, match review, field test, reports, settings, about ('1' = can open).
+        /// The toolbar's commands as the Event Manager's shell controller gates them, in the order
+        /// wizard, match play, match test, match review, field test, reports, settings, about
+        /// ('1' = can open).
         /// The match state arrives by the hub's MatchStatusInfoChanged, whose handler is posted to
         /// the WPF dispatcher; the test calls the handler it posts.
         /// </summary>

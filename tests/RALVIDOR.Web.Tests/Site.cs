@@ -31,7 +31,7 @@ using Xunit;
 namespace RALVIDOR.Web.Tests
 {
     /// <summary>
-    /// The site through 008's own Startup on a TestServer, its hub clients joined to 003's SignalR
+    /// The site through its own Startup on a TestServer, its hub clients joined to the SignalR
     /// service on loopback, its databases on PostgreSQL (App.config: database ralvidor_webtest).
     /// One active 2022 event of six teams and two qualification matches is set up through the
     /// web's own event wizard data service; match 1 is played through the match API when first needed.
@@ -60,7 +60,7 @@ namespace RALVIDOR.Web.Tests
             signalR.Start();
             Environment.SetEnvironmentVariable("AppSettings__SignalREndPoint", $"http://127.0.0.1:{port}/");
 
-            // As 008's ServiceBootstrapper builds its host, on a TestServer instead of http.sys.
+            // As the Field Server Web's ServiceBootstrapper builds its host, on a TestServer instead of http.sys.
             server = new TestServer(new WebHostBuilder().ConfigureServices(s => s.AddAutofac()).UseNLog().UseContentRoot(root).UseStartup<FieldServerWebStartup>());
             client = server.CreateClient();
 

@@ -1,6 +1,6 @@
-// Stand-in for the Logix library (field PLC access over EtherNet/IP), used by 036 PLCService. The PLC link
-// is not rebuilt: Connect reports that no controller can be reached, and tag reads and writes fail with the same
-// error, so the caller logs the failure and carries on as it does when the PLC is down.
+// Stand-in for the Logix library (field PLC access over EtherNet/IP), used by RALVIDOR.Match.Module's
+// PLCService. The PLC link is not rebuilt: Connect reports that no controller can be reached, and tag reads and
+// writes fail with the same error, so the caller logs the failure and carries on as it does when the PLC is down.
 using System;
 using System.Collections;
 

@@ -1,5 +1,6 @@
-// Stand-in for Microsoft.Practices.Unity: the container interface (named by 035 IUnityContainerConfigurator) and
-// the attribute that marks a property for injection (036 SCCService). No container is rebuilt.
+// Stand-in for Microsoft.Practices.Unity: the container interface (named by RALVIDOR.Infrastructure's
+// IUnityContainerConfigurator) and the attribute that marks a property for injection (RALVIDOR.Match.Module's
+// SCCService). No container is rebuilt.
 using System;
 
 namespace Microsoft.Practices.Unity

@@ -1,6 +1,6 @@
 // Stand-in for Sync Framework's core Microsoft.Synchronization (knowledge, change batches, id formats, session
-// statistics and callbacks) as the 031 sync service uses it: plain objects; reading or writing knowledge in the
-// engine's binary form needs the Sync Framework engine and throws NotSupportedException.
+// statistics and callbacks) as RALVIDOR.SyncService.Base's sync service uses it: plain objects; reading or
+// writing knowledge in the engine's binary form needs the Sync Framework engine and throws NotSupportedException.
 using System;
 using Microsoft.Synchronization.Data;
 

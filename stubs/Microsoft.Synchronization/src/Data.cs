@@ -1,7 +1,7 @@
 // Stand-in for Sync Framework's Microsoft.Synchronization.Data and .Data.SqlServer (scope provisioning of a
-// SQL Server database, and the SqlSyncProvider that the 031 sync service drives): descriptions are kept as
-// plain objects; the members that read or change the database's sync objects, or build and apply change
-// batches, need the Sync Framework engine and throw NotSupportedException.
+// SQL Server database, and the SqlSyncProvider that RALVIDOR.SyncService.Base's sync service drives):
+// descriptions are kept as plain objects; the members that read or change the database's sync objects, or build
+// and apply change batches, need the Sync Framework engine and throw NotSupportedException.
 using System;
 using System.Collections.ObjectModel;
 using System.Data.SqlClient;

@@ -1,6 +1,6 @@
-// Stand-in for Sync Framework's Microsoft.Synchronization.Data types that carry changes between providers as the
-// 031 sync service uses them: the DbSyncContext of a change batch, the DataSet-era session and group metadata, and
-// the event args of SqlSyncProvider. Plain objects: only the engine fills them.
+// Stand-in for Sync Framework's Microsoft.Synchronization.Data types that carry changes between providers as
+// RALVIDOR.SyncService.Base's sync service uses them: the DbSyncContext of a change batch, the DataSet-era
+// session and group metadata, and the event args of SqlSyncProvider. Plain objects: only the engine fills them.
 using System;
 
 namespace Microsoft.Synchronization.Data

@@ -1,5 +1,5 @@
 // Stand-in for the report viewer and designer enums of Syncfusion's ASP.NET Core reporting package: the members
-// 004's settings name.
+// Syncfusion.Reporting's settings name.
 namespace Syncfusion.Reporting.ReportViewerEnums
 {
     public enum Orientation { Portrait }

@@ -1,6 +1,7 @@
-// Stand-in for the shared part of Syncfusion's ASP.NET Core controls that 004's tag helpers name: the Control base
-// (container element and startup script), EssentialReportingControls (collects each control's startup script for
-// the page and writes them out at sf-script-manager), MvcTemplate, Utils, PersistenceMode and IPropertiesBuilder.
+// Stand-in for the shared part of Syncfusion's ASP.NET Core controls that Syncfusion.Reporting's tag helpers
+// name: the Control base (container element and startup script), EssentialReportingControls (collects each
+// control's startup script for the page and writes them out at sf-script-manager), MvcTemplate, Utils,
+// PersistenceMode and IPropertiesBuilder.
 // As the client-side Syncfusion scripts are not served, the script manager also writes a small ejReportViewer
 // jQuery plugin that posts to the report service (reportServiceUrl + "/PostReportAction", with the CustomData an
 // ajaxBeforeLoad handler sets as args.data) and shows the HTML the service answers with.

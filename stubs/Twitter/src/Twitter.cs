@@ -1,6 +1,7 @@
-// Stand-in for the Yedda-style Twitter client class (global namespace, as 036 TwitterService uses it without a
-// using): UpdateAsJSON posted a status with basic authentication to the old Twitter REST API, which no longer
-// exists. Nothing is posted: the call fails with NotSupportedException, which the caller catches and logs.
+// Stand-in for the Yedda-style Twitter client class (global namespace, as RALVIDOR.Match.Module's TwitterService
+// uses it without a using): UpdateAsJSON posted a status with basic authentication to the old Twitter REST API,
+// which no longer exists. Nothing is posted: the call fails with NotSupportedException, which the caller
+// catches and logs.
 using System;
 
 public class Twitter
