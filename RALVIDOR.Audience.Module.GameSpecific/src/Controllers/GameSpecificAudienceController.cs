@@ -119,18 +119,7 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
                         BlueScoringElementsChanged(ScoreData.BlueScoringElements, true);
                         RedScoringElementsChanged(ScoreData.RedScoringElements, true);
                         ScoreData.RefUnderReviewVisibility = Visibility.Hidden;
-                        if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement revElm, typeof(RTSContainer).FullName))
-                        {
-                            ((RTSContainerViewModel)revElm.DataContext).RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
-                        }
-                        if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement revElm2, typeof(RTSContainerFlipped).FullName))
-                        {
-                            ((RTSContainerViewModel)revElm2.DataContext).RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
-                        }
-                        if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement revElm3, typeof(RTSWebStream).FullName))
-                        {
-                            ((RTSContainerViewModel)revElm3.DataContext).RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
-                        }
+                        ShowRefUnderReviewOnViews();
                         IsScoreReady = false;
                         break;
                     }
@@ -369,21 +358,29 @@ namespace RALVIDOR.Audience.Module.GameSpecific.Controllers
             if ((MatchState == MatchStateType.WaitingForCommit && ScoreData.RefUnderReviewVisibility == Visibility.Visible) ||
                  MatchState == MatchStateType.ScoreUnderReview || MatchState == MatchStateType.FieldElementUnderReview)
             {
-                if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm, typeof(RTSContainer).FullName))
-                {
-                    RTSContainerViewModel RtsModel = (RTSContainerViewModel)frwElm.DataContext;
-                    RtsModel.RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
-                }
-                if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm2, typeof(RTSContainerFlipped).FullName))
-                {
-                    RTSContainerViewModel RtsModel = (RTSContainerViewModel)frwElm2.DataContext;
-                    RtsModel.RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
-                }
-                if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm3, typeof(RTSWebStream).FullName))
-                {
-                    RTSContainerViewModel RtsModel = (RTSContainerViewModel)frwElm3.DataContext;
-                    RtsModel.RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
-                }
+                ShowRefUnderReviewOnViews();
+            }
+        }
+
+        /// <summary>
+        /// Pushes the stored review indicator to each open real-time score view.
+        /// </summary>
+        private void ShowRefUnderReviewOnViews()
+        {
+            if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm, typeof(RTSContainer).FullName))
+            {
+                RTSContainerViewModel RtsModel = (RTSContainerViewModel)frwElm.DataContext;
+                RtsModel.RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
+            }
+            if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm2, typeof(RTSContainerFlipped).FullName))
+            {
+                RTSContainerViewModel RtsModel = (RTSContainerViewModel)frwElm2.DataContext;
+                RtsModel.RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
+            }
+            if (shellController.AudienceShellViewModel.AudienceDisplayRegions.findView(out FrameworkElement frwElm3, typeof(RTSWebStream).FullName))
+            {
+                RTSContainerViewModel RtsModel = (RTSContainerViewModel)frwElm3.DataContext;
+                RtsModel.RefUnderReviewVisibility = ScoreData.RefUnderReviewVisibility;
             }
         }
 
