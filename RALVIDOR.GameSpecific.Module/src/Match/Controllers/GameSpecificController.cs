@@ -418,7 +418,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
 
             if (args.Error != null)
             {
-                logger.LogError("Error recalculating rankings", args.Error);
+                logger.LogError(args.Error, "Error recalculating rankings");
                 messageBoxService.ShowWarning("Could not recalculate rankings.", MessageBoxButton.OK);
                 return;
             }
