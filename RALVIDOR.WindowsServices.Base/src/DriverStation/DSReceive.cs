@@ -43,11 +43,11 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
             {
                 if (receiver.client != null)
                 {
-                    // EndReceive writes the sender into endPoint; its address gives the team
-                    // number passed to the handler.
-                    byte[] buffer = receiver.client.EndReceive(ar, ref receiver.endPoint);
                     try
                     {
+                        // EndReceive writes the sender into endPoint; its address gives the team
+                        // number passed to the handler.
+                        byte[] buffer = receiver.client.EndReceive(ar, ref receiver.endPoint);
                         DSStatusResponse receiveData = new DSStatusResponse(receiver.logger);
                         receiveData.ProcessPacket(buffer);
 
@@ -59,8 +59,8 @@ namespace RALVIDOR.WindowsServices.Base.DriverStation
 					}
 					finally
                     {
-                        // Re-arming in finally keeps listening after a malformed packet or a
-                        // handler exception.
+                        // Re-arming in finally keeps listening after a failed receive, a
+                        // malformed packet or a handler exception.
                         receiver.client.BeginReceive(OnReceive, receiver);
                     }
                 }
