@@ -226,13 +226,9 @@ namespace RALVIDOR.Match.Module.Services
             }
         }
 
-        /// <summary>
-        /// Reads only the first 4 of the 8 bytes. The setter replaces the array with 4 bytes, which
-        /// changes the packet length Packet produces.
-        /// </summary>
-        public int CRIOCRCChecksum
+        public ulong CRIOCRCChecksum
         {
-            get { return BitConverter.ToInt32(_crioCRCChecksum, 0); }
+            get { return BitConverter.ToUInt64(_crioCRCChecksum, 0); }
             set { _crioCRCChecksum = BitConverter.GetBytes(value); }
         }
 
