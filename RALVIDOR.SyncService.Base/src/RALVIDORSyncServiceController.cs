@@ -14,6 +14,7 @@ using Newtonsoft.Json;
 
 using RALVIDOR.SyncService.Base.Interfaces;
 using RALVIDOR.SyncService.Base.Enums;
+using RALVIDOR.SyncService.Base.Processors;
 using RALVIDOR.SyncService.Base.QueueMessages;
 
 
@@ -395,7 +396,7 @@ namespace RALVIDOR.SyncService.Base
                 {
                     logger.LogInformation("GetBatchInfo - get change batch information for job:{0}", jobId);
 
-                    BinaryFormatter formatter = new BinaryFormatter();
+                    BinaryFormatter formatter = new BinaryFormatter { Binder = new SyncDataBinder() };
                     var batchInfo = new SyncBatchInfo();
 
                     batchInfo.BatchFiles = new List<String>();

@@ -10,6 +10,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace RALVIDOR.SyncService.Base.Processors
@@ -59,7 +60,7 @@ namespace RALVIDOR.SyncService.Base.Processors
                     syncStorage.DownloadChangeDataToStream(SyncServiceInfo.JobId, paramStream);
 
                     paramStream.Seek(0, SeekOrigin.Begin);
-                    BinaryFormatter b = new BinaryFormatter();
+                    BinaryFormatter b = new BinaryFormatter { Binder = new SyncDataBinder() };
                     context = (DbSyncContext)b.Deserialize(paramStream);
                 }
 
@@ -557,5 +558,19 @@ namespace RALVIDOR.SyncService.Base.Processors
             logger.LogTrace("{0} {1}", MethodBase.GetCurrentMethod().Name, e.ToString());
         }
         #endregion
+    }
+
+    /// <summary>
+    /// Binds the types of stored change data (a sync context or change batch) to the Sync Framework's own
+    /// types only, so that stored bytes can name no other type to be built.
+    /// </summary>
+    internal sealed class SyncDataBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = typeof(DbSyncContext).Assembly.GetType(typeName) ?? typeof(ChangeBatch).Assembly.GetType(typeName);
+            if (type == null) throw new SerializationException(string.Format("{0}, {1} is not a sync data type", typeName, assemblyName));
+            return type;
+        }
     }
 }
