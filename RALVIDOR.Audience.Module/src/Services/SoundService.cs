@@ -183,7 +183,7 @@ namespace RALVIDOR.Audience.Module.Services
         public void Load()
         {
             // Resource names are the assembly name plus ".Sounds." plus the file name. MatchResult
-            // and Fanfare use the same file, each with its own player.
+            // and Fanfare use the same file, as do the two timer warnings, each with its own player.
             TupleList<SoundInfoEnums, string> soundList = new TupleList<SoundInfoEnums, string>
             {
                 { SoundInfoEnums.Start, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.CHARGE.wav" },
@@ -192,6 +192,7 @@ namespace RALVIDOR.Audience.Module.Services
                 { SoundInfoEnums.Pause, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.FOGHORN.wav" },
                 { SoundInfoEnums.End, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.ENDMATCH.wav" },
                 { SoundInfoEnums.Timer1, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.WARNEOM.wav" },
+                { SoundInfoEnums.Timer2, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.WARNEOM.wav" },
                 { SoundInfoEnums.MatchResults, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Fanfare.wav" },
                 { SoundInfoEnums.Loopz, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Loopz.wav" },
                 { SoundInfoEnums.Silent, Assembly.GetExecutingAssembly().GetName().Name + ".Sounds.Silent.wav" },
@@ -293,7 +294,6 @@ namespace RALVIDOR.Audience.Module.Services
         /// </summary>
         private void MatchTimerWarning2Event()
         {
-            // Plays only if an entry with this ID is in the list built by Load.
             PlaySound(SoundInfoEnums.Timer2);
         }
 
