@@ -42,5 +42,27 @@ namespace RALVIDOR.Match.Tests
                 hub.DisposeAsync().Wait();
             }
         }
+
+        /// <summary>
+        /// The lower red chute hangs on the red hub's I/O, as the lower near chute does: an error
+        /// reported for it while the red hub is up shows on it whatever the blue hub's state.
+        /// </summary>
+        [Fact]
+        public void LowerRedChuteShowsItsErrorWhileTheRedHubIsUp()
+        {
+            using (var env = new Env("mfr"))
+            {
+                var tab = new FieldTestGameSpecificViewModel(env.Get<IGameSpecificHubClient>(), NullLogger<FieldTestGameSpecificViewModel>.Instance) { HubRedIO = true };
+                var errors = typeof(FieldTestGameSpecificViewModel).GetMethod("HardwareErrorsChanged", BindingFlags.Instance | BindingFlags.NonPublic);
+
+                errors.Invoke(tab, new object[] { new HardwareErrorsChangedData { HardwareErrorsChanged = SensorHardwareErrors.Error_SensorA_Low_Red, Error_SensorA_Low_Red = true } });
+                Assert.True(tab.ChuteLowerRedErrors);
+                Assert.False(tab.ChuteLowerNearErrors);
+
+                errors.Invoke(tab, new object[] { new HardwareErrorsChangedData { HardwareErrorsChanged = SensorHardwareErrors.Error_SensorA_Low_Red, Error_SensorA_Low_Red = false } });
+                Assert.False(tab.ChuteLowerRedErrors);
+                tab.Dispose();
+            }
+        }
     }
 }

@@ -708,6 +708,31 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
                     LowNear_SensorBBlocked = errorsChanged.Error_SensorB_Low_Near;
                 }
 
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_Low_Red))
+                {
+                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_Low_Red, errorsChanged.Error_ColorSensor_Low_Red);
+                    LowRed_ColorSensor = errorsChanged.Error_ColorSensor_Low_Red;
+                }
+
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_Low_Red))
+                {
+                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_Low_Red, errorsChanged.Error_CsFault_Low_Red);
+                    LowRed_CsFault = errorsChanged.Error_CsFault_Low_Red;
+                }
+
+
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_Low_Red))
+                {
+                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_Low_Red, errorsChanged.Error_SensorA_Low_Red);
+                    LowRed_SensorABlocked = errorsChanged.Error_SensorA_Low_Red;
+                }
+
+                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_Low_Red))
+                {
+                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_Low_Red, errorsChanged.Error_SensorB_Low_Red);
+                    LowRed_SensorBBlocked = errorsChanged.Error_SensorB_Low_Red;
+                }
+
                 // A chute is in error when any one of its four cached items is set. The chute
                 // properties and texts below are recomputed on every report, even when none of
                 // this chute's bits changed in it.
@@ -817,31 +842,6 @@ namespace RALVIDOR.GameSpecific.Module.FieldTest.ViewModels
                 {
                     logger.LogTrace("Color Sensor Low Blue Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_Low_Blue, errorsChanged.Error_SensorB_Low_Blue);
                     LowBlue_SensorBBlocked = errorsChanged.Error_SensorB_Low_Blue;
-                }
-
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_ColorSensor_Low_Red))
-                {
-                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_ColorSensor_Low_Red, errorsChanged.Error_ColorSensor_Low_Red);
-                    LowRed_ColorSensor = errorsChanged.Error_ColorSensor_Low_Red;
-                }
-
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_CsFault_Low_Red))
-                {
-                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_CsFault_Low_Red, errorsChanged.Error_CsFault_Low_Red);
-                    LowRed_CsFault = errorsChanged.Error_CsFault_Low_Red;
-                }
-
-
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorA_Low_Red))
-                {
-                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorA_Low_Red, errorsChanged.Error_SensorA_Low_Red);
-                    LowRed_SensorABlocked = errorsChanged.Error_SensorA_Low_Red;
-                }
-
-                if (errorsChanged.HardwareErrorsChanged.HasFlag(SensorHardwareErrors.Error_SensorB_Low_Red))
-                {
-                    logger.LogTrace("Color Sensor Low Red Status Changed:{0}:{1}", SensorHardwareErrors.Error_SensorB_Low_Red, errorsChanged.Error_SensorB_Low_Red);
-                    LowRed_SensorBBlocked = errorsChanged.Error_SensorB_Low_Red;
                 }
 
                 ChuteLowerFarErrors = LowFar_ColorSensor || LowFar_CsFault || LowFar_SensorABlocked || LowFar_SensorBBlocked;
