@@ -13,6 +13,7 @@ using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace RALVIDOR.Match.Tests
@@ -132,6 +133,34 @@ namespace RALVIDOR.Match.Tests
             screen.GoalScoring_Auto.Cargo_Upper = 2;
             screen.GoalScoring_Teleop.Cargo_Lower = 3;
             Assert.Equal(new[] { 8, 3, 11 }, new[] { red.AutoCargoPoints, red.TeleopCargoPoints, red.TotalPoints });
+        }
+
+        [Fact]
+        public void LowerHubSensorErrorSetsTheLowerHubIndicator()
+        {
+            // The alliance screens as the match screen's views give them; the hub's report handed
+            // to the handler as the WPF dispatcher does.
+            var game = (GameSpecificMatchController)env.Get<IGameGenericMatchController>();
+            var blue = new Fake(typeof(IAllianceScoringViewModel));
+            var red = new Fake(typeof(IAllianceScoringViewModel));
+            game.BlueAllianceScoringViewModel = (IAllianceScoringViewModel)blue.Proxy;
+            game.RedAllianceScoringViewModel = (IAllianceScoringViewModel)red.Proxy;
+            try
+            {
+                typeof(GameSpecificMatchController).GetMethod("HardwareErrors_Changed", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(game, new object[] { new HardwareErrorsChangedData { HardwareErrorsChanged = SensorHardwareErrors.Error_SensorA_Low_Near, Error_SensorA_Low_Near = true } });
+
+                foreach (var screen in new[] { blue, red })
+                {
+                    Assert.True(screen.Values.TryGetValue("HubLowerErrors", out object lower) && (bool)lower);
+                    Assert.False(screen.Values.ContainsKey("HubUpperErrors"));
+                    Assert.Equal("Lower Hub sensor errors. Go to Field Test for details.", screen.Values["HubErrorStatusMessage"]);
+                }
+            }
+            finally
+            {
+                game.BlueAllianceScoringViewModel = game.RedAllianceScoringViewModel = null;
+            }
         }
 
         [Fact]

@@ -1723,7 +1723,7 @@ namespace RALVIDOR.GameSpecific.Module.Match.Controllers
                                 S2022.Enums.SensorHardwareErrors.Error_CsFault_Low_Near |
                                 S2022.Enums.SensorHardwareErrors.Error_CsFault_Low_Red)) > 0)
                     {
-                        this.BlueAllianceScoringViewModel.HubUpperErrors = this.RedAllianceScoringViewModel.HubUpperErrors = lowerErrors;
+                        this.BlueAllianceScoringViewModel.HubLowerErrors = this.RedAllianceScoringViewModel.HubLowerErrors = lowerErrors;
                         this.BlueAllianceScoringViewModel.HubErrorStatusMessage = this.RedAllianceScoringViewModel.HubErrorStatusMessage = this.RedAllianceScoringViewModel.HubErrorStatusMessage + "Lower Hub sensor errors. ";
                     }
                     // The suffix is added on every event, so the message is never empty after this
