@@ -26,8 +26,8 @@ namespace RALVIDOR.Reports.Module.Controllers
         private IPromptBoxService promptBox;
         private ILifetimeScope parentScope;
         /// <summary>
-        /// Null until the first OnOpenReportMenu, and again after Close. All handlers and Close
-        /// dereference it.
+        /// Null until the first OnOpenReportMenu, and again after Close. All handlers dereference
+        /// it.
         /// </summary>
         private ILifetimeScope childScope;
         private readonly ILogger logger;       
@@ -137,10 +137,10 @@ namespace RALVIDOR.Reports.Module.Controllers
             IRegion mainRegion = regionManager.Regions["MainRegion"];
             object view = mainRegion.GetView(typeof(ReportMenu).FullName);
             if (view != null) mainRegion.Remove(view);
-            var controller = childScope.Resolve<IReportController>();
-            controller.Close();
             if (childScope != null)
             {
+                var controller = childScope.Resolve<IReportController>();
+                controller.Close();
                 childScope.Dispose();
                 childScope = null;
             }
