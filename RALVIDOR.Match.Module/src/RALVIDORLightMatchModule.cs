@@ -205,7 +205,7 @@ namespace RALVIDOR.Match.Module
 
             if (Settings.Default.UseMockSCCService)
             {
-                _container.RegisterType<ISCCInterface, SCCService>(new ContainerControlledLifetimeManager());
+                _container.RegisterType<ISCCInterface, MockSCCService>(new ContainerControlledLifetimeManager());
             }
             else
             {
