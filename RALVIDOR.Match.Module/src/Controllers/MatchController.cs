@@ -2173,6 +2173,9 @@ namespace RALVIDOR.Match.Module.Controllers
             {
                 this.MatchState = MatchStateType.MatchCancelled;
                 messageBox.ShowError("Error while updating or inserting match record", e);
+                this.matchTransitionTimer.Interval = 1000f; //Moves on after 1 second
+                this.matchTransitionTimer.Enabled = true;
+                return;
             }
 
             this.MatchState = MatchStateType.GameSpecificData;
