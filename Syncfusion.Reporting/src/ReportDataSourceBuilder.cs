@@ -50,9 +50,9 @@ namespace Syncfusion.Reporting
         /// </summary>
         public void Add()
         {
-            // Stores the current source and starts a new one; the list stays local and never
-            // reaches m_model.
+            // Stores the current source in the viewer model's list and starts a new one.
             this.DataSources.Add(this.m_dataSource);
+            this.m_model.DataSources = this.DataSources;
             this.m_dataSource = new ReportDataSource();
         }
 

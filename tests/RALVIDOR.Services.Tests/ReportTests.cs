@@ -5,6 +5,8 @@ using RALVIDOR.DataModel.TablesV1;
 using RALVIDOR.DataService.GameSpecific;
 using RALVIDOR.FieldServer.Web.Controllers;
 using RALVIDOR.Reporting;
+using Syncfusion.Reporting;
+using Syncfusion.Reporting.Models;
 using Syncfusion.Reporting.Web;
 using Syncfusion.Reporting.Web.ReportViewer;
 using System;
@@ -13,6 +15,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using Viewer = Syncfusion.Reporting.Models.ReportViewer;
 
 namespace RALVIDOR.Services.Tests
 {
@@ -149,6 +152,21 @@ namespace RALVIDOR.Services.Tests
             Assert.Equal(0, Report("AwardCeremonyScriptReport", "AwardAssignments", reports.GetAwardAssignments(env.EventId, AwardDayType.One)));
             Assert.Equal(14, Report("AwardEligibilityReport", "AwardEligibility", reports.GetAwardEligibilityReportFormat(env.EventId)));
             Assert.Equal(0, Report("WildcardsReport", "AllWildcards", wizard.ViewWildcardAssignments(), Source("Script", new List<string>())));
+        }
+    }
+
+    /// <summary>The report viewer's builders, as a page configures the viewer with them.</summary>
+    public class ReportViewerBuilderTests
+    {
+        [Fact]
+        public void BuildersAddToTheViewerModel()
+        {
+            var viewer = new Syncfusion.Reporting.ReportViewer("viewer") { ReportViewerModel = new ReportViewerProperties() };
+            var sources = new ReportDataSourceBuilder(new Viewer.ReportDataSource(), viewer);
+            sources.Name("Teams").Value(new[] { 1401, 1402 }).Add();
+            sources.Name("Event").Value("RPT1").Add();
+
+            Assert.Equal(new[] { "Teams", "Event" }, viewer.ReportViewerModel.DataSources.Select(d => d.Name));
         }
     }
 }

@@ -115,7 +115,7 @@ public class ReportViewerProperties : ReportsTagHelper
         }
     }
     /// <summary>
-    /// These two lists are not exposed through properties in this class. They start as null, and
+    /// dataSources backs DataSources; parameters is not exposed through a property. Both start as null, and
     /// ShouldSerializeDataSources and ShouldSerializeParameters treat both null and empty as having
     /// nothing to write.
     /// </summary>
@@ -680,6 +680,24 @@ public class ReportViewerProperties : ReportsTagHelper
             exportSettings = value;
         }
      }
+    /// <summary>
+    /// Gets or sets the data sources of the report. Not an HTML attribute: Razor binds no attribute
+    /// named data-*.
+    /// </summary>
+    [JsonProperty("dataSources")]
+    [HtmlAttributeNotBound]
+    public List<ReportViewer.ReportDataSource> DataSources
+    {
+        get
+        {
+            return dataSources;
+        }
+        set
+        {
+            dataSources = value;
+        }
+    }
+
     /// <summary>
     /// Determines whether the DataSources collection holds items to serialize.
     /// </summary>
