@@ -51,9 +51,9 @@ namespace Syncfusion.Reporting
         /// </summary>
         public void Add()
         {
-            // Stores the current parameter and starts a new one; the list is never assigned to the
-            // viewer model.
+            // Stores the current parameter in the viewer model's list and starts a new one.
             Parameters.Add(m_Parameters);
+            m_model.Parameters = Parameters;
             m_Parameters = new ReportParameter();
         }
 

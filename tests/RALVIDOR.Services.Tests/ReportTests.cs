@@ -165,8 +165,10 @@ namespace RALVIDOR.Services.Tests
             var sources = new ReportDataSourceBuilder(new Viewer.ReportDataSource(), viewer);
             sources.Name("Teams").Value(new[] { 1401, 1402 }).Add();
             sources.Name("Event").Value("RPT1").Add();
+            new ReportParameterBuilder(new Viewer.ReportParameter(), viewer).Name("Level").Values(new List<string> { "Qualification" }).Add();
 
             Assert.Equal(new[] { "Teams", "Event" }, viewer.ReportViewerModel.DataSources.Select(d => d.Name));
+            Assert.Equal("Level", Assert.Single(viewer.ReportViewerModel.Parameters).Name);
         }
     }
 }

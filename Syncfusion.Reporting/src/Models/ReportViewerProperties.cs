@@ -115,7 +115,7 @@ public class ReportViewerProperties : ReportsTagHelper
         }
     }
     /// <summary>
-    /// dataSources backs DataSources; parameters is not exposed through a property. Both start as null, and
+    /// These two lists back DataSources and Parameters. They start as null, and
     /// ShouldSerializeDataSources and ShouldSerializeParameters treat both null and empty as having
     /// nothing to write.
     /// </summary>
@@ -695,6 +695,22 @@ public class ReportViewerProperties : ReportsTagHelper
         set
         {
             dataSources = value;
+        }
+    }
+
+    /// <summary>
+    /// Gets or sets the parameters of the report.
+    /// </summary>
+    [JsonProperty("parameters")]
+    public List<ReportViewer.ReportParameter> Parameters
+    {
+        get
+        {
+            return parameters;
+        }
+        set
+        {
+            parameters = value;
         }
     }
 
