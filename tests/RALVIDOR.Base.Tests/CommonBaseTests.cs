@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using RALVIDOR.Common.Base;
 using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Base.Helpers;
+using RALVIDOR.Common.Base.WebResources.Extensions;
 using Xunit;
 
 namespace RALVIDOR.Base.Tests
@@ -37,6 +38,15 @@ namespace RALVIDOR.Base.Tests
         {
             Assert.Equal(21, RALVIDORStaticValues.NumberOfPlayoffMatches(PlayoffSizeTypes.EightAlliance));
             Assert.Equal(45, RALVIDORStaticValues.NumberOfPlayoffMatches(PlayoffSizeTypes.SixteenAlliance));
+        }
+
+        [Theory]
+        [InlineData("https://www.youtube.com/watch?v=dQw4w9WgXcQ", "https://www.youtube.com/embed/dQw4w9WgXcQ")]
+        [InlineData("https://www.youtube.com/watch?v=dQw4w9WgXcQ&t=95s", "https://www.youtube.com/embed/dQw4w9WgXcQ")]
+        [InlineData("https://www.youtube.com/watch?v=dQw4w9WgXcQ&list=PL1234", "https://www.youtube.com/embed/dQw4w9WgXcQ")]
+        public void WebcastWatchUrlsBecomeEmbedUrls(string url, string embed)
+        {
+            Assert.Equal(embed, WebcastVideoUrlToEmbed.Convert(url));
         }
     }
 }

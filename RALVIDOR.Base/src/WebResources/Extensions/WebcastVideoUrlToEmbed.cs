@@ -5,8 +5,8 @@ namespace RALVIDOR.Base.WebResources.Extensions
     public static class WebcastVideoUrlToEmbed
     {
         /// <summary>
-        /// Keeps everything after the first "watch?v=" as the ID, so ".../watch?v=abc" gives the
-        /// embed URL ending "/embed/abc". A null VideoUrl throws.
+        /// Keeps what follows the first "watch?v=", up to the next "&", as the ID, so
+        /// ".../watch?v=abc&t=5" gives the embed URL ending "/embed/abc". A null VideoUrl throws.
         /// </summary>
         public static string Convert(string VideoUrl)
         {
@@ -14,7 +14,7 @@ namespace RALVIDOR.Base.WebResources.Extensions
             if (VideoUrl.Contains("watch?v="))
             {
                 int index = VideoUrl.IndexOf("watch?v=");
-                string youtubeID = VideoUrl.Substring(index + "watch?v=".Length);
+                string youtubeID = VideoUrl.Substring(index + "watch?v=".Length).Split('&')[0];
                 return $"https://www.youtube.com/embed/{youtubeID}";
             }
             else // otherwise use the url as it is.

@@ -13,12 +13,12 @@ namespace RALVIDOR.Common.Base.WebResources.Extensions
         /// <returns></returns>
         public static string Convert(string VideoUrl)
         {
-            // Everything after "watch?v=" becomes the id, so ".../watch?v=abc&t=5" gives
-            // ".../embed/abc&t=5". Other URLs pass through unchanged, and null throws.
+            // The id runs from "watch?v=" to the next "&", so ".../watch?v=abc&t=5" gives
+            // ".../embed/abc". Other URLs pass through unchanged, and null throws.
             if (VideoUrl.Contains("watch?v="))
             {
                 int index = VideoUrl.IndexOf("watch?v=");
-                string ID = VideoUrl.Substring(index + "watch?v=".Length);
+                string ID = VideoUrl.Substring(index + "watch?v=".Length).Split('&')[0];
                 return "https://www.youtube.com/embed/" + ID;
             }
             else
