@@ -2,6 +2,7 @@ using RALVIDOR.Common.Base.Enums;
 using RALVIDOR.Common.Contract;
 using RALVIDOR.Contract;
 using RALVIDOR.Contract.Interfaces;
+using RALVIDOR.Infrastructure.Extensions;
 using System.Linq;
 using System.Windows.Input;
 using Xunit;
@@ -71,6 +72,19 @@ namespace RALVIDOR.Shell.Tests
                 Assert.False(shell.OpenMatchPlay.CanExecute(null));
                 Assert.True(shell.OpenMatchTest.CanExecute(null));
             }
+        }
+    }
+
+    public class SerializationTests
+    {
+        /// <summary>RALVIDOR.Infrastructure's XML helpers give back what they wrote.</summary>
+        [Fact]
+        public void XmlSerializedObjectsDeserializeAsTheirType()
+        {
+            string xml = new WPAKeyExport { TeamNumber = 1401, WPAKey = "k3yForTeam1401" }.SerializeObject();
+            WPAKeyExport key = xml.DeserializeObject<WPAKeyExport>();
+            Assert.Equal(1401, key.TeamNumber);
+            Assert.Equal("k3yForTeam1401", key.WPAKey);
         }
     }
 }

@@ -37,15 +37,16 @@ namespace RALVIDOR.Infrastructure.Extensions
         }
 
         /// <summary>
-        /// The string is encoded with Encoding.Default before it is parsed as XML.
+        /// The string is encoded with Encoding.Default before it is parsed as XML of type T, the
+        /// type SerializeObject was given.
         /// </summary>
-        public static object DeserializeObject(this string xmlbody)
+        public static T DeserializeObject<T>(this string xmlbody)
         {
 
             MemoryStream memoryStream = new MemoryStream(Encoding.Default.GetBytes(xmlbody));
             XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, Encoding.Default);
-            XmlSerializer xs = new XmlSerializer(typeof(object));
-            return xs.Deserialize(memoryStream);
+            XmlSerializer xs = new XmlSerializer(typeof(T));
+            return (T)xs.Deserialize(memoryStream);
         }
     }
 }
