@@ -1,19 +1,17 @@
 using System;
-using System.Threading;
-using System.Threading.Tasks;
+using System.Windows;
 
 namespace RALVIDOR.Infrastructure
 {
     public static class Execute
 	{
         /// <summary>
-        /// Must be called on a thread that has a synchronization context. The action is queued to
-        /// run later, not inline.
+        /// May be called from any thread. The action is queued to the application's UI thread and
+        /// runs later, not inline.
         /// </summary>
         public static void OnUIThread(this Action action)
         {
-            TaskScheduler scheduler = TaskScheduler.FromCurrentSynchronizationContext();
-            Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.None, scheduler);
+            Application.Current.Dispatcher.InvokeAsync(action);
         }
 	}
 }
