@@ -33,8 +33,8 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
         private bool hasScript;
         private bool initComplete;
         /// <summary>
-        /// RALVIDORTeamId is assigned before IsPublic because the IsPublic setter reads it to decide
-        /// whether the stored flag may be kept.
+        /// RALVIDORTeamId and the person's names are assigned before IsPublic because the IsPublic
+        /// setter reads them to decide whether the stored flag may be kept.
         /// </summary>
         public AwardAssignmentsEventWizardModel(IMessageBoxService messageBoxParam, AwardAssignmentsEventWizard param)
         {
@@ -44,7 +44,6 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             RALVIDORTeamId = param.RALVIDORTeamId;
             Type = param.Type;
             Day = param.Day;
-            IsPublic = param.IsPublic;
             DisplayOrder = param.DisplayOrder;
             CMPQualifying = param.CMPQualifying;
             AllowManualEntry = param.AllowManualEntry;
@@ -56,6 +55,7 @@ namespace RALVIDOR.EventWizard.Module.ViewModels
             TeamName = param.TeamName;
             PersonFirstName = param.PersonFirstName;
             PersonLastName = param.PersonLastName;
+            IsPublic = param.IsPublic;
             Script = param.Script;
             // The setters have run by now, so a rejected IsPublic during construction is dropped
             // silently. After this point a rejection shows a message box.
