@@ -107,9 +107,9 @@ namespace RALVIDOR.EventWizard.Module.ViewModels {
                 return;
             }
 
-            // Uniqueness is checked only when creating an event. An edit keeps its own code, so
-            // the event would otherwise collide with itself.
-            if (string.IsNullOrEmpty(EventCode) || (!IsEventEdit && !service.IsUniqueEventCode(EventCode))) {
+            // Uniqueness is checked when creating an event and when an edit changes the code. An
+            // edit that keeps its own code is not checked, so the event does not collide with itself.
+            if (string.IsNullOrEmpty(EventCode) || ((!IsEventEdit || EventCode != OriginalSelectedEvent.EventCode) && !service.IsUniqueEventCode(EventCode))) {
                 messageBox.ShowMessage("Repeat Event Code", "The event code supplied (" + EventCode + ") is not unique or is empty.", MessageBoxButton.OK);
                 return;
             }
