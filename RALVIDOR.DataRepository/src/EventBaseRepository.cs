@@ -659,12 +659,12 @@ namespace RALVIDOR.DataRepository
                         MatchNumber = matchNumber,
 
                         // From ScheduleStations
-                        Red1IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station1).Select(ss => ss.IsSurrogate).First(),
-                        Red2IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station2).Select(ss => ss.IsSurrogate).First(),
-                        Red3IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station3).Select(ss => ss.IsSurrogate).First(),
-                        Blue1IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station1).Select(ss => ss.IsSurrogate).First(),
-                        Blue2IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station2).Select(ss => ss.IsSurrogate).First(),
-                        Blue3IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station3).Select(ss => ss.IsSurrogate).First(),
+                        Red1IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station1).Select(ss => ss.IsSurrogate).FirstOrDefault(),
+                        Red2IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station2).Select(ss => ss.IsSurrogate).FirstOrDefault(),
+                        Red3IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Red).Where(ss => ss.Station == StationType.Station3).Select(ss => ss.IsSurrogate).FirstOrDefault(),
+                        Blue1IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station1).Select(ss => ss.IsSurrogate).FirstOrDefault(),
+                        Blue2IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station2).Select(ss => ss.IsSurrogate).FirstOrDefault(),
+                        Blue3IsSurrogate = stationList.Where(ss => ss.Alliance == AllianceType.Blue).Where(ss => ss.Station == StationType.Station3).Select(ss => ss.IsSurrogate).FirstOrDefault(),
 
                         // From Team (Globals stored with EventParticipant).
                         Red1TeamNumber = teams.Where(t => t.RALVIDORTeamId == red1guid).Select(t => t.TeamNumber).FirstOrDefault(),

@@ -76,6 +76,25 @@ namespace RALVIDOR.Services.Tests
         }
 
         /// <summary>
+        /// The schedule as the wizard's steps view it, after the level's stations are cleared
+        /// (the schedule's matches kept): its matches are still listed.
+        /// </summary>
+        [Fact]
+        public void ScheduleWithoutStationsIsStillViewed()
+        {
+            int[] numbers = Enumerable.Range(1321, 6).ToArray();
+            using (var env = new Env("WZ2").Event(PlayoffSizeTypes.FourAlliance, TournamentType.Regional, numbers))
+            {
+                env.Schedule(TournamentLevel.Qualification, numbers, numbers);
+                var schedule = env.Primary<IEventBaseDataService>();
+                schedule.ClearScheduleData(TournamentLevel.Qualification, true);
+
+                List<ScheduleViewEventWizard> view = schedule.ViewSchedule(TournamentLevel.Qualification);
+                Assert.Equal(new int?[] { 1, 2 }, view.Select(m => m.MatchNumber));
+            }
+        }
+
+        /// <summary>
         /// The window's dispatcher, to which a background worker posts its completion: waits for
         /// it and throws what the worker's work threw. The completion itself is not run: the
         /// wizard's completions show their results in its step views (WPF, which Mono can't load).
