@@ -32,12 +32,12 @@ namespace RALVIDOR.Settings.Module.ViewModels
             
             FieldTypeSelectionEnabled = controller.Authorized(false);
 
+            // Assigned before the type, so the type setter has the last word: it clears the string
+            // for a primary field and shows the stored one otherwise.
+            this.PrimaryFieldConnectionString = controller.GetPrimaryFieldConnectionString();
             // The setter also persists the value through the controller, so activating the tab
             // writes the stored type back.
             this.Multifield_ThisFieldsType = controller.GetFieldTypeConfig();
-            // Assigned after the type, so the stored string replaces whatever the type setter set,
-            // including the empty string it sets for a primary field.
-            this.PrimaryFieldConnectionString = controller.GetPrimaryFieldConnectionString();
 
             this.onTestConnection.RaiseCanExecuteChanged();
 
