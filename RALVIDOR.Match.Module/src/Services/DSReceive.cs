@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 
 using Microsoft.Practices.Composite.Logging;
+using RALVIDOR.Infrastructure.Extensions;
 
 namespace RALVIDOR.Match.Module.Services
 {
@@ -108,23 +109,30 @@ namespace RALVIDOR.Match.Module.Services
             {
                 Socket _callBackSocket = (Socket)ar.AsyncState;
 
-                _callBackSocket.EndReceive(ar);
-
-                //Handle a packet of data
-                if (OnDSStatus != null)
+                try
                 {
-                    // Process the packet
-                    DSStatusResponse response = new DSStatusResponse(buff);
-                    if (response != null && response.IsValidPacket == true)
+                    _callBackSocket.EndReceive(ar);
+
+                    //Handle a packet of data
+                    if (OnDSStatus != null)
                     {
-                        // Fire the event
-                        OnDSStatus(this, response);
+                        // Process the packet
+                        DSStatusResponse response = new DSStatusResponse(buff);
+                        if (response != null && response.IsValidPacket == true)
+                        {
+                            // Fire the event
+                            OnDSStatus(this, response);
+                        }
+                        else
+                        {
+                            // Track the number of invalid packets
+                            _invalidPacketCount++;
+                        }
                     }
-                    else
-                    {
-                        // Track the number of invalid packets
-                        _invalidPacketCount++;
-                    }
+                }
+                catch (SocketException exp)
+                {
+                    _logger.Log(string.Format("Socket Error receiving data from the DS: {0}", exp.GetInnerMessages()), Category.Exception, Priority.High);
                 }
 
                 //Start the receive again
