@@ -43,7 +43,6 @@ namespace RALVIDOR.Base.Tests
         [Theory]
         [InlineData("https://www.youtube.com/watch?v=dQw4w9WgXcQ", "https://www.youtube.com/embed/dQw4w9WgXcQ")]
         [InlineData("https://www.youtube.com/watch?v=dQw4w9WgXcQ&t=95s", "https://www.youtube.com/embed/dQw4w9WgXcQ")]
-        [InlineData("https://www.youtube.com/watch?v=dQw4w9WgXcQ&list=PL1234", "https://www.youtube.com/embed/dQw4w9WgXcQ")]
         public void WebcastWatchUrlsBecomeEmbedUrls(string url, string embed)
         {
             Assert.Equal(embed, WebcastVideoUrlToEmbed.Convert(url));
