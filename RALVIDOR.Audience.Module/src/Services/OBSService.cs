@@ -91,7 +91,8 @@ namespace RALVIDOR.Audience.Module.Services
             CheckConfiguration();
 
             // Asks for the hidden scene at startup. This only takes effect once a connection
-            // exists and a hidden or full-screen scene has been found.
+            // exists and a hidden or full-screen scene has been found; the connect started above
+            // runs on a pool thread, so a request made before it finishes is skipped.
             transitionTo_HideAudienceDisplay();
         }
 
@@ -144,9 +145,9 @@ namespace RALVIDOR.Audience.Module.Services
                                 // The time is recorded before calling Connect, so a failed attempt
                                 // also holds back the next one for a full minute.
                                 lastConnectionAttempt = DateTime.UtcNow;
-                                // Connect blocks until it succeeds or throws, and this method has
-                                // no await, so it runs synchronously on the caller's thread.
-                                OBS.Connect(obsWsAddress, obsWsPasskey);
+                                // Connect blocks until it succeeds or throws, so it runs on a pool
+                                // thread and the caller's thread is not held up.
+                                await Task.Run(() => OBS.Connect(obsWsAddress, obsWsPasskey));
                             }
                             catch (AuthFailureException e)
                             {
@@ -421,8 +422,7 @@ namespace RALVIDOR.Audience.Module.Services
 
                 if (obsEnabled)
                 {
-                    // Awaits a task that has already finished, since OBSConnect blocks inside
-                    // Connect and never awaits.
+                    // Resumes once the connect attempt has succeeded or failed.
                     await OBSConnect();
                 }
             }
