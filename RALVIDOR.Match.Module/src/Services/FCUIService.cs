@@ -293,8 +293,8 @@ namespace RALVIDOR.Match.Module.Services
         }
 
         /// <summary>
-        /// Frame example: button 4 On gives "$42". Any other state value sends digit 0. This path
-        /// neither opens the port nor catches errors, unlike SendData.
+        /// Frame example: button 4 On gives "$42". Any other state value sends digit 0. Sent through
+        /// SendData, which opens the port when needed.
         /// </summary>
         public void SendButtonData(int button, ButtonState buttonState)
         {
@@ -314,7 +314,7 @@ namespace RALVIDOR.Match.Module.Services
                     state = 1;
                     break;
             }
-            _serialPort.Write("$" + button.ToString() + state.ToString());
+            SendData("$" + button.ToString() + state.ToString());
         }
 
         /// <summary>
