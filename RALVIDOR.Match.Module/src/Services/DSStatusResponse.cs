@@ -440,8 +440,7 @@ namespace RALVIDOR.Match.Module.Services
         }
 
         /// <summary>
-        /// The wire value is big-endian. A value above 32767 turns negative after the swap, makes
-        /// Convert.ToUInt16 throw, and so returns 0.
+        /// The wire value is big-endian and unsigned; the swapped bits are read back as ushort.
         /// </summary>
         public ushort DroppedPacketCount
         {
@@ -454,7 +453,7 @@ namespace RALVIDOR.Match.Module.Services
                     shortVal = BitConverter.ToInt16(_droppedPacketCount, 0);
                     shortVal = IPAddress.NetworkToHostOrder(shortVal);
                     
-                    return Convert.ToUInt16(shortVal);
+                    return unchecked((ushort)shortVal);
                 }
                 catch (Exception)
                 {
@@ -474,7 +473,7 @@ namespace RALVIDOR.Match.Module.Services
                     shortVal = BitConverter.ToInt16(_totalPacketSent, 0);
                     shortVal = IPAddress.NetworkToHostOrder(shortVal);
 
-                    return Convert.ToUInt16(shortVal);
+                    return unchecked((ushort)shortVal);
                 }
                 catch (Exception)
                 {
