@@ -74,9 +74,9 @@ namespace RALVIDOR.DataRepository
                     resultsValue.RALVIDOREventId = scheduleDetail.RALVIDOREventId;
                     resultsValue.MatchNumber = scheduleDetail.MatchNumber;
                     resultsValue.PlayNumber = match.PlayNumber;
-                    // Stored times are UTC and converted to local time here. The single-match and
-                    // per-team lookups return the stored values unconverted. Both .Value reads
-                    // throw if the schedule has no start time or the match has no auto start time.
+                    // Stored times are UTC and converted to local time here, as the single-match and
+                    // per-team lookups also do. Both .Value reads throw if the schedule has no start
+                    // time or the match has no auto start time.
                     resultsValue.StartTime = TimeZoneInfo.ConvertTimeFromUtc(scheduleDetail.StartTime.Value, TimeZoneInfo.Local);
                     resultsValue.ActualStartTime = TimeZoneInfo.ConvertTimeFromUtc(match.AutoStartTime.Value, TimeZoneInfo.Local);
                     resultsValue.TournamentLevel = scheduleDetail.TournamentLevel;
@@ -181,10 +181,9 @@ namespace RALVIDOR.DataRepository
                     resultValue.RALVIDOREventId = match.ScheduleDetail.RALVIDOREventId;
                     resultValue.MatchNumber = match.ScheduleDetail.MatchNumber;
                     resultValue.PlayNumber = match.PlayNumber;
-                    // Returned as stored, without the UTC to local conversion that GetResults
-                    // applies.
-                    resultValue.StartTime = match.ScheduleDetail.StartTime.Value;
-                    resultValue.ActualStartTime = match.AutoStartTime.Value;
+                    // Converted from UTC to local time, as GetResults does.
+                    resultValue.StartTime = TimeZoneInfo.ConvertTimeFromUtc(match.ScheduleDetail.StartTime.Value, TimeZoneInfo.Local);
+                    resultValue.ActualStartTime = TimeZoneInfo.ConvertTimeFromUtc(match.AutoStartTime.Value, TimeZoneInfo.Local);
                     resultValue.TournamentLevel = match.ScheduleDetail.TournamentLevel;
                     foreach (var log in match.StationLogs)
                     {
@@ -279,8 +278,8 @@ namespace RALVIDOR.DataRepository
                         resultsPValue.RALVIDOREventId = match.ScheduleDetail.RALVIDOREventId;
                         resultsPValue.MatchNumber = match.ScheduleDetail.MatchNumber;
                         resultsPValue.PlayNumber = match.PlayNumber;
-                        resultsPValue.StartTime = match.ScheduleDetail.StartTime.Value;
-                        resultsPValue.ActualStartTime = match.AutoStartTime.Value;
+                        resultsPValue.StartTime = TimeZoneInfo.ConvertTimeFromUtc(match.ScheduleDetail.StartTime.Value, TimeZoneInfo.Local);
+                        resultsPValue.ActualStartTime = TimeZoneInfo.ConvertTimeFromUtc(match.AutoStartTime.Value, TimeZoneInfo.Local);
                         resultsPValue.TournamentLevel = match.ScheduleDetail.TournamentLevel;
                         foreach (var log in match.StationStatuses)
                         {

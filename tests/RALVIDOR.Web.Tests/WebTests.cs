@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RALVIDOR.Base.Enums;
 using RALVIDOR.Common.Base.Enums;
@@ -102,6 +103,12 @@ namespace RALVIDOR.Web.Tests
             FieldServerWebMatchViewItem result = site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResults/Qualification").Single(m => m.RALVIDORMatchId == matchId);
             Assert.Equal(new int?[] { 1, 1001, 1005, 1006 }, new int?[] { result.MatchNumber, result.TeamNumberRed1, result.TeamNumberBlue2, result.TeamNumberBlue3 });
             Assert.Contains(site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResultsByTeamNumber/1005"), m => m.RALVIDORMatchId == matchId);
+            // The match's times read the same through each lookup, as JSON text: a local time carries its offset, a browser reads one without as its own local time.
+            JToken Read(string url) => JsonConvert.DeserializeObject<JToken>(site.Get<string>(url), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
+            string[] Times(JToken m) => new[] { (string)m["startTime"], (string)m["actualStartTime"] };
+            string[] listed = Times(Read("api/v1.0/fieldmonitor/get/GetResults/Qualification").Single(m => (Guid)m["ralvidorMatchId"] == matchId));
+            Assert.Equal(listed, Times(Read("api/v1.0/fieldmonitor/get/GetResultsByTeamNumber/1005").Single(m => (Guid)m["ralvidorMatchId"] == matchId)));
+            Assert.Equal(listed, Times(Read($"api/v1.0/fieldmonitor/get/GetResultsByRALVIDORMatchId/{matchId}")));
 
             var shown = site.Get<FieldServerWebMatchShowLogViewItem[]>($"api/v1.0/fieldmonitor/get/GetLog/{matchId}/Blue/Station2");
             Assert.Equal(new[] { 12, 11 }, shown.Select(l => l.MatchTime));
