@@ -257,10 +257,10 @@ namespace RALVIDOR.DataRepository
             using (var eventContext = eventContextFactory())
             {
                 // Matches are ordered by level, then match number, then play number, so replays
-                // follow their original. Unlike GetResults, unplayed matches are not filtered out,
-                // and the .Value reads on AutoStartTime throw for any match without one.
+                // follow their original. Matches not yet started (no auto start time) are left out;
+                // unlike GetResults, started matches that have not ended are listed.
                 var matches = eventContext.Matches.Include(m => m.ScheduleDetail).Include(m => m.StationStatuses).ThenInclude(ss => ss.EventParticipant)
-                                .Where(m => m.ScheduleDetail.RALVIDOREventId == eventId && m.StationStatuses.Any(sl => sl.EventParticipant.RALVIDORTeamId == teamIdParam))
+                                .Where(m => m.ScheduleDetail.RALVIDOREventId == eventId && m.AutoStartTime != null && m.StationStatuses.Any(sl => sl.EventParticipant.RALVIDORTeamId == teamIdParam))
                                 .OrderBy(m => m.ScheduleDetail.TournamentLevel)
                                 .ThenBy(m => m.ScheduleDetail.MatchNumber)
                                 .ThenBy(m => m.PlayNumber);

@@ -109,6 +109,9 @@ namespace RALVIDOR.Web.Tests
             string[] listed = Times(Read("api/v1.0/fieldmonitor/get/GetResults/Qualification").Single(m => (Guid)m["ralvidorMatchId"] == matchId));
             Assert.Equal(listed, Times(Read("api/v1.0/fieldmonitor/get/GetResultsByTeamNumber/1005").Single(m => (Guid)m["ralvidorMatchId"] == matchId)));
             Assert.Equal(listed, Times(Read($"api/v1.0/fieldmonitor/get/GetResultsByRALVIDORMatchId/{matchId}")));
+            // Team 1005's next match prestarted (on the secondary field) but not yet started: the played match is still listed.
+            site.Send<object>(HttpMethod.Put, $"api/v1.0/match/put/InsertOrUpdateMatch/{site.Schedule[1]}/Secondary/True", new InsertOrUpdateMatchWebAPIData { DSConfig = new[] { new DriverStationConfig { Alliance = AllianceType.Red, Station = StationType.Station3, TeamNumber = 1005 } } });
+            Assert.Contains(site.Get<FieldServerWebMatchViewItem[]>("api/v1.0/fieldmonitor/get/GetResultsByTeamNumber/1005"), m => m.RALVIDORMatchId == matchId);
 
             var shown = site.Get<FieldServerWebMatchShowLogViewItem[]>($"api/v1.0/fieldmonitor/get/GetLog/{matchId}/Blue/Station2");
             Assert.Equal(new[] { 12, 11 }, shown.Select(l => l.MatchTime));
