@@ -235,12 +235,14 @@ namespace RALVIDOR.Match.Tests
 
     /// <summary>
     /// A stand-in for an interface whose part the tests play (a screen's view model): properties
-    /// keep what is set (or what the test put in Values), other calls are noted in Calls.
+    /// keep what is set (or what the test put in Values), other calls are noted in Calls, and the
+    /// thread each was made on in Threads.
     /// </summary>
     public class Fake : RealProxy
     {
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
         public readonly List<string> Calls = new List<string>();
+        public readonly List<int> Threads = new List<int>();
 
         public Fake(Type t) : base(t) { }
 
@@ -256,7 +258,7 @@ namespace RALVIDOR.Match.Tests
             {
                 if (name.StartsWith("set_")) Values[name.Substring(4)] = call.Args[0];
                 else if (name.StartsWith("get_") && Values.TryGetValue(name.Substring(4), out result)) { }
-                else Calls.Add(call.ArgCount == 0 ? name : name + ":" + call.Args[0]);
+                else { Calls.Add(call.ArgCount == 0 ? name : name + ":" + call.Args[0]); Threads.Add(Environment.CurrentManagedThreadId); }
             }
             if (result == null && type.IsValueType && type != typeof(void)) result = Activator.CreateInstance(type);
             return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);

@@ -21,8 +21,9 @@ namespace RALVIDOR.Match.Tests
     /// game controller, the data services, the WCF match timer and driver-station services and the
     /// hubs. Mono cannot compile a method that names a WPF type (Application, MessageBoxButton; Brush
     /// through IStationViewModel): such a step is replaced by entering the state it leads to (Step).
-    /// The test plays the screen: the view model (a Fake) and the dispatcher, handing the timer's hub
-    /// messages to the controller.
+    /// The test plays the screen: the view model (a Fake) and the dispatcher (the Screen, the test
+    /// thread's SynchronizationContext when the controller is built), which runs the timer's hub
+    /// messages and the work posted to it on the test thread.
     /// </summary>
     public class MatchPlayTests
     {
@@ -32,12 +33,12 @@ namespace RALVIDOR.Match.Tests
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
 
-        private sealed class Screen : IDisposable
+        private sealed class Screen : System.Threading.SynchronizationContext, IDisposable
         {
             public readonly Env Env;
             public readonly MatchController Controller;
             public readonly Fake View = new Fake(typeof(IMatchPlayViewModel));
-            private readonly BlockingCollection<ushort> ticks = new BlockingCollection<ushort>();
+            private readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
             private readonly HubConnection hub;
             public readonly List<ushort> Seen = new List<ushort>();
 
@@ -46,8 +47,9 @@ namespace RALVIDOR.Match.Tests
                 Env = new Env(code, s => { s.AutoTime = 2; s.TeleopTime = 2; s.TimeoutTime = 2; s.AutoTeleopTransitionTime = 200; });
                 Env.Event(TournamentLevel.Qualification, teams);
                 hub = new HubConnectionBuilder().WithUrl(new Uri(Env.Hubs, "infrastructureHub")).Build();
-                hub.On<ushort>("MatchTimerChanged", ticks.Add);
+                hub.On<ushort>("MatchTimerChanged", t => work.Add(() => { Seen.Add(t); Controller.MatchTimerChangedEvent(t); }));
                 hub.StartAsync().Wait();
+                SetSynchronizationContext(this);
                 Controller = (MatchController)Env.Get<IMatchController>();
                 View.Values["BlueAllianceReady"] = View.Values["RedAllianceReady"] = true;
                 Controller.MatchPlayViewModel = (IMatchPlayViewModel)View.Proxy;
@@ -65,9 +67,11 @@ namespace RALVIDOR.Match.Tests
                 while (!done())
                 {
                     Assert.True(DateTime.UtcNow < end, "stopped in " + Controller.MatchState);
-                    if (ticks.TryTake(out ushort t, 100)) { Seen.Add(t); Controller.MatchTimerChangedEvent(t); }
+                    if (work.TryTake(out Action next, 100)) next();
                 }
             }
+
+            public override void Post(System.Threading.SendOrPostCallback d, object state) => work.Add(() => d(state));
 
             // The states the controller showed on the screen, in order.
             public IEnumerable<string> States()
@@ -79,6 +83,8 @@ namespace RALVIDOR.Match.Tests
 
             public void Dispose()
             {
+                // Nothing pumps the Screen from here on.
+                SetSynchronizationContext(null);
                 hub.DisposeAsync().Wait();
                 Controller.Dispose();
                 Env.Dispose();
@@ -112,6 +118,8 @@ namespace RALVIDOR.Match.Tests
                 screen.Pump(() => controller.MatchState == MatchStateType.WaitingForCommit);
 
                 Assert.Equal(new[] { "WaitingForPrestart", "Prestarting", "WaitingForMatchPreview", "WaitingForSetAudience", "WaitingForMatchReady", "WaitingForMatchStart", "MatchAuto", "MatchTransition", "MatchTeleop", "WaitingForCommit" }, screen.States());
+                // The transition timer's tick (MatchTeleop) reached the view on the screen's thread.
+                Assert.Empty(screen.View.Calls.Where((c, i) => screen.View.Threads[i] != Environment.CurrentManagedThreadId));
                 Assert.True(controller.CommitCommand.CanExecute(null));
                 Assert.Contains((ushort)1, screen.Seen);
                 using (var db = screen.Env.EventDb())

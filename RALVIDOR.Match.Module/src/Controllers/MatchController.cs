@@ -44,12 +44,14 @@ namespace RALVIDOR.Match.Module.Controllers
 
         private BackgroundWorker prestartBackgroundWorker;
         /// <summary>
-        /// System.Timers.Timer raises Elapsed on a thread-pool thread, not on the dispatcher. Both
-        /// timers start disabled and are armed one tick at a time. The 500 and 3000 ms given here
-        /// are replaced before every use.
+        /// System.Timers.Timer raises Elapsed on a thread-pool thread, not on the dispatcher, so each
+        /// tick posts its handler to uiContext. Both timers start disabled and are armed one tick at
+        /// a time. The 500 and 3000 ms given here are replaced before every use.
         /// </summary>
         private Timer matchTransitionTimer = new Timer(500);
         private Timer gameSpecificDataTimer = new Timer(3000);
+        /// <summary>The dispatcher's context: the controller is built on the UI thread.</summary>
+        private readonly System.Threading.SynchronizationContext uiContext = System.Threading.SynchronizationContext.Current;
 
         private IMessageBoxService messageBox;
 
@@ -200,10 +202,10 @@ namespace RALVIDOR.Match.Module.Controllers
             FTAHubClientRegisterHandlers();
             FieldMonitorHubClientRegisterHandlers();
 
-            this.gameSpecificDataTimer.Elapsed += new ElapsedEventHandler(gameSpecificDataTimer_Elapsed);
+            this.gameSpecificDataTimer.Elapsed += (s, e) => uiContext.Post(_ => gameSpecificDataTimer_Elapsed(s, e), null);
             this.gameSpecificDataTimer.Enabled = false;
 
-            this.matchTransitionTimer.Elapsed += new ElapsedEventHandler(matchTransitionTimer_Elapsed);
+            this.matchTransitionTimer.Elapsed += (s, e) => uiContext.Post(_ => matchTransitionTimer_Elapsed(s, e), null);
             this.matchTransitionTimer.Enabled = false;
 
             autoTime = this.settingsService.AutoTime;
@@ -2383,7 +2385,8 @@ namespace RALVIDOR.Match.Module.Controllers
         private void gameSpecificDataTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             // AutoReset defaults to true, so disabling the timer first turns each arming into a
-            // single tick. The state is read again on the tick, and any state other than the two
+            // single tick (a further tick, posted while the UI thread was busy, finds the state
+            // moved on). The state is read again on the tick, and any state other than the two
             // below leaves the tick with nothing to do.
             this.gameSpecificDataTimer.Enabled = false;
 
